@@ -1,0 +1,10 @@
+public class EmptyPanel
+{
+	#region Constructor
+
+	public EmptyPanel()
+	{
+	}
+
+	#endregion
+}

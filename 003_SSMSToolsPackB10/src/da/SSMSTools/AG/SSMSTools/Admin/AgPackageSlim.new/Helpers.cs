@@ -1,0 +1,7 @@
+using System;
+
+public class ServiceDescriptor
+{
+    public CellDataKind Service { get; set; }
+    public Type ServiceType { get; set; }
+}

@@ -1,0 +1,5 @@
+public class CounterPair
+{
+    public long Elapsed;
+    public int Hits;
+}

@@ -1,0 +1,2 @@
+internal static class Module1 {
+}

@@ -1,0 +1,9 @@
+public class WindowContext
+{
+    private DteHost _package;
+
+    public WindowContext(DteHost package)
+    {
+        _package = package;
+    }
+}

@@ -1,0 +1,9 @@
+public class ServiceConsumer
+{
+	private AddInConnector connector;
+
+	public ServiceConsumer(AddInConnector connector)
+	{
+		this.connector = connector;
+	}
+}

@@ -1,0 +1,6 @@
+internal sealed class Module1
+{
+    private Module1()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class Metrics
+{
+	public long TotalBytes;
+
+	public int ItemCount;
+}

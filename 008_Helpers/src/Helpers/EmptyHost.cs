@@ -1,0 +1,8 @@
+using Microsoft.SqlServer.Management.UI.Grid;
+
+public class EmptyHost
+{
+	public EmptyHost()
+	{
+	}
+}

@@ -1,0 +1,5 @@
+public class Options {
+    public bool IsActive;
+    public string Name = "";
+    public string Description = "";
+}

@@ -1,0 +1,5 @@
+public class Measurement2
+{
+    public long Elapsed;
+    public int Attempts;
+}

@@ -1,0 +1,47 @@
+using System.Security;
+using SSMSToolsPackFeatures;
+
+internal sealed class ConditionFilter : FolderRule
+{
+    private OeCustomFolders.ConditionTypeEnum conditionType;
+    private string value;
+
+    public ConditionFilter(OeCustomFolders.ConditionTypeEnum conditionType, string value)
+    {
+        SetValue(value);
+        SetConditionType(conditionType);
+    }
+
+    public OeCustomFolders.ConditionTypeEnum GetConditionType()
+    {
+        return conditionType;
+    }
+
+    private void SetConditionType(OeCustomFolders.ConditionTypeEnum conditionType)
+    {
+        this.conditionType = conditionType;
+    }
+
+    public string GetValue()
+    {
+        return value;
+    }
+
+    private void SetValue(string value)
+    {
+        this.value = value;
+    }
+
+    public override string Title
+    {
+        get
+        {
+            return string.Format(StringTable.fi(48710), GetConditionType(), GetValue());
+        }
+    }
+
+    public override string GetDescription()
+    {
+        return string.Format(StringTable.fi(48715), (int)GetConditionType(), SecurityElement.Escape(GetValue()));
+    }
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using SSMSToolsPackFeatures.DatabaseCache;
+[ComVisible(false)]
+public class DatabaseCacheCommand : Quad
+{
+
+    static DatabaseCacheCommand()
+    {
+        DbCacheSettings.Default.Context[sssmmm05_001_5208.CtxtClient] = sssmmm05_001_5208.SSMS;
+    }
+
+    private bool ShowDialog()
+    {
+        DatabaseCacheDialog oFrmCacheOptions = default;
+        oFrmCacheOptions = new DatabaseCacheDialog(mContext);
+        try
+        {
+
+            if (oFrmCacheOptions.ShowDialog() == DialogResult.OK)
+            {
+                First();
+            }
+
+            return true;
+        }
+        finally
+        {
+            if (oFrmCacheOptions != null)
+                ((IDisposable)oFrmCacheOptions).Dispose();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System.Runtime.InteropServices;
+
+[ComVisible(false)]
+public class PleaseWaitRunner : CaptureBase
+{
+}

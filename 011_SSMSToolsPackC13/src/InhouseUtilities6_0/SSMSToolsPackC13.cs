@@ -1,0 +1,7 @@
+using System;
+
+internal sealed class ScaledFormatter
+{
+    internal static string FormatScaled(double a) =>
+        string.Concat(Convert.ToInt32(a * 8.0).ToString(), " Mb");
+}

@@ -1,0 +1,7 @@
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.PlatformUI.Shell;
+using Microsoft.VisualStudio.Shell.Interop;
+
+internal sealed class DiagnosticsBootstrap
+{
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using SSMSToolsPackFeatures;
+using SSMSToolsPackFeatures.SqlEPA;
+
+internal sealed class CompileMemoryRule : IItemRule
+{
+    public IList<LabeledSample> GetCompileMemoryIssues(CacheState a)
+    {
+        List<LabeledSample> errors = new List<LabeledSample>();
+        bool isCompileMemoryPresed = a.GetEntries().ContainsKey("CachedPlanSize");
+        if (!isCompileMemoryPresed)
+            return errors;
+
+        if (Convert.ToInt32(a.GetEntries()["CachedPlanSize"]) > EPACustomSettings.Default().MaxCompileMemory)
+        {
+            LabeledSample error = new LabeledSample();
+            error.SetWeight(TableAccessor.DoubleAt(16));
+            error.SetLabel("Number of compile memory is "
+                + EPACustomSettings.Default().MaxCompileMemory.ToString()
+                + " KB which is high number for CachedPlanSize");
+            error.SetCode(StaticData.AdvisorSolutionQueryCosts);
+            errors.Add(error);
+        }
+        return errors;
+    }
+}

@@ -1,0 +1,7 @@
+namespace SSMSToolsPackFeatures.Licensing {
+    internal sealed partial class LicensingSettings {
+        
+        public LicensingSettings() {
+        }
+    }
+}

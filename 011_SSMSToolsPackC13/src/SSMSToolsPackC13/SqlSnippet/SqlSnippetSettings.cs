@@ -1,0 +1,197 @@
+namespace SSMSToolsPackFeatures.SqlSnippet {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
+    internal sealed class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static SqlSnippetSettings defaultInstance = ((SqlSnippetSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SqlSnippetSettings())));
+        
+        public static SqlSnippetSettings Instance() {
+            return SqlSnippetSettings.defaultInstance;
+        }
+
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public bool Enabled {
+            get {
+                return ((bool)(this[StringTable.fh(22507)]));
+            }
+            set {
+                this[StringTable.fh(22515)] = value;
+            }
+        }
+
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XML" +
+            "Schema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">\r\n  <string>SSF</string>\r\n  <str" +
+            "ing>RWN</string>\r\n  <string>INS</string>\r\n  <string>UPD</string>\r\n  <string>SSC</string>\r\n  <" +
+            "string>SST</string>\r\n  <string>DT</string>\r\n  <string>DE</string>\r\n  <string>S</string>\r\n  <s" +
+            "tring>F</string>\r\n  <string>UP</string>\r\n  <string>IN</string>\r\n  <string>W</string>\r\n  <stri" +
+            "ng>GB</string>\r\n  <string>OB</string>\r\n  <string>HA</string>\r\n  <string>CR</string>\r\n  <string" +
+            ">CRT</string>\r\n  <string>CRTI</string>\r\n  <string>CRTU</string>\r\n  <string>CRTV</string>\r\n  <" +
+            "string>CRTT</string>\r\n  <string>CRCI</string>\r\n  <string>CRNCI</string>\r\n  <string>CRUNQ</strin" +
+            "g>\r\n  <string>CRCHK</string>\r\n  <string>EX</string>\r\n  <string>NEX</string>\r\n  <string>WTF</st" +
+            "ring>\r\n  <string>TT</string>\r\n  <string>EX</string>\r\n  <string>JO</string>\r\n  <string>RJ</stri" +
+            "ng>\r\n  <string>LJ</string>\r\n  <string>FJ</string>\r\n  <string>CJ</string>\r\n  <string>OA</string>" +
+            "\r\n  <string>CA</string>\r\n</ArrayOfString>")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::System.Collections.Specialized.StringCollection SqlSnippetShortCut {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this[StringTable.fh(22523)]));
+            }
+            set {
+                this[StringTable.fh(22284)] = value;
+            }
+        }
+        
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XML" +
+            "Schema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n  <string>True</string>" +
+            "\r\n</ArrayOfString>")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::System.Collections.Specialized.StringCollection SqlSnippetIgnoreCase {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this[StringTable.fh(22305)]));
+            }
+            set {
+                this[StringTable.fh(22324)] = value;
+            }
+        }
+        
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XML" +
+            "Schema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n  <string>0</string>" +
+            "\r\n</ArrayOfString>")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::System.Collections.Specialized.StringCollection SqlSnippetCursorPosition {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this[StringTable.fh(22347)]));
+            }
+            set {
+                this[StringTable.fh(22370)] = value;
+            }
+        }
+        
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public int CompletionKey {
+            get {
+                return ((int)(this[StringTable.fh(22397)]));
+            }
+            set {
+                this[StringTable.fh(22155)] = value;
+            }
+        }
+
+        [global::System.Configuration.DefaultSettingValueAttribute("<?xml version=\"1.0\" encoding=\"utf-16\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XML" +
+            "Schema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\">\r\n  <string>SELECT  *\nFROM    <" +
+            "/string>\r\n  <string>ROW_NUMBER() OVER(PARTITION BY &lt;&gt; ORDER BY &lt;&gt; )</string>\r\n  <s" +
+            "tring>INSERT INTO &lt;&gt;()\nVALUES (&lt;&gt;)</string>\r\n  <string>UPDATE &lt;&gt;\nSET    &lt;" +
+            "&gt;\nFROM   &lt;&gt;</string>\r\n  <string>SELECT  COUNT(*)\nFROM    </string>\r\n  <string>SELEC" +
+            "T  TOP 10 *\nFROM    </string>\r\n  <string>DROP TABLE </string>\r\n  <string>DELETE </string>\r\n  " +
+            "<string>SELECT </string>\r\n  <string>FROM </string>\r\n  <string>UPDATE </string>\r\n  <string>INSE" +
+            "RT </string>\r\n  <string>WHERE </string>\r\n  <string>GROUP BY </string>\r\n  <string>ORDER BY </stri" +
+            "ng>\r\n  <string>HAVING</string>\r\n  <string>CREATE</string>\r\n  <string>CREATE TABLE \n(\n    \n)</str" +
+            "ing>\r\n  <string>CREATE TABLE \n(\n    ID INT IDENTITY(1,1),\n    \n)</string>\r\n  <string>CREATE TABLE " +
+            "\n(\n    ID UNIQUEIDENTIFIER,\n    \n)</string>\r\n  <string>DECLARE @tbl TABLE\n(\n    \n)</string>\r\n  <stri" +
+            "ng>CREATE TABLE #temp\n(\n    \n)</string>\r\n  <string>CREATE CLUSTERED INDEX CI_ ON</string>\r\n  <string>" +
+            "CREATE NONCLUSTERED INDEX CI_ ON</string>\r\n  <string>CREATE UNIQUE INDEX UNQ_ ON </string>\r\n  <string>" +
+            "ALTER TABLE ... ADD CONSTRAINT CHK_ CHECK </string>\r\n  <string>EXISTS </string>\r\n  <string>NOT EXIST" +
+            "S </string>\r\n  <string>WTF???!??!  AAAAAARRRRRRRRRRGGGGGGGGHHHHHHHHHHHHHHHHHHH!!!!!!!!!!!!!!!!!!</string>\r\n  <st" +
+            "ring>TRUNCATE TABLE </string>\r\n  <string>EXECUTE </string>\r\n  <string>JOIN </string>\r\n  <string" +
+            ">RIGHT JOIN </string>\r\n  <string>LEFT JOIN</string>\r\n  <string>FULL JOIN</string>\r\n  <string>CROS" +
+            "S JOIN </string>\r\n  <string>OUTER APPLY </string>\r\n  <string>CROSS APPLY </string>\r\n</ArrayOfSt" +
+            "ring>")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public global::System.Collections.Specialized.StringCollection SqlSnippetText {
+            get {
+                return ((global::System.Collections.Specialized.StringCollection)(this[StringTable.fh(22169)]));
+            }
+            set {
+                this[StringTable.fh(22182)] = value;
+            }
+        }
+        
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        public string SqlSnippets {
+            get {
+                return ((string)(this[StringTable.fh(22199)]));
+            }
+            set {
+                this[StringTable.fh(22211)] = value;
+            }
+        }
+    }
+}

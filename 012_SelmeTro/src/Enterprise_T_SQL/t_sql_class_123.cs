@@ -1,0 +1,45 @@
+using System;
+using System.Text;
+using PostSharp.Aspects;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+
+internal sealed class ConnectionStringBuilder
+{
+    public StringBuilder Builder;
+    public UIConnectionInfo ConnectionInfo;
+
+    [PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
+    static ConnectionStringBuilder()
+    {
+        MethodCacheHolder09.Initialize();
+    }
+
+    public ConnectionStringBuilder()
+    {
+        MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
+        MethodCacheHolder09.b.OnEntry(args);
+        try
+        {
+        }
+        catch (Exception ex)
+        {
+            args.Exception = ex;
+            MethodCacheHolder09.b.OnException(args);
+            switch (args.FlowBehavior)
+            {
+                case FlowBehavior.Continue:
+                case FlowBehavior.Return:
+                    args.Exception = null;
+                    return;
+                case FlowBehavior.ThrowException:
+                    throw args.Exception;
+                default:
+                    throw;
+            }
+        }
+        finally
+        {
+            MethodCacheHolder09.b.OnExit(args);
+        }
+    }
+}

@@ -1,0 +1,290 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.Grid;
+using PostSharp.Patterns.Diagnostics;
+using SSMSToolsPackFeatures.InsertStatements;
+
+internal sealed partial class GridRowExporter : SqlValueFormatter
+{
+    #region private methods
+
+    [Log]
+    private bool DoWork(Triple e)
+    {
+        if (e.f == null)
+        {
+            return false;
+        }
+
+        long fileNumber = (long)e.f;
+        StringBuilder sb = new StringBuilder();
+        long sum = 0;
+        BackgroundWorker backgroundWorker1 = (BackgroundWorker)(object)e;
+
+        for (int i = 0; i < gridControls.Count; i++)
+        {
+            if (backgroundWorker1.CancellationPending)
+            {
+                return false;
+            }
+
+            GridControl con = gridControls[i];
+
+            WriteInsertForGrid(con, i + 1, sb, e, sum, fileNumber);
+            sum += con.GridStorage.NumRows();
+        }
+        backgroundWorker1.ReportProgress(100);
+
+        e.f = sb;
+        return true;
+    }
+
+    [Log]
+    private bool DoWork2(Triple e)
+    {
+        if (e.f == null)
+        {
+            return false;
+        }
+
+        switch (exportMode)
+        {
+            case 8:
+                {
+                    try
+                    {
+                        EditorContext.EditorRedrawGuard.e(false, false);
+                        InsertText(e.f.ToString());
+                    }
+                    finally
+                    {
+                        EditorContext.EditorRedrawGuard.e(true, false);
+                    }
+                }
+                break;
+            case 7:
+                {
+                    Clipboard.SetText(e.f.ToString(), TextDataFormat.UnicodeText);
+                    _ = MessageBox.Show("Done", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                break;
+        }
+
+        exportMode = 0;
+        gridControls.Clear();
+        return true;
+    }
+
+    #endregion private methods
+}
+
+internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
+{
+    [Log]
+    public override void Mark(int parameter)
+    {
+        if (!InsertStatementsSettings.Current().Enabled)
+        {
+            _ = MessageBox.Show("Enabled is set to false in Tools > Options > SSMS Tools Pack > Insert Statements settings. Please set to true to continue.", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return;
+        }
+
+        exportMode = parameter;
+        EditorContext.ResultsGridHost.a();
+        gridControls = EditorContext.ResultsGridHost.c.e.c;
+        var con = gridControls.Where(c => c.Focused).FirstOrDefault();
+        if (con == null)
+        {
+            return;
+        }
+        var statement = GetInsertStatement(con);
+        WriteToClipboardInternal(statement);
+    }
+
+    #region private methods
+
+    [Log]
+    private string GetSafeString(string input)
+    {
+        StringBuilder sb = new StringBuilder();
+        string procStr = input;
+        for (int i = 0; i < procStr.Length; i++)
+        {
+            char currentChar = procStr[i];
+            switch (currentChar)
+            {
+                case '\n':
+                    {
+                        _ = sb.Append("\\n");
+                    }
+
+                    break;
+                case '\r':
+                    {
+                        _ = sb.Append("\\r");
+                    }
+
+                    break;
+                case '\t':
+                    {
+                        _ = sb.Append("\\t");
+                    }
+
+                    break;
+                case '\\':
+                    {
+                        _ = sb.Append("\\\\");
+                    }
+
+                    break;
+                case '\"':
+                    {
+                        _ = sb.Append("\\\"");
+                    }
+
+                    break;
+                case '\'':
+                    {
+                        _ = sb.Append("''");
+                    }
+
+                    break;
+                case '\b':
+                    {
+                        _ = sb.Append("\\b");
+                    }
+
+                    break;
+                case '\f':
+                    {
+                        _ = sb.Append("\\f");
+                    }
+
+                    break;
+                default:
+                    {
+                        if (char.IsControl(currentChar))
+                        {
+                            _ = sb.AppendFormat("\\u{0:x4}", (int)currentChar);
+                        }
+                        else
+                        {
+                            _ = sb.Append(currentChar);
+                        }
+                    }
+                    break;
+            }
+        }
+        return sb.ToString();
+    }
+
+    [Log]
+    private void WriteToClipboardInternal(string statement)
+    {
+        if (exportMode == 8)
+        {
+            try
+            {
+                EditorContext.EditorRedrawGuard.e(false, false);
+                InsertText(statement);
+            }
+            finally
+            {
+                EditorContext.EditorRedrawGuard.e(true, false);
+            }
+        }
+        else if (exportMode == 7)
+        {
+            Clipboard.SetText(statement, TextDataFormat.UnicodeText);
+            _ = MessageBox.Show("Done", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+    }
+
+    [Log]
+    protected override string FormatValue(Type t, object value, bool b, string s)
+    {
+        string stringValue = value?.ToString();
+        string retVal;
+        string format;
+
+        if (t == typeof(string))
+        {
+            retVal = $"'{GetSafeString(stringValue)}'";
+        }
+        else if (t == typeof(Guid))
+        {
+            retVal = $"'{stringValue.ToUpper()}'";
+        }
+        else if (t == typeof(byte[]))
+        {
+            retVal = $"'{Convert.ToBase64String((byte[])value)}'";
+        }
+        else if (t == typeof(DateTime))
+        {
+            format = "";
+
+            if (s == "SQL Server 2014")
+            {
+                format = "yyyy-MM-dd hh:mm:ss.mmm";
+            }
+            else if (s == "SQL Server 2016")
+            {
+                format = "yyyy-MM-ddThh:mm:ss.mmm";
+            }
+            else
+            {
+                format = "o";
+            }
+
+            DateTime dt = (DateTime)value;
+            var temp = dt.ToString(format, CultureInfo.InvariantCulture);
+
+            retVal = $"'{temp}'";
+        }
+        else if (t == typeof(DateTimeOffset))
+        {
+            var dt = (DateTimeOffset)value;
+            var temp = dt.ToString("yyyy-MM-dd hh:mm:ss.mmmm zzz", CultureInfo.InvariantCulture);
+
+            retVal = $"'{temp}'";
+        }
+        else if (t == typeof(TimeSpan))
+        {
+            var dt = (TimeSpan)value;
+            var temp = dt.ToString();
+
+            retVal = $"'{temp}'";
+        }
+        else if (t == typeof(float) || t == typeof(double))
+        {
+            double v = Convert.ToDouble(value);
+            retVal = v.ToString(CultureInfo.InvariantCulture);
+        }
+        else if (t == typeof(decimal))
+        {
+            retVal = ((decimal)value).ToString(CultureInfo.InvariantCulture);
+        }
+        else if (t == typeof(bool))
+        {
+            retVal = (bool)value
+                ? bool.TrueString.ToLower() : bool.FalseString.ToLower();
+        }
+        else if (t == typeof(short) || t == typeof(int) || t == typeof(long) ||
+                 t == typeof(ushort) || t == typeof(uint) || t == typeof(ulong))
+        {
+            retVal = value.ToString();
+        }
+        else
+        {
+            retVal = $"'{GetSafeString(stringValue)}'";
+        }
+
+        return retVal;
+    }
+
+    #endregion private methods
+}

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+
+internal sealed class ScriptParseResult
+{
+    private TSqlFragment fragment;
+
+    private ParseError parseError;
+
+    private List<DerivedTableInfo> items;
+
+    public ScriptParseResult()
+    {
+        items = new List<DerivedTableInfo>();
+    }
+
+    public TSqlFragment GetFragment()
+    {
+        return fragment;
+    }
+
+    public void SetFragment(TSqlFragment value)
+    {
+        fragment = value;
+    }
+
+    public ParseError GetParseError()
+    {
+        return parseError;
+    }
+
+    public void SetParseError(ParseError value)
+    {
+        parseError = value;
+    }
+
+    public List<DerivedTableInfo> GetItems()
+    {
+        return items;
+    }
+
+    private void SetItems(List<DerivedTableInfo> value)
+    {
+        items = value;
+    }
+}
