@@ -9,6 +9,12 @@ internal sealed class DelegateFactory
 
 	private Type delegateType;
 
+	public DelegateFactory(DynamicMethod method, Type delegateType)
+	{
+		this.method = method;
+		this.delegateType = delegateType;
+	}
+
 	public Delegate CreateBoundDelegate(object target)
 	{
 		return this.method.CreateDelegate(delegateType, target);
@@ -27,11 +33,11 @@ internal sealed class EntryCache
 
 		internal long Weight;
 
-		internal f Value;
+		internal CachedBinding Value;
 
 		internal bool Stale;
 
-		internal Dictionary<Type, f> ByDeclaringType;
+		internal Dictionary<Type, CachedBinding> ByDeclaringType;
 
 		public CacheEntry(int key)
 		{
@@ -50,7 +56,7 @@ internal sealed class EntryCache
 		entries = new Dictionary<int, CacheEntry>();
 	}
 
-	public f TryGetEntry(int key, MethodBase method)
+	public CachedBinding TryGetEntry(int key, MethodBase method)
 	{
 		if (entries.TryGetValue(key, out CacheEntry entry))
 		{
@@ -61,7 +67,7 @@ internal sealed class EntryCache
 			}
 			if (entry.Stale)
 			{
-				if (entry.ByDeclaringType.TryGetValue(method.DeclaringType, out f result))
+				if (entry.ByDeclaringType.TryGetValue(method.DeclaringType, out CachedBinding result))
 				{
 					entry.Hits++;
 					return result;
@@ -71,7 +77,7 @@ internal sealed class EntryCache
 		return null;
 	}
 
-	public void AddEntry(int key, MethodBase method, f value)
+	public void AddEntry(int key, MethodBase method, CachedBinding value)
 	{
 		if (++addCount > 500)
 		{
@@ -91,7 +97,7 @@ internal sealed class EntryCache
 		entry.Stale = true;
 		if (entry.ByDeclaringType == null)
 		{
-			entry.ByDeclaringType = new Dictionary<Type, f>();
+			entry.ByDeclaringType = new Dictionary<Type, CachedBinding>();
 		}
 		entry.ByDeclaringType.Add(method.DeclaringType, value);
 	}

@@ -63,7 +63,7 @@ internal sealed class MethodCache
 			entry = new MethodCache.CacheEntry(key);
 			this._entries.Add(key, entry);
 		}
-		if (binding.c)
+		if (!binding.c)
 		{
 			entry.Value = binding;
 			return;

@@ -1,0 +1,215 @@
+// Stand-in: a query window's document (EnvDTE.Document) and its text (EnvDTE.TextDocument).
+using System;
+using EnvDTE;
+
+namespace Ssms.StandIn
+{
+    [StandsFor(typeof(Document))]
+    public class HostDocument
+    {
+        public HostDocument(string name, string text)
+        {
+            Name = name;
+            TextHost = new HostTextDocument(this) { Text = text ?? "" };
+        }
+
+        public string Name { get; }
+
+        public string FullName => Name;
+
+        public string Path => "";
+
+        public string Kind => "{8E7B96A8-E33D-11D0-A6D5-00C04FB67F6A}";
+
+        public string Language => "SQL";
+
+        public bool Saved { get; set; } = true;
+
+        public bool ReadOnly { get; set; }
+
+        public HostWindow Window { get; set; }
+
+        public object ActiveWindow => Window == null ? null : ComProxy.Wrap(typeof(Window), Window);
+
+        public HostTextDocument TextHost { get; }
+
+        public object Selection => TextHost.Selection;
+
+        public object Object(string modelKind)
+        {
+            return ComProxy.Wrap(typeof(TextDocument), TextHost);
+        }
+
+        public void Activate()
+        {
+            Window?.Activate();
+        }
+
+        public vsSaveStatus Close(vsSaveChanges save = vsSaveChanges.vsSaveChangesPrompt)
+        {
+            Window?.Close(save);
+            return vsSaveStatus.vsSaveSucceeded;
+        }
+    }
+
+    [StandsFor(typeof(TextDocument))]
+    public class HostTextDocument
+    {
+        public HostTextDocument(HostDocument document)
+        {
+            DocumentHost = document;
+            SelectionHost = new HostTextSelection(this);
+        }
+
+        public HostDocument DocumentHost { get; }
+
+        public string Text { get; set; }
+
+        public object Parent => ComProxy.Wrap(typeof(Document), DocumentHost);
+
+        public string Language => "SQL";
+
+        public object StartPoint => ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(this, 0));
+
+        public object EndPoint => ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(this, Text.Length));
+
+        public HostTextSelection SelectionHost { get; }
+
+        public object Selection => ComProxy.Wrap(typeof(TextSelection), SelectionHost);
+
+        public object CreateEditPoint(object point)
+        {
+            return ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(this, point == null ? 0 : ((HostEditPoint)ComProxy.Unwrap(point)).Offset));
+        }
+    }
+
+    /// <summary>A position in a document's text (EditPoint, TextPoint, VirtualPoint).</summary>
+    [StandsFor(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint))]
+    public class HostEditPoint
+    {
+        private readonly HostTextDocument document;
+
+        public HostEditPoint(HostTextDocument document, int offset)
+        {
+            this.document = document;
+            Offset = offset;
+        }
+
+        public int Offset { get; set; }
+
+        public int AbsoluteCharOffset => Offset + 1;
+
+        public int Line => document.Text.Substring(0, Offset).Split('\n').Length;
+
+        public int LineCharOffset => Offset - document.Text.LastIndexOf('\n', Math.Max(0, Offset - 1)) ;
+
+        public bool AtStartOfDocument => Offset == 0;
+
+        public bool AtEndOfDocument => Offset >= document.Text.Length;
+
+        public object Parent => ComProxy.Wrap(typeof(TextDocument), document);
+
+        public object CreateEditPoint()
+        {
+            return ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(document, Offset));
+        }
+
+        public void StartOfDocument() => Offset = 0;
+
+        public void EndOfDocument() => Offset = document.Text.Length;
+
+        public void Insert(string text)
+        {
+            document.Text = document.Text.Insert(Offset, text);
+            Offset += text.Length;
+        }
+
+        public string GetText(object pointOrCount)
+        {
+            int end = pointOrCount is int count ? Offset + count : ((HostEditPoint)ComProxy.Unwrap(pointOrCount)).Offset;
+            int start = Math.Min(Offset, end);
+            end = Math.Min(Math.Max(Offset, end), document.Text.Length);
+            return document.Text.Substring(start, end - start);
+        }
+
+        public void Delete(object pointOrCount)
+        {
+            int end = pointOrCount is int count ? Offset + count : ((HostEditPoint)ComProxy.Unwrap(pointOrCount)).Offset;
+            int start = Math.Min(Offset, end);
+            end = Math.Min(Math.Max(Offset, end), document.Text.Length);
+            document.Text = document.Text.Remove(start, end - start);
+            Offset = start;
+        }
+
+        public void ReplaceText(object pointOrCount, string text, int flags)
+        {
+            Delete(pointOrCount);
+            Insert(text);
+        }
+    }
+
+    /// <summary>The selection of a query window (EnvDTE.TextSelection): the whole text when nothing is selected.</summary>
+    [StandsFor(typeof(TextSelection))]
+    public class HostTextSelection
+    {
+        private readonly HostTextDocument document;
+
+        public HostTextSelection(HostTextDocument document)
+        {
+            this.document = document;
+        }
+
+        public int Start { get; set; }
+
+        public int Length { get; set; }
+
+        public string Text
+        {
+            get => document.Text.Substring(Start, Length);
+            set
+            {
+                document.Text = document.Text.Remove(Start, Length).Insert(Start, value ?? "");
+                Start += (value ?? "").Length;
+                Length = 0;
+            }
+        }
+
+        public bool IsEmpty => Length == 0;
+
+        public object Parent => ComProxy.Wrap(typeof(TextDocument), document);
+
+        public object ActivePoint => ComProxy.Wrap(typeof(VirtualPoint), new HostEditPoint(document, Start + Length));
+
+        public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
+
+        public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
+
+        public void SelectAll()
+        {
+            Start = 0;
+            Length = document.Text.Length;
+        }
+
+        public void StartOfDocument(bool extend = false)
+        {
+            Start = 0;
+            Length = 0;
+        }
+
+        public void EndOfDocument(bool extend = false)
+        {
+            Start = document.Text.Length;
+            Length = 0;
+        }
+
+        public void Insert(string text, int flags = 0)
+        {
+            Text = text;
+        }
+
+        public void Delete(int count = 1)
+        {
+            Text = "";
+        }
+    }
+}
