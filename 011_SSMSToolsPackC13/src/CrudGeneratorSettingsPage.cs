@@ -12,7 +12,7 @@ public partial class CrudGeneratorSettingsPage : CaptureBase
         SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.GetInstance().Context[StringTable.Get(79283)] = StringTable.Get(79293);
     }
 
-    public override System.Configuration.ApplicationSettingsBase CurrentSettings
+    public override System.Configuration.ApplicationSettingsBase Settings
     {
         get { return SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.GetInstance(); }
     }

@@ -26,7 +26,7 @@ public class ItemView : UserControl
 		this.primaryLabel.Text = StringTable.fh(40662) + bin.FormatKey(bin.Primary);
 		this.secondaryLabel.Text = (StringTable.fh(40668) + bin.FormatKey(bin.Secondary));
 		this.secondaryLabel.Left = ((this.mainPanel.Width - this.secondaryLabel.Width) - 7);
-		this.barPanel.BackColor = Color.FromArgb(496);
+		this.barPanel.BackColor = Color.FromArgb(TableAccessor.IntAt(496));
 		this.usedLabel.Left = ((this.Width - this.usedLabel.Width) / 4);
 	}
 

@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -13,37 +15,34 @@ internal sealed class SqlTextLookup
 {
     private string text;
     private string value;
+    private readonly string installPath;
+    public SqlTextLookup(string installPath)
+    {
+        this.installPath = installPath ?? "";
+    }
     public string GetText()
     {
-        return (string)RuntimeInvoker.Invoke(3489208, null, this, null);
+        string file = Directory.Exists(installPath) ? Directory.GetFiles(installPath, "*.lic").OrderBy(f => f).FirstOrDefault() : null;
+        text = file == null ? "" : File.ReadAllText(file);
+        return text;
     }
     public int GetIndex(string key)
     {
-        object[] arguments = new object[]
-        {
-        key};
-        return (int)RuntimeInvoker.Invoke(3489152, null, this, arguments);
+        return Directory.Exists(installPath) ? Directory.GetFiles(installPath, key + "*.lic").Length : 0;
     }
     public string GetName(string key)
     {
-        object[] arguments = new object[]
-        {
-        key};
-        return (string)RuntimeInvoker.Invoke(3489014, null, this, arguments);
+        return Resolve(key);
     }
     public string GetValue(string key)
     {
-        object[] arguments = new object[]
-        {
-        key};
-        return (string)RuntimeInvoker.Invoke(3488870, null, this, arguments);
+        value = Path.Combine(installPath, "Local", key + ".lic");
+        return File.Exists(value) ? value : Resolve(key);
     }
     private string Resolve(string key)
     {
-        object[] arguments = new object[]
-        {
-        key};
-        return (string)RuntimeInvoker.Invoke(3489750, null, this, arguments);
+        value = Path.Combine(installPath, key + ".lic");
+        return value;
     }
     internal static int MapCode(int code)
     {

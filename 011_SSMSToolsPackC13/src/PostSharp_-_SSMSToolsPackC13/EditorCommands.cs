@@ -74,7 +74,7 @@ internal sealed partial class EditorCommands
                 }
                 QueryTreeCacheVisitor queryVisitor = new QueryTreeCacheVisitor(iLine, iCol);
                 tsqlStatement.Accept(queryVisitor);
-                if (queryVisitor.GetStarExpression() == null || queryVisitor.a() == null)
+                if (queryVisitor.GetStarExpression() == null || queryVisitor.GetStatement() == null)
                     return false;
                 FromClauseVisitor fromVisitor = new FromClauseVisitor(iLine, iCol);
                 FromClause fromClause = queryVisitor.GetFromClause();
@@ -82,7 +82,7 @@ internal sealed partial class EditorCommands
                     return false;
                 fromClause.Accept(fromVisitor);
                 WithCtesVisitor ctesVisitor = new WithCtesVisitor(fromVisitor.GetItems(), iLine, iCol);
-                queryVisitor.a().Accept(ctesVisitor);
+                queryVisitor.GetStatement().Accept(ctesVisitor);
                 return this.c(textView, buffer, queryVisitor.GetStarExpression(), fromVisitor.GetItems());
             }
         }

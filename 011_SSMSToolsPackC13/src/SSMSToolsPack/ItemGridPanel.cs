@@ -5,7 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
-public class ItemGridPanel : UserControl
+public partial class ItemGridPanel : UserControl
 {
     private ColumnId columnId;
     private int panelHeight;

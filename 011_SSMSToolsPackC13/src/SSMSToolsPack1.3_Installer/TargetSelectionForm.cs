@@ -766,7 +766,7 @@ internal sealed class TargetSelectionForm : Form
         this.lb_status_results_top.Size = new Size(324, 160);
         this.lb_status_results_top.TabIndex = 29;
         this.lb_status_results_top.UseCompatibleStateImageBehavior = false;
-        this.lb_status_results_top.View = View.Details;
+        this.lb_status_results_top.View = System.Windows.Forms.View.Details;
         this.lb_status_results_top.Visible = false;
         this.lb_status_results_top.ItemSelectionChanged += new ListViewItemSelectionChangedEventHandler(this.lb_status_results_top_ItemSelectionChanged);
         // 

@@ -24,7 +24,7 @@ public partial class NodeResolver : CaptureBase
     /// <summary>
     /// Работа с настройками оболочки
     /// </summary>
-    public override System.Configuration.ApplicationSettingsBase c => OeCustomFoldersSettings.Current();
+    public override System.Configuration.ApplicationSettingsBase Settings => OeCustomFoldersSettings.Current();
 
     /// <summary>
     /// Диалог управления папками пользователя

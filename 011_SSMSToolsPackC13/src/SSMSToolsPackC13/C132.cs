@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Management.Smo;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
-internal sealed class TabFilterHost
+internal sealed partial class TabFilterHost
 {
 
 }

@@ -14,7 +14,7 @@ public class RegionInserter : CaptureBase
 	}
 
 	#region Overrides of CaptureBase
-	public override System.Configuration.ApplicationSettingsBase c
+	public override System.Configuration.ApplicationSettingsBase Settings
 	{
 		get { return DebugReleaseAndRegionSettings.GetInstance(); }
 	}

@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Microsoft.VisualStudio.Platform.WindowManagement;
-using Microsoft.VisualStudio.Text.UI;
 using Microsoft.VisualStudio.Shell.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 

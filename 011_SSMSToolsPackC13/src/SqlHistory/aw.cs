@@ -24,7 +24,7 @@ public partial class SqlHistoryCapture : CaptureBase
 
     private EditorSession editorSession;
 
-    private Dictionary<int, DateTime> lastExecutionTimes = new Dictionary<int, DateTime>();
+    private Dictionary<IntPtr, DateTime> lastExecutionTimes = new Dictionary<IntPtr, DateTime>();
 
     static SqlHistoryCapture()
     {

@@ -23,7 +23,7 @@ public partial class SettingsColoringHost : CaptureBase
 	SortedList<string, PanelSpec> _stripColorInfo = null;
 
 	bool isWorking = false;
-	NavigationTree _cwm = null;
+	ExplorerTreeColorizer _cwm = null;
 	ExplorerTreeColorizer _overViewMarginCW = null;
 
 	static SettingsColoringHost()
@@ -31,7 +31,7 @@ public partial class SettingsColoringHost : CaptureBase
 		WindowColoringSettings.GetDefault().Context[StringTable.Get(30088)] = StringTable.Get(30098);
 	}
 
-	public override ApplicationSettingsBase ApplicationSettings
+	public override ApplicationSettingsBase Settings
 	{
 		get
 		{
@@ -122,7 +122,7 @@ public partial class SettingsColoringHost : CaptureBase
 			}
 			if (WindowColoringSettings.GetDefault().StripDock.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().StripDock.Add(DockStyle.Top.ToString());
+				WindowColoringSettings.GetDefault().StripDock.Add(((int)DockStyle.Top).ToString());
 			}
 			if (WindowColoringSettings.GetDefault().StripColor.Count <= i)
 			{

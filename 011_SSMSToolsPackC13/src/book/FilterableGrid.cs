@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 [ComVisible(true)]
-public class FilterableGrid : UserControl
+public partial class FilterableGrid : UserControl
 {
     private object syncRoot;
     private DataTable entriesTable;
@@ -28,7 +28,7 @@ public class FilterableGrid : UserControl
 
     private string GetBaseFilter()
     {
-        return "Filter: " + filterId.ToString();
+        return "Filter = " + filterId.ToString();
     }
 
 

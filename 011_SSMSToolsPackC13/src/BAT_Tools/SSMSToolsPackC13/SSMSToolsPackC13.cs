@@ -9,7 +9,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using SSMSToolsPackFeatures.EdPlus;
 
 [ComVisible(false)]
-public class EditorSessionHooks : CaptureBase
+public partial class EditorSessionHooks : CaptureBase
 {
 
 
@@ -31,7 +31,7 @@ public class EditorSessionHooks : CaptureBase
     }
 
     #region shit from C13
-    public override ApplicationSettingsBase CurrentSettings => EdPlusSettings.Default;
+    public override ApplicationSettingsBase Settings => EdPlusSettings.Default;
 
     private bool opPreBackupTextView(IVsTextView pView)
     {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Security;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
-using SSMSToolsPackFeatures;
+using OeCustomFolders = SSMSToolsPackFeatures.OeCustomFolders;
 
 internal sealed class FolderCondition : FolderFilter
 {

@@ -52,7 +52,7 @@ public partial class SearchTabPage : CaptureBase
     }
 
     // Properties
-    public override ApplicationSettingsBase SearchSettings
+    public override ApplicationSettingsBase Settings
     {
         get
         {
@@ -172,7 +172,7 @@ public partial class SearchTabPage : CaptureBase
                 SearchDialog dialog = sender as SearchDialog;
                 dialog.SetButtonEnabled(false);
                 dialog.FormClosed += new FormClosedEventHandler(this.OnDialogClosed);
-                this.foundCells = this.b.ad.c.e.c(dialog.GetSearchText(), dialog.GetSearchType(), dialog.i(), dialog.IsPersistChecked());
+                this.foundCells = this.b.ad.c.e.Search(dialog.GetSearchText(), dialog.GetSearchType(), dialog.i(), dialog.IsPersistChecked());
                 dialog.SetMatchCount(this.foundCells.Count);
                 if ((this.foundCells.Count == 0))
                 {

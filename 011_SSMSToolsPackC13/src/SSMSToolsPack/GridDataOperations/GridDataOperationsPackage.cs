@@ -12,7 +12,7 @@ using EnvDTE80;
 using SSMSToolsPackFeatures.GridDataOperations;
 
 [ComVisible(false)]
-public class GridDataOperationsSettingsPage : CaptureBase
+public partial class GridDataOperationsSettingsPage : CaptureBase
 {
     private object m_filterMgr;
     private Window2 FilterWindow;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Core;
-using SSMSToolsPackBase13;
 using SSMSToolsPackFeatures.RunCustomScript;
 
 [ComVisible(false)]

@@ -9,7 +9,7 @@ internal sealed class LabelExtractor : IGroupRule
     /// </summary>
     /// <param name="entries">Collected states to examine.</param>
     /// <returns>The resulting entries.</returns>
-    public IList<LabeledSample> ExtractLabelSamples(IList<CacheState> entries)
+    public IList<LabeledSample> Match(IList<CacheState> entries)
     {
         string s = (
             from state in entries

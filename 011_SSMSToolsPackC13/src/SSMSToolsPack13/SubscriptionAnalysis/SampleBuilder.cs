@@ -9,7 +9,7 @@ internal sealed class SampleBuilder : IGroupRule
     /// </summary>
     /// <param name="entries">Collected states to examine.</param>
     /// <returns>The resulting entries.</returns>
-    public IList<LabeledSample> BuildSamples(IList<CacheState> entries)
+    public IList<LabeledSample> Match(IList<CacheState> entries)
     {
         List<LabeledSample> list = new List<LabeledSample>();
 

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class BooleanOptionCheck : IItemRule
 {
-	public IList<LabeledSample> CheckBooleanOption(CacheState a_oOperator)
+	public IList<LabeledSample> Match(CacheState a_oOperator)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 

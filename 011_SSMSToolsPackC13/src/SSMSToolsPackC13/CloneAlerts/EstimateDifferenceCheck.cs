@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class EstimateDifferenceCheck : IItemRule
 {
-	public IList<LabeledSample> CheckEstimateDifference(CacheState a_oOperator)
+	public IList<LabeledSample> Match(CacheState a_oOperator)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 

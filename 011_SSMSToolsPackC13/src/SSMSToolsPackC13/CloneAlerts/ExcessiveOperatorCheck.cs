@@ -7,7 +7,7 @@ using System.Linq;
 /// </summary>
 internal sealed partial class ExcessiveOperatorCheck : IGroupRule
 {
-	public IList<LabeledSample> CheckOperators(IList<CacheState> a_oOperators)
+	public IList<LabeledSample> Match(IList<CacheState> a_oOperators)
 	{
 		bool bIsEnabled = false;
 		List<LabeledSample> oSamples = new List<LabeledSample>();

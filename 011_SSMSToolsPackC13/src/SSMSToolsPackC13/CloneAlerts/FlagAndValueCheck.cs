@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class FlagAndValueCheck : IItemRule
 {
-	public IList<LabeledSample> CheckFlagAndValue(CacheState a_oOperator)
+	public IList<LabeledSample> Match(CacheState a_oOperator)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 

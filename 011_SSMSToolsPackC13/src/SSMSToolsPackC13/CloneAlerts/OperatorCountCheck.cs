@@ -6,7 +6,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class OperatorCountCheck : IGroupRule
 {
-	public IList<LabeledSample> CheckOperatorCount(IList<CacheState> a_oOperators)
+	public IList<LabeledSample> Match(IList<CacheState> a_oOperators)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 

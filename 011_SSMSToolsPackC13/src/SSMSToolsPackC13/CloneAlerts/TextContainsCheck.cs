@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// </summary>
 internal sealed class TextContainsCheck : IItemRule
 {
-	public IList<LabeledSample> CheckTextContains(CacheState a_oOperator)
+	public IList<LabeledSample> Match(CacheState a_oOperator)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 

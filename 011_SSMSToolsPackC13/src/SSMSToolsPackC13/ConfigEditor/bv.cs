@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class CompileMemoryRule : IItemRule
 {
-    public IList<LabeledSample> GetCompileMemoryIssues(CacheState a)
+    public IList<LabeledSample> Match(CacheState a)
     {
         List<LabeledSample> errors = new List<LabeledSample>();
         bool isCompileMemoryPresed = a.GetEntries().ContainsKey("CachedPlanSize");

@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class RowCountRule : IItemRule
 {
-    public IList<LabeledSample> GetRowCountIssues(CacheState a)
+    public IList<LabeledSample> Match(CacheState a)
     {
         List<LabeledSample> errors = new List<LabeledSample>();
         bool isNumberPresed = a.GetEntries().ContainsKey(StringTable.fh(7165));

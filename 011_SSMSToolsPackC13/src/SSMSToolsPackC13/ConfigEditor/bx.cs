@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class FlagRule : IItemRule
 {
-    public IList<LabeledSample> GetFlagIssues(CacheState a)
+    public IList<LabeledSample> Match(CacheState a)
     {
         List<LabeledSample> errors = new List<LabeledSample>();
         if (!a.GetEntries().ContainsKey(StaticData.RemoteBoolElement))

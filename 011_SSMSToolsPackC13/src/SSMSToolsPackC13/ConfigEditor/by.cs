@@ -6,7 +6,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class PatternRule : IItemRule
 {
-    public IList<LabeledSample> GetPatternIssues(CacheState a)
+    public IList<LabeledSample> Match(CacheState a)
     {
         List<LabeledSample> errors = new List<LabeledSample>();
         if (!a.GetEntries().ContainsKey(StaticData.ExpressionElement))

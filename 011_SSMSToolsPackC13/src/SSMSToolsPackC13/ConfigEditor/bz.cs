@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class RatioRule : IItemRule
 {
-    public IList<LabeledSample> GetRatioIssues(CacheState a)
+    public IList<LabeledSample> Match(CacheState a)
     {
         List<LabeledSample> errors = new List<LabeledSample>();
 

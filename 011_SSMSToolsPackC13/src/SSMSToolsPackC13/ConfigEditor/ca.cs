@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class SortRowsRule : IItemRule
 {
-    public IList<LabeledSample> GetSortRowsIssues(CacheState a)
+    public IList<LabeledSample> Match(CacheState a)
     {
         double eRows = 0.0;
         List<LabeledSample> errors = new List<LabeledSample>();

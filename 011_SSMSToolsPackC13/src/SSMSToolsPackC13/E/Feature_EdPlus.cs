@@ -121,7 +121,7 @@ internal sealed partial class TabManager
 
 		if (column == EdPlusSettings.Order_ConnectDb)
 			{
-			var p = System.Linq.Expressions.Expression.Parameter(typeof(TabItemData), nameof(p));
+			var p = System.Linq.Expressions.Expression.Parameter(typeof(TabItemData), "p");
 
 			var expression = System.Linq.Expressions.Expression.Condition(
 			System.Linq.Expressions.Expression.Equal(
@@ -139,14 +139,14 @@ internal sealed partial class TabManager
 
 		if (column == EdPlusSettings.Order_TabName)
 			{
-			var p = System.Linq.Expressions.Expression.Parameter(typeof(TabItemData), nameof(p));
+			var p = System.Linq.Expressions.Expression.Parameter(typeof(TabItemData), "p");
 			System.Linq.Expressions.MemberExpression accessExpression = System.Linq.Expressions.Expression.Field(p, typeof(TabItemData).GetField(nameof(TabItemData.Title)));
 			return System.Linq.Expressions.Expression.Lambda<Func<TabItemData, string>>(accessExpression, p);
 			}
 
 
 			{
-			var p = System.Linq.Expressions.Expression.Parameter(typeof(TabItemData), nameof(p));
+			var p = System.Linq.Expressions.Expression.Parameter(typeof(TabItemData), "p");
 
 			var expression = System.Linq.Expressions.Expression.Condition(
 				System.Linq.Expressions.Expression.Equal(

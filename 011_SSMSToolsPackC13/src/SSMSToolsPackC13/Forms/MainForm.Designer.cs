@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.Versioning;
 
-internal sealed class MainForm : Form
+internal sealed partial class MainForm : Form
 {
     private IContainer components;
 

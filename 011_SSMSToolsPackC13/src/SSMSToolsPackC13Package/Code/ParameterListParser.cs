@@ -5,7 +5,7 @@ using System.Globalization;
 
 internal sealed class ParameterListParser : IItemRule
 {
-	public IList<LabeledSample> ParseConnectionList(CacheState state)
+	public IList<LabeledSample> Match(CacheState state)
 	{
 		List<LabeledSample> samples = new List<LabeledSample>();
 		if (!state.GetEntries().ContainsKey(StringTable.fh(453)))

@@ -4,11 +4,11 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 internal sealed class ServerGroup
 {
-	public ServerGroupInfo Group;
+	public CompareOptions a;
 
-	public string Name;
+	public string b;
 
-	public UIConnectionInfo ConnectionInfo;
+	public UIConnectionInfo c;
 
-	public IList<ServerEntry> Servers = new List<ServerEntry>();
+	public IList<ServerEntry> d = new List<ServerEntry>();
 }

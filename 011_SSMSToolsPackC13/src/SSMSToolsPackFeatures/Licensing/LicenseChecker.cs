@@ -26,7 +26,7 @@ public partial class LicenseChecker : CaptureBase
     internal System.DateTime referenceTime;
 
 
-    public override System.Configuration.ApplicationSettingsBase AppSettings {
+    public override System.Configuration.ApplicationSettingsBase Settings {
         get { return LicensingSettings.GetInstance(); }
     }
     internal void First()

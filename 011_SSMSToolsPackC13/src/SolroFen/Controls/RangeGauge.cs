@@ -17,7 +17,7 @@ public partial class RangeGauge : UserControl
     {
         Tally<double> range = reading;
 
-        Line.BackColor = Color.FromArgb(494);
+        Line.BackColor = Color.FromArgb(TableAccessor.IntAt(494));
         Label1.Text = "Minimum: " + range.Primary.ToString("N2");
         Label4.Text = "Maximum: " + range.Secondary.ToString("N2");
         Label4.Left = View.Width - Label4.Width - 7;

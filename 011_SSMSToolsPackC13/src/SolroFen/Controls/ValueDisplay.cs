@@ -14,7 +14,7 @@ public partial class ValueDisplay : UserControl
 
     public void UpdateStatus(ObjectSummarizer summary)
     {
-        Line.BackColor = Color.FromArgb(498);
+        Line.BackColor = Color.FromArgb(TableAccessor.IntAt(498));
         Label1.Text = "Current: " + ((Tally<object>)summary).Primary.ToString();
         Label2.Text = "Limit: " + summary.Secondary.ToString();
         Label2.Left = View.Width - Label2.Width - 7;

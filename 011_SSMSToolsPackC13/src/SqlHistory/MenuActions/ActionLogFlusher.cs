@@ -33,7 +33,8 @@ sealed partial class ActionLogFlusher
     {
         if (!ActionLoggerSettings.Instance().DbSaveEnabled)
         {
-            _DBTimer.Enabled = false;
+            if (_DBTimer != null)
+                _DBTimer.Enabled = false;
             FlushQueue();
             return;
         }
@@ -51,7 +52,8 @@ sealed partial class ActionLogFlusher
     /// </summary>
     public void StopTimer()
     {
-        _DBTimer.Enabled = false;
+        if (_DBTimer != null)
+            _DBTimer.Enabled = false;
 
         if (ActionLoggerSettings.Instance().DbSaveEnabled)
             FlushQueue();

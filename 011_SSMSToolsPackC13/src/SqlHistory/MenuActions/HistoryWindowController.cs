@@ -4,7 +4,7 @@ using SSMSToolsPackFeatures.SqlHistory;
 using System;
 using System.IO;
 
-sealed class HistoryWindowController
+sealed partial class HistoryWindowController
 {
     #region variables
 

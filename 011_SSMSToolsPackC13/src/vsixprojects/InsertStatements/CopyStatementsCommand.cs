@@ -33,7 +33,7 @@ internal sealed partial class CopyStatementsCommand : SqlLiteralFormatterBase
 
     private void Output(string script)
     {
-        if (bufferCount == 8)
+        if (bufferCount == TableAccessor.IntAt(8))
         {
             try
             {
@@ -45,7 +45,7 @@ internal sealed partial class CopyStatementsCommand : SqlLiteralFormatterBase
                 ConnectionScope.Editor.EnableUpdates(true, false);
             }
         }
-        else if (bufferCount == 7)
+        else if (bufferCount == TableAccessor.IntAt(7))
         {
             Clipboard.SetText(script, TextDataFormat.UnicodeText);
             MessageBox.Show(StringConstants.CopyStatementsCopiedMessage, StringConstants.CopyStatementsCopiedCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -36,7 +36,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatterBase
 
     private void Output(string script)
     {
-        if (bufferCount == 8)
+        if (bufferCount == TableAccessor.IntAt(8))
         {
             try
             {
@@ -48,7 +48,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatterBase
                 ConnectionScope.Editor.EnableUpdates(true, false);
             }
         }
-        else if (bufferCount == 7)
+        else if (bufferCount == TableAccessor.IntAt(7))
         {
             Clipboard.SetText(script, TextDataFormat.UnicodeText);
             MessageBox.Show(StringConstants.InsertStatementsCopiedMessage, StringConstants.InsertStatementsCopiedCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using PostSharp.Patterns.Diagnostics;
-using SSMSTools.SmsMigrate.Classes;
-using SSMSTools.SmsMigrate.Features.SmsMigrate.Classes;
 using SSMSToolsPackFeatures.RunCustomScript;
 
 /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using PostSharp.Aspects;
-using PostSharp.Aspects.Advices;
 using PostSharp.Aspects.Internals;
 using PostSharp.Extensibility;
 

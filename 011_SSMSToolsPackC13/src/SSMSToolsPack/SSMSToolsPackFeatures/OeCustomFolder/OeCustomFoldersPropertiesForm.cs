@@ -8,7 +8,7 @@ using System.Xml.Linq;
 using SSMSToolsPackFeatures.OeCustomFolders;
 
 
-public class CustomFoldersForm : Form
+public partial class CustomFoldersForm : Form
 {
     private ExplorerItem m_rootNode = null;
     private List<TreeNode> m_undoTreeNodes = null;

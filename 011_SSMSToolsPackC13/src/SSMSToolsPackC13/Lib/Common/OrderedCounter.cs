@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public abstract class Tally<T> : ResourceUsage
+public abstract partial class Tally<T> : ResourceUsage
 {
 	private T m_keyGetFreqs;
 	private T m_Key;

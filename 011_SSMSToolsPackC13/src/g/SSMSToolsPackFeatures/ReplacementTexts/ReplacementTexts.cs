@@ -21,7 +21,7 @@ public partial class ReplacementSettings: CaptureBase
 		GlobalReplacementTextsSettings.GetInstance().Context[AppContext.ReplaceMaskReference.Key] = AppContext.ReplaceMaskReference.Value;
 	}
 
-	public override ApplicationSettingsBase CurrentSettings{
+	public override ApplicationSettingsBase Settings{
 		get { return GlobalReplacementTextsSettings.GetInstance(); }
 	}
 

@@ -143,7 +143,7 @@ public partial class FilterPanel:System.Windows.Forms.UserControl {
 	private void CheckAll() { updating = true; this.checkBoxAll.Checked = true; updating = false; }
 	
 	private void SetVisibility(System.Boolean visible, ColumnId kind) {
-		var panels = new System.Collections.Generic.List<GridTopNPanel>(this.panelItems.Controls.OfType<GridTopNPanel>().Where(b => b.CurrentResult.Kind == kind));
+		var panels = new System.Collections.Generic.List<GridTopNPanel>(this.panelItems.Controls.OfType<GridTopNPanel>().Where(b => b.CurrentResult.c == kind));
 		 
 		foreach(var panel in panels) panel.Visible = visible;
 	}

@@ -8,7 +8,7 @@ using EnvDTE;
 using Microsoft.SqlServer.Management.RegisteredServers;
 using PostSharp.Patterns.Diagnostics;
 
-internal sealed class ExplorerTreeColorizer
+internal sealed partial class ExplorerTreeColorizer
 {
     private SettingsColoringHost _treeColouringService;
 

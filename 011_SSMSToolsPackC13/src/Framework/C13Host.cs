@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using EnvDTE;
+using EnvDTE80;
+using Microsoft.VisualStudio.CommandBars;
+
+/// <summary>
+/// The host of this part's features (SSMS Tools Pack C13): created by the add-in in OnConnection, it creates every
+/// feature and tool window, hands them its services, registers each feature's commands (its private parameterless
+/// <c>bool</c> methods, and the few that take the command's argument) under one "SSMS Tools Pack" menu, subscribes the
+/// features' handlers to the host's command events, and runs a command through <see cref="Exec"/>.
+/// </summary>
+public sealed class C13Host : IDTCommandTarget
+{
+    private const string CommandPrefix = "C13.";
+
+    /// <summary>Handlers the features subscribe to the SSMS commands they follow (feature, method, command, before).</summary>
+    private static readonly Tuple<Type, string, string, bool>[] EventBindings =
+    {
+        Tuple.Create(typeof(SqlHistoryCapture), "HandleExecuteCommand", "Query.Execute", true),
+        Tuple.Create(typeof(EditorSessionHooks), "AfterChangingResults", "Query.Execute", false),
+        Tuple.Create(typeof(SettingsColoringHost), "CommandEvents_AfterExecute", "Query.Execute", false),
+        Tuple.Create(typeof(NewQueryTemplateHandler), "OnAfterExecute", "File.NewQuery", false),
+    };
+
+    /// <summary>Commands that take the command's argument (varIn) as a string.</summary>
+    private static readonly Tuple<Type, string>[] ArgumentCommands =
+    {
+        Tuple.Create(typeof(ScriptSettingsProvider), "RunScript"),
+        Tuple.Create(typeof(InsertStatementsPage), "InsertScriptRun"),
+    };
+
+    /// <summary>Parameterless bool methods of the features that are checks, not commands.</summary>
+    private static readonly string[] NotCommands = { "IsTabEnabled" };
+
+    private readonly Dictionary<string, Tuple<object, MethodInfo>> commands = new Dictionary<string, Tuple<object, MethodInfo>>();
+
+    private readonly List<object> eventSinks = new List<object>();
+
+    public C13Host(DTE2 dte, AddIn addIn)
+    {
+        Current = this;
+        DTE2 = dte;
+        AddIn = addIn;
+        Addin = new AddinContext(dte);
+        Shared = new SharedServices(dte);
+        Shell = new ShellAccess(dte);
+        Options = new EditorOptions();
+        ObjectExplorerService = new ObjectExplorerService();
+        Services = new ServiceBag(dte, ObjectExplorerService);
+        StatusStrip = new StatusStrip();
+        StatusStrip.Items.Add(new ToolStripStatusLabel("Ready"));
+        Features = new List<CaptureBase>
+        {
+            new EditorSessionHooks(), new NewQueryTemplateHandler(), new CrudGeneratorSettingsPage(), new DatabaseCacheSettingsPage(),
+            new PleaseWaitRunner(), new ScreenCapturer(), new ScriptGenerator(), new SearchTabPage(), new GridDataOperationsSettingsPage(),
+            new ScriptSettingsProvider(), new NodeResolver(), new OptionsPage(), new SqlSnippetOptionsPage(), new RegionInserter(),
+            new SqlTextFormatter(), new LicenseChecker(), new InsertStatementsPage(), new SqlHistoryCapture(), new SettingsColoringHost(),
+            new ReplacementSettings(),
+        };
+        CommandHolders = new List<object> { new EditorCommands(), new ObjectExplorerFind(), new TabManager() };
+        ToolWindows = new List<UserControl>();
+        ToolWindowFrames = new Dictionary<UserControl, Window2>();
+        CreateToolWindow(typeof(FilterPanel), "Grid Filter", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F01}");
+        CreateToolWindow(typeof(GroupedGridPanel), "Grid Summary", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F02}");
+        CreateToolWindow(typeof(FilterableGrid), "SQL History", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F03}");
+        foreach (CaptureBase feature in Features)
+        {
+            feature.Attach(this);
+        }
+        foreach (CaptureBase feature in Features)
+        {
+            feature.Start();
+        }
+        RegisterCommands();
+        BindEvents();
+        ((DTE)dte).Events.DTEEvents.OnBeginShutdown += Shutdown;
+    }
+
+    /// <summary>The host of this SSMS process (the static helpers reach the shell through it).</summary>
+    internal static C13Host Current { get; private set; }
+
+    public DTE2 DTE2 { get; }
+
+    public AddIn AddIn { get; }
+
+    public List<CaptureBase> Features { get; }
+
+    /// <summary>Classes that hold commands but are no features (key filters, Object Explorer find, tab tools).</summary>
+    public List<object> CommandHolders { get; }
+
+    /// <summary>The tool-window contents: the grid filter, the grid summary and the current-window history.</summary>
+    public List<UserControl> ToolWindows { get; }
+
+    /// <summary>The tool window that shows each tool-window control.</summary>
+    public Dictionary<UserControl, Window2> ToolWindowFrames { get; }
+
+    internal AddinContext Addin { get; }
+
+    internal SharedServices Shared { get; }
+
+    internal ShellAccess Shell { get; }
+
+    internal EditorOptions Options { get; }
+
+    internal ObjectExplorerService ObjectExplorerService { get; }
+
+    internal ServiceBag Services { get; }
+
+    internal StatusStrip StatusStrip { get; }
+
+    /// <summary>The names of the commands this host registered (without the add-in's ProgID).</summary>
+    public IEnumerable<string> CommandNames => commands.Keys;
+
+    public T Feature<T>() where T : CaptureBase
+    {
+        return Features.OfType<T>().First();
+    }
+
+    public T ToolWindow<T>() where T : UserControl
+    {
+        return ToolWindows.OfType<T>().First();
+    }
+
+    private void CreateToolWindow(Type control, string caption, string guid)
+    {
+        object instance = null;
+        Window2 window = (Window2)((Windows2)DTE2.Windows).CreateToolWindow2(AddIn, control.Assembly.Location, control.FullName, caption, guid, ref instance);
+        ToolWindows.Add((UserControl)instance);
+        ToolWindowFrames[(UserControl)instance] = window;
+    }
+
+    public Window2 ToolWindowOf<T>() where T : UserControl
+    {
+        return ToolWindowFrames[ToolWindow<T>()];
+    }
+
+    private void RegisterCommands()
+    {
+        foreach (object holder in Features.Cast<object>().Concat(CommandHolders))
+        {
+            Type type = holder.GetType();
+            foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+            {
+                bool plain = method.ReturnType == typeof(bool) && method.GetParameters().Length == 0 && !method.IsSpecialName && !NotCommands.Contains(method.Name);
+                bool withArgument = ArgumentCommands.Any(a => a.Item1 == type && a.Item2 == method.Name);
+                if (plain || withArgument)
+                {
+                    commands[CommandPrefix + type.Name + "." + method.Name] = Tuple.Create(holder, method);
+                }
+            }
+        }
+        Commands2 hostCommands = (Commands2)DTE2.Commands;
+        CommandBar menu = null;
+        try
+        {
+            CommandBar tools = ((CommandBars)DTE2.CommandBars)["Tools"];
+            CommandBarPopup popup = (CommandBarPopup)tools.Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+            popup.Caption = "SSMS Tools Pack";
+            menu = popup.CommandBar;
+        }
+        catch (Exception)
+        {
+            // A host without a Tools menu still runs the commands by name.
+        }
+        foreach (string name in commands.Keys)
+        {
+            object[] contextGuids = new object[0];
+            Command command = (Command)hostCommands.AddNamedCommand2(AddIn, name, name.Substring(name.LastIndexOf('.') + 1), name, true, 59, ref contextGuids,
+                (int)(vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled), (int)vsCommandStyle.vsCommandStylePictAndText,
+                vsCommandControlType.vsCommandControlTypeButton);
+            if (menu != null)
+            {
+                command.AddControl(menu, menu.Controls.Count + 1);
+            }
+        }
+    }
+
+    private void BindEvents()
+    {
+        foreach (Tuple<Type, string, string, bool> binding in EventBindings)
+        {
+            object feature = Features.First(f => f.GetType() == binding.Item1);
+            MethodInfo method = binding.Item1.GetMethod(binding.Item2, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            Command command = DTE2.Commands.Item(binding.Item3, 0);
+            CommandEvents events = DTE2.Events.get_CommandEvents(command.Guid, command.ID);
+            if (binding.Item4)
+            {
+                events.BeforeExecute += (Delegate.CreateDelegate(typeof(_dispCommandEvents_BeforeExecuteEventHandler), feature, method) as _dispCommandEvents_BeforeExecuteEventHandler);
+            }
+            else
+            {
+                events.AfterExecute += (Delegate.CreateDelegate(typeof(_dispCommandEvents_AfterExecuteEventHandler), feature, method) as _dispCommandEvents_AfterExecuteEventHandler);
+            }
+            eventSinks.Add(events);
+        }
+    }
+
+    private void Shutdown()
+    {
+        foreach (CaptureBase feature in Features)
+        {
+            feature.First();
+        }
+    }
+
+    /// <summary>The short name of a command of this host, or null when the full name is not one of them.</summary>
+    private string OwnName(string commandName)
+    {
+        int at = commandName.IndexOf(CommandPrefix, StringComparison.Ordinal);
+        string name = at < 0 ? null : commandName.Substring(at);
+        return name != null && commands.ContainsKey(name) ? name : null;
+    }
+
+    public void QueryStatus(string CmdName, vsCommandStatusTextWanted NeededText, ref vsCommandStatus StatusOption, ref object CommandText)
+    {
+        if (OwnName(CmdName) != null)
+        {
+            StatusOption = vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled;
+        }
+    }
+
+    public void Exec(string CmdName, vsCommandExecOption ExecuteOption, ref object VariantIn, ref object VariantOut, ref bool Handled)
+    {
+        string name = OwnName(CmdName);
+        if (name == null)
+        {
+            return;
+        }
+        Tuple<object, MethodInfo> target = commands[name];
+        object[] arguments = target.Item2.GetParameters().Length == 0 ? new object[0] : new object[] { VariantIn as string };
+        try
+        {
+            VariantOut = target.Item2.Invoke(target.Item1, arguments);
+        }
+        catch (TargetInvocationException e)
+        {
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+        }
+        Handled = true;
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.InteropServices;
+
+/// <summary>The user32 calls that let a borderless form be dragged (release the mouse capture, send WM_NCLBUTTONDOWN).</summary>
+internal static class OperatorPair
+{
+    [DllImport("user32.dll")]
+    public static extern bool ReleaseCapture();
+
+    [DllImport("user32.dll")]
+    public static extern int SendMessage(IntPtr hWnd, int msg, int wParam, int lParam);
+
+    public static bool e()
+    {
+        return ReleaseCapture();
+    }
+
+    public static int c(IntPtr hWnd, int msg, int wParam, int lParam)
+    {
+        return SendMessage(hWnd, msg, wParam, lParam);
+    }
+}

@@ -1,0 +1,72 @@
+using System.Windows.Forms;
+using EnvDTE80;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.TextManager.Interop;
+
+/// <summary>
+/// The host's service bag the features reach as <c>base.b</c> (obfuscated member names kept): <c>q</c> the DTE,
+/// <c>ad</c> the results-grid search, <c>u</c> Object Explorer, <c>y</c> the editor's key state, <c>z</c> the active
+/// window's connection.
+/// </summary>
+internal sealed class ServiceBag
+{
+    public ServiceBag(DTE2 dte, ObjectExplorerService objectExplorer)
+    {
+        q = dte;
+        ad = new GridSearchService();
+        u = new ObjectExplorerTree(objectExplorer);
+        y = new EditorKeyState();
+        z = new ConnectionTracker();
+    }
+
+    public DTE2 q { get; }
+
+    public GridSearchService ad { get; }
+
+    public ObjectExplorerTree u { get; }
+
+    public EditorKeyState y { get; }
+
+    public ConnectionTracker z { get; }
+
+    /// <summary>Object Explorer's tree (<c>l</c>) and its service.</summary>
+    internal sealed class ObjectExplorerTree
+    {
+        public ObjectExplorerTree(ObjectExplorerService service)
+        {
+            Service = service;
+        }
+
+        public ObjectExplorerService Service { get; }
+
+        public TreeView l { get; } = new TreeView();
+    }
+
+    /// <summary>The state of the editor's keys for a text view: <c>a</c> a snippet is being typed, <c>b</c> one was expanded.</summary>
+    internal sealed class EditorKeyState
+    {
+        public bool a(IVsTextView textView)
+        {
+            return textView != null && SnippetTyping;
+        }
+
+        public bool b(IVsTextView textView)
+        {
+            return textView != null && SnippetExpanded;
+        }
+
+        public bool SnippetTyping { get; set; }
+
+        public bool SnippetExpanded { get; set; }
+    }
+
+    /// <summary>The active query window's connection (<c>f</c>), its server group (<c>g</c>) and editor control (<c>j</c>).</summary>
+    internal sealed class ConnectionTracker
+    {
+        public UIConnectionInfo f => QueryWindow.Active?.ConnectionInfo;
+
+        public UIConnectionGroupInfo g => null;
+
+        public Control j => QueryWindow.Active;
+    }
+}

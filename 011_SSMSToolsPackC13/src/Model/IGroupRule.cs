@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+/// <summary>A plan rule checked on all operators together.</summary>
+internal interface IGroupRule
+{
+    IList<LabeledSample> Match(IList<CacheState> states);
+}

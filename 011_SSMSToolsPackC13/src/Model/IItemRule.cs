@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+/// <summary>A plan rule checked on each operator.</summary>
+internal interface IItemRule
+{
+    IList<LabeledSample> Match(CacheState state);
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Packaging;
+using System.Linq;
+using Microsoft.SqlServer.Management.UI.Grid;
+
+/// <summary>
+/// The rest of SpreadsheetExporter: the rows of a results grid (all cells, or the selected ones) with their header, and
+/// one workbook of one sheet written from a header and rows.
+/// </summary>
+public partial class SpreadsheetExporter
+{
+    private IEnumerable<ExportTable> ReadGridRows(GridControl grid, bool allCells)
+    {
+        StorageViewBase view = new StorageViewBase(grid.GridStorage);
+        GridRowReader reader = new GridRowReader(grid);
+        List<ColumnInfo2> cells = allCells
+            ? null
+            : grid.SelectedCells.SelectMany(b => Enumerable.Range(b.X, b.Right - b.X + 1).SelectMany(col =>
+                Enumerable.Range(0, (int)(b.Bottom - b.Y + 1)).Select(r => new ColumnInfo2(b.Y + r, col)))).ToList();
+        _header = allCells ? this.BuildHeaderFromView(view) : this.BuildHeaderFromCells(view, cells);
+        List<int> columns = allCells ? Enumerable.Range(0, reader.Names.Count).ToList() : cells.Select(c => c.Second - 1).Distinct().OrderBy(c => c).ToList();
+        IEnumerable<long> rows = allCells ? LongRange(reader.RowCount) : cells.Select(c => c.First).Distinct().OrderBy(r => r);
+        foreach (long row in rows)
+        {
+            List<KeyValuePair<Type, object>> values = reader.Row(row).ToList();
+            ExportTable line = new ExportTable();
+            foreach (int column in columns)
+            {
+                ExportColumn cell = new ExportColumn();
+                cell.SqlTypeName = reader.SqlTypes[column];
+                cell.CellType = this.GetCellType(values[column].Key);
+                bool selected = allCells || cells.Any(c => c.First == row && c.Second - 1 == column);
+                this.SetCellValue(cell, selected ? values[column].Value : DBNull.Value, values[column].Key);
+                line.Columns.Add(cell);
+            }
+            _gridRowCount = _gridRowCount + 1;
+            yield return line;
+        }
+    }
+
+    private static IEnumerable<long> LongRange(long count)
+    {
+        for (long i = 0; i < count; i++)
+        {
+            yield return i;
+        }
+    }
+
+    private void WriteWorkbook(string baseName, IEnumerable<ExportTable> rows)
+    {
+        string path = Path.Combine(_outputFolder, string.Concat(baseName, StringTable.fh(90758)));
+        using (Package package = Package.Open(path, FileMode.Create))
+        {
+            PackagePart sheet = this.CreateWorkbookParts(package, 1)[0];
+            StreamWriter writer;
+            this.OpenSheetWriter(sheet, out writer);
+            int rowNumber = 1;
+            this.WriteRow(writer, _header, rowNumber);
+            foreach (ExportTable row in rows)
+            {
+                rowNumber = rowNumber + 1;
+                this.WriteRow(writer, row, rowNumber);
+            }
+            this.CloseSheetWriter(sheet, 1, writer);
+            this.WriteTablePart(package, 1, rowNumber);
+        }
+        GeneratedFiles.Add(path);
+    }
+}

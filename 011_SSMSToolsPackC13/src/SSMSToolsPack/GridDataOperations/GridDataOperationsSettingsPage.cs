@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+/// <summary>The rest of GridDataOperationsSettingsPage: at start it takes the filter and summary tool windows and their controls.</summary>
+public partial class GridDataOperationsSettingsPage
+{
+    public override void Start()
+    {
+        m_filterMgr = Host.ToolWindow<FilterPanel>();
+        FilterWindow = Host.ToolWindowOf<FilterPanel>();
+        m_grdMgr = Host.ToolWindow<GroupedGridPanel>();
+        QueryWindow = Host.ToolWindowOf<GroupedGridPanel>();
+        m_gridList = new List<int>();
+    }
+}
