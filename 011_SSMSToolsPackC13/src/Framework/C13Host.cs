@@ -26,6 +26,9 @@ public sealed class C13Host : IDTCommandTarget
         Tuple.Create(typeof(NewQueryTemplateHandler), "OnAfterExecute", "File.NewQuery", false),
     };
 
+    /// <summary>Handlers that paint with WPF (the window colouring's tab headers): bound only where WPF runs.</summary>
+    private static readonly Type[] WpfFeatures = { typeof(SettingsColoringHost) };
+
     /// <summary>Commands that take the command's argument (varIn) as a string.</summary>
     private static readonly Tuple<Type, string>[] ArgumentCommands =
     {
@@ -71,7 +74,7 @@ public sealed class C13Host : IDTCommandTarget
         {
             feature.Attach(this);
         }
-        foreach (CaptureBase feature in Features)
+        foreach (CaptureBase feature in Features.Where(f => WpfAvailable || !WpfFeatures.Contains(f.GetType())))
         {
             feature.Start();
         }
@@ -79,6 +82,9 @@ public sealed class C13Host : IDTCommandTarget
         BindEvents();
         ((DTE)dte).Events.DTEEvents.OnBeginShutdown += Shutdown;
     }
+
+    /// <summary>Whether WPF can be loaded here (SSMS has it; Mono has not).</summary>
+    internal static bool WpfAvailable { get; } = Type.GetType("System.Windows.Controls.TabItem, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") != null;
 
     /// <summary>The host of this SSMS process (the static helpers reach the shell through it).</summary>
     internal static C13Host Current { get; private set; }
@@ -140,7 +146,7 @@ public sealed class C13Host : IDTCommandTarget
 
     private void RegisterCommands()
     {
-        foreach (object holder in Features.Cast<object>().Concat(CommandHolders))
+        foreach (object holder in Features.Cast<object>().Concat(CommandHolders).Where(h => WpfAvailable || !WpfFeatures.Contains(h.GetType())))
         {
             Type type = holder.GetType();
             foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
@@ -181,7 +187,7 @@ public sealed class C13Host : IDTCommandTarget
 
     private void BindEvents()
     {
-        foreach (Tuple<Type, string, string, bool> binding in EventBindings)
+        foreach (Tuple<Type, string, string, bool> binding in EventBindings.Where(b => WpfAvailable || !WpfFeatures.Contains(b.Item1)))
         {
             object feature = Features.First(f => f.GetType() == binding.Item1);
             MethodInfo method = binding.Item1.GetMethod(binding.Item2, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
@@ -189,13 +195,31 @@ public sealed class C13Host : IDTCommandTarget
             CommandEvents events = DTE2.Events.get_CommandEvents(command.Guid, command.ID);
             if (binding.Item4)
             {
-                events.BeforeExecute += (Delegate.CreateDelegate(typeof(_dispCommandEvents_BeforeExecuteEventHandler), feature, method) as _dispCommandEvents_BeforeExecuteEventHandler);
+                events.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) =>
+                {
+                    object[] arguments = { guid, id, customIn, customOut, cancelDefault };
+                    Invoke(feature, method, arguments);
+                    cancelDefault = (bool)arguments[4];
+                };
             }
             else
             {
-                events.AfterExecute += (Delegate.CreateDelegate(typeof(_dispCommandEvents_AfterExecuteEventHandler), feature, method) as _dispCommandEvents_AfterExecuteEventHandler);
+                events.AfterExecute += (guid, id, customIn, customOut) => Invoke(feature, method, new object[] { guid, id, customIn, customOut });
             }
             eventSinks.Add(events);
+        }
+    }
+
+    private static object Invoke(object target, MethodInfo method, object[] arguments)
+    {
+        try
+        {
+            return method.Invoke(target, arguments);
+        }
+        catch (TargetInvocationException e)
+        {
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+            throw;
         }
     }
 
@@ -232,14 +256,7 @@ public sealed class C13Host : IDTCommandTarget
         }
         Tuple<object, MethodInfo> target = commands[name];
         object[] arguments = target.Item2.GetParameters().Length == 0 ? new object[0] : new object[] { VariantIn as string };
-        try
-        {
-            VariantOut = target.Item2.Invoke(target.Item1, arguments);
-        }
-        catch (TargetInvocationException e)
-        {
-            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-        }
+        VariantOut = Invoke(target.Item1, target.Item2, arguments);
         Handled = true;
     }
 }

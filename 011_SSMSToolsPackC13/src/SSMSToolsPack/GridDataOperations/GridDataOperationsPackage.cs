@@ -104,7 +104,7 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
         while (phost.Parent != null)
             phost = phost.Parent;
 
-        act = Ssms.VsUtils.GetDocumentInControl(phost);
+        act = SsmsShell.VsUtils.GetDocumentInControl(phost);
 
         if (act == null)
             return;
@@ -163,9 +163,9 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
         if (!IsTabEnabled())
             return false;
 
-        Ssms.ResultsPanes.Refresh();
+        SsmsShell.ResultsPanes.Refresh();
 
-        IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> controls = Ssms.ResultsPanes.CurrentResultsPane.SummaryTabGridData.GridControl;
+        IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> controls = SsmsShell.ResultsPanes.CurrentResultsPane.SummaryTabGridData.GridControl;
 
         int i = 1;
 
@@ -173,8 +173,8 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
         {
             if (gridControl.Focused)
             {
-                var backColor = WindowHelper.GetVisibleControlColor(Ssms.VsUtils.ActiveControl);
-                var caption = Ssms.Dte.ActiveWindow.Caption;
+                var backColor = WindowHelper.GetVisibleControlColor(SsmsShell.VsUtils.ActiveControl);
+                var caption = SsmsShell.Dte.ActiveWindow.Caption;
                 FilterWindow.Caption = "" + caption;
                 FilterWindow.Visible = true;
 
@@ -195,9 +195,9 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
         if (!IsTabEnabled())
             return false;
 
-        Ssms.ResultsPanes.Refresh();
+        SsmsShell.ResultsPanes.Refresh();
 
-        IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> controls = Ssms.ResultsPanes.CurrentResultsPane.SummaryTabGridData.GridControl;
+        IList<Microsoft.SqlServer.Management.UI.Grid.GridControl> controls = SsmsShell.ResultsPanes.CurrentResultsPane.SummaryTabGridData.GridControl;
 
         int i = 1;
 
@@ -205,8 +205,8 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
         {
             if (gridControl.Focused)
             {
-                var backColor = WindowHelper.GetVisibleControlColor(Ssms.VsUtils.ActiveControl);
-                var caption = Ssms.Dte.ActiveWindow.Caption;
+                var backColor = WindowHelper.GetVisibleControlColor(SsmsShell.VsUtils.ActiveControl);
+                var caption = SsmsShell.Dte.ActiveWindow.Caption;
                 FilterWindow.Caption = "" + caption;
                 FilterWindow.Visible = true;
 

@@ -39,9 +39,9 @@ public partial class SqlTextFormatter : CaptureBase
             mTSqlTokenTypeTokens[name] = tokenType;
         }
 
-        M_Unknown = (TSqlTokenType) mTSqlTokenTypeTokens["Unknown"];
-        M_StringIdentifier = (TSqlTokenType) mTSqlTokenTypeTokens["NChar"];
-        M_Asterisk = (TSqlTokenType) mTSqlTokenTypeTokens["Asterisk"];
+        M_Unknown = (TSqlTokenType) mTSqlTokenTypeTokens["None"];
+        M_StringIdentifier = (TSqlTokenType) mTSqlTokenTypeTokens["UnicodeStringLiteral"];
+        M_Asterisk = (TSqlTokenType) mTSqlTokenTypeTokens["Star"];
         M_As = (TSqlTokenType) mTSqlTokenTypeTokens["As"];
         M_Update = (TSqlTokenType) mTSqlTokenTypeTokens["LessThan"];
         M_UpdateTrue = (TSqlTokenType) mTSqlTokenTypeTokens["Integer"];

@@ -4,8 +4,8 @@ using EnvDTE;
 using EnvDTE80;
 using Microsoft.SqlServer.Management.UI.Grid;
 
-/// <summary>Static access to SSMS for the grid data operations: the active editor control, its document and results grids.</summary>
-internal static class Ssms
+/// <summary>Static access to SSMS for the grid data operations (callers named it Ssms, which is the stand-ins' namespace): the active editor control, its document and results grids.</summary>
+internal static class SsmsShell
 {
     public static DTE2 Dte => C13Host.Current.DTE2;
 
