@@ -15,7 +15,7 @@ public partial class DatabaseCacheSettingsPage
 
     private void Generate()
     {
-        UIConnectionInfo connectionInfo = QueryWindow.Active?.ConnectionInfo;
+        UIConnectionInfo connectionInfo = QueryWindow.Active?.Connection;
         if (connectionInfo == null)
         {
             return;

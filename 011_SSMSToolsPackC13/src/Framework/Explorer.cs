@@ -48,7 +48,7 @@ internal static class Explorer
         {
             get
             {
-                UIConnectionInfo info = QueryWindow.Active?.ConnectionInfo;
+                UIConnectionInfo info = QueryWindow.Active?.Connection;
                 return info == null ? null : new ConnectionHolder(info);
             }
         }

@@ -14,7 +14,7 @@ internal sealed class GridSearchService
 
     public void a()
     {
-        QueryWindow window = QueryWindow.Active;
+        var window = QueryWindow.Active;
         c = window == null ? null : new ResultsView(new GridSet(window.Grids));
     }
 
@@ -52,7 +52,7 @@ internal sealed class GridSearchService
                 IGridStorage storage = c[g].GridStorage;
                 for (long row = 0; row < storage.NumRows(); row++)
                 {
-                    for (int col = 1; col <= storage.NumColumns(); col++)
+                    for (int col = 1; col < c[g].ColumnsNumber; col++)
                     {
                         if (isMatch(storage.GetCellDataAsString(row, col) ?? ""))
                         {
@@ -62,8 +62,12 @@ internal sealed class GridSearchService
                 }
                 if (persist)
                 {
-                    c[g].SelectedCells = new BlockOfCellsCollection();
-                    c[g].SelectedCells.AddRange(found.Where(f => f.Key == new IntPtr(g)).Select(f => f.Value));
+                    BlockOfCellsCollection marks = new BlockOfCellsCollection();
+                    foreach (KeyValuePair<IntPtr, BlockOfCells> cell in found.Where(f => f.Key == new IntPtr(g)))
+                    {
+                        marks.Add(cell.Value);
+                    }
+                    c[g].SelectedCells = marks;
                 }
             }
             return found;

@@ -1,27 +1,20 @@
-using System.Collections.Generic;
-using System.Windows.Forms;
 using EnvDTE;
-using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
-using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
 /// <summary>
-/// What SSMS keeps behind a query window (its editor control, the window object SSMS hands out): the connection and the
-/// grids of the results pane. A window's <c>Object</c> holds it.
+/// The SSMS editor behind a query window (SqlScriptEditorControl, the window's object): its connection and the grids of
+/// its results pane.
 /// </summary>
-public sealed class QueryWindow : UserControl
+internal static class QueryWindow
 {
-    public UIConnectionInfo ConnectionInfo { get; set; }
+    /// <summary>The editor of the active window, if the active window is a query window.</summary>
+    internal static SqlScriptEditorControl Active => Of(C13Host.Current?.DTE2.ActiveWindow);
 
-    public List<GridControl> Grids { get; } = new List<GridControl>();
-
-    /// <summary>The query window behind the active window, if the active window is one.</summary>
-    internal static QueryWindow Active => Of(C13Host.Current?.DTE2.ActiveWindow);
-
-    internal static QueryWindow Of(Window window)
+    internal static SqlScriptEditorControl Of(Window window)
     {
         try
         {
-            return window?.Object as QueryWindow;
+            return window?.Object as SqlScriptEditorControl;
         }
         catch (System.NotImplementedException)
         {

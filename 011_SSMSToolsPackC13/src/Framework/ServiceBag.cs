@@ -63,9 +63,9 @@ internal sealed class ServiceBag
     /// <summary>The active query window's connection (<c>f</c>), its server group (<c>g</c>) and editor control (<c>j</c>).</summary>
     internal sealed class ConnectionTracker
     {
-        public UIConnectionInfo f => QueryWindow.Active?.ConnectionInfo;
+        public UIConnectionInfo f => QueryWindow.Active?.Connection;
 
-        public UIConnectionGroupInfo g => null;
+        public UIConnectionGroupInfo g => QueryWindow.Active?.ConnectionInfoList;
 
         public Control j => QueryWindow.Active;
     }

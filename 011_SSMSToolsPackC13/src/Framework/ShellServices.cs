@@ -39,7 +39,7 @@ internal static class ShellServices
             if (!frames.TryGetValue(window, out WindowFrame frame))
             {
                 View view = new View { Title = new WindowFrameTitle(window.Caption), Content = QueryWindow.Of(window) };
-                frame = new WindowFrame(view);
+                frame = new WindowFrame { FrameView = view };
                 frames[window] = frame;
             }
             return frame;
@@ -56,7 +56,7 @@ internal static class ShellServices
             {
                 if (ReferenceEquals(pair.Value, frame))
                 {
-                    return QueryWindow.Of(pair.Key)?.ConnectionInfo;
+                    return QueryWindow.Of(pair.Key)?.Connection;
                 }
             }
             return null;

@@ -22,7 +22,7 @@ internal static class SsmsShell
         {
             foreach (Window window in Dte.Windows)
             {
-                QueryWindow query = QueryWindow.Of(window);
+                Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl query = QueryWindow.Of(window);
                 if (query != null && (query == control || query.Contains(control)))
                 {
                     return window.Document;

@@ -9,12 +9,12 @@ internal static class biw
     {
         public string s()
         {
-            return QueryWindow.Active?.ConnectionInfo?.ServerName ?? "";
+            return QueryWindow.Active?.Connection?.ServerName ?? "";
         }
 
         public string u()
         {
-            return QueryWindow.Active?.ConnectionInfo == null ? "" : UIConnectionInfoUtil.GetDatabaseName(QueryWindow.Active.ConnectionInfo);
+            return QueryWindow.Active?.Connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(QueryWindow.Active.Connection);
         }
     }
 }

@@ -1,36 +1,47 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Microsoft.SqlServer.Management.UI.Grid;
 
 /// <summary>
-/// Reads a results grid for the INSERT generators: its columns (name and SQL type) and its rows as typed values
-/// (the CLR type of each SQL type; null for the grid's NULL).
+/// Reads a results grid for the INSERT generators, the statistics and the Excel export: the result set behind the grid
+/// (SSMS keeps it in its storage's private view field), its columns (name, CLR type, SQL type name), its rows as typed
+/// values (DBNull for NULL), and the cells the user selected.
 /// </summary>
 internal sealed class GridRowReader
 {
-    private readonly GridControl grid;
+    private static readonly string[] ViewFields = { "_currentVisibleView", "m_dataView" };
 
     public GridRowReader(GridControl grid)
     {
-        this.grid = grid;
+        Grid = grid;
+        object storage = grid.GridStorage;
+        FieldInfo field = ViewFields.Select(n => storage.GetType().GetField(n, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)).FirstOrDefault(f => f != null);
+        View = (StorageViewBase)field.GetValue(storage);
         Names = new List<string>();
+        Types = new List<Type>();
         SqlTypes = new List<string>();
-        IColumnInfoSource columns = grid.GridStorage as IColumnInfoSource;
-        for (int i = 0; i < grid.GridStorage.NumColumns(); i++)
+        for (int i = 0; i < View.NumColumns(); i++)
         {
-            IColumnInfo info = columns?.GetColumnInfo(i);
-            Names.Add(info?.GetName() ?? "Column" + (i + 1));
-            SqlTypes.Add((info?.GetDataTypeName() ?? "nvarchar").ToLowerInvariant());
+            StorageViewBase.ColumnInfo info = View.GetColumnInfo(i);
+            Names.Add(info.GetName());
+            Types.Add(info.GetFieldType());
+            SqlTypes.Add(SqlTypeOf(info.GetFieldType()));
         }
     }
 
+    public GridControl Grid { get; }
+
+    public StorageViewBase View { get; }
+
     public List<string> Names { get; }
+
+    public List<Type> Types { get; }
 
     public List<string> SqlTypes { get; }
 
-    public long RowCount => grid.GridStorage.NumRows();
+    public long RowCount => Grid.GridStorage.NumRows();
 
     public string ColumnList => "[" + string.Join("], [", Names) + "]";
 
@@ -39,9 +50,7 @@ internal sealed class GridRowReader
     {
         for (int i = 0; i < Names.Count; i++)
         {
-            string text = grid.GridStorage.GetCellDataAsString(row, i + 1);
-            Type type = ClrType(SqlTypes[i]);
-            yield return new KeyValuePair<Type, object>(type, text == null || text == "NULL" ? DBNull.Value : Parse(type, text));
+            yield return new KeyValuePair<Type, object>(Types[i], View.GetCellData(row, i) ?? DBNull.Value);
         }
     }
 
@@ -51,52 +60,28 @@ internal sealed class GridRowReader
         return string.Join(", ", Row(row).Select((v, i) => v.Value is DBNull ? "NULL" : format(v.Key, v.Value, SqlTypes[i])));
     }
 
-    public static Type ClrType(string sqlType)
+    /// <summary>The selected cells as (row, UI column); the UI column of data column i is i + 1.</summary>
+    public List<Tuple<long, int>> SelectedCells()
     {
-        switch (sqlType)
-        {
-            case "bit": return typeof(bool);
-            case "tinyint": return typeof(byte);
-            case "smallint": return typeof(short);
-            case "int": return typeof(int);
-            case "bigint": return typeof(long);
-            case "real": return typeof(float);
-            case "float": return typeof(double);
-            case "decimal": case "numeric": case "money": case "smallmoney": return typeof(decimal);
-            case "date": case "datetime": case "datetime2": case "smalldatetime": return typeof(DateTime);
-            case "datetimeoffset": return typeof(DateTimeOffset);
-            case "time": return typeof(TimeSpan);
-            case "uniqueidentifier": return typeof(Guid);
-            case "binary": case "varbinary": case "image": case "timestamp": case "rowversion": return typeof(byte[]);
-            default: return typeof(string);
-        }
+        return Grid.SelectedCells.Cast<BlockOfCells>().SelectMany(b => Enumerable.Range(b.X, b.Width).SelectMany(col =>
+            Enumerable.Range(0, (int)b.Height).Select(r => Tuple.Create(b.Y + r, col)))).Distinct().ToList();
     }
 
-    private static object Parse(Type type, string text)
+    public static string SqlTypeOf(Type type)
     {
-        CultureInfo c = CultureInfo.InvariantCulture;
-        if (type == typeof(bool)) return text == "1" || text.Equals("true", StringComparison.OrdinalIgnoreCase);
-        if (type == typeof(byte)) return byte.Parse(text, c);
-        if (type == typeof(short)) return short.Parse(text, c);
-        if (type == typeof(int)) return int.Parse(text, c);
-        if (type == typeof(long)) return long.Parse(text, c);
-        if (type == typeof(float)) return float.Parse(text, c);
-        if (type == typeof(double)) return double.Parse(text, c);
-        if (type == typeof(decimal)) return decimal.Parse(text, c);
-        if (type == typeof(DateTime)) return DateTime.Parse(text, c);
-        if (type == typeof(DateTimeOffset)) return DateTimeOffset.Parse(text, c);
-        if (type == typeof(TimeSpan)) return TimeSpan.Parse(text, c);
-        if (type == typeof(Guid)) return Guid.Parse(text);
-        if (type == typeof(byte[]))
-        {
-            string hex = text.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? text.Substring(2) : text;
-            byte[] bytes = new byte[hex.Length / 2];
-            for (int i = 0; i < bytes.Length; i++)
-            {
-                bytes[i] = Convert.ToByte(hex.Substring(i * 2, 2), 16);
-            }
-            return bytes;
-        }
-        return text;
+        if (type == typeof(bool)) return "bit";
+        if (type == typeof(byte)) return "tinyint";
+        if (type == typeof(short)) return "smallint";
+        if (type == typeof(int)) return "int";
+        if (type == typeof(long)) return "bigint";
+        if (type == typeof(float)) return "real";
+        if (type == typeof(double)) return "float";
+        if (type == typeof(decimal)) return "decimal";
+        if (type == typeof(DateTime)) return "datetime";
+        if (type == typeof(DateTimeOffset)) return "datetimeoffset";
+        if (type == typeof(TimeSpan)) return "time";
+        if (type == typeof(Guid)) return "uniqueidentifier";
+        if (type == typeof(byte[])) return "varbinary";
+        return "nvarchar";
     }
 }

@@ -21,7 +21,7 @@ internal sealed partial class EditorCommands
         List<ColumnInfo> tables = items.Where(t => qualifier == null || string.Equals(t.alias, qualifier, StringComparison.OrdinalIgnoreCase)
             || string.Equals(t.source.Trim('[', ']') + ".", qualifier, StringComparison.OrdinalIgnoreCase)).ToList();
         bool prefix = qualifier != null || tables.Count > 1;
-        UIConnectionInfo connection = QueryWindow.Active?.ConnectionInfo;
+        UIConnectionInfo connection = QueryWindow.Active?.Connection;
         List<string> columns = new List<string>();
         foreach (ColumnInfo table in tables)
         {

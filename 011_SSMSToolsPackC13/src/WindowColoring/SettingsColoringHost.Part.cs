@@ -37,13 +37,13 @@ public partial class SettingsColoringHost
     {
         foreach (Window window in Host.DTE2.Windows)
         {
-            QueryWindow query = QueryWindow.Of(window);
+            Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl query = QueryWindow.Of(window);
             if (query == null || only != null && only.Caption != window.Caption)
             {
                 continue;
             }
             GroupHeaderControl header = FindStatusBarUIElement(query);
-            PanelSpec strip = MatchStrip(query.ConnectionInfo?.ServerName);
+            PanelSpec strip = MatchStrip(query.Connection?.ServerName);
             if (strip == null)
             {
                 if (header != null)
@@ -59,7 +59,7 @@ public partial class SettingsColoringHost
             }
             header.Dock = strip.Dock;
             header.SetAccentColor(strip.BackColor);
-            header.SetTitle(strip.Title != "" ? strip.Title : query.ConnectionInfo.ServerName, strip.BorderColor);
+            header.SetTitle(strip.Title != "" ? strip.Title : query.Connection.ServerName, strip.BorderColor);
         }
     }
 

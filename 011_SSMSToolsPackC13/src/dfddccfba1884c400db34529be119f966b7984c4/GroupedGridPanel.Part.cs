@@ -27,10 +27,7 @@ public partial class GroupedGridPanel
     internal List<ColumnStatistic> ColumnStatistics(GridControl grid)
     {
         GridRowReader reader = new GridRowReader(grid);
-        List<Tuple<long, int>> cells = grid.SelectedCells.Count == 0
-            ? null
-            : grid.SelectedCells.SelectMany(b => Enumerable.Range(b.X, b.Right - b.X + 1).SelectMany(col =>
-                Enumerable.Range(0, (int)(b.Bottom - b.Y + 1)).Select(r => Tuple.Create(b.Y + r, col)))).Distinct().ToList();
+        List<Tuple<long, int>> cells = grid.SelectedCells.Count == 0 ? null : reader.SelectedCells();
         List<ColumnStatistic> statistics = new List<ColumnStatistic>();
         long maxCells = SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings.Default().MaxCells;
         for (int column = 0; column < reader.Names.Count; column++)
@@ -43,7 +40,7 @@ public partial class GroupedGridPanel
             {
                 continue;
             }
-            ResultModel model = ResultModel.For(GridRowReader.ClrType(reader.SqlTypes[column]));
+            ResultModel model = ResultModel.For(reader.Types[column]);
             List<object> values = rowList.Select(r => reader.Row(r).ElementAt(column).Value).Where(v => !(v is DBNull)).ToList();
             ResourceUsage usage = this.getOperationResult(values, model, rowList.Count);
             statistics.Add(new ColumnStatistic(column + 1, reader.Names[column], reader.SqlTypes[column], model, usage, rowList.Count));

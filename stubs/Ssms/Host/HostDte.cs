@@ -22,12 +22,15 @@ namespace Ssms.StandIn
             Events = new HostEvents();
             MainWindow = new HostWindow(this, "Microsoft SQL Server Management Studio", null);
             StatusBar = new HostStatusBar();
+            InitSsms();
         }
 
         /// <summary>The last host created (the one SSMS process of this run).</summary>
         public static HostDte Current { get; private set; }
 
         public DTE2 Dte => ComProxy.As<DTE2>(this);
+
+        public object DTE => ComProxy.As<DTE>(this);
 
         public string FullName => Assembly.GetEntryAssembly()?.Location ?? typeof(HostDte).Assembly.Location;
 
@@ -61,7 +64,7 @@ namespace Ssms.StandIn
 
         public object ActiveDocument => ActiveWindowHost?.DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), ActiveWindowHost.DocumentHost);
 
-        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostWindows(this, WindowList));
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostWindows(this));
 
         public object Documents => ComProxy.Wrap(typeof(Documents), new HostCollection<HostDocument>(WindowList.ConvertAll(w => w.DocumentHost).FindAll(d => d != null), typeof(Document)));
 
@@ -106,6 +109,7 @@ namespace Ssms.StandIn
         {
             HostWindow window = new HostWindow(this, caption, new HostDocument(caption, text));
             WindowList.Add(window);
+            InitQueryWindow(window);
             window.Activate();
             return window;
         }

@@ -1,5 +1,6 @@
-// Stand-in: the host's window collection (EnvDTE.Windows / EnvDTE80.Windows2): the windows, and the tool windows an
-// add-in creates (CreateToolWindow2 makes an instance of the add-in's control class and shows it in a new tool window).
+// Stand-in: the host's windows (EnvDTE.Windows / EnvDTE80.Windows2): the open windows, and the tool windows an
+// add-in creates to host a control of its own (CreateToolWindow2 creates the control from its assembly).
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using EnvDTE;
@@ -12,15 +13,15 @@ namespace Ssms.StandIn
     {
         private readonly HostDte dte;
 
-        public HostWindows(HostDte dte, IList<HostWindow> windows)
-            : base(windows, typeof(Window))
+        public HostWindows(HostDte dte)
+            : base(dte.WindowList, typeof(Window))
         {
             this.dte = dte;
         }
 
-        public object CreateToolWindow2(AddIn addin, string assemblyLocation, string className, string caption, string guidPosition, ref object controlObject)
+        public object CreateToolWindow2(AddIn addInInst, string assembly, string className, string caption, string guidPosition, ref object controlObject)
         {
-            controlObject = Assembly.LoadFrom(assemblyLocation).CreateInstance(className);
+            controlObject = Assembly.LoadFrom(assembly).CreateInstance(className, false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
             HostWindow window = new HostWindow(dte, caption, null) { Object = controlObject, ObjectKind = guidPosition, Visible = false };
             dte.WindowList.Add(window);
             return ComProxy.Wrap(typeof(Window), window);

@@ -1,28 +1,26 @@
-// Stands in for Microsoft.SqlServer.Management.UI.Grid.BlockOfCells (SSMS): a rectangle of selected grid cells.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.Grid.BlockOfCells (GridControl.dll): a block of grid cells.
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class BlockOfCells
     {
-        public BlockOfCells(long row, int col)
+        public BlockOfCells(long nRowIndex, int nColIndex)
         {
-            OriginalY = row;
-            OriginalX = col;
-            Y = row;
-            X = col;
-            Right = col;
-            Bottom = row;
+            OriginalY = Y = nRowIndex;
+            OriginalX = X = nColIndex;
+            Width = 1;
+            Height = 1;
         }
-
-        public long OriginalY { get; }
-
-        public int OriginalX { get; }
-
-        public long Y { get; set; }
 
         public int X { get; set; }
 
-        public int Right { get; set; }
+        public long Y { get; set; }
 
-        public long Bottom { get; set; }
+        public int Width { get; set; }
+
+        public long Height { get; set; }
+
+        public int OriginalX { get; }
+
+        public long OriginalY { get; }
     }
 }

@@ -1,45 +1,95 @@
-// Stands in for Microsoft.SqlServer.Management.UI.Grid.GridControl (SSMS's results grid, Microsoft.SqlServer.GridControl.dll):
-// a control over a storage of rows; UI column 0 is the row-number column, UI column i shows storage column i.
+// Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
+// its rows (column 0 is the row-number column, as in SSMS) and its selection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class GridControl : Control
     {
-        private BlockOfCellsCollection selectedCells = new BlockOfCellsCollection();
+        private Brush SELECTION_BRUSH_FIELD = SystemBrushes.Highlight;
 
-        public GridControl()
+        public GridControl(string[] columns, List<object[]> rows)
         {
+            GridStorage = new Storage(columns, rows);
+            ColumnsNumber = columns.Length + 1;
         }
 
-        public GridControl(IGridStorage storage)
-        {
-            GridStorage = storage;
-        }
-
-        public IGridStorage GridStorage { get; set; }
-
-        /// <summary>Columns shown, the row-number column included.</summary>
-        public int ColumnsNumber => GridStorage == null ? 0 : GridStorage.NumColumns() + 1;
-
-        public BlockOfCellsCollection SelectedCells
-        {
-            get
-            {
-                return selectedCells;
-            }
-            set
-            {
-                selectedCells = value;
-                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(value));
-            }
-        }
+        public BlockOfCellsCollection SelectedCells { get; set; } = new BlockOfCellsCollection();
 
         public event SelectionChangedEventHandler SelectionChanged;
 
-        public int GetStorageColumnIndexByUIIndex(int indexOfColumn)
+        /// <summary>Selects cells as the user does: the selection changes and the grid says so.</summary>
+        public void SelectCells(params BlockOfCells[] blocks)
         {
-            return indexOfColumn;
+            SelectedCells = new BlockOfCellsCollection();
+            foreach (BlockOfCells block in blocks)
+            {
+                SelectedCells.Add(block);
+            }
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(SelectedCells));
+        }
+
+        public IGridStorage GridStorage { get; }
+
+        public int ColumnsNumber { get; }
+
+        /// <summary>Stands for the focus SSMS gives the grid the user clicked last.</summary>
+        public new bool Focused { get; set; }
+
+        /// <summary>The cell last scrolled into view (row, column).</summary>
+        public Tuple<long, int> VisibleCell { get; private set; }
+
+        public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
+
+        public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
+        {
+            VisibleCell = Tuple.Create(nRowIndex, nColIndex);
+        }
+
+        public int GetStorageColumnIndexByUIIndex(int indexToConvert)
+        {
+            return indexToConvert - 1;
+        }
+
+        private void ResetSelectedArea()
+        {
+            SelectedCells = new BlockOfCellsCollection();
+        }
+
+        private sealed class Storage : IGridStorage
+        {
+            private readonly List<object[]> rows;
+            private StorageViewBase _currentVisibleView;
+
+            /// <summary>The same result set under the name other SSMS versions keep it.</summary>
+            private StorageViewBase m_dataView;
+
+            public Storage(string[] columns, List<object[]> rows)
+            {
+                this.rows = rows;
+                SelectedCells = columns.ToList();
+                Type[] types = columns.Select((c, i) => rows.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType() ?? typeof(string)).ToArray();
+                _currentVisibleView = new StorageViewBase(types, rows, columns);
+                m_dataView = _currentVisibleView;
+            }
+
+            /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
+            public IList SelectedCells { get; }
+
+            public long NumRows()
+            {
+                return rows.Count;
+            }
+
+            public string GetCellDataAsString(long nRowIndex, int nColIndex)
+            {
+                return Convert.ToString(rows[(int)nRowIndex][nColIndex - 1]);
+            }
         }
     }
 }

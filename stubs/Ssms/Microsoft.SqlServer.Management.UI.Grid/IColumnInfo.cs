@@ -1,4 +1,4 @@
-// Stands in for SSMS's IColumnInfo (Microsoft.SqlServer.Management.UI.Grid): a result column's name and SQL type.
+// Stand-in for the column description a results storage gives (name and SQL type name).
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public interface IColumnInfo

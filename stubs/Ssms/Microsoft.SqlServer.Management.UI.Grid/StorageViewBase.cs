@@ -1,30 +1,76 @@
-// Stands in for SSMS's StorageViewBase (Microsoft.SqlServer.Management.UI.Grid): the column view over a grid's
-// storage; view column k is storage column k + 1 (after the row-number column).
+// Stand-in for SSMS's results storage view (QueryExecution's StorageViewBase): typed cell values and column types.
+using System;
+using System.Collections.Generic;
+
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class StorageViewBase
     {
-        private readonly IGridStorage storage;
+        private readonly List<object[]> rows;
+        private readonly Type[] types;
 
-        public StorageViewBase(IGridStorage storage)
+        private readonly string[] names;
+
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows)
         {
-            this.storage = storage;
+            types = columnTypes;
+            this.rows = rows;
         }
+
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows, string[] columnNames)
+            : this(columnTypes, rows)
+        {
+            names = columnNames;
+        }
+
+        public long RowCount => rows.Count;
 
         public int NumColumns()
         {
-            return storage.NumColumns();
+            return types.Length;
         }
 
-        public IColumnInfo GetColumnInfo(int iCol)
+        public object GetCellData(long row, int col)
         {
-            return ((IColumnInfoSource)storage).GetColumnInfo(iCol);
+            return rows[(int)row][col];
         }
-    }
 
-    /// <summary>A storage that describes its columns (SSMS's QE storage does).</summary>
-    public interface IColumnInfoSource
-    {
-        IColumnInfo GetColumnInfo(int iCol);
+        public ColumnInfo GetColumnInfo(int col)
+        {
+            return new ColumnInfo(types[col], names == null ? "Column" + (col + 1) : names[col]);
+        }
+
+        public class ColumnInfo : IColumnInfo
+        {
+            private readonly Type type;
+
+            private readonly string name;
+
+            public ColumnInfo(Type type)
+            {
+                this.type = type;
+            }
+
+            public ColumnInfo(Type type, string name)
+                : this(type)
+            {
+                this.name = name;
+            }
+
+            public string GetName()
+            {
+                return name;
+            }
+
+            public string GetDataTypeName()
+            {
+                return type.Name;
+            }
+
+            public Type GetFieldType()
+            {
+                return type;
+            }
+        }
     }
 }

@@ -1,10 +1,15 @@
-// Stands in for the context of an SSMS Object Explorer item (INavigableItem.Context): its URN path and parent.
+// Stand-in for SSMS's Object Explorer node context (SqlWorkbench.Interfaces): the node's URN and connection.
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
 {
     public interface INodeContext
     {
+        string UrnPath { get; }
+
         string Context { get; }
 
+        object Connection { get; }
+
+        /// <summary>The context of the node's parent (null at the root).</summary>
         INodeContext Parent { get; }
     }
 }

@@ -19,8 +19,8 @@ public partial class ScriptSettingsProvider
         _replacementSettings = Host.Feature<ReplacementSettings>();
         TokenReplacements = new List<TokenReplacement>
         {
-            new TokenReplacement("$(ServerName)", "", () => QueryWindow.Active?.ConnectionInfo?.ServerName ?? ""),
-            new TokenReplacement("$(DatabaseName)", "", () => QueryWindow.Active?.ConnectionInfo == null ? "" : UIConnectionInfoUtil.GetDatabaseName(QueryWindow.Active.ConnectionInfo)),
+            new TokenReplacement("$(ServerName)", "", () => QueryWindow.Active?.Connection?.ServerName ?? ""),
+            new TokenReplacement("$(DatabaseName)", "", () => QueryWindow.Active?.Connection == null ? "" : UIConnectionInfoUtil.GetDatabaseName(QueryWindow.Active.Connection)),
             new TokenReplacement("$(WindowCaption)", "", () => Host.DTE2.ActiveWindow?.Caption ?? ""),
             new TokenReplacement("PathVariable", "", () => Host.DTE2.ActiveDocument?.Path ?? ""),
         };

@@ -13,12 +13,9 @@ public partial class SpreadsheetExporter
 {
     private IEnumerable<ExportTable> ReadGridRows(GridControl grid, bool allCells)
     {
-        StorageViewBase view = new StorageViewBase(grid.GridStorage);
         GridRowReader reader = new GridRowReader(grid);
-        List<ColumnInfo2> cells = allCells
-            ? null
-            : grid.SelectedCells.SelectMany(b => Enumerable.Range(b.X, b.Right - b.X + 1).SelectMany(col =>
-                Enumerable.Range(0, (int)(b.Bottom - b.Y + 1)).Select(r => new ColumnInfo2(b.Y + r, col)))).ToList();
+        StorageViewBase view = reader.View;
+        List<ColumnInfo2> cells = allCells ? null : reader.SelectedCells().Select(c => new ColumnInfo2(c.Item1, c.Item2)).ToList();
         _header = allCells ? this.BuildHeaderFromView(view) : this.BuildHeaderFromCells(view, cells);
         List<int> columns = allCells ? Enumerable.Range(0, reader.Names.Count).ToList() : cells.Select(c => c.Second - 1).Distinct().OrderBy(c => c).ToList();
         IEnumerable<long> rows = allCells ? LongRange(reader.RowCount) : cells.Select(c => c.First).Distinct().OrderBy(r => r);

@@ -55,7 +55,7 @@ internal sealed partial class ObjectExplorerFind
         {
             return 2;
         }
-        UIConnectionInfo connection = QueryWindow.Active?.ConnectionInfo;
+        UIConnectionInfo connection = QueryWindow.Active?.Connection;
         string server = name.ServerIdentifier?.Value ?? connection?.ServerName;
         if (server == null || Explorer.TreeNavigator.FindNode(server) == null)
         {

@@ -1,4 +1,4 @@
-// Stands in for PostSharp.Aspects.FlowBehavior (PostSharp.dll).
+// Stand-in for PostSharp.Aspects.FlowBehavior: how the method goes on after an aspect's handler.
 namespace PostSharp.Aspects
 {
     public enum FlowBehavior

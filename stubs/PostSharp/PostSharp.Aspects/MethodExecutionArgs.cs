@@ -1,5 +1,4 @@
-// Stands in for PostSharp.Aspects.MethodExecutionArgs (PostSharp.dll): what a woven method hands its aspects on
-// entry, exception and exit; an aspect's FlowBehavior tells the method how to go on after an exception.
+// Stand-in for PostSharp.Aspects.MethodExecutionArgs: the intercepted call (arguments, exception, flow).
 using System;
 
 namespace PostSharp.Aspects
@@ -12,7 +11,7 @@ namespace PostSharp.Aspects
             Arguments = arguments;
         }
 
-        public object Instance { get; set; }
+        public object Instance { get; }
 
         public Arguments Arguments { get; }
 
@@ -20,6 +19,7 @@ namespace PostSharp.Aspects
 
         public FlowBehavior FlowBehavior { get; set; }
 
+        /// <summary>The value the method returns when an aspect sets FlowBehavior.Return.</summary>
         public object ReturnValue { get; set; }
     }
 }

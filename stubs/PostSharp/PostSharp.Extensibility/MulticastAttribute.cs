@@ -1,8 +1,9 @@
-// Stands in for PostSharp.Extensibility.MulticastAttribute (PostSharp.dll): base of aspect attributes.
+// Stand-in for PostSharp.Extensibility.MulticastAttribute: the base of aspect attributes (AttributeExclude).
 using System;
 
 namespace PostSharp.Extensibility
 {
+    [Serializable]
     public abstract class MulticastAttribute : Attribute
     {
         public bool AttributeExclude { get; set; }
