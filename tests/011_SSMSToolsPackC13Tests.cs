@@ -1,9 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using EnvDTE;
-using EnvDTE80;
-using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
-using Microsoft.SqlServer.Management.UI.Grid;
 using Ssms.StandIn;
 using Xunit;
 
@@ -28,6 +27,23 @@ public class PartTests011
         return c13;
     }
 
+    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid)
+    {
+        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
+        window.Server = "SRV1";
+        window.Database = "Sales";
+        if (grid.Length > 0)
+        {
+            window.Grid = grid.ToList();
+        }
+        return window;
+    }
+
+    private static void Run(HostDte host, string command)
+    {
+        Assert.True(host.Commands.Run("SSMSToolsPack.Connect.C13." + command));
+    }
+
     [Fact]
     public void The_host_creates_every_feature_and_registers_their_commands()
     {
@@ -36,5 +52,64 @@ public class PartTests011
         Assert.Equal(3, c13.ToolWindows.Count);
         Assert.Contains(host.Commands.List, c => c.Name == "SSMSToolsPack.Connect.C13.InsertStatementsPage.InsertStatementsRun");
         Assert.DoesNotContain(host.Commands.List, c => c.Name.EndsWith(".IsTabEnabled"));
+    }
+
+    [Fact]
+    public void Insert_statements_of_the_focused_grid_go_into_the_query_window()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "O'Neil" }, new[] { "2", "NULL" });
+        Run(host, "InsertStatementsPage.InsertStatementsRun");
+        Assert.StartsWith("INSERT INTO [Results] ([id], [name])\r\nVALUES\r\n(1, N'O''Neil'),\r\n(2, NULL)".Replace("\r\n", Environment.NewLine), window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Export_grids_writes_one_insert_per_row_of_every_grid()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "-- end", new[] { "n" }, new[] { "1.5" }, new[] { "2" });
+        Run(host, "InsertStatementsPage.ExportGridRun");
+        Assert.StartsWith("-- Results 1\r\nINSERT INTO [Results1] ([n]) VALUES (1.5)\r\nINSERT INTO [Results1] ([n]) VALUES (2)".Replace("\r\n", Environment.NewLine), window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c13history" + Guid.NewGuid().ToString("N"));
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a();
+        settings.FileSaveMainPath = folder;
+        settings.FileSaveInterval = 0;
+        C13Host c13 = Start(out HostDte host);
+        QueryWindow(host, "SELECT * FROM Orders");
+        host.Commands.Run("Query.Execute");
+        HostWindow excluded = QueryWindow(host, "--nolog SELECT 2");
+        excluded.DocumentHost.TextHost.SelectionHost.Length = 16;
+        host.Commands.Run("Query.Execute");
+
+        string file = Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Single();
+        Assert.Contains("<ObjectText><![CDATA[SELECT * FROM Orders]]></ObjectText>", File.ReadAllText(file));
+        Assert.Contains("SRV1.Sales", File.ReadAllText(file));
+        Assert.Equal(2, c13.ToolWindow<FilterableGrid>().VisibleCount);
+        var found = new FileSearcher().BuildResultTable(new[] { file }, new System.Text.RegularExpressions.Regex("orders", System.Text.RegularExpressions.RegexOptions.IgnoreCase), -1, 0, new ExportProgress());
+        Assert.Equal("SELECT * FROM Orders", found.Rows.Cast<System.Data.DataRow>().Single()[0]);
+    }
+
+    [Fact]
+    public void Format_sql_upper_cases_the_keywords_of_the_document_in_one_undo_unit()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "select id from dbo.t where id = 1");
+        Run(host, "SqlTextFormatter.Run");
+        Assert.Equal("SELECT id FROM dbo.t WHERE id = 1", window.DocumentHost.TextHost.Text);
+        Assert.Equal(new[] { "Format SQL" }, host.UndoContextHost.Units);
+    }
+
+    [Fact]
+    public void A_new_query_window_gets_the_template_with_its_tokens_replaced()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "");
+        host.Commands.Run("File.NewQuery");
+        Assert.StartsWith("BEGIN TRAN", window.DocumentHost.TextHost.Text);
     }
 }

@@ -5,7 +5,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using SSMSToolsPackFeatures.NewQueryTemplate;
 
 [ComVisible(false)]
-public class NewQueryTemplateHandler : CaptureBase
+public partial class NewQueryTemplateHandler : CaptureBase
 {
     private ReplacementSettings replacementSettings;
     static NewQueryTemplateHandler()

@@ -26,9 +26,6 @@ public sealed class C13Host : IDTCommandTarget
         Tuple.Create(typeof(NewQueryTemplateHandler), "OnAfterExecute", "File.NewQuery", false),
     };
 
-    /// <summary>Handlers that paint with WPF (the window colouring's tab headers): bound only where WPF runs.</summary>
-    private static readonly Type[] WpfFeatures = { typeof(SettingsColoringHost) };
-
     /// <summary>Commands that take the command's argument (varIn) as a string.</summary>
     private static readonly Tuple<Type, string>[] ArgumentCommands =
     {
@@ -74,7 +71,7 @@ public sealed class C13Host : IDTCommandTarget
         {
             feature.Attach(this);
         }
-        foreach (CaptureBase feature in Features.Where(f => WpfAvailable || !WpfFeatures.Contains(f.GetType())))
+        foreach (CaptureBase feature in Features)
         {
             feature.Start();
         }
@@ -82,9 +79,6 @@ public sealed class C13Host : IDTCommandTarget
         BindEvents();
         ((DTE)dte).Events.DTEEvents.OnBeginShutdown += Shutdown;
     }
-
-    /// <summary>Whether WPF can be loaded here (SSMS has it; Mono has not).</summary>
-    internal static bool WpfAvailable { get; } = Type.GetType("System.Windows.Controls.TabItem, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") != null;
 
     /// <summary>The host of this SSMS process (the static helpers reach the shell through it).</summary>
     internal static C13Host Current { get; private set; }
@@ -146,12 +140,12 @@ public sealed class C13Host : IDTCommandTarget
 
     private void RegisterCommands()
     {
-        foreach (object holder in Features.Cast<object>().Concat(CommandHolders).Where(h => WpfAvailable || !WpfFeatures.Contains(h.GetType())))
+        foreach (object holder in Features.Cast<object>().Concat(CommandHolders))
         {
             Type type = holder.GetType();
             foreach (MethodInfo method in type.GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
             {
-                bool plain = method.ReturnType == typeof(bool) && method.GetParameters().Length == 0 && !method.IsSpecialName && !NotCommands.Contains(method.Name);
+                bool plain = ReturnsBool(method) && method.GetParameters().Length == 0 && !method.IsSpecialName && !NotCommands.Contains(method.Name);
                 bool withArgument = ArgumentCommands.Any(a => a.Item1 == type && a.Item2 == method.Name);
                 if (plain || withArgument)
                 {
@@ -185,9 +179,22 @@ public sealed class C13Host : IDTCommandTarget
         }
     }
 
+    /// <summary>Whether a method returns bool; a method whose return type cannot be loaded here (a WPF type under Mono) does not.</summary>
+    private static bool ReturnsBool(MethodInfo method)
+    {
+        try
+        {
+            return method.ReturnType == typeof(bool);
+        }
+        catch (System.IO.FileNotFoundException)
+        {
+            return false;
+        }
+    }
+
     private void BindEvents()
     {
-        foreach (Tuple<Type, string, string, bool> binding in EventBindings.Where(b => WpfAvailable || !WpfFeatures.Contains(b.Item1)))
+        foreach (Tuple<Type, string, string, bool> binding in EventBindings)
         {
             object feature = Features.First(f => f.GetType() == binding.Item1);
             MethodInfo method = binding.Item1.GetMethod(binding.Item2, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);

@@ -50,7 +50,8 @@ internal sealed class GridRowReader
     {
         for (int i = 0; i < Names.Count; i++)
         {
-            yield return new KeyValuePair<Type, object>(Types[i], View.GetCellData(row, i) ?? DBNull.Value);
+            object value = View.GetCellData(row, i);
+            yield return new KeyValuePair<Type, object>(Types[i], value == null || value is DBNull ? DBNull.Value : Convert.ChangeType(value, Types[i], System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

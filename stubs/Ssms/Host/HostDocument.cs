@@ -1,5 +1,6 @@
 // Stand-in: a query window's document (EnvDTE.Document) and its text (EnvDTE.TextDocument).
 using System;
+using System.Linq;
 using EnvDTE;
 
 namespace Ssms.StandIn
@@ -34,6 +35,9 @@ namespace Ssms.StandIn
         public HostTextDocument TextHost { get; }
 
         public object Selection => TextHost.Selection;
+
+        /// <summary>The windows showing the document (the one query window).</summary>
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(Window == null ? new System.Collections.Generic.List<HostWindow>() : new System.Collections.Generic.List<HostWindow> { Window }, typeof(EnvDTE.Window)));
 
         public object Object(string modelKind)
         {
@@ -118,6 +122,30 @@ namespace Ssms.StandIn
 
         public void EndOfDocument() => Offset = document.Text.Length;
 
+        public bool EqualTo(object point)
+        {
+            return ((HostEditPoint)ComProxy.Unwrap(point)).Offset == Offset;
+        }
+
+        /// <summary>Moves to a line and column (1-based).</summary>
+        public void MoveToLineAndOffset(int line, int offset)
+        {
+            string[] lines = document.Text.Split('\n');
+            int position = 0;
+            for (int i = 0; i < Math.Min(line, lines.Length) - 1; i++)
+            {
+                position += lines[i].Length + 1;
+            }
+            Offset = Math.Min(document.Text.Length, position + offset - 1);
+        }
+
+        /// <summary>The text of lines start to end - 1 (1-based), each with its line break.</summary>
+        public string GetLines(int start, int end)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines.Skip(start - 1).Take(end - start));
+        }
+
         public void Insert(string text)
         {
             document.Text = document.Text.Insert(Offset, text);
@@ -181,6 +209,41 @@ namespace Ssms.StandIn
         public object ActivePoint => ComProxy.Wrap(typeof(VirtualPoint), new HostEditPoint(document, Start + Length));
 
         public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
+
+        public void MoveToPoint(object point, bool extend = false)
+        {
+            int offset = ((HostEditPoint)ComProxy.Unwrap(point)).Offset;
+            if (extend)
+            {
+                Length = offset - Start;
+            }
+            else
+            {
+                Start = offset;
+                Length = 0;
+            }
+        }
+
+        /// <summary>Moves the caret to a line and column (1-based); with extend the selection reaches it.</summary>
+        public void MoveToLineAndOffset(int line, int offset, bool extend = false)
+        {
+            string[] lines = document.Text.Split('\n');
+            int position = 0;
+            for (int i = 0; i < System.Math.Min(line, lines.Length) - 1; i++)
+            {
+                position += lines[i].Length + 1;
+            }
+            position = System.Math.Min(document.Text.Length, position + offset - 1);
+            if (extend)
+            {
+                Length = position - Start;
+            }
+            else
+            {
+                Start = position;
+                Length = 0;
+            }
+        }
 
         public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
 

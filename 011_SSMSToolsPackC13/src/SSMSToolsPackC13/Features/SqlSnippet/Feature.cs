@@ -11,7 +11,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using SSMSToolsPackFeatures.SqlSnippet;
 
 [ComVisible(false)]
-public class SqlSnippetOptionsPage : CaptureBase
+public partial class SqlSnippetOptionsPage : CaptureBase
 {
 	private Dictionary<string, ConfigEntry> snippets;
 
