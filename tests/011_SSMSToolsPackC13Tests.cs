@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using EnvDTE;
 using Ssms.StandIn;
+using System.Windows.Forms;
 using Xunit;
 
 public class PartTests011
@@ -42,6 +43,29 @@ public class PartTests011
     private static void Run(HostDte host, string command)
     {
         Assert.True(host.Commands.Run("SSMSToolsPack.Connect.C13." + command));
+    }
+
+    /// <summary>Runs a command while the dialogs it opens are handled (as a user would) and closed; returns their titles.</summary>
+    private static List<string> WithDialogs(Action run, Action<Form> handle = null)
+    {
+        List<string> titles = new List<string>();
+        List<Form> seen = new List<Form>();
+        using (Timer timer = new Timer { Interval = 50 })
+        {
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !seen.Contains(f)).ToList())
+                {
+                    seen.Add(form);
+                    titles.Add(form.Text);
+                    handle?.Invoke(form);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            run();
+        }
+        return titles;
     }
 
     [Fact]
@@ -111,5 +135,45 @@ public class PartTests011
         HostWindow window = QueryWindow(host, "");
         host.Commands.Run("File.NewQuery");
         Assert.StartsWith("BEGIN TRAN", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Executing_a_query_shows_its_start_time_in_the_status_bar()
+    {
+        C13Host c13 = Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        Assert.StartsWith("START: ", c13.StatusStrip.Items["SSMSToolsPackStartTime"].Text);
+    }
+
+    [Fact]
+    public void The_update_check_offers_a_newer_version_from_the_update_service()
+    {
+        using (MakerSite site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
+        {
+            SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().UpdateCheckUrl = site.SiteUrl + "/version";
+            Start(out HostDte host);
+            List<string> dialogs = WithDialogs(() => Run(host, "OptionsPage.CheckForUpdatesNow"));
+            Assert.Equal(new[] { "SSMS Tools Pack - Check for updates" }, dialogs);
+        }
+    }
+
+    [Fact]
+    public void A_licence_checked_in_the_licence_form_is_refused_by_the_licensing_server()
+    {
+        using (LicenceService service = new LicenceService())
+        {
+            Start(out HostDte host);
+            string errors = null;
+            WithDialogs(() => Run(host, "LicenseChecker.ShowLicenseManagement"), form =>
+            {
+                Func<string, Control> field = name => (Control)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+                field("textBoxLicense").Text = Guid.NewGuid().ToString();
+                ((Button)field("buttonLicense")).PerformClick();
+                errors = field("textBoxErrors").Text;
+            });
+            Assert.StartsWith("Request FAILED", errors);
+            Assert.Contains("/Distribution/PublicServices/checklicensekeyusage.aspx", service.Requests);
+        }
     }
 }

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
-internal sealed class LicensingForm : Form
+internal sealed partial class LicensingForm : Form
 {
 	private LicenseChecker licenseChecker = new LicenseChecker();
 

@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.Licensing {
 
         /// <summary>Where the licence check is sent (the maker's licensing server; here its stand-in on this machine).</summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8731/license")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:18008/Distribution/PublicServices/checklicensekeyusage.aspx")]
         public string LicenseServerUrl {
             get {
                 return ((string)(this["LicenseServerUrl"]));

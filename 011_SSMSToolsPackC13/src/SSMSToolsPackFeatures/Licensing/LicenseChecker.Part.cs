@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using System.Windows.Forms;
 using SSMSToolsPackFeatures.Licensing;
 
 /// <summary>
@@ -8,9 +9,24 @@ using SSMSToolsPackFeatures.Licensing;
 /// </summary>
 public partial class LicenseChecker
 {
+    /// <summary>Opens the licence management (trial, new licence, licence check).</summary>
+    private bool ShowLicenseManagement()
+    {
+        using (LicensingForm form = new LicensingForm())
+        {
+            form.ShowDialog();
+        }
+        return true;
+    }
+
+    /// <summary>Checks a licence (a licence file's path, or the licence text itself) with the licensing server.</summary>
     internal void CheckLicense(string licensingData)
     {
         isInitialized = false;
+        if (System.IO.File.Exists(licensingData))
+        {
+            licensingData = System.IO.File.ReadAllText(licensingData);
+        }
         try
         {
             using (WebClient client = new WebClient())
