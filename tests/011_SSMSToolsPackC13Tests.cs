@@ -176,4 +176,15 @@ public class PartTests011
             Assert.Contains("/Distribution/PublicServices/checklicensekeyusage.aspx", service.Requests);
         }
     }
+
+    [Fact]
+    public void The_filter_window_shows_a_statistic_panel_per_column_of_the_focused_grid()
+    {
+        C13Host c13 = Start(out HostDte host);
+        QueryWindow(host, "", new[] { "qty", "name" }, new[] { "5", "ab" }, new[] { "7", "abc" }, new[] { "5", "NULL" });
+        Run(host, "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow");
+        GridTopNPanel[] panels = c13.ToolWindow<FilterPanel>().Panels.ToArray();
+        Assert.Equal(new[] { "qty (bigint)", "name (nvarchar)" }, panels.Select(p => p.Controls.Find("chkHeader", true)[0].Text));
+        Assert.True(c13.ToolWindowOf<FilterPanel>().Visible);
+    }
 }

@@ -14,10 +14,11 @@ public partial class FilterPanel
     /// <summary>The column panels shown.</summary>
     public IEnumerable<GridTopNPanel> Panels => this.panelItems.Controls.OfType<GridTopNPanel>();
 
+    /// <summary>One panel per storage column given (storage column i is the grid's data column i).</summary>
     private void FillPanels(int count, GridControl grid, List<int> columns)
     {
         List<GroupedGridPanel.ColumnStatistic> statistics = C13Host.Current.ToolWindow<GroupedGridPanel>().ColumnStatistics(grid)
-            .Where(s => columns.Contains(s.Index)).ToList();
+            .Where(s => columns.Contains(s.Index - 1)).ToList();
         if (statistics.Count == 0)
         {
             this.ShowNoCellsLabel();
