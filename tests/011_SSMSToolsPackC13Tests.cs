@@ -187,4 +187,21 @@ public class PartTests011
         Assert.Equal(new[] { "qty (bigint)", "name (nvarchar)" }, panels.Select(p => p.Controls.Find("chkHeader", true)[0].Text));
         Assert.True(c13.ToolWindowOf<FilterPanel>().Visible);
     }
+
+    [Fact]
+    public void The_grid_search_counts_and_marks_the_matching_cells()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "", new[] { "city" }, new[] { "Berlin" }, new[] { "Bern" }, new[] { "Rome" });
+        Run(host, "SearchTabPage.ShowSearchDialog");
+        SearchDialog dialog = Application.OpenForms.OfType<SearchDialog>().Single();
+        Func<string, Control> field = name => (Control)typeof(SearchDialog).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+        field("textBoxSearchText").Text = "ber";
+        ((CheckBox)field("checkBoxPersist")).Checked = true;
+        ((Button)field("buttonSearch")).PerformClick();
+        Assert.Equal("1/2", field("labelStatus").Text);
+        var grid = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
+        Assert.Equal(new long[] { 0, 1 }, grid.SelectedCells.Cast<Microsoft.SqlServer.Management.UI.Grid.BlockOfCells>().Select(b => b.Y));
+        dialog.Close();
+    }
 }
