@@ -204,4 +204,20 @@ public class PartTests011
         Assert.Equal(new long[] { 0, 1 }, grid.SelectedCells.Cast<Microsoft.SqlServer.Management.UI.Grid.BlockOfCells>().Select(b => b.Y));
         dialog.Close();
     }
+
+    [Fact]
+    public void Custom_folders_are_read_back_as_they_are_written()
+    {
+        Start(out HostDte host);
+        FolderCollection folders = new FolderCollection("Databases", "Databases", true);
+        NodeGroup group = new NodeGroup("S to T");
+        group.AddChild(new RangeCondition("S", "T"));
+        folders.AddItem(group);
+        SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.Current().CustomFolders = "<CF>" + folders.ToXml() + "</CF>";
+
+        FolderCollection read = NodeResolver.FindFolderByName("Databases");
+        NodeGroup readGroup = read.GetItems().Single();
+        Assert.Equal("S to T", readGroup.GetName());
+        Assert.Equal("S < Name < T", readGroup.GetChildren().Single().Label);
+    }
 }

@@ -41,7 +41,7 @@ internal abstract class FolderFilter
 
     public static FolderFilter FromXml(XElement element)
     {
-        string kind = element.Attribute(StringTable.fh(54060)).Value;
+        string kind = element.Name.LocalName;
         if (kind == StringTable.fh(54062))
         {
             object conditionType = Enum.Parse(typeof(ConditionTypeEnum), element.Attribute(StringTable.fh(54067)).Value);

@@ -65,7 +65,7 @@ internal sealed class NodeGroup
         if (a.Name != "Server")
             return null;
         var group = new NodeGroup(a.Attribute("Name").Value);
-        foreach (var element in a.Elements("Database"))
+        foreach (var element in a.Elements())
         {
             var filter = FolderFilter.FromXml(element);
             group.AddChild(filter);
