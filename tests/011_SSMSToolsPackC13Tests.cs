@@ -163,6 +163,7 @@ public class PartTests011
     {
         using (LicenceService service = new LicenceService())
         {
+            SSMSToolsPackFeatures.Licensing.LicensingSettings.GetInstance().LicenseServerUrl = LicenceService.Prefix + "Distribution/PublicServices/checklicensekeyusage.aspx";
             Start(out HostDte host);
             string errors = null;
             WithDialogs(() => Run(host, "LicenseChecker.ShowLicenseManagement"), form =>
@@ -219,5 +220,15 @@ public class PartTests011
         NodeGroup readGroup = read.GetItems().Single();
         Assert.Equal("S to T", readGroup.GetName());
         Assert.Equal("S < Name < T", readGroup.GetChildren().Single().Label);
+    }
+
+    [Fact]
+    public void A_delete_without_where_is_shown_before_the_query_runs()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "DELETE FROM dbo.Orders");
+        Assert.Equal(new[] { "SSMS Tools Pack - Dangerous statements" }, WithDialogs(() => host.Commands.Run("Query.Execute")));
+        QueryWindow(host, "DELETE FROM dbo.Orders WHERE id = 1");
+        Assert.Empty(WithDialogs(() => host.Commands.Run("Query.Execute")));
     }
 }

@@ -20,6 +20,7 @@ public sealed class C13Host : IDTCommandTarget
     /// <summary>Handlers the features subscribe to the SSMS commands they follow (feature, method, command, before).</summary>
     private static readonly Tuple<Type, string, string, bool>[] EventBindings =
     {
+        Tuple.Create(typeof(EditorSessionHooks), "CheckDangerousStatements", "Query.Execute", true),
         Tuple.Create(typeof(SqlHistoryCapture), "HandleExecuteCommand", "Query.Execute", true),
         Tuple.Create(typeof(EditorSessionHooks), "AfterChangingResults", "Query.Execute", false),
         Tuple.Create(typeof(SettingsColoringHost), "CommandEvents_AfterExecute", "Query.Execute", false),
