@@ -21,6 +21,16 @@ public class PartTests011
 
     private static C13Host Start(out HostDte host)
     {
+        // The user settings file is shared by every test assembly named Tests on this machine: one left half-written
+        // by another run is thrown away (the settings then start from their defaults).
+        try
+        {
+            System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoamingAndLocal);
+        }
+        catch (System.Configuration.ConfigurationErrorsException e)
+        {
+            File.Delete(e.Filename);
+        }
         host = new HostDte();
         C13AddIn addIn = new C13AddIn();
         C13Host c13 = new C13Host(host.Dte, ComProxy.As<AddIn>(addIn));
