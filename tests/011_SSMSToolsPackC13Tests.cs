@@ -241,4 +241,20 @@ public class PartTests011
         QueryWindow(host, "DELETE FROM dbo.Orders WHERE id = 1");
         Assert.Empty(WithDialogs(() => host.Commands.Run("Query.Execute")));
     }
+
+    [Fact]
+    public void Exported_settings_are_read_back_by_the_import()
+    {
+        C13Host c13 = Start(out HostDte host);
+        string file = Path.Combine(Path.GetTempPath(), "c13settings" + Guid.NewGuid().ToString("N") + ".xml");
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetDefault();
+        settings.Encoding = "Unicode (UTF-16)";
+        typeof(OptionsPage).GetMethod("ExportSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c13.Feature<OptionsPage>(), new object[] { file });
+        settings.Encoding = "US-ASCII";
+        var document = new System.Xml.XmlDocument();
+        document.Load(file);
+        c13.Features.ForEach(f => f.ReadSettings(document));
+        Assert.Equal("Unicode (UTF-16)", settings.Encoding);
+        Assert.Equal("SSMSToolsPackSettings", document.DocumentElement.Name);
+    }
 }
