@@ -257,4 +257,17 @@ public class PartTests011
         Assert.Equal("Unicode (UTF-16)", settings.Encoding);
         Assert.Equal("SSMSToolsPackSettings", document.DocumentElement.Name);
     }
+
+    [Fact]
+    public void Find_in_object_explorer_selects_the_table_named_in_the_query()
+    {
+        C13Host c13 = Start(out HostDte host);
+        TreeNode table = new TreeNode("dbo.Orders");
+        host.ObjectExplorerTree.Nodes.Add(new TreeNode("SRV1", new[] { new TreeNode("Databases", new[] { new TreeNode("Sales", new[] { new TreeNode("Tables", new[] { table }) }) }) }));
+        HostWindow window = QueryWindow(host, "SELECT * FROM dbo.Orders");
+        window.DocumentHost.TextHost.SelectionHost.Start = 14;
+        window.DocumentHost.TextHost.SelectionHost.Length = 10;
+        Run(host, "ObjectExplorerFind.DetectObjectExplorer_KeyNode");
+        Assert.Same(table, host.ObjectExplorerTree.SelectedNode);
+    }
 }

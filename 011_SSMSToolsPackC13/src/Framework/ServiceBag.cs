@@ -14,7 +14,7 @@ internal sealed class ServiceBag
     {
         q = dte;
         ad = new GridSearchService();
-        u = new ObjectExplorerTree(objectExplorer);
+        u = new ObjectExplorerTree(objectExplorer, ExplorerTree(dte));
         y = new EditorKeyState();
         z = new ConnectionTracker();
     }
@@ -29,17 +29,40 @@ internal sealed class ServiceBag
 
     public ConnectionTracker z { get; }
 
+    /// <summary>The tree of SSMS's Object Explorer tool window (an empty tree when the shell shows none).</summary>
+    private static TreeView ExplorerTree(DTE2 dte)
+    {
+        foreach (EnvDTE.Window window in dte.Windows)
+        {
+            object tool;
+            try
+            {
+                tool = window.Object;
+            }
+            catch (System.NotImplementedException)
+            {
+                continue;
+            }
+            if (tool is Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.ObjectExplorerToolWindow explorer && explorer.Window is TreeView tree)
+            {
+                return tree;
+            }
+        }
+        return new TreeView();
+    }
+
     /// <summary>Object Explorer's tree (<c>l</c>) and its service.</summary>
     internal sealed class ObjectExplorerTree
     {
-        public ObjectExplorerTree(ObjectExplorerService service)
+        public ObjectExplorerTree(ObjectExplorerService service, TreeView tree)
         {
             Service = service;
+            l = tree;
         }
 
         public ObjectExplorerService Service { get; }
 
-        public TreeView l { get; } = new TreeView();
+        public TreeView l { get; }
     }
 
     /// <summary>The state of the editor's keys for a text view: <c>a</c> a snippet is being typed, <c>b</c> one was expanded.</summary>
