@@ -148,12 +148,13 @@ public class PartTests011
     }
 
     [Fact]
-    public void Executing_a_query_shows_its_start_time_in_the_status_bar()
+    public void Executing_a_query_shows_its_start_time_and_names_the_tab_after_the_script()
     {
         C13Host c13 = Start(out HostDte host);
-        QueryWindow(host, "SELECT 1");
+        HostWindow window = QueryWindow(host, "-- month end report\nSELECT 1");
         host.Commands.Run("Query.Execute");
         Assert.StartsWith("START: ", c13.StatusStrip.Items["SSMSToolsPackStartTime"].Text);
+        Assert.Equal("-- month end report", window.Frame.OverrideCaption);
     }
 
     [Fact]
@@ -269,5 +270,19 @@ public class PartTests011
         window.DocumentHost.TextHost.SelectionHost.Length = 10;
         Run(host, "ObjectExplorerFind.DetectObjectExplorer_KeyNode");
         Assert.Same(table, host.ObjectExplorerTree.SelectedNode);
+    }
+
+    [Fact]
+    public void Renaming_a_tab_changes_its_title_and_the_window_frame_caption()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        WithDialogs(() => Run(host, "TabManager.UpdateGUI_ED_RenameTabWindow"), form =>
+        {
+            ((TextBox)form.GetType().GetField("inputTextBox", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Text = "Month end";
+            form.DialogResult = DialogResult.OK;
+        });
+        Assert.Equal("Month end", window.Frame.OverrideCaption);
+        Assert.Equal("Month end", ((Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle)window.Frame.FrameView.Title).AnnotatedTitle);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EnvDTE;
@@ -23,43 +24,32 @@ internal static class ShellServices
 
     internal sealed class EditorAccess
     {
-        private readonly Dictionary<Window, WindowFrame> frames = new Dictionary<Window, WindowFrame>();
-
         public Control CurrentControl => QueryWindow.Active;
 
         public object CurrentFrame => FrameOf(Dte.ActiveWindow);
 
-        /// <summary>The shell's frame of a window, its view in the active tab group (made on first use).</summary>
+        /// <summary>The shell's frame of a document window, asked of the shell's open documents by the document's path.</summary>
         public WindowFrame FrameOf(Window window)
         {
-            if (window == null)
+            if (window?.Document == null)
             {
                 return null;
             }
-            if (!frames.TryGetValue(window, out WindowFrame frame))
-            {
-                View view = new View { Title = new WindowFrameTitle(window.Caption), Content = QueryWindow.Of(window) };
-                frame = new WindowFrame { FrameView = view };
-                frames[window] = frame;
-            }
-            return frame;
+            IVsUIShellOpenDocument openDocuments = ((System.IServiceProvider)Dte).GetService(typeof(SVsUIShellOpenDocument)) as IVsUIShellOpenDocument;
+            Guid view = Guid.Empty;
+            openDocuments.IsDocumentOpen(null, 0, System.IO.Path.Combine(window.Document.Path, window.Document.Name), ref view, 0, out IVsUIHierarchy hierarchy, null, out IVsWindowFrame frame, out int open);
+            return frame as WindowFrame;
         }
 
         public IVsWindowFrame GetFrame(Window window)
         {
-            return FrameOf(window) as IVsWindowFrame;
+            return FrameOf(window);
         }
 
         public UIConnectionInfo GetConnectionInfo(IVsWindowFrame frame)
         {
-            foreach (KeyValuePair<Window, WindowFrame> pair in frames)
-            {
-                if (ReferenceEquals(pair.Value, frame))
-                {
-                    return QueryWindow.Of(pair.Key)?.Connection;
-                }
-            }
-            return null;
+            frame.GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out object view);
+            return (view as Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)?.Connection;
         }
     }
 }

@@ -122,6 +122,28 @@ namespace Ssms.StandIn
 
         public void EndOfDocument() => Offset = document.Text.Length;
 
+        /// <summary>The length of the point's line (its line break not counted).</summary>
+        public int LineLength => document.Text.Split('\n')[Line - 1].TrimEnd('\r').Length;
+
+        public void StartOfLine()
+        {
+            Offset = document.Text.LastIndexOf('\n', Math.Max(0, Offset - 1)) + 1;
+            if (Offset > 0 && document.Text[Offset - 1] != '\n')
+            {
+                Offset = 0;
+            }
+        }
+
+        public void LineDown(int count = 1)
+        {
+            MoveToLineAndOffset(Line + count, 1);
+        }
+
+        public void LineUp(int count = 1)
+        {
+            MoveToLineAndOffset(Math.Max(1, Line - count), 1);
+        }
+
         public bool EqualTo(object point)
         {
             return ((HostEditPoint)ComProxy.Unwrap(point)).Offset == Offset;

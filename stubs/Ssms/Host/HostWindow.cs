@@ -90,8 +90,28 @@ namespace Ssms.StandIn
         {
             Window lost = (Window)dte.ActiveWindow;
             dte.ActiveWindowHost = this;
+            ShowTab();
             dte.Events.WindowEventsHost.RaiseActivated(ComProxy.As<Window>(this), lost);
             dte.MonitorSelection?.RaiseSelectionChanged();
+        }
+
+        /// <summary>The shell's document well: one tab group of the document windows' views.</summary>
+        public static Microsoft.VisualStudio.PlatformUI.Shell.ViewGroup DocumentWell { get; } = new Microsoft.VisualStudio.PlatformUI.Shell.ViewGroup();
+
+        /// <summary>A document window's tab (its frame's view) is in the document well and is the active view.</summary>
+        private void ShowTab()
+        {
+            if (DocumentHost == null)
+            {
+                return;
+            }
+            if (Frame.FrameView == null)
+            {
+                Frame.FrameView = new Microsoft.VisualStudio.PlatformUI.Shell.View { Title = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle(Caption), Content = Object };
+                DocumentWell.Add(Frame.FrameView);
+            }
+            DocumentWell.SelectedElement = Frame.FrameView;
+            Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView = Frame.FrameView;
         }
 
         public void Close(vsSaveChanges saveChanges = vsSaveChanges.vsSaveChangesNo)
