@@ -285,4 +285,23 @@ public class PartTests011
         Assert.Equal("Month end", window.Frame.OverrideCaption);
         Assert.Equal("Month end", ((Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle)window.Frame.FrameView.Title).AnnotatedTitle);
     }
+
+    [Fact]
+    public void A_query_window_of_a_coloured_server_gets_its_coloured_strip()
+    {
+        var colours = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.GetDefault();
+        colours.ServerName = new System.Collections.Specialized.StringCollection { "SRV1" };
+        colours.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
+        colours.StripIsRegex = new System.Collections.Specialized.StringCollection();
+        colours.ColoringEnabled = new System.Collections.Specialized.StringCollection();
+        colours.StripDock = new System.Collections.Specialized.StringCollection();
+        colours.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION" };
+        colours.CustomTextColor = new System.Collections.Specialized.StringCollection();
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        GroupHeaderControl strip = ((Control)window.Object).Controls.OfType<GroupHeaderControl>().Single();
+        Assert.Equal(System.Drawing.Color.Red.ToArgb(), strip.GetAccentColor().ToArgb());
+        Assert.Equal(DockStyle.Top, strip.Dock);
+    }
 }
