@@ -304,4 +304,15 @@ public class PartTests011
         Assert.Equal(System.Drawing.Color.Red.ToArgb(), strip.GetAccentColor().ToArgb());
         Assert.Equal(DockStyle.Top, strip.Dock);
     }
+
+    [Fact]
+    public void Tab_after_a_star_expands_it_into_the_columns_of_the_cte()
+    {
+        Start(out HostDte host);
+        string script = "WITH t (id, name) AS (SELECT 1, 'a')\nSELECT * FROM t";
+        HostWindow window = QueryWindow(host, script);
+        window.DocumentHost.TextHost.SelectionHost.Start = script.Length - 7;
+        window.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("WITH t (id, name) AS (SELECT 1, 'a')\nSELECT id, name FROM t", window.DocumentHost.TextHost.Text);
+    }
 }

@@ -78,6 +78,7 @@ public sealed class C13Host : IDTCommandTarget
         }
         RegisterCommands();
         BindEvents();
+        WatchTextViews();
         ((DTE)dte).Events.DTEEvents.OnBeginShutdown += Shutdown;
     }
 
@@ -215,6 +216,24 @@ public sealed class C13Host : IDTCommandTarget
                 events.AfterExecute += (guid, id, customIn, customOut) => Invoke(feature, method, new object[] { guid, id, customIn, customOut });
             }
             eventSinks.Add(events);
+        }
+    }
+
+    /// <summary>Every text view the text manager registers gets the editor's key filter.</summary>
+    private void WatchTextViews()
+    {
+        Guid service = typeof(Microsoft.VisualStudio.TextManager.Interop.SVsTextManager).GUID;
+        Guid iid = typeof(Microsoft.VisualStudio.TextManager.Interop.IVsTextManager).GUID;
+        if (((Microsoft.VisualStudio.OLE.Interop.IServiceProvider)DTE2).QueryService(ref service, ref iid, out IntPtr pointer) != 0)
+        {
+            return;
+        }
+        object textManager = System.Runtime.InteropServices.Marshal.GetObjectForIUnknown(pointer);
+        if (textManager is System.Runtime.InteropServices.ComTypes.IConnectionPointContainer container)
+        {
+            Guid events = typeof(Microsoft.VisualStudio.TextManager.Interop.IVsTextManagerEvents).GUID;
+            container.FindConnectionPoint(ref events, out System.Runtime.InteropServices.ComTypes.IConnectionPoint point);
+            point.Advise(new TextViewWatcher(CommandHolders.OfType<EditorCommands>().First()), out int cookie);
         }
     }
 

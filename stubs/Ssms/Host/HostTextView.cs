@@ -38,6 +38,29 @@ namespace Ssms.StandIn
             return 0;
         }
 
+        /// <summary>The caret: line and column (0-based) of the end of the selection.</summary>
+        public int GetCaretPos(out int piLine, out int piColumn)
+        {
+            int offset = Document.SelectionHost.Start + Document.SelectionHost.Length;
+            string before = Document.Text.Substring(0, offset);
+            piLine = before.Split('\n').Length - 1;
+            piColumn = offset - (before.LastIndexOf('\n') + 1);
+            return 0;
+        }
+
+        public int GetBuffer(out IVsTextLines ppBuffer)
+        {
+            ppBuffer = ComProxy.As<IVsTextLines>(new HostTextLines(Document));
+            return 0;
+        }
+
+        /// <summary>An editor key (TAB, RETURN, ...) pressed in the view: it goes down the filter chain.</summary>
+        public void SendKey(VSConstants.VSStd2KCmdID command)
+        {
+            Guid group = VSConstants.VSStd2K;
+            first.Exec(ref group, (uint)command, 0, IntPtr.Zero, IntPtr.Zero);
+        }
+
         /// <summary>A key typed in the view: it goes down the filter chain as the editor's TYPECHAR command.</summary>
         public void TypeChar(char c)
         {

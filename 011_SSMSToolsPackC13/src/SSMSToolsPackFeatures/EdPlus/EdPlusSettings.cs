@@ -200,7 +200,7 @@ namespace SSMSToolsPackFeatures.EdPlus
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("2")]
+        [DefaultSettingValue("1")]
         public int EnableExpandStar
         {
             get
