@@ -315,4 +315,51 @@ public class PartTests011
         window.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
         Assert.Equal("WITH t (id, name) AS (SELECT 1, 'a')\nSELECT id, name FROM t", window.DocumentHost.TextHost.Text);
     }
+
+    [Fact]
+    public void The_plan_rules_flag_a_parallel_sort_and_an_implicit_conversion()
+    {
+        Func<long, Dictionary<string, string>, CacheState> op = (ticks, entries) =>
+        {
+            CacheState state = new CacheState();
+            state.SetTicks(ticks);
+            state.SetLabel("op" + ticks);
+            state.SetEntries(entries);
+            return state;
+        };
+        var states = new List<CacheState>
+        {
+            op(1, new Dictionary<string, string> { { "PhysicalOp", "Sort" }, { "Parallel", "true" } }),
+            op(2, new Dictionary<string, string> { { "ScalarString", "CONVERT_IMPLICIT(int,[a].[b],0)=(1)" } }),
+            op(3, new Dictionary<string, string> { { "PhysicalOp", "Index Seek" } }),
+        };
+        // MatchCollector finds the rules by reflection over the whole assembly, which under Mono cannot load the WPF
+        // types of the window colouring; the item rules it finds are run here as it runs them.
+        IItemRule[] rules = { new FlagAndValueCheck(), new TextContainsCheck(), new BooleanOptionCheck(), new EstimateDifferenceCheck(), new CompileMemoryRule(), new FlagRule(), new SortRowsRule() };
+        Func<CacheState, List<string>> labels = state => rules.SelectMany(r => r.Match(state)).Select(l => l.GetLabel()).ToList();
+        Assert.Equal(new[] { "A parallel sort spills or redistributes many rows." }, labels(states[0]));
+        Assert.Equal(new[] { "An implicit conversion prevents an index seek." }, labels(states[1]));
+        Assert.Empty(labels(states[2]));
+    }
+
+    [Fact]
+    public void The_template_tokens_are_replaced_in_a_new_query_window()
+    {
+        var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.GetInstance();
+        template.NewQueryTemplate = "-- by $(WindowsUser)";
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "");
+        host.Commands.Run("File.NewQuery");
+        template.Reload();
+        Assert.Equal("-- by " + System.Security.Principal.WindowsIdentity.GetCurrent().Name, window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Copying_the_grid_as_statements_puts_a_select_per_row_on_the_clipboard()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "a" }, new[] { "2", "b" });
+        Assert.Equal(new[] { "Copy Statements" }, WithDialogs(() => Run(host, "InsertStatementsPage.CopyStatementsSecondaryRun")));
+        Assert.Equal("SELECT 1 AS [id], N'a' AS [name]\r\nUNION ALL SELECT 2 AS [id], N'b' AS [name]\r\n".Replace("\r\n", Environment.NewLine), Clipboard.GetText());
+    }
 }
