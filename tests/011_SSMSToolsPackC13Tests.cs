@@ -193,7 +193,9 @@ public class PartTests011
     public void The_filter_window_shows_a_statistic_panel_per_column_of_the_focused_grid()
     {
         C13Host c13 = Start(out HostDte host);
-        QueryWindow(host, "", new[] { "qty", "name" }, new[] { "5", "ab" }, new[] { "7", "abc" }, new[] { "5", "NULL" });
+        HostWindow window = QueryWindow(host, "", new[] { "qty", "name" }, new[] { "5", "ab" }, new[] { "7", "abc" }, new[] { "5", "NULL" });
+        var grid = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
+        grid.SelectedCells = new Microsoft.SqlServer.Management.UI.Grid.BlockOfCellsCollection { new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 3 } };
         Run(host, "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow");
         GridTopNPanel[] panels = c13.ToolWindow<FilterPanel>().Panels.ToArray();
         Assert.Equal(new[] { "qty (bigint)", "name (nvarchar)" }, panels.Select(p => p.Controls.Find("chkHeader", true)[0].Text));

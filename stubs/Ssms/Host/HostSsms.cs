@@ -46,13 +46,13 @@ namespace Ssms.StandIn
         }
 
         /// <summary>The connection of a query window, from its server and database.</summary>
-        private static UIConnectionInfo Connection(HostWindow window)
+        public static UIConnectionInfo Connection(HostWindow window)
         {
             if (window.Server == null)
             {
                 return null;
             }
-            UIConnectionInfo info = new UIConnectionInfo { ServerName = window.Server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907") };
+            UIConnectionInfo info = new UIConnectionInfo { ServerName = window.Server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = 0 }; // 0: Windows authentication
             if (window.Database != null)
             {
                 Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(info, window.Database);
@@ -83,7 +83,7 @@ namespace Ssms.StandIn
             ServiceCache.ServiceProvider = ComProxy.As<IServiceProvider>(this);
             ServiceCache.VSMonitorSelection = MonitorSelection;
             ServiceCache.MainShellWindow = null;
-            ServiceCache.ScriptFactory = null;
+            ServiceCache.ScriptFactory = new HostScriptFactory(this);
         }
     }
 
@@ -224,6 +224,14 @@ namespace Ssms.StandIn
             foreach (IVsTextManagerEvents sink in Sinks.ToArray())
             {
                 sink.OnRegisterView(view);
+            }
+        }
+
+        public void RaiseUnregisterView(IVsTextView view)
+        {
+            foreach (IVsTextManagerEvents sink in Sinks.ToArray())
+            {
+                sink.OnUnregisterView(view);
             }
         }
     }
