@@ -364,4 +364,24 @@ public class PartTests011
         Assert.Equal(new[] { "Copy Statements" }, WithDialogs(() => Run(host, "InsertStatementsPage.CopyStatementsSecondaryRun")));
         Assert.Equal("SELECT 1 AS [id], N'a' AS [name]\r\nUNION ALL SELECT 2 AS [id], N'b' AS [name]\r\n".Replace("\r\n", Environment.NewLine), Clipboard.GetText());
     }
+
+    [Fact]
+    public void A_custom_script_from_the_object_explorer_menu_opens_in_a_new_query_window_on_the_same_database()
+    {
+        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.GetSettings();
+        Func<string, System.Collections.Specialized.StringCollection> list = v => new System.Collections.Specialized.StringCollection { v };
+        scripts.ScriptNames = list("Who");
+        scripts.ScriptSQL = list("SELECT USER_NAME() -- $(DatabaseName)");
+        scripts.RunScript = list("False");
+        scripts.External = list("False");
+        scripts.ScriptNodes = list("0");
+        scripts.ScriptPosition = list("1");
+        scripts.Save();
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        HostCommandBarControl menu = host.CommandBarsHost.Find("Object Explorer").ControlsHost.List.Single(c => c.Caption == "Run Custom Script");
+        menu.Bar.ControlsHost.List.Single(c => c.Caption == "Who").Execute();
+        Assert.Equal("SELECT USER_NAME() -- Sales", host.ActiveWindowHost.DocumentHost.TextHost.Text);
+        Assert.Equal("Sales", host.ActiveWindowHost.Database);
+    }
 }

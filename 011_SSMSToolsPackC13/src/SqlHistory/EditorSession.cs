@@ -3,6 +3,8 @@ using System.Configuration;
 using System.Diagnostics;
 using EnvDTE;
 using EnvDTE80;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
 /// <summary>
 /// The SQL history's link to the editor: <c>l</c> opens a history text in a new query window, <c>g</c> syncs the pack
@@ -21,7 +23,7 @@ internal sealed class EditorSession
 
     public void l(string text)
     {
-        dte.ExecuteCommand("File.NewQuery", "");
+        ServiceCache.ScriptFactory.CreateNewBlankScript(ScriptType.Sql, QueryWindow.Active?.Connection, null);
         TextDocument document = Explorer.Second(dte.ActiveDocument);
         document?.StartPoint.CreateEditPoint().Insert(text);
     }

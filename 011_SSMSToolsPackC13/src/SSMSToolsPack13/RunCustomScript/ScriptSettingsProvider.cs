@@ -4,11 +4,14 @@ using System.Linq;
 using EnvDTE;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.VisualStudio.CommandBars;
+using Microsoft.SqlServer.Management.UI.VSIntegration;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using SSMSToolsPackFeatures.RunCustomScript;
 
 /// <summary>
 /// The rest of ScriptSettingsProvider (run custom script): at start the script variables and the scripts' menu; a
-/// script runs in a new query window (an external script is read from its file), executed when it is set to run.
+/// script runs in a new query window on the active window's connection (an external script is read from its file),
+/// executed when it is set to run.
 /// </summary>
 public partial class ScriptSettingsProvider
 {
@@ -30,7 +33,7 @@ public partial class ScriptSettingsProvider
     private void ExecuteScript(PageCache script)
     {
         string sql = script.GetIsExternal() ? File.ReadAllText(script.GetScriptSql()) : script.GetScriptSql();
-        Host.DTE2.ExecuteCommand("File.NewQuery", "");
+        ServiceCache.ScriptFactory.CreateNewBlankScript(ScriptType.Sql, QueryWindow.Active?.Connection, null);
         TextDocument document = Explorer.Second(Host.DTE2.ActiveDocument);
         document?.StartPoint.CreateEditPoint().Insert(sql);
         if (script.GetRunScript())
