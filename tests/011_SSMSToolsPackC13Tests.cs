@@ -384,4 +384,19 @@ public class PartTests011
         Assert.Equal("SELECT USER_NAME() -- Sales", host.ActiveWindowHost.DocumentHost.TextHost.Text);
         Assert.Equal("Sales", host.ActiveWindowHost.Database);
     }
+
+    [Fact]
+    public void The_quick_window_switch_activates_the_window_typed_in_its_filter()
+    {
+        Start(out HostDte host);
+        host.OpenQueryWindow("Orders.sql", "SELECT 1");
+        host.OpenQueryWindow("Customers.sql", "SELECT 2");
+        WithDialogs(() => Run(host, "TabManager.gen_UpdateGUI_ED_SearchForWindow"), form =>
+        {
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            ((TextBox)form.GetType().GetField("filterTextBox", flags).GetValue(form)).Text = "Ord";
+            form.GetType().GetMethod("AcceptSelection", flags).Invoke(form, new object[] { new KeyEventArgs(Keys.Enter) });
+        });
+        Assert.Equal("Orders.sql", host.ActiveWindowHost.Caption);
+    }
 }
