@@ -142,8 +142,10 @@ public class PartTests011
     public void A_new_query_window_gets_the_template_with_its_tokens_replaced()
     {
         Start(out HostDte host);
-        HostWindow window = QueryWindow(host, "");
+        HostWindow from = QueryWindow(host, "");
         host.Commands.Run("File.NewQuery");
+        HostWindow window = host.ActiveWindowHost;
+        Assert.NotSame(from, window);
         Assert.StartsWith("BEGIN TRAN", window.DocumentHost.TextHost.Text);
     }
 
@@ -350,8 +352,9 @@ public class PartTests011
         var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.GetInstance();
         template.NewQueryTemplate = "-- by $(WindowsUser)";
         Start(out HostDte host);
-        HostWindow window = QueryWindow(host, "");
+        QueryWindow(host, "");
         host.Commands.Run("File.NewQuery");
+        HostWindow window = host.ActiveWindowHost;
         template.Reload();
         Assert.Equal("-- by " + System.Security.Principal.WindowsIdentity.GetCurrent().Name, window.DocumentHost.TextHost.Text);
     }

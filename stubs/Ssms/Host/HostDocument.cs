@@ -161,13 +161,6 @@ namespace Ssms.StandIn
             Offset = Math.Min(document.Text.Length, position + offset - 1);
         }
 
-        /// <summary>The text of lines start to end - 1 (1-based), each with its line break.</summary>
-        public string GetLines(int start, int end)
-        {
-            string[] lines = document.Text.Split('\n');
-            return string.Join("\n", lines.Skip(start - 1).Take(end - start));
-        }
-
         public void Insert(string text)
         {
             document.Text = document.Text.Insert(Offset, text);
@@ -195,6 +188,13 @@ namespace Ssms.StandIn
         {
             Delete(pointOrCount);
             Insert(text);
+        }
+
+        /// <summary>The text of lines start (1-based) up to, not including, line end.</summary>
+        public string GetLines(int start, int end)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, end - start)));
         }
     }
 
