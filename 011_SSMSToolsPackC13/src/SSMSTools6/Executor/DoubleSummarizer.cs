@@ -16,7 +16,7 @@ public class DoubleSummarizer
         NumericAspects.b.OnEntry(args);
         try
         {
-            Measurement measurement = new Measurement();
+            NumericMeasurement measurement = new NumericMeasurement();
             measurement.Capacity = capacity;
             if (values.Count == 0)
             {

@@ -13,7 +13,7 @@ public partial class RangeGauge : UserControl
         this.Dock = DockStyle.Fill;
     }
 
-    public void ApplyReading(Measurement reading)
+    public void ApplyReading(NumericMeasurement reading)
     {
         Tally<double> range = reading;
 

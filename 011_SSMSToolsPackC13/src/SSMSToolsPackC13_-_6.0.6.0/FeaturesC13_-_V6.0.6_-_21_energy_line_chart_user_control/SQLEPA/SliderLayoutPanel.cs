@@ -130,7 +130,7 @@ internal sealed partial class SliderLayoutPanel : UserControl
         var ordered = tiles
             .Where(t => data.ContainsKey(t.GetPosition()))
             .Select(t => new Pair<PageThumbnail, IList<LabeledSample>>(t, data[t.GetPosition()]))
-            .OrderByDescending(g => g.GetSecond().Max(s => s.GetWeight()));
+            .OrderByDescending(g => g.Second().Max(s => s.GetWeight()));
 
         var count = ordered.Count();
 
@@ -167,19 +167,19 @@ internal sealed partial class SliderLayoutPanel : UserControl
 
         foreach (var entry in ordered)
         {
-            entry.GetFirst().SetZoomAndPage(entry.GetSecond().Max(s => s.GetWeight()), 3);
+            entry.First().SetZoomAndPage(entry.Second().Max(s => s.GetWeight()), 3);
 
-            if (entry.GetFirst().GetZoom() >= threshold)
+            if (entry.First().GetZoom() >= threshold)
             {
-                entry.GetFirst().UpdateToolTips(string.Concat(ScaledFormatter.FormatScaled(entry.GetFirst().GetZoom()), " of my Worst Queries..."));
-                entry.GetFirst().Items = entry.GetSecond();
-                entry.GetFirst().Visible = true;
-                entry.GetFirst().Location = location;
-                tilePanel.Controls.Add(entry.GetFirst());
+                entry.First().UpdateToolTips(string.Concat(ScaledFormatter.FormatScaled(entry.First().GetZoom()), " of my Worst Queries..."));
+                entry.First().Items = entry.Second();
+                entry.First().Visible = true;
+                entry.First().Location = location;
+                tilePanel.Controls.Add(entry.First());
                 // any new controls will be appended below.
-                location.Y = entry.GetFirst().Bottom + 3;
+                location.Y = entry.First().Bottom + 3;
 
-                lastBottom = entry.GetFirst().Bottom;
+                lastBottom = entry.First().Bottom;
             }
         }
 

@@ -174,7 +174,7 @@ public class GridTopNPanel : UserControl
 
         if ((int)this.CurrentResult.c == TableAccessor.IntAt(494))
         {
-            Measurement measurement = usage as Measurement;
+            NumericMeasurement measurement = usage as NumericMeasurement;
             histogramData = ((Tally<double>)measurement).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key.ToString("0.####"), histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
             this.ShowMeasurement(measurement);
         }
@@ -228,7 +228,7 @@ public class GridTopNPanel : UserControl
     /// <summary>
     /// Shows the detail view for numeric values.
     /// </summary>
-    private void ShowMeasurement(Measurement measurement)
+    private void ShowMeasurement(NumericMeasurement measurement)
     {
         this.pnlDetails.Controls.Clear();
         RangeGauge detailControl = new RangeGauge();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class Measurement : Tally<double>
+public class NumericMeasurement : Tally<double>
 {
 	private double primary;
 
@@ -53,7 +53,7 @@ public class Measurement : Tally<double>
 		}
 	}
 
-	public Measurement()
+	public NumericMeasurement()
 	{
 	}
 
