@@ -50,7 +50,7 @@ public sealed class C13Host : IDTCommandTarget
         Shared = new SharedServices(dte);
         Shell = new ShellAccess(dte);
         Options = new EditorOptions();
-        ObjectExplorerService = new ObjectExplorerService();
+        ObjectExplorerService = new ObjectExplorerSelection();
         Services = new ServiceBag(dte, ObjectExplorerService);
         StatusStrip = new StatusStrip();
         StatusStrip.Items.Add(new ToolStripStatusLabel("Ready"));
@@ -108,7 +108,7 @@ public sealed class C13Host : IDTCommandTarget
 
     internal EditorOptions Options { get; }
 
-    internal ObjectExplorerService ObjectExplorerService { get; }
+    internal ObjectExplorerSelection ObjectExplorerService { get; }
 
     internal ServiceBag Services { get; }
 

@@ -15,7 +15,7 @@ public abstract class CaptureBase
 
     internal SharedServices Shared { get; private set; }
 
-    internal ObjectExplorerService ObjectExplorerService { get; private set; }
+    internal ObjectExplorerSelection ObjectExplorerService { get; private set; }
 
     internal StatusStrip StatusBar => Host.StatusStrip;
 

@@ -7,13 +7,13 @@ internal sealed class ObjectExplorerNavigator
     private static TreeView Tree => C13Host.Current.Services.u.l;
 
     /// <summary>The node whose full path (texts joined by "\") is the given path, or null.</summary>
-    public TreeNode FindNode(string path)
+    public System.Windows.Forms.TreeNode FindNode(string path)
     {
         TreeNodeCollection nodes = Tree.Nodes;
-        TreeNode node = null;
+        System.Windows.Forms.TreeNode node = null;
         foreach (string part in path.Split('\\'))
         {
-            node = nodes.Cast<TreeNode>().FirstOrDefault(n => string.Equals(n.Text, part, System.StringComparison.OrdinalIgnoreCase));
+            node = nodes.Cast<System.Windows.Forms.TreeNode>().FirstOrDefault(n => string.Equals(n.Text, part, System.StringComparison.OrdinalIgnoreCase));
             if (node == null)
             {
                 return null;
@@ -23,7 +23,7 @@ internal sealed class ObjectExplorerNavigator
         return node;
     }
 
-    public void SynchronizeTree(TreeNode node)
+    public void SynchronizeTree(System.Windows.Forms.TreeNode node)
     {
         node.EnsureVisible();
         Tree.SelectedNode = node;

@@ -10,7 +10,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 /// </summary>
 internal sealed class ServiceBag
 {
-    public ServiceBag(DTE2 dte, ObjectExplorerService objectExplorer)
+    public ServiceBag(DTE2 dte, ObjectExplorerSelection objectExplorer)
     {
         q = dte;
         ad = new GridSearchService();
@@ -54,13 +54,13 @@ internal sealed class ServiceBag
     /// <summary>Object Explorer's tree (<c>l</c>) and its service.</summary>
     internal sealed class ObjectExplorerTree
     {
-        public ObjectExplorerTree(ObjectExplorerService service, TreeView tree)
+        public ObjectExplorerTree(ObjectExplorerSelection service, TreeView tree)
         {
             Service = service;
             l = tree;
         }
 
-        public ObjectExplorerService Service { get; }
+        public ObjectExplorerSelection Service { get; }
 
         public TreeView l { get; }
     }

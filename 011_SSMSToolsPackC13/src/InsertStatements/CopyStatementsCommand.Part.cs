@@ -5,7 +5,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// <summary>The rest of CopyStatementsCommand: its creation and the focused grid as one SELECT ... UNION ALL statement.</summary>
 internal sealed partial class CopyStatementsCommand
 {
-    public CopyStatementsCommand(ObjectExplorerService objectExplorer)
+    public CopyStatementsCommand(ObjectExplorerSelection objectExplorer)
     {
     }
 

@@ -7,7 +7,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// </summary>
 internal sealed partial class GridExportWorker
 {
-    public GridExportWorker(ObjectExplorerService objectExplorer)
+    public GridExportWorker(ObjectExplorerSelection objectExplorer)
     {
     }
 

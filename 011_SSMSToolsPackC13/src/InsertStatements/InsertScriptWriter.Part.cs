@@ -14,9 +14,9 @@ internal sealed partial class InsertScriptWriter
 {
     private const ulong BatchSize = 1000;
 
-    private readonly ObjectExplorerService objectExplorer;
+    private readonly ObjectExplorerSelection objectExplorer;
 
-    public InsertScriptWriter(ObjectExplorerService objectExplorer)
+    public InsertScriptWriter(ObjectExplorerSelection objectExplorer)
     {
         this.objectExplorer = objectExplorer;
     }

@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// <summary>The rest of InsertStatementCommand: its creation and the INSERT statements of the focused grid.</summary>
 internal sealed partial class InsertStatementCommand
 {
-    public InsertStatementCommand(ObjectExplorerService objectExplorer)
+    public InsertStatementCommand(ObjectExplorerSelection objectExplorer)
     {
     }
 

@@ -4,7 +4,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// <summary>The rest of InsertStatementsCommand: its creation and one INSERT ... VALUES statement for the focused grid.</summary>
 internal sealed partial class InsertStatementsCommand
 {
-    public InsertStatementsCommand(ObjectExplorerService objectExplorer)
+    public InsertStatementsCommand(ObjectExplorerSelection objectExplorer)
     {
     }
 

@@ -15,9 +15,9 @@ public partial class NodeResolver
     }
 
     /// <summary>Puts the node's original children back and groups them again by the folder definitions.</summary>
-    internal static void RebuildFolders(ServiceBag.ObjectExplorerTree explorer, ExplorerItem root, List<TreeNode> originalNodes, FolderCollection folders)
+    internal static void RebuildFolders(ServiceBag.ObjectExplorerTree explorer, ExplorerItem root, List<System.Windows.Forms.TreeNode> originalNodes, FolderCollection folders)
     {
-        TreeNode owner = explorer.l.SelectedNode;
+        System.Windows.Forms.TreeNode owner = explorer.l.SelectedNode;
         if (owner == null || originalNodes == null)
         {
             return;
@@ -26,25 +26,25 @@ public partial class NodeResolver
     }
 
     /// <summary>Regroups after one folder (its key) changed: the grouping is rebuilt from the definitions.</summary>
-    internal static void RebuildFolder(ServiceBag.ObjectExplorerTree explorer, ExplorerItem root, List<TreeNode> originalNodes, FolderCollection folders, string key)
+    internal static void RebuildFolder(ServiceBag.ObjectExplorerTree explorer, ExplorerItem root, List<System.Windows.Forms.TreeNode> originalNodes, FolderCollection folders, string key)
     {
         RebuildFolders(explorer, root, originalNodes, folders);
     }
 
-    private static void i(ServiceBag.ObjectExplorerTree explorer, TreeNode owner, List<TreeNode> nodes, FolderCollection folders)
+    private static void i(ServiceBag.ObjectExplorerTree explorer, System.Windows.Forms.TreeNode owner, List<System.Windows.Forms.TreeNode> nodes, FolderCollection folders)
     {
-        foreach (TreeNode node in nodes)
+        foreach (System.Windows.Forms.TreeNode node in nodes)
         {
             node.Remove();
         }
         owner.Nodes.Clear();
-        List<TreeNode> rest = new List<TreeNode>(nodes);
+        List<System.Windows.Forms.TreeNode> rest = new List<System.Windows.Forms.TreeNode>(nodes);
         if (folders.IsEnabled())
         {
             foreach (NodeGroup group in folders.GetItems())
             {
                 ObjectNode folder = group.CreateTreeNode();
-                foreach (TreeNode node in nodes.Where(n => rest.Contains(n) && (n as INavigableItem ?? n.Tag as INavigableItem) is INavigableItem item && group.Contains(item)).ToList())
+                foreach (System.Windows.Forms.TreeNode node in nodes.Where(n => rest.Contains(n) && (n as INavigableItem ?? n.Tag as INavigableItem) is INavigableItem item && group.Contains(item)).ToList())
                 {
                     folder.Nodes.Add(node);
                     rest.Remove(node);

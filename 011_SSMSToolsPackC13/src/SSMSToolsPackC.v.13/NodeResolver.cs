@@ -115,7 +115,7 @@ public partial class NodeResolver : CaptureBase
                 return;
             }
 
-            TreeNode f = base.b.u.l.SelectedNode;
+            System.Windows.Forms.TreeNode f = base.b.u.l.SelectedNode;
             if (f == null)
             {
                 return;
@@ -143,14 +143,14 @@ public partial class NodeResolver : CaptureBase
     /// <summary>
     /// Добавление пользовательской папки для владельца
     /// </summary>
-    void AddFolderToOwner(TreeNode a, string f)
+    void AddFolderToOwner(System.Windows.Forms.TreeNode a, string f)
     {
         try
         {
             if (folders.ContainsKey(f))
             {
                 FolderCollection e = folders[f];
-                i(base.b.u, a, folderNodes.Value.OfType<TreeNode>().ToList(), e);
+                i(base.b.u, a, folderNodes.Value.OfType<System.Windows.Forms.TreeNode>().ToList(), e);
             }
         }
         catch (Exception ex)

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
-internal class ObjectNode : TreeNode, INodeWithIcon
+internal class ObjectNode : System.Windows.Forms.TreeNode, INodeWithIcon
 {
     private string label;
 

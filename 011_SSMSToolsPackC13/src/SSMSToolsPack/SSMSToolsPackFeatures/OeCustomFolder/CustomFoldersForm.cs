@@ -8,12 +8,12 @@ using System.Windows.Forms;
 /// </summary>
 public partial class CustomFoldersForm
 {
-    internal CustomFoldersForm(ServiceBag services, string filterText, TreeNode owner)
+    internal CustomFoldersForm(ServiceBag services, string filterText, System.Windows.Forms.TreeNode owner)
         : this()
     {
         FilterText = filterText;
         FolderCollection folders = NodeResolver.FindFolderByName(filterText) ?? new FolderCollection(filterText, filterText, true);
-        m_undoTreeNodes = owner.Nodes.Cast<TreeNode>().Where(n => !(n is FolderNode)).Concat(owner.Nodes.OfType<FolderNode>().SelectMany(f => f.Nodes.Cast<TreeNode>())).ToList();
+        m_undoTreeNodes = owner.Nodes.Cast<System.Windows.Forms.TreeNode>().Where(n => !(n is FolderNode)).Concat(owner.Nodes.OfType<FolderNode>().SelectMany(f => f.Nodes.Cast<System.Windows.Forms.TreeNode>())).ToList();
         m_rootNode = new ExplorerItem(owner.Text, null, folders);
         foreach (NodeGroup group in folders.GetItems())
         {

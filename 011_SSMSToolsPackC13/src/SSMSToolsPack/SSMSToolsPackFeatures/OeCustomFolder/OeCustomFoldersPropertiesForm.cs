@@ -11,7 +11,7 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 public partial class CustomFoldersForm : Form
 {
     private ExplorerItem m_rootNode = null;
-    private List<TreeNode> m_undoTreeNodes = null;
+    private List<System.Windows.Forms.TreeNode> m_undoTreeNodes = null;
     private int m_lastTextBoxWidth;
     private BindingSource dataBindingSource;
     private int m_conditionCheckboxColumnIndex;
@@ -111,7 +111,7 @@ public partial class CustomFoldersForm : Form
         gbConditions.Text = (isMinimal) ? "All Servers" : "";
     }
 
-    private void CopyNodeImage(TreeNode source, TreeNode target)
+    private void CopyNodeImage(System.Windows.Forms.TreeNode source, System.Windows.Forms.TreeNode target)
     {
         if (string.IsNullOrEmpty(source.ImageKey))
         {

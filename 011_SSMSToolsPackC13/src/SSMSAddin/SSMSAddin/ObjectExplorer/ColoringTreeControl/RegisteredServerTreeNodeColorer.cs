@@ -167,7 +167,7 @@ internal sealed partial class ExplorerTreeColorizer
         /// <param name="node">The node<see cref="TreeNode"/>.</param>
         /// <returns>The <see cref="TreeNode"/>.</returns>
         [Log]
-        private TreeNode GetLeafNode(TreeNode node)
+        private System.Windows.Forms.TreeNode GetLeafNode(System.Windows.Forms.TreeNode node)
         {
             return node.IsExpanded ? GetLeafNode(node.LastNode) : node;
         }
@@ -180,7 +180,7 @@ internal sealed partial class ExplorerTreeColorizer
         [Log]
         private void PanelPaint(object sender, PaintEventArgs e)
         {
-            foreach (TreeNode node in (this.Parent as TreeView).Nodes)
+            foreach (System.Windows.Forms.TreeNode node in (this.Parent as TreeView).Nodes)
             {
                 RenderTreeNode(node, e);
             }
@@ -189,9 +189,9 @@ internal sealed partial class ExplorerTreeColorizer
         /// <param name="node">The node<see cref="TreeNode"/>.</param>
         /// <param name="e">The paint args<see cref="PaintEventArgs"/>.</param>
         [Log]
-        private void RenderTreeNode(TreeNode node, PaintEventArgs e)
+        private void RenderTreeNode(System.Windows.Forms.TreeNode node, PaintEventArgs e)
         {
-            foreach (TreeNode subNode in node.Nodes)
+            foreach (System.Windows.Forms.TreeNode subNode in node.Nodes)
             {
                 string label = subNode.Text.ToUpper();
                 List<PanelSpec> applicableRules = _treeColouringService.GetEntries().Values.Where(rule => (rule.IsCollapsed ? Regex.IsMatch(label, rule.Key) : rule.Key == label) && rule.IsEnabled).ToList();
@@ -205,7 +205,7 @@ internal sealed partial class ExplorerTreeColorizer
 
                     if (subNode.IsExpanded)
                     {
-                        TreeNode leaf = GetLeafNode(subNode);
+                        System.Windows.Forms.TreeNode leaf = GetLeafNode(subNode);
                         bounds.Height += leaf.Bounds.Bottom - bounds.Bottom;
                     }
 

@@ -1,7 +1,7 @@
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 /// <summary>SSMS's Object Explorer as the features see it: the selected node's connection and table.</summary>
-internal sealed class ObjectExplorerService
+internal sealed class ObjectExplorerSelection
 {
     public UIConnectionInfo SelectedConnection { get; set; }
 
