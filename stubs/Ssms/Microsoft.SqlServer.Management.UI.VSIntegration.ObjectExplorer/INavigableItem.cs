@@ -6,6 +6,6 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
     {
         string Name { get; }
 
-        INodeContext Context { get; }
+        INavigableContext Context { get; }
     }
 }

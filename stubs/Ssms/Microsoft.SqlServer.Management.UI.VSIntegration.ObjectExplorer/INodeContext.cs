@@ -8,8 +8,5 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
         string Context { get; }
 
         object Connection { get; }
-
-        /// <summary>The context of the node's parent (null at the root).</summary>
-        INodeContext Parent { get; }
     }
 }
