@@ -267,8 +267,8 @@ public class PartTests011
     public void Find_in_object_explorer_selects_the_table_named_in_the_query()
     {
         C13Host c13 = Start(out HostDte host);
-        TreeNode table = new TreeNode("dbo.Orders");
-        host.ObjectExplorerTree.Nodes.Add(new TreeNode("SRV1", new[] { new TreeNode("Databases", new[] { new TreeNode("Sales", new[] { new TreeNode("Tables", new[] { table }) }) }) }));
+        System.Windows.Forms.TreeNode table = new System.Windows.Forms.TreeNode("dbo.Orders");
+        host.ObjectExplorerTree.Nodes.Add(new System.Windows.Forms.TreeNode("SRV1", new[] { new System.Windows.Forms.TreeNode("Databases", new[] { new System.Windows.Forms.TreeNode("Sales", new[] { new System.Windows.Forms.TreeNode("Tables", new[] { table }) }) }) }));
         HostWindow window = QueryWindow(host, "SELECT * FROM dbo.Orders");
         window.DocumentHost.TextHost.SelectionHost.Start = 14;
         window.DocumentHost.TextHost.SelectionHost.Length = 10;

@@ -10,7 +10,7 @@ public class RegionInserter : CaptureBase
 
 	static RegionInserter()
 	{
-		DebugReleaseAndRegionSettings.GetInstance().Context[StringTable.fh(61307)] = StringTable.fh(61061);
+		DebugReleaseAndRegionSettings.GetInstance().Context[StringTable.fh(61307)] = StringTable.fh(61062);
 	}
 
 	#region Overrides of CaptureBase

@@ -154,7 +154,7 @@ namespace SSMSToolsPackFeatures.CrudGenerator {
         [global::System.Configuration.DefaultSettingValueAttribute("Update")]
         public string UpdateSuffix {
             get {
-                return ((string)(this[StringTable.fh(76547)]));
+                return ((string)(this[StringTable.fh(76548)]));
             }
             set {
                 this[StringTable.fh(76558)] = value;

@@ -28,7 +28,7 @@ public partial class SettingsColoringHost : CaptureBase
 
 	static SettingsColoringHost()
 	{
-		WindowColoringSettings.GetDefault().Context[StringTable.Get(30088)] = StringTable.Get(30098);
+		WindowColoringSettings.GetDefault().Context[StringTable.Get(30088)] = StringTable.Get(30099);
 	}
 
 	public override ApplicationSettingsBase Settings

@@ -12,11 +12,11 @@ internal sealed class EstimateDifferenceCheck : IItemRule
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 
-		if(!a_oOperator.GetEntries().ContainsKey(StringTable.fh(6030)) || !a_oOperator.GetEntries().ContainsKey(StringTable.fh(6043))) {
+		if(!a_oOperator.GetEntries().ContainsKey(StringTable.fh(6031)) || !a_oOperator.GetEntries().ContainsKey(StringTable.fh(6043))) {
 			return oSamples;
 		}
 
-		decimal fActual = decimal.Parse(a_oOperator.GetEntries()[StringTable.fh(6030)], (NumberStyles)TableAccessor.IntAt(114), CultureInfo.CurrentCulture);
+		decimal fActual = decimal.Parse(a_oOperator.GetEntries()[StringTable.fh(6031)], (NumberStyles)TableAccessor.IntAt(114), CultureInfo.CurrentCulture);
 		decimal fEstimated = decimal.Parse(a_oOperator.GetEntries()[StringTable.fh(6043)], (NumberStyles)TableAccessor.IntAt(114), CultureInfo.CurrentCulture);
 		decimal fTolerance = Convert.ToDecimal(EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator) / new decimal(TableAccessor.IntAt(63));
 

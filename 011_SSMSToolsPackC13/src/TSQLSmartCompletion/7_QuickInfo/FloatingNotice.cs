@@ -113,7 +113,7 @@ internal sealed class FloatingNotice : UserControl
         this.Controls.Add(itemsPanel);
         this.Controls.Add(headerPanel);
         Font = new Font(StringTable.fh(11518), TableAccessor.SingleAt(6), (FontStyle)TableAccessor.IntAt(0), (GraphicsUnit)TableAccessor.IntAt(8), (byte)TableAccessor.IntAt(0));
-        Name = StringTable.fh(11452);
+        Name = StringTable.fh(11453);
         Size = new Size(TableAccessor.IntAt(346), TableAccessor.IntAt(346));
         MouseDown += OnDragMouseDown;
         this.MouseMove += OnDragMouseMove;

@@ -147,7 +147,7 @@ public partial class MessageDialog : Form
 				this.titleLabel.ForeColor = Color.White;
 				this.titleLabel.Location = new Point(TableAccessor.IntAt(0), TableAccessor.IntAt(0));
 				this.titleLabel.Margin = new Padding(TableAccessor.IntAt(0));
-				this.titleLabel.Name = StringTable.fh(16538);
+				this.titleLabel.Name = StringTable.fh(16539);
 				this.titleLabel.Size = new Size(TableAccessor.IntAt(61), TableAccessor.IntAt(54));
 				this.titleLabel.TabIndex = TableAccessor.IntAt(47);
 				this.titleLabel.Text = StringTable.fh(16761);

@@ -194,7 +194,7 @@ internal sealed partial class SliderLayoutPanel : UserControl
         var format = StringTable.fh(11085)
                      + Environment.NewLine + StringTable.fh(11101)
                      + Environment.NewLine + StringTable.fh(11108)
-                     + Environment.NewLine + StringTable.fh(11112)
+                     + Environment.NewLine + StringTable.fh(11113)
                      + Environment.NewLine + StringTable.fh(11122)
                      + Environment.NewLine;
 
