@@ -206,6 +206,10 @@ public sealed class C13Host : IDTCommandTarget
             {
                 events.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) =>
                 {
+                    if (!InQueryWindow(binding.Item3))
+                    {
+                        return;
+                    }
                     object[] arguments = { guid, id, customIn, customOut, cancelDefault };
                     Invoke(feature, method, arguments);
                     cancelDefault = (bool)arguments[4];
@@ -213,10 +217,22 @@ public sealed class C13Host : IDTCommandTarget
             }
             else
             {
-                events.AfterExecute += (guid, id, customIn, customOut) => Invoke(feature, method, new object[] { guid, id, customIn, customOut });
+                events.AfterExecute += (guid, id, customIn, customOut) =>
+                {
+                    if (InQueryWindow(binding.Item3))
+                    {
+                        Invoke(feature, method, new object[] { guid, id, customIn, customOut });
+                    }
+                };
             }
             eventSinks.Add(events);
         }
+    }
+
+    /// <summary>SSMS runs Query.Execute only from a query editor (the command is disabled elsewhere).</summary>
+    private static bool InQueryWindow(string command)
+    {
+        return command != "Query.Execute" || QueryWindow.Active != null;
     }
 
     /// <summary>Every text view the text manager registers gets the editor's key filter.</summary>
