@@ -402,4 +402,15 @@ public class PartTests011
         });
         Assert.Equal("Orders.sql", host.ActiveWindowHost.Caption);
     }
+
+    [Fact]
+    public void A_region_wraps_the_selection_and_is_collapsed()
+    {
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "SELECT 1\nSELECT 2");
+        window.DocumentHost.TextHost.SelectionHost.Length = 8;
+        Run(host, "RegionInserter.CreateRegionFromSelection");
+        Assert.Equal("--#region\n\nSELECT 1\n--#endregion\nSELECT 2", window.DocumentHost.TextHost.Text);
+        Assert.Equal(new[] { "SELECT 1\n--#endregion" }, window.DocumentHost.TextHost.OutlinedSections);
+    }
 }

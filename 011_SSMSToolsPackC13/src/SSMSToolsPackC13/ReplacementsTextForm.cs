@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using SSMSToolsPackFeatures.Regions;
 
 [System.Runtime.InteropServices.ComVisible(false)]
-public class RegionInserter : CaptureBase
+public partial class RegionInserter : CaptureBase
 {
 	private string regionStartText;
 	private string regionEndText;

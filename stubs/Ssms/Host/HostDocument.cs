@@ -69,6 +69,9 @@ namespace Ssms.StandIn
 
         public string Text { get; set; }
 
+        /// <summary>The texts of the collapsed outlining sections.</summary>
+        public System.Collections.Generic.List<string> OutlinedSections { get; } = new System.Collections.Generic.List<string>();
+
         public object Parent => ComProxy.Wrap(typeof(Document), DocumentHost);
 
         public string Language => "SQL";
@@ -88,7 +91,7 @@ namespace Ssms.StandIn
     }
 
     /// <summary>A position in a document's text (EditPoint, TextPoint, VirtualPoint).</summary>
-    [StandsFor(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint))]
+    [StandsFor(typeof(EditPoint), typeof(EnvDTE80.EditPoint2), typeof(TextPoint), typeof(VirtualPoint))]
     public class HostEditPoint
     {
         private readonly HostTextDocument document;
@@ -164,7 +167,29 @@ namespace Ssms.StandIn
         public void Insert(string text)
         {
             document.Text = document.Text.Insert(Offset, text);
+            // The selection keeps its text: an insert before it moves it, one inside it widens it.
+            HostTextSelection selection = document.SelectionHost;
+            if (Offset <= selection.Start)
+            {
+                selection.Start += text.Length;
+            }
+            else if (Offset < selection.Start + selection.Length)
+            {
+                selection.Length += text.Length;
+            }
             Offset += text.Length;
+        }
+
+        public void InsertNewLine(int count = 1)
+        {
+            Insert(string.Concat(Enumerable.Repeat("\n", count)));
+        }
+
+        /// <summary>Makes the text from here to the point a collapsed outlining section.</summary>
+        public void OutlineSection(object point)
+        {
+            int end = ((HostEditPoint)ComProxy.Unwrap(point)).Offset;
+            document.OutlinedSections.Add(document.Text.Substring(Math.Min(Offset, end), Math.Abs(end - Offset)));
         }
 
         public string GetText(object pointOrCount)
@@ -268,6 +293,23 @@ namespace Ssms.StandIn
         }
 
         public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
+
+        /// <summary>Moves the caret to the end of its line; with extend the selection reaches it.</summary>
+        public void EndOfLine(bool extend = false)
+        {
+            int caret = Start + Length;
+            int end = document.Text.IndexOf('\n', caret);
+            end = end < 0 ? document.Text.Length : end;
+            if (extend)
+            {
+                Length = end - Start;
+            }
+            else
+            {
+                Start = end;
+                Length = 0;
+            }
+        }
 
         public void SelectAll()
         {
