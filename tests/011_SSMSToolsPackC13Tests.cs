@@ -413,4 +413,17 @@ public class PartTests011
         Assert.Equal("--#region\n\nSELECT 1\n--#endregion\nSELECT 2", window.DocumentHost.TextHost.Text);
         Assert.Equal(new[] { "SELECT 1\n--#endregion" }, window.DocumentHost.TextHost.OutlinedSections);
     }
+
+    [Fact]
+    public void Tab_after_a_snippet_shortcut_puts_the_snippet_in_its_place_indented_as_the_shortcut()
+    {
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance();
+        settings.SqlSnippets = "<snippets version=\"1\"><snippet><shortcut>ssf</shortcut><text>SELECT *\nFROM </text><ignorecase>True</ignorecase><description></description></snippet></snippets>";
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "BEGIN\n    SSF");
+        window.DocumentHost.TextHost.SelectionHost.Start = 13;
+        window.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        settings.Reload();
+        Assert.Equal("BEGIN\n    SELECT *" + Environment.NewLine + "    FROM ", window.DocumentHost.TextHost.Text);
+    }
 }

@@ -6,7 +6,8 @@ using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
 /// The command filter the host puts on every query window's text view: TAB and RETURN first close the notices
-/// (countdown forms) and may expand the <c>*</c> before the caret (EditorCommands); other commands pass on.
+/// (countdown forms); TAB may expand a snippet's shortcut (SqlSnippetOptionsPage); both may expand the <c>*</c> before
+/// the caret (EditorCommands); other commands pass on.
 /// </summary>
 internal sealed class EditorKeyFilter : IOleCommandTarget
 {
@@ -32,6 +33,10 @@ internal sealed class EditorKeyFilter : IOleCommandTarget
         {
             object[] arguments = { (VSConstants.VSStd2KCmdID)nCmdID, view, pvaIn };
             CloseCountdownForms.Invoke(commands, arguments);
+            if (nCmdID == (uint)VSConstants.VSStd2KCmdID.TAB && C13Host.Current.Feature<SqlSnippetOptionsPage>().ExpandSnippet(view))
+            {
+                return VSConstants.S_OK;
+            }
             if ((bool)TryExpandStar.Invoke(commands, arguments))
             {
                 return VSConstants.S_OK;

@@ -1,8 +1,38 @@
-/// <summary>The rest of SqlSnippetOptionsPage: at start it takes the replacement texts the snippet editor uses.</summary>
+using EnvDTE;
+using Microsoft.VisualStudio.TextManager.Interop;
+using SSMSToolsPackFeatures.SqlSnippet;
+
+/// <summary>The rest of SqlSnippetOptionsPage: at start it takes the replacement texts the snippet editor uses; TAB
+/// after a snippet's shortcut expands it.</summary>
 public partial class SqlSnippetOptionsPage
 {
     public override void Start()
     {
         replacementSettings = Host.Feature<ReplacementSettings>();
+    }
+
+    /// <summary>TAB after a snippet's shortcut: the shortcut before the caret is replaced by the snippet's text, its
+    /// further lines indented as far as the shortcut (FormatSnippetText).</summary>
+    internal bool ExpandSnippet(IVsTextView textView)
+    {
+        if (!SqlSnippetSettings.Instance().Enabled || SqlSnippetSettings.Instance().SqlSnippets == "")
+        {
+            return false;
+        }
+        LoadSnippets();
+        textView.GetCaretPos(out int line, out int column);
+        textView.GetBuffer(out IVsTextLines buffer);
+        buffer.GetLineText(line, 0, line, column, out string before);
+        System.Text.RegularExpressions.Match shortCut = System.Text.RegularExpressions.Regex.Match(before ?? "", @"\S+$");
+        if (!shortCut.Success || !snippets.TryGetValue(shortCut.Value.ToUpper(), out ConfigEntry snippet)
+            || (!snippet.IsEnabled() && snippet.GetName() != shortCut.Value))
+        {
+            return false;
+        }
+        buffer.CreateEditPoint(line, shortCut.Index, out object point);
+        EditPoint editPoint = (EditPoint)point;
+        editPoint.Delete(shortCut.Length);
+        editPoint.Insert(FormatSnippetText(snippet.GetTitle(), before.Substring(0, shortCut.Index)));
+        return true;
     }
 }
