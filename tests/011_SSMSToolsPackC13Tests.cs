@@ -426,4 +426,18 @@ public class PartTests011
         settings.Reload();
         Assert.Equal("BEGIN\n    SELECT *" + Environment.NewLine + "    FROM ", window.DocumentHost.TextHost.Text);
     }
+
+    [Fact]
+    public void A_version_not_shown_yet_opens_whats_new_and_closing_it_records_the_version()
+    {
+        var general = SSMSToolsPackFeatures.General.GeneralSettings.GetInstance();
+        general.WhatsNewLastShownVersion = "";
+        Start(out HostDte host);
+        Form news = Application.OpenForms.OfType<WhatsNewDialog>().Last();
+        ((Button)news.Controls.Find("btn", true)[0]).PerformClick();
+        Assert.Equal(typeof(C13Host).Assembly.GetName().Version.ToString(), general.WhatsNewLastShownVersion);
+        int open = Application.OpenForms.OfType<WhatsNewDialog>().Count();
+        Start(out host);
+        Assert.Equal(open, Application.OpenForms.OfType<WhatsNewDialog>().Count());
+    }
 }

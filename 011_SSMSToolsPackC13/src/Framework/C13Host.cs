@@ -80,6 +80,16 @@ public sealed class C13Host : IDTCommandTarget
         BindEvents();
         WatchTextViews();
         ((DTE)dte).Events.DTEEvents.OnBeginShutdown += Shutdown;
+        ShowWhatsNew();
+    }
+
+    /// <summary>A version whose news were not shown yet opens the What's New dialog (closing it records the version).</summary>
+    private static void ShowWhatsNew()
+    {
+        if (SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().WhatsNewLastShownVersion != typeof(WhatsNewDialog).Assembly.GetName().Version.ToString())
+        {
+            new WhatsNewDialog().Show();
+        }
     }
 
     /// <summary>The host of this SSMS process (the static helpers reach the shell through it).</summary>
