@@ -440,4 +440,16 @@ public class PartTests011
         Start(out host);
         Assert.Equal(open, Application.OpenForms.OfType<WhatsNewDialog>().Count());
     }
+
+    [Fact]
+    public void Sorting_the_tabs_orders_them_by_server_database_and_name()
+    {
+        Start(out HostDte host);
+        HostWindow[] windows = { host.OpenQueryWindow("b.sql", ""), host.OpenQueryWindow("a.sql", ""), host.OpenQueryWindow("c.sql", "") };
+        windows[0].Server = windows[1].Server = "SRV1";
+        windows[2].Server = "SRV0";
+        windows[0].Database = windows[1].Database = windows[2].Database = "Sales";
+        Run(host, "TabManager.UpdateGUI_ED_QuickSearchTabs");
+        Assert.Equal(new[] { "c.sql", "a.sql", "b.sql" }, HostWindow.DocumentWell.Children.Take(3).Select(v => ((Microsoft.VisualStudio.PlatformUI.Shell.View)v).Title.ToString()));
+    }
 }

@@ -31,6 +31,9 @@ namespace SSMSToolsPackFeatures.EdPlus
 
         public const string Order_TabName = "TabName";
 
+        /// <summary>Any other name sorts by the connection's server.</summary>
+        public const string Order_ConnectServer = "ConnectServer";
+
         [UserScopedSetting]
         [DefaultSettingValue("True")]
         public bool Enabled
@@ -172,7 +175,7 @@ namespace SSMSToolsPackFeatures.EdPlus
         }
 
         [UserScopedSetting]
-        [DefaultSettingValue("ConnectDb,TabName")]
+        [DefaultSettingValue("ConnectServer,ConnectDb,TabName")]
         public string TabSortingOrder
         {
             get
