@@ -32,12 +32,12 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     private ServiceConsumer menus;
     private SelectionEventsListener selectionEvents;
     private TextManagerEventSink documentEvents;
-    private LogWriter logWriter;
+    private ViewRegistry logWriter;
     private ScriptWindowManager statusBar;
     private CommandBarSet commandBridge;
     private CommandSubscriber windowManager;
     private ServerScriptCache commandRouter;
-    private HelpLauncher helpLauncher;
+    private TabLocator helpLauncher;
     private EditorEventBinder serviceCache;
     private Microsoft.VisualStudio.Shell.Package shellPackage;
 
@@ -89,8 +89,8 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
         this.CommandBridge = new CommandBarSet(this, useCommandBars);
         this.WindowManager = new CommandSubscriber(this);
         this.DocumentEvents = new TextManagerEventSink(this);
-        this.LogWriter = new LogWriter(this);
-        this.HelpLauncher = new HelpLauncher(this);
+        this.LogWriter = new ViewRegistry(this);
+        this.HelpLauncher = new TabLocator(this);
         this.CommandRouter = new ServerScriptCache(this);
         this.ServiceCache = new EditorEventBinder(this);
         this.Menus = new ServiceConsumer(this);
@@ -168,7 +168,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <summary>
     /// Gets the log writer.
     /// </summary>
-    public LogWriter LogWriter
+    public ViewRegistry LogWriter
     {
         get { return this.logWriter; }
         private set { this.logWriter = value; }
@@ -213,7 +213,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <summary>
     /// Gets the help launcher.
     /// </summary>
-    public HelpLauncher HelpLauncher
+    public TabLocator HelpLauncher
     {
         get { return helpLauncher; }
         private set { helpLauncher = value; }
@@ -386,7 +386,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
                 return;
             }
 
-            handled = CommandBridge.Factory.IsCommandAvailable(commandName);
+            handled = CommandBridge.Factory.TryInvoke(commandName);
         }
         catch (Exception e)
         {

@@ -16,14 +16,14 @@ public static class UiExtensions
 			.GetDescendantControls()))
 			.Concat(controls);
 	}
-	public static IEnumerable<TreeNode> GetDescendantNodes(this TreeNode root)
+	public static IEnumerable<System.Windows.Forms.TreeNode> GetDescendantNodes(this System.Windows.Forms.TreeNode root)
 	{
-		return root.Nodes.Cast<TreeNode>().Concat(root.Nodes.Cast<TreeNode>().SelectMany((Func<TreeNode, IEnumerable<TreeNode>>)((TreeNode ctrl) => ctrl.GetDescendantNodes())));
+		return root.Nodes.Cast<System.Windows.Forms.TreeNode>().Concat(root.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany((Func<System.Windows.Forms.TreeNode, IEnumerable<System.Windows.Forms.TreeNode>>)((System.Windows.Forms.TreeNode ctrl) => ctrl.GetDescendantNodes())));
 	}
 
-	public static IEnumerable<TreeNode> GetLeafNodes(this TreeNode root)
+	public static IEnumerable<System.Windows.Forms.TreeNode> GetLeafNodes(this System.Windows.Forms.TreeNode root)
 	{
-		return root.Nodes.Cast<TreeNode>().Concat(root.Nodes.Cast<TreeNode>().SelectMany((Func<TreeNode, IEnumerable<TreeNode>>)((TreeNode ctrl) => ctrl.GetLeafNodes()))).Where((TreeNode node) => node.Nodes.Count == 0);
+		return root.Nodes.Cast<System.Windows.Forms.TreeNode>().Concat(root.Nodes.Cast<System.Windows.Forms.TreeNode>().SelectMany((Func<System.Windows.Forms.TreeNode, IEnumerable<System.Windows.Forms.TreeNode>>)((System.Windows.Forms.TreeNode ctrl) => ctrl.GetLeafNodes()))).Where((System.Windows.Forms.TreeNode node) => node.Nodes.Count == 0);
 	}
 
 	public static IEnumerable<T> TakeLastItems<T>(this IList<T> source, int count)
@@ -31,7 +31,7 @@ public static class UiExtensions
 		return source.Skip(Math.Max(0, source.Count - count));
 	}
 
-	public static IEnumerable<Metrics> EnumerateCells(this GridControl grid)
+	public static IEnumerable<Usage> EnumerateCells(this GridControl grid)
 	{
 		BlockOfCellsCollection selected = grid.SelectedCells;
 		for(int i = 0; i < selected.Count; ++i) {
@@ -41,9 +41,9 @@ public static class UiExtensions
 				for(int c = blks.X; c < blks.X + blks.Width; ++c) {
 					if(c <= 0)
 						continue;
-					yield return new Metrics {
-						TotalBytes = r,
-						ItemCount = grid.GetStorageColumnIndexByUIIndex(c)
+					yield return new Usage {
+						Bytes = r,
+						Count = grid.GetStorageColumnIndexByUIIndex(c)
 					};
 				}
 			}
@@ -75,14 +75,14 @@ public static class UiExtensions
 		return view.GetColumnInfo(col -1).GetDataTypeName();
 	}
 
-	public static TypeBinding GetColumnTypeInfo(this StorageViewBase view, int col)
+	public static ObjectBinding GetColumnTypeInfo(this StorageViewBase view, int col)
 	{
 		Type type = view.GetColumnInfo(col - 1).GetFieldType();
 
 		if(type.Name.ToLower().StartsWith("nullable")) {
 			PropertyInfo prop = type.GetProperty("ElementType", BindingFlags.Public | BindingFlags.Instance);
 			if(prop == null)
-				return new TypeBinding { Info = ColumnKind.Unknown, ValueType = type };
+				return new ObjectBinding { Descriptor = ColumnKind.Unknown, ObjectType = type };
 			type = prop.PropertyType;
 		}
 
@@ -90,18 +90,18 @@ public static class UiExtensions
 			|| type == typeof(short) || type == typeof(int) || type == typeof(long)
 			|| type == typeof(ushort) || type == typeof(uint) || type == typeof(ulong)
 			|| type == typeof(byte) || type == typeof(bool))
-			return new TypeBinding { Info = ColumnKind.Number, ValueType = type };
+			return new ObjectBinding { Descriptor = ColumnKind.Number, ObjectType = type };
 
 		if(type == typeof(string) || type == typeof(Guid))
-			return new TypeBinding { Info = ColumnKind.String, ValueType = type };
+			return new ObjectBinding { Descriptor = ColumnKind.String, ObjectType = type };
 
 		if(type == typeof(byte[]))
-			return new TypeBinding { Info = ColumnKind.Binary, ValueType = type };
+			return new ObjectBinding { Descriptor = ColumnKind.Binary, ObjectType = type };
 
 		if(type.Name.ToLower().Contains("date") || type.Name.ToLower().Contains("time"))
-			return new TypeBinding { Info = ColumnKind.Temporal, ValueType = type };
+			return new ObjectBinding { Descriptor = ColumnKind.Temporal, ObjectType = type };
 
-		return new TypeBinding { Info = ColumnKind.Other, ValueType = type };
+		return new ObjectBinding { Descriptor = ColumnKind.Other, ObjectType = type };
 	}
 
 	public static IEnumerable<T> FlattenDistinct<T>(this IEnumerable<T> source, Func<T, IEnumerable<T>> childSelector, bool root = false)

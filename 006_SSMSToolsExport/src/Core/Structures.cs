@@ -37,14 +37,14 @@ public class CommandBarSet
         this.factory = new CommandRegistry(this.connector);
 
         if (insertAtIndex == true)
-            this.mainBar = this.factory.AddPopupAtIndex(this.factory.c, "T&oolStrip", 0).CommandBar;
+            this.mainBar = this.factory.AddPopup(this.factory.ToolsMenu, "T&oolStrip", 1).CommandBar;
         else
-            this.mainBar = this.factory.AddPopup(this.factory.d, "T&oolStrip", 0, true).CommandBar;
+            this.mainBar = this.factory.AddPopup(this.factory.MainMenu, "T&oolStrip", 1, true).CommandBar;
 
-        this.contextBar = this.factory.a("Context &Menu", 1);
-        this.toolBar = this.factory.AddPopup(this.factory.f, "T&oolStrip", this.factory.f.Controls.Count + 1, true).CommandBar;
-        this.solutionBar = this.factory.AddPopup(this.factory.h, "T&oolStrip", this.factory.h.Controls.Count + 1, true).CommandBar;
-        this.windowBar = this.factory.AddPopup(this.factory.i, "C&hanges", this.factory.i.Controls.Count + 1, true).CommandBar;
+        this.contextBar = this.factory.AddToolBar("Context &Menu", 1);
+        this.toolBar = this.factory.AddPopup(this.factory.ContextMenu, "T&oolStrip", this.factory.ContextMenu.Controls.Count + 1, true).CommandBar;
+        this.solutionBar = this.factory.AddPopup(this.factory.ToolsContextMenu, "T&oolStrip", this.factory.ToolsContextMenu.Controls.Count + 1, true).CommandBar;
+        this.windowBar = this.factory.AddPopup(this.factory.EditorContextMenu, "C&hanges", this.factory.EditorContextMenu.Controls.Count + 1, true).CommandBar;
     }
 
     public Microsoft.VisualStudio.CommandBars.CommandBar MainBar { get { return this.mainBar; } }

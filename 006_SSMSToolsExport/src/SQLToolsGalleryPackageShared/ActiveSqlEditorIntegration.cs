@@ -21,14 +21,14 @@ public class EditorEventBinder
 	{
 		this.gp = gp;
 
-		gp.StatusBar.AddDocumentCallbacks(null, new DocumentEventWatcher.DocumentEventCallback(setupEditor), null, null);
+		gp.StatusBar.SubscribeDocumentEvents(null, new DocumentEventBroker.DocumentPredicate(setupEditor), null, null);
 		connectChangedDele = new List<Callback>();
 		sqlEditorChangedDele = new List<TextViewCallback>();
 		invokeMethod = typeof(SqlScriptEditorControl).GetMethod("IntellisenseParser", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 	}
 	bool setupEditor(Document doc)
 	{
-		Control c = gp.StatusBar.GetEditorControl(doc);
+		Control c = gp.StatusBar.GetDocumentControl(doc);
 		SqlScriptEditorControl sc = c as SqlScriptEditorControl;
 		if (sc == null)
 			return false;

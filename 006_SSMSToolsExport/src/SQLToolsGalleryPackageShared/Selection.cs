@@ -45,7 +45,7 @@ public class SelectionEventsListener : IVsSelectionEvents
 		if (pSCNew == null)
 			return VSConstants.S_OK;
 
-		var dwp = package.StatusBar.ActiveControl;
+		var dwp = package.StatusBar.FrameControl;
 
 		Control ctl = dwp;
 

@@ -11,7 +11,7 @@ public class ControlBitmapCollector
 
 	public ControlBitmapCollector(Control p_window)
 	{
-		p_controls = ControlChildren.GetAllChildren(p_window).Where(c => c.GetType().Name == "BaseFormerControl").Select(c => new PlanGraphHost(c)).ToList();
+		p_controls = UiExtensions.GetDescendantControls(p_window).Where(c => c.GetType().Name == "BaseFormerControl").Select(c => new PlanGraphHost(c)).ToList();
 		p_formerControl = p_window;
 	}
 
@@ -36,7 +36,7 @@ public class ControlBitmapCollector
 	{
 		var foundItems = Entries.
 			Select(c => new Pair<PlanGraphHost, IEnumerable<LabeledMeasurement>>(c, c.FindItemsWithScope(p_toSearch, p_searchOption))).
-			ToDictionary(t => t.GetFirst(), t => t.GetSecond());
+			ToDictionary(t => t.First(), t => t.Second());
 		return foundItems;
 	}
 

@@ -29,7 +29,7 @@ public class TabGridSelector
 	public TabGridSelector(TabPage p_tab)
 	{
 		Page = p_tab;
-		Grids = ControlChildren.GetAllChildren(Page).OfType<GridControl>().ToList();
+		Grids = UiExtensions.GetDescendantControls(Page).OfType<GridControl>().ToList();
 	}
 
 	/// <summary>

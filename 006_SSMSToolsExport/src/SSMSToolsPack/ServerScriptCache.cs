@@ -24,7 +24,7 @@ public partial class ServerScriptCache
 
 	private bool enabled;
 
-	private IList<bf> filters;
+	private IList<SearchRule> filters;
 
 	private IList<string> persistedDatabases;
 
@@ -34,7 +34,7 @@ public partial class ServerScriptCache
 	{
 		this.connector = connector;
 		servers = new ServerRegistry();
-		filters = new List<bf>();
+		filters = new List<SearchRule>();
 		persistedDatabases = new List<string>();
 		cacheFolder = "";
 		connector.SelectionEvents.AddHandler(new SelectionEventsListener.SelectionHandler(HandleSelection));
@@ -60,7 +60,7 @@ public partial class ServerScriptCache
 		cacheFolder = folder;
 	}
 
-	public void SetFilters(IList<bf> configurations)
+	public void SetFilters(IList<SearchRule> configurations)
 	{
 		filters = configurations;
 	}
@@ -93,7 +93,7 @@ public partial class ServerScriptCache
 		ResetDatabase(ci, serverName, databaseName);
 		return StartLoad(new ConnectionRequest
 		{
-			TextView = connector.StatusBar.k,
+			TextView = connector.StatusBar.ActiveTextView,
 			ConnectionInfo = ci,
 			ForceRefresh = true,
 			DatabaseOverride = serverName,
@@ -150,11 +150,11 @@ public partial class ServerScriptCache
 		{
 			return false;
 		}
-		UIConnectionInfo connection = connector.StatusBar.f;
+		UIConnectionInfo connection = connector.StatusBar.CurrentConnectionInfo;
 		lock (SyncRoot)
 		{
 			if (connection == null
-				|| !SqlHelper.IsKnownGuid(connection.ServerType)
+				|| !SqlHelper.IsSpecialGuid(connection.ServerType)
 				|| string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(connection))
 				|| HasDatabase(ArgumentFormatter.u(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection)))
 			{
@@ -171,26 +171,26 @@ public partial class ServerScriptCache
 
 	private bool StartLoad(ConnectionRequest request)
 	{
-		foreach (bf filter in filters)
+		foreach (SearchRule filter in filters)
 		{
-			if (filter.c)
+			if (filter.IsEnabled)
 			{
-				if (!Regex.IsMatch(request.GetServerName(), filter.a))
+				if (!Regex.IsMatch(request.GetServerName(), filter.Pattern))
 				{
 					continue;
 				}
-				if (Regex.IsMatch(request.GetDatabaseName(), filter.b) || filter.b == "")
+				if (Regex.IsMatch(request.GetDatabaseName(), filter.Replacement) || filter.Replacement == "")
 				{
 					return false;
 				}
 			}
 			else
 			{
-				if (filter.a.ToLower() != request.GetServerName().ToLower())
+				if (filter.Pattern.ToLower() != request.GetServerName().ToLower())
 				{
 					continue;
 				}
-				if (filter.b.ToLower() == request.GetDatabaseName().ToLower() || filter.b == "")
+				if (filter.Replacement.ToLower() == request.GetDatabaseName().ToLower() || filter.Replacement == "")
 				{
 					return false;
 				}
@@ -313,7 +313,7 @@ public partial class ServerScriptCache
 		Dictionary<int, TreeNode> nodesById = new Dictionary<int, TreeNode>();
 		try
 		{
-			using (SqlConnection connection = SqlHelper.CreateConnectionFromInfo(request.ConnectionInfo))
+			using (SqlConnection connection = SqlHelper.BuildConnectionFromInfo(request.ConnectionInfo))
 			{
 				using (SqlCommand command = SqlHelper.CreateCommand(query, connection))
 				{

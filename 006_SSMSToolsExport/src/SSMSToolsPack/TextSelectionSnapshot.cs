@@ -10,7 +10,7 @@ public class DetailView
     public DetailView(TabPage sqlFileEditorTabPage)
     {
         this.SqlFileEditorTabPage = sqlFileEditorTabPage;
-        IEnumerable<Control> allControls = ControlChildren.AllControls(this.SqlFileEditorTabPage);
+        IEnumerable<Control> allControls = UiExtensions.GetDescendantControls(this.SqlFileEditorTabPage);
         this.BitmapCollector = allControls.Where(control => control.GetType().Name == StringTable.Get(15308)).Select(control => new ControlBitmapCollector(control)).FirstOrDefault();
     }
 

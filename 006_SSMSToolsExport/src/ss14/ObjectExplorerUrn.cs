@@ -3,7 +3,7 @@ using System;
 
 public class ObjectBinding
 {
-    public h Descriptor { get; set; }
+    public ColumnKind Descriptor { get; set; }
     public Type ObjectType { get; set; }
     public ObjectBinding() { }
 }

@@ -27,8 +27,8 @@ using System.Data.SqlClient;
 
 public class ScriptWindowManager
 {
-    private DocumentEventWatcher documentEventWatcher;
-    private WindowEventWatcher windowEventWatcher;
+    private DocumentEventBroker documentEventWatcher;
+    private WindowEventBroker windowEventWatcher;
     private AddInConnector connector;
     private static Window mainWindow;
 
@@ -40,10 +40,10 @@ public class ScriptWindowManager
     {
         this.connector = connector;
 
-        this.documentEventWatcher = new DocumentEventWatcher();
+        this.documentEventWatcher = new DocumentEventBroker();
         mainWindow = connector.Dte2.MainWindow;
 
-        this.windowEventWatcher = new WindowEventWatcher();
+        this.windowEventWatcher = new WindowEventBroker();
 
         //関数呼び出し
         this.SubscribeWindowEvents(null, null, this.OnWindowActivated);
@@ -60,10 +60,10 @@ public class ScriptWindowManager
         bool hasDocument = newWindow.Document != null;
 
         // ウィンドウ内のすべてコントロールに対して
-        for (int i = 1; i <= connector.CommandBridge.i.Controls.Count; i++)
+        for (int i = 1; i <= connector.CommandBridge.ContextBar.Controls.Count; i++)
         {
             // コマンドコントロールを取得
-            var c = connector.CommandBridge.i.Controls[i];
+            var c = connector.CommandBridge.ContextBar.Controls[i];
 
             if (c.Caption == "A")
             {
@@ -77,7 +77,7 @@ public class ScriptWindowManager
         if (hasDocument)
         {
             IVsTextView ivstv = this.GetDocumentTextView(newWindow.Document);
-            connector.LogWriter.a(ivstv);
+            connector.LogWriter.RegisterView(ivstv);
         }
     }
 
@@ -88,17 +88,17 @@ public class ScriptWindowManager
     /// <param name="firstCallback"></param>
     /// <param name="secondCallback"></param>
     /// <param name="sink"></param>
-    public void SubscribeWindowEvents(WindowEventWatcher.WindowEventCallback firstCallback, WindowEventWatcher.WindowEventCallback secondCallback, WindowEventWatcher.WindowEventSink sink)
+    public void SubscribeWindowEvents(WindowEventBroker.WindowPredicate firstCallback, WindowEventBroker.WindowPredicate secondCallback, WindowEventBroker.WindowFocusHandler sink)
     {
         WindowEvents events = connector.Dte2.Events.get_WindowEvents(null);
-        this.windowEventWatcher.a(events, firstCallback, secondCallback, sink);
+        this.windowEventWatcher.Subscribe(events, firstCallback, secondCallback, sink);
     }
 
 
-    public void SubscribeDocumentEvents(DocumentEventWatcher.DocumentEventSink sink, DocumentEventWatcher.DocumentEventCallback firstCallback, DocumentEventWatcher.DocumentEventCallback secondCallback, DocumentEventWatcher.DocumentEventCallback thirdCallback)
+    public void SubscribeDocumentEvents(DocumentEventBroker.DocumentStateHandler sink, DocumentEventBroker.DocumentPredicate firstCallback, DocumentEventBroker.DocumentPredicate secondCallback, DocumentEventBroker.DocumentPredicate thirdCallback)
     {
         EnvDTE.DocumentEvents events = connector.Dte2.Events.get_DocumentEvents(null);
-        this.documentEventWatcher.a(events, sink, firstCallback, secondCallback, thirdCallback);
+        this.documentEventWatcher.Subscribe(events, sink, firstCallback, secondCallback, thirdCallback);
     }
 
 

@@ -10,8 +10,8 @@ using Microsoft.VisualStudio.Shell.Interop;
 public sealed class CommandRegistry
 {
     private Dictionary<string, CommandMenuItem> _controls;
-    private VisualStudioAddIn _extensionState;
-    public CommandRegistry(VisualStudioAddIn extensionState)
+    private AddInConnector _extensionState;
+    public CommandRegistry(AddInConnector extensionState)
     {
         _extensionState = extensionState;
         _controls = new Dictionary<string, CommandMenuItem>();
@@ -25,8 +25,8 @@ public sealed class CommandRegistry
 
         var objArray = new object[0];
         iprofferCommands3 = _extensionState.GetManagedService<IVsProfferCommands3>(typeof(SVsProfferCommands));
-        commands = (Commands2)_extensionState.Dte.DTE.Commands;
-        commandName = _extensionState.AddIn.ProgID + "." + name;
+        commands = (Commands2)_extensionState.Dte2.DTE.Commands;
+        commandName = _extensionState.AddInInstance2.ProgID + "." + name;
 
         Command command = null;
         try
@@ -64,7 +64,7 @@ public sealed class CommandRegistry
             }
             catch (Exception e)
             {
-                DiagnosticsLog.LogException("Failed to create named command", AppUtilities.JoinObjectDescriptions(new object[] { controlType, name, label, executeHandler, index, bindings, style }), e);
+                TraceLogger.LogException("Failed to create named command", ArgumentFormatter.k(new object[] { controlType, name, label, executeHandler, index, bindings, style }), e);
             }
         }
 
@@ -89,11 +89,51 @@ public sealed class CommandRegistry
     }
     public vsCommandStatus QueryStatus(string name)
     {
+        if (_controls.ContainsKey(name))
+        {
+            return vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled;
+        }
         return vsCommandStatus.vsCommandStatusUnsupported;
     }
     public bool IsCommandSupported(string name)
     {
+        return _controls.ContainsKey(name);
+    }
+    public bool TryInvoke(string name)
+    {
+        if (_controls.ContainsKey(name))
+        {
+            return _controls[name].Invoke();
+        }
         return false;
+    }
+    private CommandBars Bars
+    {
+        get { return (CommandBars)_extensionState.Dte2.CommandBars; }
+    }
+    public CommandBar MainMenu
+    {
+        get { return Bars["MenuBar"]; }
+    }
+    public CommandBar ToolsMenu
+    {
+        get { return Bars["Tools"]; }
+    }
+    public CommandBar ContextMenu
+    {
+        get { return Bars["Code Window"]; }
+    }
+    public CommandBar ToolsContextMenu
+    {
+        get { return Bars["Results Grid"]; }
+    }
+    public CommandBar EditorContextMenu
+    {
+        get { return Bars["SQL Files Editor Context"]; }
+    }
+    public CommandBar AddToolBar(string name, int position)
+    {
+        return (CommandBar)Bars.Add(name, position, System.Type.Missing, true);
     }
     public void DisposeCommands()
     {

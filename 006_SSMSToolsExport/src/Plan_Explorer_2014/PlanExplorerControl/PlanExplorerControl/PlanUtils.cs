@@ -17,7 +17,7 @@ public class PlanGraphHost
     public PlanGraphHost(Control control)
     {
         HostControl         = control;
-        var controls        = ControlChildren.a(HostControl).ToList();
+        var controls        = UiExtensions.GetDescendantControls(HostControl).ToList();
         GraphControl        = controls.OfType<GraphControl>().FirstOrDefault();
         PanelControl        = controls.Where(n => n.GetType().FullName.Contains("GraphControlImageBox")).FirstOrDefault();
     }

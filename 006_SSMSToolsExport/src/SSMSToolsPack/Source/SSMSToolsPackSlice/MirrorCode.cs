@@ -65,7 +65,7 @@ public class ErrorReportForm : Form
 		try
 		{
 			string latestText = "";
-			if (RemoteService.Instance.FetchMessage(out latestText) != ResponseStatus.Ok)
+			if (UpdateChecker.Instance.DownloadVersionInfo(out latestText) != UpdateChecker.SendResult.Success)
 			{
 				return;
 			}
@@ -168,14 +168,14 @@ public class ErrorReportForm : Form
 	{
 		try
 		{
-			ResponseStatus status = RemoteService.Instance.CheckPrimary(report);
-			if (status == ResponseStatus.Ok)
+			UpdateChecker.SendResult status = UpdateChecker.Instance.SendReport(report);
+			if (status == UpdateChecker.SendResult.Success)
 			{
 				MessageBox.Show(StringTable.fd(6112), StringTable.fd(6110), MessageBoxButtons.OK, (MessageBoxIcon)IntTable.fh(56));
 				return true;
 			}
 
-			if (status == ResponseStatus.Failed)
+			if (status == UpdateChecker.SendResult.Failure)
 			{
 				MessageBox.Show(StringTable.fd(5664), StringTable.fd(5632), MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}

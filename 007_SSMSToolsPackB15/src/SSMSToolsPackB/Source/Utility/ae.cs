@@ -42,6 +42,11 @@ public sealed class CommandMenuItem
         this.handler = handler;
     }
 
+    public bool Invoke()
+    {
+        return this.handler();
+    }
+
     public bool IsEnabled()
     {
         return true;

@@ -7,28 +7,28 @@ using System.Windows.Forms;
 /// </summary>
 public class TabLocator
     {
-        private VisualStudioAddIn _SSMSdteInstance;
-        private TabGridLocator _TabsControl;
-        public TabGridLocator ActiveTab
+        private AddInConnector _SSMSdteInstance;
+        private TabPageResolver _TabsControl;
+        public TabPageResolver ActiveTab
         {
             get { return _TabsControl; }
             private set  { _TabsControl = value; }
         }
 
-        public TabLocator(VisualStudioAddIn pSSMSdteInstance)
+        public TabLocator(AddInConnector pSSMSdteInstance)
         {
             _SSMSdteInstance = pSSMSdteInstance;
         }
 
         public void FindActiveTab()
         {
-            var firstWinControl = _SSMSdteInstance.SolutionEvents.j;
+            var firstWinControl = _SSMSdteInstance.StatusBar.FrameControl;
 
             if (firstWinControl != null)
             {
                 _TabsControl = UiExtensions.GetDescendantControls(firstWinControl)
                     .Where(x => x is TabControl)
-                    .Select(x => new TabGridLocator(x as TabControl))
+                    .Select(x => new TabPageResolver(x as TabControl))
                     .FirstOrDefault();
             }
             else
@@ -37,7 +37,7 @@ public class TabLocator
             }
         }
 
-        public TabGridLocator TabForWindow(Window pWindow)
+        public TabPageResolver TabForWindow(Window pWindow)
         {
             if (pWindow == null)
                 return null;
@@ -45,18 +45,18 @@ public class TabLocator
             return TabForDocument(pWindow.Document);
         }
 
-        public TabGridLocator TabForDocument(Document pDocument)
+        public TabPageResolver TabForDocument(Document pDocument)
         {
             if(pDocument == null)
                 return null;
 
-            var winControl = _SSMSdteInstance.SolutionEvents.o(pDocument);
+            var winControl = _SSMSdteInstance.StatusBar.GetDocumentControl(pDocument);
 
             if (winControl == null)
                 return null;
             return UiExtensions.GetDescendantControls(winControl)
                 .Where(x => x is TabControl)
-                .Select(x => new TabGridLocator((x as TabControl)))
+                .Select(x => new TabPageResolver((x as TabControl)))
                 .FirstOrDefault();
         }
     }

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 
 public class ViewRegistry
     {
-        private VisualStudioAddIn _SSMSdteInstance;
+        private AddInConnector _SSMSdteInstance;
         private Dictionary<int, CommandFilter> _OpenScriptMonitors;
 
-        public ViewRegistry(VisualStudioAddIn pSSMSdteInstance)
+        public ViewRegistry(AddInConnector pSSMSdteInstance)
         {
             _SSMSdteInstance = pSSMSdteInstance;
             _OpenScriptMonitors = new Dictionary<int, CommandFilter>();
@@ -21,7 +21,7 @@ public class ViewRegistry
             if (pView == null)
                 return false;
 
-            var viewHashCode = AppUtilities.GetComPointer(pView);
+            var viewHashCode = ArgumentFormatter.GetComPointer(pView);
 
             if (_OpenScriptMonitors.ContainsKey(viewHashCode))
                 return false;
@@ -41,7 +41,7 @@ public class ViewRegistry
             if (pView == null)
                 return false;
 
-            var viewHashCode = AppUtilities.GetComPointer(pView);
+            var viewHashCode = ArgumentFormatter.GetComPointer(pView);
 
             if (!_OpenScriptMonitors.ContainsKey(viewHashCode))
                 return false;

@@ -1,0 +1,18 @@
+// Stand-in for PostSharp.Aspects.Arguments: the arguments of the intercepted call.
+namespace PostSharp.Aspects
+{
+    public class Arguments
+    {
+        private readonly object[] values;
+
+        public Arguments(params object[] values)
+        {
+            this.values = values ?? new object[0];
+        }
+
+        public object[] ToArray()
+        {
+            return (object[])values.Clone();
+        }
+    }
+}

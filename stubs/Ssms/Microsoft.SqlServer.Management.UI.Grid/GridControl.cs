@@ -1,0 +1,75 @@
+// Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
+// its rows (column 0 is the row-number column, as in SSMS) and its selection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Microsoft.SqlServer.Management.UI.Grid
+{
+    public class GridControl : Control
+    {
+        private Brush SELECTION_BRUSH_FIELD = SystemBrushes.Highlight;
+
+        public GridControl(string[] columns, List<object[]> rows)
+        {
+            GridStorage = new Storage(columns, rows);
+            ColumnsNumber = columns.Length + 1;
+        }
+
+        public BlockOfCellsCollection SelectedCells { get; set; } = new BlockOfCellsCollection();
+
+        public IGridStorage GridStorage { get; }
+
+        public int ColumnsNumber { get; }
+
+        /// <summary>The cell last scrolled into view (row, column).</summary>
+        public Tuple<long, int> VisibleCell { get; private set; }
+
+        public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
+
+        public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
+        {
+            VisibleCell = Tuple.Create(nRowIndex, nColIndex);
+        }
+
+        public int GetStorageColumnIndexByUIIndex(int indexToConvert)
+        {
+            return indexToConvert - 1;
+        }
+
+        private void ResetSelectedArea()
+        {
+            SelectedCells = new BlockOfCellsCollection();
+        }
+
+        private sealed class Storage : IGridStorage
+        {
+            private readonly List<object[]> rows;
+            private StorageViewBase _currentVisibleView;
+
+            public Storage(string[] columns, List<object[]> rows)
+            {
+                this.rows = rows;
+                SelectedCells = columns.ToList();
+                Type[] types = columns.Select((c, i) => rows.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType() ?? typeof(string)).ToArray();
+                _currentVisibleView = new StorageViewBase(types, rows);
+            }
+
+            /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
+            public IList SelectedCells { get; }
+
+            public long NumRows()
+            {
+                return rows.Count;
+            }
+
+            public string GetCellDataAsString(long nRowIndex, int nColIndex)
+            {
+                return Convert.ToString(rows[(int)nRowIndex][nColIndex - 1]);
+            }
+        }
+    }
+}

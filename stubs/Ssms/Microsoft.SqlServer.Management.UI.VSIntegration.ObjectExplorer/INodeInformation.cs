@@ -1,0 +1,9 @@
+// Stand-in for SSMS's Object Explorer INodeInformation: a node, with its context and services (its menu handler).
+using System;
+
+namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
+{
+    public interface INodeInformation : INodeContext, IServiceProvider
+    {
+    }
+}
