@@ -7,10 +7,7 @@ using Microsoft.VisualStudio.Shell;
 
 namespace SSMSToolsPack
 {
-    [Guid("D5EDFDF5-D37B-49D9-88A1-34CDBD7BD991")]
-	[PackageRegistration(UseManagedResourcesOnly = true)]
-	[ProvideAutoLoad("{E80EF1CB-6D64-4609-8FAA-FEACFD3BC89F}")]
-	public sealed class Connect : Package
+	public sealed partial class Connect : Package
 	{
 		private a addIn;
 
@@ -18,8 +15,8 @@ namespace SSMSToolsPack
 
 		private void DisconnectAddIn()
 		{
-			Array custom = new object[am.fh(1)];
-			addIn.OnDisconnection((ext_DisconnectMode)am.fh(1), ref custom);
+			Array custom = new object[IntegerSource.fg(0)];
+			addIn.OnDisconnection((ext_DisconnectMode)IntegerSource.fg(0), ref custom);
 			addIn = null;
 		}
 	}

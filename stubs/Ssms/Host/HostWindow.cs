@@ -24,6 +24,14 @@ namespace Ssms.StandIn
 
         public string Caption { get; set; }
 
+        /// <summary>The window's connection (server and database), as SSMS keeps it for a query window.</summary>
+        public string Server { get; set; }
+
+        public string Database { get; set; }
+
+        /// <summary>The first results grid of a query window: the first row holds the column names.</summary>
+        public System.Collections.Generic.List<string[]> Grid { get; set; }
+
         public HostDocument DocumentHost { get; }
 
         public object Document => DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), DocumentHost);
