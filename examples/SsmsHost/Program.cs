@@ -200,7 +200,7 @@ public static class Program
             string text = c is ListBox lb ? string.Join(" | ", lb.Items.Cast<object>())
                 : c is DataGridView dgv ? string.Join(" | ", dgv.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(x => x.Value))))
                 : c is ListView lv ? string.Join(" | ", lv.Items.Cast<ListViewItem>().Select(i => i.Text))
-                : c is TreeView tv ? string.Join(" | ", tv.Nodes.Cast<TreeNode>().Select(n => n.Text))
+                : c is TreeView tv ? string.Join(" | ", tv.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text))
                 : c.Text;
             if (!string.IsNullOrEmpty(text) || c.Name.Length > 0)
             {

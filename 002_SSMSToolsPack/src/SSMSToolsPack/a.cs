@@ -12,41 +12,34 @@ using Extensibility;
 [ComVisible(true)]
 [Guid("6A1C6F0E-2C55-4D0A-9B7E-3C5A8E0B8F21")]
 [ProgId("SSMSToolsPack.Connect")]
-public class a : IDTExtensibility2, IDTCommandTarget
+public class a : AddInConnector, IDTCommandTarget
 {
     /// <summary>
     /// The feature parts' command targets, each answering for its own commands.
     /// </summary>
     private readonly List<IDTCommandTarget> parts = new List<IDTCommandTarget>();
 
-    public DTE2 Dte2 { get; private set; }
-
-    public AddIn AddInInstance2 { get; private set; }
-
-    public void OnConnection(object app, ext_ConnectMode connectMode, object addInInst, ref Array custom)
+    public override void OnConnection(object app, ext_ConnectMode connectMode, object addInInst, ref Array custom)
     {
-        Dte2 = (DTE2)app;
-        AddInInstance2 = (AddIn)addInInst;
+        Dte = (DTE2)app;
+        AddInInstance = (AddIn)addInInst;
+        LoadVersion();
+        // The add-in's data folder (settings, cache files, trace log) under %APPDATA%; tracing off by default.
+        string dataFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack");
+        System.IO.Directory.CreateDirectory(dataFolder);
+        Initialize(true, dataFolder, false, dataFolder);
     }
 
-    public void OnDisconnection(ext_DisconnectMode disconnectMode, ref Array custom)
+    /// <summary>
+    /// Runs a command: the core's own (its command registry) or a feature part's.
+    /// </summary>
+    public new void Exec(string commandName, vsCommandExecOption executeOption, ref object varIn, ref object varOut, ref bool handled)
     {
-    }
-
-    public void OnAddInsUpdate(ref Array custom)
-    {
-    }
-
-    public void OnStartupComplete(ref Array custom)
-    {
-    }
-
-    public void OnBeginShutdown(ref Array custom)
-    {
-    }
-
-    public void Exec(string commandName, vsCommandExecOption executeOption, ref object varIn, ref object varOut, ref bool handled)
-    {
+        base.Exec(commandName, executeOption, ref varIn, ref varOut, ref handled);
+        if (handled)
+        {
+            return;
+        }
         foreach (IDTCommandTarget part in parts)
         {
             vsCommandStatus status = vsCommandStatus.vsCommandStatusUnsupported;
@@ -60,8 +53,13 @@ public class a : IDTExtensibility2, IDTCommandTarget
         }
     }
 
-    public void QueryStatus(string commandName, vsCommandStatusTextWanted neededText, ref vsCommandStatus statusOption, ref object commandText)
+    public new void QueryStatus(string commandName, vsCommandStatusTextWanted neededText, ref vsCommandStatus statusOption, ref object commandText)
     {
+        base.QueryStatus(commandName, neededText, ref statusOption, ref commandText);
+        if (statusOption != vsCommandStatus.vsCommandStatusUnsupported)
+        {
+            return;
+        }
         foreach (IDTCommandTarget part in parts)
         {
             part.QueryStatus(commandName, neededText, ref statusOption, ref commandText);
