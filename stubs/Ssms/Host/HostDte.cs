@@ -22,6 +22,7 @@ namespace Ssms.StandIn
             Events = new HostEvents();
             MainWindow = new HostWindow(this, "Microsoft SQL Server Management Studio", null);
             StatusBar = new HostStatusBar();
+            InitSsms();
         }
 
         /// <summary>The last host created (the one SSMS process of this run).</summary>

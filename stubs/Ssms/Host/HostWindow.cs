@@ -38,6 +38,9 @@ namespace Ssms.StandIn
 
         public object Object { get; set; }
 
+        /// <summary>The shell's frame of the window: its document view is the query editor control.</summary>
+        public Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame Frame { get; } = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame();
+
         public string Kind => DocumentHost == null ? "Tool" : "Document";
 
         public string ObjectKind { get; set; } = Guid.Empty.ToString("B");
