@@ -325,10 +325,10 @@ public class ProgressForm : Form
         retryButton.ForeColor = System.Drawing.SystemColors.ControlText;
         retryButton.Location = new System.Drawing.Point(382, 68);
         retryButton.Margin = new System.Windows.Forms.Padding(2);
-        retryButton.Name = "btnCancel";
+        retryButton.Name = "btnRetry";
         retryButton.Size = new System.Drawing.Size(77, 32);
         retryButton.TabIndex = 1;
-        retryButton.Text = "Cancel";
+        retryButton.Text = "Retry";
         retryButton.UseVisualStyleBackColor = false;
         retryButton.Click += new EventHandler(Button2_Click);
         // 
@@ -341,10 +341,10 @@ public class ProgressForm : Form
         cancelButton.ForeColor = System.Drawing.SystemColors.ControlText;
         cancelButton.Location = new System.Drawing.Point(382, 68);
         cancelButton.Margin = new System.Windows.Forms.Padding(2);
-        cancelButton.Name = "btnDone";
+        cancelButton.Name = "btnCancel";
         cancelButton.Size = new System.Drawing.Size(77, 32);
         cancelButton.TabIndex = 0;
-        cancelButton.Text = "Done";
+        cancelButton.Text = "Cancel";
         cancelButton.UseVisualStyleBackColor = false;
         cancelButton.Click += new EventHandler(Button1_Click);
         // 
@@ -375,7 +375,7 @@ public class ProgressForm : Form
         Margin = new System.Windows.Forms.Padding(2);
         MinimumSize = new System.Drawing.Size(466, 157);
         Name = "BackgroundTaskForm";
-        Opacity = 0;
+        Opacity = 1;
         ShowIcon = false;
         StartPosition = FormStartPosition.Manual;
         Text = "Work in progress .. (press close to abort)";

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+using Microsoft.VisualStudio.CommandBars;
+using Microsoft.VisualStudio.TextManager.Interop;
+using Ssms.StandIn;
+using Xunit;
+
+public class PartTests006
+{
+    [Fact]
+    public void Start_creates_the_core_parts_and_disconnect_unadvises_them()
+    {
+        var host = new HostDte();
+        a addIn = PartTests002.Start(host);
+        Assert.All(new object[] { addIn.Toolbars, addIn.SelectionEvents, addIn.StatusBar, addIn.CommandBridge, addIn.WindowManager, addIn.DocumentEvents, addIn.LogWriter, addIn.HelpLauncher, addIn.CommandRouter, addIn.ServiceCache, addIn.Menus }, Assert.NotNull);
+        Assert.Contains(host.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "T&oolStrip");
+        Assert.NotNull(host.CommandBarsHost.Find("Context &Menu"));
+        Assert.Single(host.MonitorSelection.Sinks);
+        Assert.Single(host.TextManager.Sinks);
+        host.Quit();
+        Assert.Empty(host.MonitorSelection.Sinks);
+    }
+
+    [Fact]
+    public void Toolbar_items_follow_the_active_window_and_A_stays_enabled_without_a_document()
+    {
+        var host = new HostDte();
+        a addIn = PartTests002.Start(host);
+        CommandBar bar = addIn.CommandBridge.ContextBar;
+        var itemA = (CommandBarControl)bar.Controls.Add(MsoControlType.msoControlButton);
+        itemA.Caption = "A";
+        var itemB = (CommandBarControl)bar.Controls.Add(MsoControlType.msoControlButton);
+        itemB.Caption = "B";
+        host.WindowList[0].Activate();
+        Assert.True(itemA.Enabled);
+        Assert.False(itemB.Enabled);
+        host.OpenQueryWindow("SQLQuery1.sql", "select 1");
+        Assert.True(itemB.Enabled);
+    }
+
+    [Fact]
+    public void Command_and_text_view_watchers_call_their_subscribers()
+    {
+        var host = new HostDte();
+        a addIn = PartTests002.Start(host);
+        var seen = new List<string>();
+        addIn.WindowManager.SubscribeByName("Query.Execute",
+            (string g, int id, ref object i, ref object o, ref bool cancel) => seen.Add("before"),
+            (string g, int id, ref object i, ref object o) => seen.Add("after"));
+        host.Commands.Run("Query.Execute");
+        Assert.Equal(new[] { "before", "after" }, seen);
+
+        IVsTextView registered = null;
+        addIn.DocumentEvents.AddOnViewRegistered(v => { registered = v; return true; });
+        IVsTextView view = ComProxy.As<IVsTextView>(new object());
+        host.TextManager.RaiseRegisterView(view);
+        Assert.Same(view, registered);
+    }
+
+    private sealed class Node : INavigationContext
+    {
+        public string UrnPath { get; set; }
+        public string Context { get; set; }
+        public object Connection { get; set; }
+        public Node() { Menu.Parent = this; }
+        public HierarchyObject Menu { get; } = new HierarchyObject();
+        public object GetService(Type serviceType) => serviceType == typeof(IMenuHandler) ? Menu : null;
+    }
+
+    [Fact]
+    public void Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn()
+    {
+        var host = new HostDte();
+        a addIn = PartTests002.Start(host);
+        var node = new Node { UrnPath = "Server/Database/Table", Context = "Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']" };
+        host.ObjectExplorer.Select(node);
+        Assert.Equal("SSMS Tools", node.Menu.GetMenuItems().Single().Text);
+        Assert.Equal("Orders", addIn.Toolbars.GetCurrentNodeName());
+        Assert.Equal("Shop", addIn.Toolbars.ConnectionNames());
+
+        var schema = new TreeNode("dbo", new byte[] { 1 });
+        var table = new TreeNode("Orders", new byte[] { 85 });
+        var column = new TreeNode("Id", new byte[] { 2 }, 1);
+        schema.AddChild(table);
+        table.AddChild(column);
+        Assert.Equal("Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']/Column[@Name='Id']", addIn.Toolbars.BuildQualifiedName("S1", "Shop", column));
+        Assert.Equal("Server[@Name='S1']/Database[@Name='Shop']/Schema[@Name='dbo']", addIn.Toolbars.BuildQualifiedName("S1", "Shop", schema));
+    }
+
+    [Fact]
+    public void Grid_search_selects_matching_cells_or_column_names()
+    {
+        var grid = new GridControl(new[] { "Id", "Name" }, new List<object[]> { new object[] { 1, "Alice" }, new object[] { 2, "Bob" }, new object[] { 3, "Malik" } });
+        var page = new TabPage();
+        page.Controls.Add(grid);
+        var search = new TabGridSelector(page);
+        var hits = search.CollectCellBlocks("li", MatchMode.Contains, SearchScope.Cells, false);
+        Assert.Equal(new long[] { 0, 2 }, hits.Select(h => h.Value.OriginalY));
+        Assert.Equal(2, grid.SelectedCells.Count);
+        Assert.Single(search.CollectCellBlocks("^b", MatchMode.RegularExpressionMatch, SearchScope.Cells, false));
+        Assert.Equal(2, search.CollectCellBlocks("name", MatchMode.Equals, SearchScope.ColumnNames, false).Single().Value.OriginalX);
+        search.ClearSelections();
+        Assert.Null(grid.SelectedCells);
+    }
+}
