@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using EnvDTE;
+using EnvDTE80;
+using Extensibility;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Microsoft.VisualStudio.CommandBars;
@@ -11,11 +14,45 @@ using Xunit;
 
 public class PartTests006
 {
+    /// <summary>The start as the example does it: the package (given its shell services) hands the add-in its AddIn.</summary>
+    internal static a Start(HostDte host)
+    {
+        var addInInst = new VsAddIn((DTE)host.Dte, typeof(a));
+        var addIn = new a();
+        addInInst.Object = addIn;
+        host.AddInList.Add(addInInst);
+        var package = new SSMSToolsPack.Connect();
+        host.OfferServices(package);
+        addIn.ShellPackage = package;
+        Array custom = new object[0];
+        addIn.OnConnection(host.Dte, ext_ConnectMode.ext_cm_Startup, addInInst, ref custom);
+        host.Events.DTEEventsHost.OnBeginShutdown += () => addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
+        return addIn;
+    }
+
+    [Fact]
+    public void Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown()
+    {
+        var host = new HostDte();
+        a addIn = Start(host);
+        CommandMenuItem item = addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "FindInGrid", "Find in grid");
+        int runs = 0;
+        item.SetHandler(() => { runs++; return true; });
+        item.AddControl(addIn.CommandBridge.MainBar);
+        Assert.True(host.Commands.Run("SSMSToolsPack.Connect.FindInGrid"));
+        Assert.Equal(1, runs);
+        host.CommandBarsHost.Find("Tools").ControlsHost.List.Single(c => c.Caption == "T&oolStrip").Bar.ControlsHost.List.Single().Execute();
+        Assert.Equal(2, runs);
+        Assert.False(host.Commands.Run("Query.Execute"));
+        host.Quit();
+        Assert.Null(host.Commands.Find("SSMSToolsPack.Connect.FindInGrid"));
+    }
+
     [Fact]
     public void Start_creates_the_core_parts_and_disconnect_unadvises_them()
     {
         var host = new HostDte();
-        a addIn = PartTests002.Start(host);
+        a addIn = Start(host);
         Assert.All(new object[] { addIn.Toolbars, addIn.SelectionEvents, addIn.StatusBar, addIn.CommandBridge, addIn.WindowManager, addIn.DocumentEvents, addIn.LogWriter, addIn.HelpLauncher, addIn.CommandRouter, addIn.ServiceCache, addIn.Menus }, Assert.NotNull);
         Assert.Contains(host.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "T&oolStrip");
         Assert.NotNull(host.CommandBarsHost.Find("Context &Menu"));
@@ -29,7 +66,7 @@ public class PartTests006
     public void Toolbar_items_follow_the_active_window_and_A_stays_enabled_without_a_document()
     {
         var host = new HostDte();
-        a addIn = PartTests002.Start(host);
+        a addIn = Start(host);
         CommandBar bar = addIn.CommandBridge.ContextBar;
         var itemA = (CommandBarControl)bar.Controls.Add(MsoControlType.msoControlButton);
         itemA.Caption = "A";
@@ -46,7 +83,7 @@ public class PartTests006
     public void Command_and_text_view_watchers_call_their_subscribers()
     {
         var host = new HostDte();
-        a addIn = PartTests002.Start(host);
+        a addIn = Start(host);
         var seen = new List<string>();
         addIn.WindowManager.SubscribeByName("Query.Execute",
             (string g, int id, ref object i, ref object o, ref bool cancel) => seen.Add("before"),
@@ -75,7 +112,7 @@ public class PartTests006
     public void Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn()
     {
         var host = new HostDte();
-        a addIn = PartTests002.Start(host);
+        a addIn = Start(host);
         var node = new Node { UrnPath = "Server/Database/Table", Context = "Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']" };
         host.ObjectExplorer.Select(node);
         Assert.Equal("SSMS Tools", node.Menu.GetMenuItems().Single().Text);

@@ -38,7 +38,7 @@ public class PartTests007
     public void Keystroke_filter_on_a_query_view_lets_handlers_swallow_keys()
     {
         var host = new HostDte();
-        a addIn = PartTests002.Start(host);
+        a addIn = PartTests006.Start(host);
         var editor = new Editor();
         var view = new View { Next = ComProxy.As<IOleCommandTarget>(editor) };
         IVsTextView textView = ComProxy.As<IVsTextView>(view);

@@ -57,6 +57,9 @@ public static class Program
         DTE dte = (DTE)host.Dte;
         VsAddIn addInInst = new VsAddIn(dte, typeof(a));
         a addIn = new a();
+        SSMSToolsPack.Connect package = new SSMSToolsPack.Connect();
+        host.OfferServices(package);
+        addIn.ShellPackage = package;
         addInInst.Object = addIn;
         host.AddInList.Add(addInInst);
         Array custom = new object[0];

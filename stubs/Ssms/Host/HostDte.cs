@@ -30,6 +30,8 @@ namespace Ssms.StandIn
 
         public DTE2 Dte => ComProxy.As<DTE2>(this);
 
+        public object DTE => ComProxy.As<DTE>(this);
+
         public string FullName => Assembly.GetEntryAssembly()?.Location ?? typeof(HostDte).Assembly.Location;
 
         public string Name => "Microsoft SQL Server Management Studio";

@@ -23,6 +23,12 @@ namespace Ssms.StandIn
 
         public HostTextManager TextManager { get; private set; }
 
+        /// <summary>What siting a package gives it here: the shell services it asks for (the command profferer).</summary>
+        public void OfferServices(System.ComponentModel.Design.IServiceContainer package)
+        {
+            package.AddService(typeof(SVsProfferCommands), ComProxy.Wrap(typeof(IVsProfferCommands3), new HostProfferCommands(this)));
+        }
+
         private void InitSsms()
         {
             ObjectExplorer = new ObjectExplorerService();

@@ -19,6 +19,7 @@ namespace SSMSToolsPack
             addIn = new a();
             _instance = addIn;
             addInInst.Object = _instance;
+            addIn.ShellPackage = this;
             Array custom = new object[IntegerSource.fg(0)];
             _instance.OnConnection(dte, ext_ConnectMode.ext_cm_Startup, addInInst, ref custom);
             _dteEvents = dteEvents = dte.Events.DTEEvents;
