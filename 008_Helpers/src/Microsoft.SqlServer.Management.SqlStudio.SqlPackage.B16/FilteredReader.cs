@@ -20,7 +20,7 @@ namespace Microsoft.SqlServer.Management.SqlStudio.SqlPackage.B16
             if (version == StringTable.fe(8637))
             {
                 if (ch <= IntConstants.fi(120)
-                    || ch == IntConstants.fi(49)
+                    || ch == IntConstants.fi(1049)
                     || ch == 12)
                 {
                     return false;

@@ -13,8 +13,8 @@ namespace Microsoft.SqlServer.Management.SqlStudio.SqlPackage.B16
         private static readonly Dictionary<char, string> replacements = new Dictionary<char, string>
         {
             { (char) IntConstants.fi(162), StringTable.fe(8466) },
-            { (char) IntConstants.fi(83), StringTable.fe(8491) },
-            { (char) IntConstants.fi(118), StringTable.fe(8481) },
+            { (char) IntConstants.fi(1083), StringTable.fe(8491) },
+            { (char) IntConstants.fi(1118), StringTable.fe(8481) },
             { (char) IntConstants.fi(163), StringTable.fe(8486) },
             { (char) IntConstants.fi(164), StringTable.fe(8509) }
         };
@@ -72,11 +72,11 @@ namespace Microsoft.SqlServer.Management.SqlStudio.SqlPackage.B16
                 }
 
                 if (c > IntConstants.fi(120)
-                    && !new[] { IntConstants.fi(49), 12 }.Contains((int) c)
+                    && !new[] { IntConstants.fi(1049), 12 }.Contains((int) c)
                     && !(c >= 14 && c <= IntConstants.fi(149))
                     && !(c >= IntConstants.fi(150) && c <= IntConstants.fi(151))
                     && !(c >= IntConstants.fi(8) && c <= IntConstants.fi(152))
-                    && !(c >= IntConstants.fi(158) && c <= IntConstants.fi(159))
+                    && !(c >= IntConstants.fi(1158) && c <= IntConstants.fi(159))
                     && !new[] { IntConstants.fi(160), IntConstants.fi(161) }.Contains((int) c))
                 {
                     this.queue.Enqueue(c);
