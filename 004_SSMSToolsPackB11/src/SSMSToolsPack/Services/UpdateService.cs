@@ -35,7 +35,21 @@ public static class ConnectionFactory
 		{
 			coreInfo.DatabaseName = ResourceStringLoader.LookupString(34644);
 		}
-		return coreInfo.CreateConnectionObject() as SqlConnection;
+		// SMO 181 hands out a Microsoft.Data.SqlClient connection (and a connection string in its dialect): the
+		// System.Data.SqlClient connection is built from the connection info itself.
+		SqlConnectionInfo sqlInfo = (SqlConnectionInfo)coreInfo;
+		SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+		builder.DataSource = sqlInfo.ServerName;
+		builder.InitialCatalog = sqlInfo.DatabaseName;
+		builder.IntegratedSecurity = sqlInfo.UseIntegratedSecurity;
+		if (!sqlInfo.UseIntegratedSecurity)
+		{
+			builder.UserID = sqlInfo.UserName;
+			builder.Password = sqlInfo.Password;
+		}
+		builder.ConnectTimeout = sqlInfo.ConnectionTimeout;
+		builder.ApplicationName = sqlInfo.ApplicationName;
+		return new SqlConnection(builder.ConnectionString);
 	}
 
 	public static SqlConnection CreateDefaultConnection(UIConnectionInfo connectionInfo)

@@ -111,9 +111,9 @@ public class KeyComboDialog : Form
 
         comment = comment.Replace(@" ", "");
 
-        if (comment.Contains("Else"))
+        if (comment.Contains(","))
         {
-            string[] chords = comment.Split(new[] { "Else" }, StringSplitOptions.None);
+            string[] chords = comment.Split(',');
 
             if (chords.Length == 1)
             {
@@ -290,7 +290,7 @@ public class KeyComboDialog : Form
         if (val)
         {
             tbComment.Text = cbControlAlt1.Text + "+" + cbKey1.Text
-                            + "+" + cbControlAlt2.Text + "+" + cbKey2.Text;
+                            + ", " + cbControlAlt2.Text + "+" + cbKey2.Text;
         }
         else
         {

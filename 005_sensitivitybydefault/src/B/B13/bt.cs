@@ -109,13 +109,13 @@ public class WindowCoordinator
     public bool IsWindowLocked(Window Window)
     {
         Object value;
-        GetWindowFrame(Window).GetProperty((int)__VSFPROPID.VSFPROPID_IsWindowActive, out value);
+        GetWindowFrame(Window).GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out value);
         return Convert.ToBoolean(value);
     }
 
     public int SetWindowLocked(Window Window)
     {
-        return GetWindowFrame(Window).SetProperty((int)__VSFPROPID.VSFPROPID_IsWindowActive, true);
+        return GetWindowFrame(Window).SetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, true);
     }
 
     public Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo GetConnectionInfo(IVsWindowFrame wf)

@@ -72,7 +72,7 @@ namespace SSMSToolsPackB.Diagnostics
                 return;
             }
 
-            if (!(args.Exception is OutOfMemoryException))
+            if (args.Exception is OutOfMemoryException)
                 GC.Collect();
 
             if (args.Exception.Data.Contains(ResourceDecryptor.LookupString(19943)))

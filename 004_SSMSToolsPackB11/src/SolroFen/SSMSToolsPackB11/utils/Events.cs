@@ -263,7 +263,7 @@ public class ScriptWindowManager
         {
             if (ShellServices.MonitorSelection == null) return null;
             object o = null;
-            ShellServices.MonitorSelection.GetCurrentElementValue(5, ref o);
+            ShellServices.MonitorSelection.GetCurrentElementValue(2, out o);
             return o as IVsWindowFrame;
         }
     }
@@ -274,7 +274,7 @@ public class ScriptWindowManager
         {
             if (ShellServices.MonitorSelection == null) return null;
             object o = null;
-            ShellServices.MonitorSelection.GetCurrentElementValue(1, ref o);
+            ShellServices.MonitorSelection.GetCurrentElementValue(1, out o);
             return o as IVsWindowFrame;
         }
     }
