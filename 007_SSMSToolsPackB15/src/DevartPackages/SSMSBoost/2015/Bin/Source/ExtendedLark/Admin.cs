@@ -38,7 +38,21 @@ public static class SqlHelper
 			{
 				sqlOlapConnectionInfoBase.DatabaseName = "";
 			}
-			return sqlOlapConnectionInfoBase.CreateConnectionObject() as SqlConnection;
+			// SMO 181 hands out a Microsoft.Data.SqlClient connection (and a connection string in its dialect): the
+			// System.Data.SqlClient connection is built from the connection info itself.
+			SqlConnectionInfo sqlInfo = (SqlConnectionInfo)sqlOlapConnectionInfoBase;
+			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+			builder.DataSource = sqlInfo.ServerName;
+			builder.InitialCatalog = sqlInfo.DatabaseName;
+			builder.IntegratedSecurity = sqlInfo.UseIntegratedSecurity;
+			if (!sqlInfo.UseIntegratedSecurity)
+			{
+				builder.UserID = sqlInfo.UserName;
+				builder.Password = sqlInfo.Password;
+			}
+			builder.ConnectTimeout = sqlInfo.ConnectionTimeout;
+			builder.ApplicationName = sqlInfo.ApplicationName;
+			return new SqlConnection(builder.ConnectionString);
 		}
 		return null;
 	}
