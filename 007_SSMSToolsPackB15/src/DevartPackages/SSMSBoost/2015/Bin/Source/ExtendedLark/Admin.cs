@@ -38,23 +38,32 @@ public static class SqlHelper
 			{
 				sqlOlapConnectionInfoBase.DatabaseName = "";
 			}
-			// SMO 181 hands out a Microsoft.Data.SqlClient connection (and a connection string in its dialect): the
-			// System.Data.SqlClient connection is built from the connection info itself.
-			SqlConnectionInfo sqlInfo = (SqlConnectionInfo)sqlOlapConnectionInfoBase;
-			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
-			builder.DataSource = sqlInfo.ServerName;
-			builder.InitialCatalog = sqlInfo.DatabaseName;
-			builder.IntegratedSecurity = sqlInfo.UseIntegratedSecurity;
-			if (!sqlInfo.UseIntegratedSecurity)
-			{
-				builder.UserID = sqlInfo.UserName;
-				builder.Password = sqlInfo.Password;
-			}
-			builder.ConnectTimeout = sqlInfo.ConnectionTimeout;
-			builder.ApplicationName = sqlInfo.ApplicationName;
-			return new SqlConnection(builder.ConnectionString);
+			return new SqlConnection(SqlClientConnectionString(sqlOlapConnectionInfoBase));
 		}
 		return null;
+	}
+
+	// SMO 181 hands out a Microsoft.Data.SqlClient connection, and a connection string in that client's dialect:
+	// the System.Data.SqlClient connection string is built from the connection info itself.
+	private static string SqlClientConnectionString(SqlOlapConnectionInfoBase coreConnectionInfo)
+	{
+		SqlConnectionInfo sqlInfo = (SqlConnectionInfo)coreConnectionInfo;
+		SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
+		builder.DataSource = sqlInfo.ServerName;
+		builder.InitialCatalog = sqlInfo.DatabaseName;
+		builder.IntegratedSecurity = sqlInfo.UseIntegratedSecurity;
+		if (!sqlInfo.UseIntegratedSecurity)
+		{
+			builder.UserID = sqlInfo.UserName;
+			builder.Password = sqlInfo.Password;
+		}
+		if (sqlInfo.ConnectionTimeout >= 0)
+		{
+			// -1: not set (SMO's own string leaves the timeout out then)
+			builder.ConnectTimeout = sqlInfo.ConnectionTimeout;
+		}
+		builder.ApplicationName = sqlInfo.ApplicationName;
+		return builder.ConnectionString;
 	}
 
 	public static SqlConnection BuildConnectionFromInfo(UIConnectionInfo connectionInfo)
@@ -71,7 +80,7 @@ public static class SqlHelper
 			SqlOlapConnectionInfoBase coreConnectionInfo = UIConnectionInfoUtil.GetCoreConnectionInfo(uIConnectionInfo, true);
 			if (coreConnectionInfo != null)
 			{
-				string connectionString = coreConnectionInfo.ConnectionString;
+				string connectionString = SqlClientConnectionString(coreConnectionInfo);
 				if (connectionString == null)
 				{
 					return "";
