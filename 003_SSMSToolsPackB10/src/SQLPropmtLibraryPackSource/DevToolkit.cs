@@ -196,13 +196,13 @@ public static class DevToolkit
     return list;
   }
 
-  public static bool TryRunCommand(AddInConnector toolsAddIn)
+  public static bool TryRunCommand(ToolsAddIn toolsAddIn)
   {
     try
     {
-      if (!((_DTE) toolsAddIn.Dte2.DTE).Commands.Item((object) "Query.Execute", -1).IsAvailable)
+      if (!((_DTE) toolsAddIn.Dte.DTE).Commands.Item((object) "Query.Execute", -1).IsAvailable)
         return false;
-      ((_DTE) toolsAddIn.Dte2.DTE).ExecuteCommand("Query.Execute", "");
+      ((_DTE) toolsAddIn.Dte.DTE).ExecuteCommand("Query.Execute", "");
       return true;
     }
     catch
@@ -211,16 +211,16 @@ public static class DevToolkit
     return false;
   }
 
-  public static bool InsertTextIntoEditor(AddInConnector toolsAddIn, string text, bool runCommand, UIConnectionInfo connectionInfo)
+  public static bool InsertTextIntoEditor(ToolsAddIn toolsAddIn, string text, bool runCommand, UIConnectionInfo connectionInfo)
   {
-    Window window = connectionInfo == null ? toolsAddIn.StatusBar.GetCurrentScriptWindow() : toolsAddIn.StatusBar.CreateBlankScriptWindow(connectionInfo);
+    Window window = toolsAddIn.SelectionHandler.GetQueryWindow(connectionInfo);
     if (window == null)
       return false;
     ShellHelper.GetActiveTextDocument(window).StartPoint.CreateEditPoint().Insert(text);
     return !runCommand || TryRunCommand(toolsAddIn);
   }
 
-  public static bool ErrorCodeTable(AddInConnector toolsAddIn, string text, bool runCommand) => InsertTextIntoEditor(toolsAddIn, text, runCommand, null);
+  public static bool ErrorCodeTable(ToolsAddIn toolsAddIn, string text, bool runCommand) => InsertTextIntoEditor(toolsAddIn, text, runCommand, null);
 
   public static byte[] Compress(byte[] stringToCompress)
   {
@@ -267,7 +267,7 @@ public static class DevToolkit
 
 public sealed class EnvironmentCheck
 {
-  public static string DefaultTitle = Environment.GetEnvironmentVariable("SSMSTOOLSPACK_SERVICE_SITE") ?? "delete";
+  public static string DefaultTitle = "delete";
 
   public static bool IsEnabled()
   {

@@ -1,6 +1,7 @@
-// Stand-in for the maker's free-edition usage service `<site>/Free/QueryCountService.svc` (003 ServiceClient):
-// LogQueryTitle and LogFeedback take a form post and answer "true"; UpdateQueryCount answers the message text.
-// Everything received is kept in Received, in order. Run it alone with `mono WebServices.StandIn.exe [port]`.
+// Stand-in for the maker's web site the add-in posts to (usage counts, feedback, error reports, the latest version:
+// 007 UpdateChecker `<site>/Forms/Statistics/...`, 003 ServiceClient `<site>/Free/QueryCountService.svc/...`). A form
+// post is answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in Received,
+// in order. Run it alone with `mono WebServices.StandIn.exe [port]`.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -12,25 +13,25 @@ using System.Web;
 
 namespace WebServices.StandIn
 {
-    public sealed class QueryCountService : IDisposable
+    public sealed class MakerSite : IDisposable
     {
         private readonly HttpListener listener = new HttpListener();
 
-        public QueryCountService(int port)
+        public MakerSite(int port)
         {
             SiteUrl = "http://localhost:" + port;
-            listener.Prefixes.Add(SiteUrl + "/Free/QueryCountService.svc/");
+            listener.Prefixes.Add(SiteUrl + "/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
 
-        /// <summary>The site root the add-in's setting names; the service is under /Free/QueryCountService.svc.</summary>
+        /// <summary>The site root the add-in's setting names.</summary>
         public string SiteUrl { get; }
 
-        /// <summary>What the add-in sent: "operation: name=value&amp;...".</summary>
+        /// <summary>What the add-in sent: "path: name=value&amp;...".</summary>
         public List<string> Received { get; } = new List<string>();
 
-        public string Message { get; set; } = "Queries counted: 0";
+        public string Message { get; set; } = "1.0.0.0";
 
         public static int FreePort()
         {
@@ -58,14 +59,14 @@ namespace WebServices.StandIn
                 {
                     return;
                 }
-                string operation = context.Request.Url.AbsolutePath.Substring(context.Request.Url.AbsolutePath.LastIndexOf('/') + 1);
+                string path = context.Request.Url.AbsolutePath;
                 string body;
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                 {
                     body = reader.ReadToEnd();
                 }
                 string answer;
-                if (operation == "UpdateQueryCount")
+                if (context.Request.HttpMethod == "GET")
                 {
                     answer = Message;
                 }
@@ -76,7 +77,7 @@ namespace WebServices.StandIn
                 }
                 lock (Received)
                 {
-                    Received.Add(operation + ": " + HttpUtility.UrlDecode(body));
+                    Received.Add(path + ": " + HttpUtility.UrlDecode(body));
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(answer);
                 context.Response.ContentType = "text/plain";
@@ -92,9 +93,9 @@ namespace WebServices.StandIn
 
         public static void Main(string[] args)
         {
-            using (var service = new QueryCountService(args.Length > 0 ? int.Parse(args[0]) : 8733))
+            using (var service = new MakerSite(args.Length > 0 ? int.Parse(args[0]) : 8733))
             {
-                Console.WriteLine("QueryCountService stand-in at " + service.SiteUrl + "/Free/QueryCountService.svc (Enter stops it)");
+                Console.WriteLine("maker site stand-in at " + service.SiteUrl + " (Enter stops it)");
                 Console.ReadLine();
                 foreach (string line in service.Received)
                 {
