@@ -1,17 +1,15 @@
 // Stand-in for the maker's web site the add-in posts to (usage counts, feedback, error reports, the latest version:
 // 007 UpdateChecker `<site>/Forms/Statistics/...`, 003 ServiceClient `<site>/Free/QueryCountService.svc/...`). A form
 // post is answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in Received,
-// in order. Run it alone with `mono WebServices.StandIn.exe [port]`.
+// in order.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
-using System.Web;
 
-namespace WebServices.StandIn
+namespace Ssms.StandIn
 {
     public sealed class MakerSite : IDisposable
     {
@@ -72,12 +70,11 @@ namespace WebServices.StandIn
                 }
                 else
                 {
-                    NameValueCollection form = HttpUtility.ParseQueryString(body);
-                    answer = form.Count > 0 ? "true" : "false";
+                    answer = body.Contains("=") ? "true" : "false";
                 }
                 lock (Received)
                 {
-                    Received.Add(path + ": " + HttpUtility.UrlDecode(body));
+                    Received.Add(path + ": " + WebUtility.UrlDecode(body));
                 }
                 byte[] bytes = Encoding.UTF8.GetBytes(answer);
                 context.Response.ContentType = "text/plain";
@@ -89,19 +86,6 @@ namespace WebServices.StandIn
         public void Dispose()
         {
             listener.Close();
-        }
-
-        public static void Main(string[] args)
-        {
-            using (var service = new MakerSite(args.Length > 0 ? int.Parse(args[0]) : 8733))
-            {
-                Console.WriteLine("maker site stand-in at " + service.SiteUrl + " (Enter stops it)");
-                Console.ReadLine();
-                foreach (string line in service.Received)
-                {
-                    Console.WriteLine(line);
-                }
-            }
         }
     }
 }
