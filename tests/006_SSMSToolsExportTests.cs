@@ -12,6 +12,9 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using Ssms.StandIn;
 using Xunit;
 
+// The host is one per process (HostDte.Current, SSMS's static ServiceCache): tests that start it run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class PartTests006
 {
     /// <summary>The start as the example does it: the package (given its shell services) hands the add-in its AddIn.</summary>
