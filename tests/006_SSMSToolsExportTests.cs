@@ -94,11 +94,16 @@ public class PartTests006
         host.Commands.Run("Query.Execute");
         Assert.Equal(new[] { "before", "after" }, seen);
 
-        IVsTextView registered = null;
-        addIn.DocumentEvents.AddOnViewRegistered(v => { registered = v; return true; });
-        IVsTextView view = ComProxy.As<IVsTextView>(new object());
-        host.TextManager.RaiseRegisterView(view);
-        Assert.Same(view, registered);
+        var views = new List<string>();
+        addIn.DocumentEvents.AddOnViewRegistered(v => { views.Add("registered"); return true; });
+        addIn.SelectionEvents.AddHandler(v => { views.Add("selected"); return true; });
+        addIn.ServiceCache.AddTextViewCallback(v => views.Add("connected"));
+        addIn.ServiceCache.AddCallback(() => views.Add("parser"));
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
+        Assert.Equal(new[] { "registered", "selected" }, views);
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)addIn.StatusBar.FrameControl;
+        editor.ChangeConnection(null);
+        Assert.Equal(new[] { "registered", "selected", "connected", "parser" }, views);
     }
 
     private sealed class Node : INavigationContext

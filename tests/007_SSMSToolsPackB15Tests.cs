@@ -3,62 +3,36 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.VisualStudio;
-using Microsoft.VisualStudio.OLE.Interop;
 using Microsoft.VisualStudio.TextManager.Interop;
 using Ssms.StandIn;
 using Xunit;
 
 public class PartTests007
 {
-    private sealed class View
-    {
-        public IOleCommandTarget Filter;
-        public IOleCommandTarget Next;
-
-        public int AddCommandFilter(IOleCommandTarget filter, out IOleCommandTarget next)
-        {
-            Filter = filter;
-            next = Next;
-            return 0;
-        }
-    }
-
-    private sealed class Editor
-    {
-        public int Keys;
-
-        public int Exec(ref Guid group, uint id, uint options, IntPtr input, IntPtr output)
-        {
-            Keys++;
-            return 0;
-        }
-    }
-
     [Fact]
-    public void Keystroke_filter_on_a_query_view_lets_handlers_swallow_keys()
+    public void Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys()
     {
         var host = new HostDte();
         a addIn = PartTests006.Start(host);
-        var editor = new Editor();
-        var view = new View { Next = ComProxy.As<IOleCommandTarget>(editor) };
-        IVsTextView textView = ComProxy.As<IVsTextView>(view);
-        Assert.True(addIn.LogWriter.RegisterView(textView));
-        Assert.False(addIn.LogWriter.RegisterView(textView));
-
-        Guid group = VSConstants.VSStd2K;
-        view.Filter.Exec(ref group, (uint)VSConstants.VSStd2KCmdID.TYPECHAR, 0, IntPtr.Zero, IntPtr.Zero);
-        Assert.Equal(1, editor.Keys);
-        CommandHandlerRegistry.CommandHandler swallow = (id, v, p) => false;
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select ");
+        Assert.Single(query.TextView.Filters);
+        query.Activate();
+        Assert.Single(query.TextView.Filters);
+        query.TextView.TypeChar('x');
+        Assert.Equal("select x", query.DocumentHost.TextHost.Text);
+        var seen = new List<char>();
+        CommandHandlerRegistry.CommandHandler swallow = (id, view, input) => { seen.Add((char)Convert.ToUInt16(System.Runtime.InteropServices.Marshal.GetObjectForNativeVariant(input))); return false; };
         CommandHandlerRegistry.Register(VSConstants.VSStd2KCmdID.TYPECHAR, swallow);
         try
         {
-            view.Filter.Exec(ref group, (uint)VSConstants.VSStd2KCmdID.TYPECHAR, 0, IntPtr.Zero, IntPtr.Zero);
-            Assert.Equal(1, editor.Keys);
+            query.TextView.TypeChar('y');
         }
         finally
         {
             CommandHandlerRegistry.Unregister(VSConstants.VSStd2KCmdID.TYPECHAR, swallow);
         }
+        Assert.Equal("select x", query.DocumentHost.TextHost.Text);
+        Assert.Equal(new[] { 'y' }, seen);
     }
 
     [Fact]

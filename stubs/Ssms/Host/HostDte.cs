@@ -109,6 +109,7 @@ namespace Ssms.StandIn
         {
             HostWindow window = new HostWindow(this, caption, new HostDocument(caption, text));
             WindowList.Add(window);
+            InitQueryWindow(window);
             window.Activate();
             return window;
         }

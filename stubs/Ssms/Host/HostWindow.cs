@@ -38,6 +38,9 @@ namespace Ssms.StandIn
 
         public object Object { get; set; }
 
+        /// <summary>The text view of a query window.</summary>
+        public HostTextView TextView { get; set; }
+
         /// <summary>The shell's frame of the window: its document view is the query editor control.</summary>
         public Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame Frame { get; } = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame();
 
@@ -66,6 +69,7 @@ namespace Ssms.StandIn
             Window lost = (Window)dte.ActiveWindow;
             dte.ActiveWindowHost = this;
             dte.Events.WindowEventsHost.RaiseActivated(ComProxy.As<Window>(this), lost);
+            dte.MonitorSelection?.RaiseSelectionChanged();
         }
 
         public void Close(vsSaveChanges saveChanges = vsSaveChanges.vsSaveChangesNo)

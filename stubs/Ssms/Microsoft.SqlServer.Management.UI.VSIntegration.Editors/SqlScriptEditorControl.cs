@@ -1,29 +1,120 @@
 // Stand-in for SSMS's query window control Microsoft.SqlServer.Management.UI.VSIntegration.Editors.
-// SqlScriptEditorControl: its connection and its private IntelliSense parser (events found by reflection).
+// SqlScriptEditorControl: the document view of a query window (a code window with its text view), its connection,
+// and its private IntelliSense parser (events found by reflection).
 using System;
 using System.Windows.Forms;
+using Microsoft.SqlServer.Management.QueryExecution;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
-    public class SqlScriptEditorControl : UserControl
+    public class SqlScriptEditorControl : UserControl, IVsCodeWindow
     {
         private readonly Parser parser = new Parser();
 
-        public UIConnectionInfo Connection { get; set; }
+        private readonly IVsTextView textView;
+
+        public SqlScriptEditorControl(IVsTextView textView)
+        {
+            this.textView = textView;
+        }
+
+        private UIConnectionInfo connection;
+
+        /// <summary>Where the connection comes from until one is set (the host's window settings).</summary>
+        public Func<UIConnectionInfo> ConnectionSource { get; set; }
+
+        public UIConnectionInfo Connection
+        {
+            get { return connection ?? ConnectionSource?.Invoke(); }
+            set { connection = value; }
+        }
 
         public UIConnectionGroupInfo ConnectionInfoList { get; set; }
+
+        /// <summary>The connection changes, as when the user connects the window: the parser tells its listeners.</summary>
+        public void ChangeConnection(UIConnectionInfo connection)
+        {
+            Connection = connection;
+            parser.RaiseConnectionChanged(textView);
+        }
 
         private object IntellisenseParser()
         {
             return parser;
         }
 
+        int IVsCodeWindow.GetLastActiveView(out IVsTextView ppView)
+        {
+            ppView = textView;
+            return 0;
+        }
+
+        int IVsCodeWindow.GetPrimaryView(out IVsTextView ppView)
+        {
+            ppView = textView;
+            return 0;
+        }
+
+        int IVsCodeWindow.GetSecondaryView(out IVsTextView ppView)
+        {
+            ppView = null;
+            return 0;
+        }
+
+        int IVsCodeWindow.SetBuffer(IVsTextLines pBuffer) => 0;
+
+        int IVsCodeWindow.GetBuffer(out IVsTextLines ppBuffer)
+        {
+            ppBuffer = null;
+            return 0;
+        }
+
+        int IVsCodeWindow.SetViewClassID(ref Guid clsidView) => 0;
+
+        int IVsCodeWindow.GetViewClassID(out Guid pclsidView)
+        {
+            pclsidView = Guid.Empty;
+            return 0;
+        }
+
+        int IVsCodeWindow.SetBaseEditorCaption(string[] pszBaseEditorCaption) => 0;
+
+        int IVsCodeWindow.GetEditorCaption(READONLYSTATUS dwReadOnly, out string pbstrEditorCaption)
+        {
+            pbstrEditorCaption = Text;
+            return 0;
+        }
+
+        int IVsCodeWindow.Close() => 0;
+
         private sealed class Parser
         {
-            private event EventHandler parserInvalidated;
+            public event EventHandler parserInvalidated;
 
-            private event EventHandler ConnectionChanged;
+            public event EventHandler ConnectionChanged;
+
+            public void RaiseConnectionChanged(IVsTextView view)
+            {
+                ConnectionChanged?.Invoke(new Span(view), EventArgs.Empty);
+                parserInvalidated?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private sealed class Span : ITextSpan
+        {
+            private readonly ITextSpan e;
+
+            private readonly object view;
+
+            public Span(object view)
+            {
+                this.view = view;
+                e = this;
+            }
+
+            public object TextView => view;
         }
     }
 }
