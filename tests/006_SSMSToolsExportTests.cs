@@ -151,4 +151,39 @@ public class PartTests006
         search.ClearSelections();
         Assert.Null(grid.SelectedCells);
     }
+
+    [Fact]
+    public void Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window()
+    {
+        var host = new HostDte();
+        a addIn = Start(host);
+        string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "core-cache-" + Guid.NewGuid().ToString("N"));
+        System.IO.Directory.CreateDirectory(folder);
+        using (var file = System.IO.File.Create(System.IO.Path.Combine(folder, "s1-shop.sql")))
+        using (var zip = new System.IO.Compression.GZipStream(file, System.IO.Compression.CompressionMode.Compress))
+        using (var writer = new System.IO.StreamWriter(zip))
+        {
+            writer.WriteLine("1\tdbo\tOrders\tVQ==\tId\tAg==\t1");
+            writer.WriteLine("1\tdbo\tOrders\tVQ==\tTotal\tAg==\t2");
+            writer.WriteLine("OBJ\t9\tdbo\tCustomers\tU04=\tCrm.dbo.Customer");
+        }
+        ServerScriptCache cache = addIn.CommandRouter;
+        cache.Configure(new System.Collections.ArrayList(), folder);
+        cache.ApplyOptions(true, false);
+        var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };
+        Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "Shop");
+        Assert.True(cache.LoadDatabase(connection, null, null));
+        for (int i = 0; i < 500 && Application.OpenForms.OfType<ProgressForm>().Any(); i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+        Assert.Empty(Application.OpenForms.OfType<ProgressForm>());
+        Assert.Equal(new[] { "Orders" }, cache.GetObjects("S1", "Shop", "ord", false).Select(n => n.Name));
+        TreeNode total = cache.GetObjects("S1", "Shop", "total", true, "orders").Single();
+        Assert.Equal("Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']/Column[@Name='Total']", addIn.Toolbars.BuildQualifiedName("S1", "Shop", total));
+        var synonym = (LocatedNode)cache.GetObjects("S1", "Shop", "customers", true).Single();
+        Assert.Equal(new[] { "Crm", "dbo", "Customer" }, new[] { synonym.Owner, synonym.Location, synonym.Comment });
+        Assert.Empty(cache.GetObjects("S1", "Other", "ord", false));
+    }
 }
