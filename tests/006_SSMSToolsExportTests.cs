@@ -186,4 +186,25 @@ public class PartTests006
         Assert.Equal(new[] { "Crm", "dbo", "Customer" }, new[] { synonym.Owner, synonym.Location, synonym.Comment });
         Assert.Empty(cache.GetObjects("S1", "Other", "ord", false));
     }
+
+    [Fact]
+    public void Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site()
+    {
+        using (var site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
+        {
+            SSMSToolsPackB.Properties.Settings.Instance()["SSMSToolsPackB_SSMSToolsPackWebService_SsmsToolsPackService"] = site.SiteUrl + "/ssmstoolspackservice.asmx";
+            var host = new HostDte();
+            Start(host);
+            using (var form = new ErrorReportForm(new InvalidOperationException("boom")))
+            {
+                Control Find(string name) => form.Controls.Find(name, true).Single();
+                Assert.Contains("System.InvalidOperationException: boom", Find("ReportTextBox").Text);
+                var rows = ((DataGridView)Find("DetailsGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[2].Value).ToList();
+                Assert.Contains("Locale=1033", rows);
+                Assert.Contains("Latest: 99.0.0.0", Find("NewVersionLabel").Text);
+            }
+            Assert.Equal(UpdateChecker.SendResult.Success, UpdateChecker.Instance.SendReport("<BugReportForm/>"));
+            Assert.Contains("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm/&gt;", site.Received);
+        }
+    }
 }

@@ -43,7 +43,6 @@ public class UpdateChecker
 		try
 		{
 			webClient.Proxy = WebRequest.GetSystemWebProxy();
-			webClient.Headers[HttpRequestHeader.Connection] = "close";
 			value = WebUtility.HtmlEncode(data);
 			nameValueCollection = new NameValueCollection();
 			nameValueCollection.Add("statisticsData", value);
@@ -78,7 +77,6 @@ public class UpdateChecker
 		try
 		{
 			webClient.Proxy = WebRequest.GetSystemWebProxy();
-			webClient.Headers[HttpRequestHeader.Connection] = "close";
 			value = WebUtility.HtmlEncode(data);
 			nameValueCollection = new NameValueCollection();
 			nameValueCollection.Add("rejectionData", value);
