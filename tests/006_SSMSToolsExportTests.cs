@@ -207,4 +207,43 @@ public class PartTests006
             Assert.Contains("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm/&gt;", site.Received);
         }
     }
+
+    private sealed class MsSqlMessagesTab : TabPage { }
+
+    private sealed class ResultGridControl : Panel { }
+
+    private sealed class BaseFormerControl : Panel { }
+
+    private sealed class GraphControlImageBox : Panel { }
+
+    [Fact]
+    public void Plan_search_ranks_nodes_by_name_and_property_and_selects_one()
+    {
+        var statement = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "StatementText", "select * from Orders" } }, null);
+        var nodes = new List<Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay>
+        {
+            new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(0, "SELECT", statement, new System.Drawing.Rectangle(0, 0, 40, 30)),
+            new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Orders Scan", new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "Object", "[dbo].[Customers]" } }, statement), new System.Drawing.Rectangle(60, 0, 40, 30))
+        };
+        var graph = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.GraphControl(nodes);
+        var former = new BaseFormerControl();
+        former.Controls.Add(new GraphControlImageBox());
+        former.Controls.Add(graph);
+        var holder = new ResultGridControl();
+        holder.Controls.Add(former);
+        var page = new MsSqlMessagesTab();
+        page.Controls.Add(holder);
+        var tabs = new TabControl();
+        tabs.TabPages.Add(page);
+
+        ControlBitmapCollector plans = new TabPageResolver(tabs).DetailPage.BitmapCollector;
+        PlanGraphHost plan = plans.Entries.Single();
+        Assert.Equal("select * from Orders", plan.Title);
+        Assert.Equal(new[] { "1:Orders Scan", "0:StatementText=select * from Orders" }, plans.FindByName("orders")[plan].Select(m => m.Index + ":" + (m.Caption == "" ? "" : m.Caption + "=") + m.Unit));
+        Assert.Equal(new long[] { 1 }, plan.FindItemsWithScope("customers", MatchMode.Contains).Select(m => m.Index));
+        Assert.Empty(plan.FindItemsWithScope("orders", MatchMode.None));
+        plan.SelectNodeById(1);
+        Assert.Same(nodes[1], graph.SelectedNode);
+        Assert.Throws<Exception>(() => plan.SelectNodeById(7));
+    }
 }
