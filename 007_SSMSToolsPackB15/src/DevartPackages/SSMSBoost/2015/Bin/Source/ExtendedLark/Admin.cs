@@ -33,7 +33,7 @@ public static class SqlHelper
 			{
 				return null;
 			}
-			sqlOlapConnectionInfoBase.ConnectionTimeout = 0;
+			sqlOlapConnectionInfoBase.ConnectionTimeout = 30;
 			if (clearDatabase)
 			{
 				sqlOlapConnectionInfoBase.DatabaseName = "";
