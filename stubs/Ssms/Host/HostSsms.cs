@@ -51,7 +51,7 @@ namespace Ssms.StandIn
             {
                 return null;
             }
-            UIConnectionInfo info = new UIConnectionInfo { ServerName = window.Server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907") };
+            UIConnectionInfo info = new UIConnectionInfo { ServerName = window.Server, ServerType = new Guid("8c91a03d-f9b4-46c0-a305-b5dcc79ff907"), AuthenticationType = 0 }; // 0: Windows authentication
             if (window.Database != null)
             {
                 Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(info, window.Database);
@@ -82,7 +82,7 @@ namespace Ssms.StandIn
             ServiceCache.ServiceProvider = ComProxy.As<IServiceProvider>(this);
             ServiceCache.VSMonitorSelection = MonitorSelection;
             ServiceCache.MainShellWindow = null;
-            ServiceCache.ScriptFactory = null;
+            ServiceCache.ScriptFactory = new HostScriptFactory(this);
         }
     }
 

@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using EnvDTE;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Ssms.StandIn;
+using Xunit;
+
+// 003's classes stay out as twins of 006/007's: its jobs run through the copies that build.
+public class PartTests003
+{
+    private static a Start(HostDte host, string server, string database)
+    {
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
+        query.Server = server;
+        query.Database = database;
+        return PartTests002.Start(host);
+    }
+
+    [Fact]
+    public void Query_window_services_open_a_script_with_the_active_connection_and_read_its_text_view()
+    {
+        var host = new HostDte();
+        a addIn = Start(host, "S1", "Shop");
+        Assert.Equal("Shop", addIn.StatusBar.CurrentConnectionInfo.AdvancedOptions["DATABASE"]);
+
+        Window opened = addIn.StatusBar.GetCurrentScriptWindow();
+        Assert.Equal("SQLQuery2.sql", opened.Caption);
+        Assert.Same(host.ActiveWindowHost, ComProxy.Unwrap(opened));
+        Assert.Equal("S1", addIn.StatusBar.CurrentConnectionInfo.ServerName);
+        Assert.Same(host.ActiveWindowHost.TextView, ComProxy.Unwrap(addIn.StatusBar.ActiveTextView));
+
+        addIn.StatusBar.CreateBlankScriptWindow(new UIConnectionInfo { ServerName = "S2" });
+        Assert.Equal("SQLQuery3.sql", host.ActiveWindowHost.Caption);
+        Assert.Equal("S2", addIn.StatusBar.CurrentConnectionInfo.ServerName);
+    }
+
+    [Fact]
+    public void Document_events_reach_their_listeners()
+    {
+        var host = new HostDte();
+        a addIn = PartTests002.Start(host);
+        var seen = new List<string>();
+        addIn.StatusBar.SubscribeDocumentEvents((path, readOnly) => { seen.Add("opening " + path); return true; },
+            d => { seen.Add("opened " + d.Name); return true; },
+            d => { seen.Add("closing " + d.Name); return true; },
+            d => { seen.Add("saved " + d.Name); return true; });
+        host.Events.DocumentEventsHost.RaiseOpening("SQLQuery1.sql", false);
+        addIn.StatusBar.CreateBlankScriptWindow(null);
+        host.ActiveWindowHost.Close();
+        Assert.Equal(new[] { "opening SQLQuery1.sql", "opened SQLQuery1.sql", "closing SQLQuery1.sql" }, seen);
+    }
+
+    [Fact]
+    public void Connection_strings_come_from_the_query_window_connection()
+    {
+        var host = new HostDte();
+        a addIn = Start(host, "S1", "Shop");
+        UIConnectionInfo connection = addIn.StatusBar.CurrentConnectionInfo;
+        Assert.StartsWith("Data Source=S1;Initial Catalog=Shop;Integrated Security=True;", SqlHelper.GetConnectionString(connection));
+        Assert.DoesNotContain("Shop", SqlHelper.BuildConnection(connection, true).ConnectionString);
+
+        connection.AuthenticationType = 1;
+        connection.UserName = "app";
+        connection.Password = "secret";
+        Assert.StartsWith("Data Source=S1;Initial Catalog=Shop;Integrated Security=False;User ID=app;Password=secret;", SqlHelper.GetConnectionString(connection));
+    }
+}
