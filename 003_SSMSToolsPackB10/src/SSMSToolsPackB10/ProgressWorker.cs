@@ -16,6 +16,7 @@ public class ProgressWorker : BackgroundWorker
     this.percent = IntConstants.fj(0);
     this.title = "";
     this.detail = "";
+    base.WorkerReportsProgress = true;
     base.ProgressChanged += this.OnProgressChanged;
   }
 

@@ -90,7 +90,7 @@ public class SchemaCache
                 servers.Add(serverQueries.Name, serverQueries);
             }
 
-            var capabilities = "sp_MShelptype 1";
+            var capabilities = "SELECT name AS table_name FROM @database_name.sys.tables";
 
             using (var conn = ShellHelper.CreateConnection(a, true))
             using (var databasesCommand = new SqlCommand("select name from sys.databases where user_access_desc = 'MULTI_USER'", conn))
