@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlHistory;
 /// <summary>
 /// Controls the query history tool window and the grid it hosts.
 /// </summary>
-internal sealed class HistoryWindowController
+internal sealed partial class HistoryWindowController
 {
     private object gridControl;
     private bool showOnNextAttach;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 
-internal sealed class ShowPlanNodeMapper
+internal sealed partial class ShowPlanNodeMapper
 {
     private const string ComparisonControlName = "ItemListControl";
     private const string DuplicateNameSeparator = "_";

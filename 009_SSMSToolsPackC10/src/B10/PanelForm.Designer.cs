@@ -66,8 +66,7 @@ partial class PanelForm
     /// </summary>
     private void InitializeComponent()
     {
-        PostSharp.Aspects.MethodExecutionArgs __psAspectArgs = PostSharp.Aspects.Arguments.Empty;
-        __psAspectArgs = new PostSharp.Aspects.MethodExecutionArgs(null, __psAspectArgs);
+        PostSharp.Aspects.MethodExecutionArgs __psAspectArgs = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
 
         ProbeTraceBindings.Trace03.OnEntry(__psAspectArgs);
         try

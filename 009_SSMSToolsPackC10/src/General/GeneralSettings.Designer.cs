@@ -12,6 +12,17 @@ namespace SSMSToolsPackFeatures.General {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:50009/ssmstoolspack/version")]
+        public string UpdateCheckUrl {
+            get {
+                return ((string)(this["UpdateCheckUrl"]));
+            }
+            set {
+                this["UpdateCheckUrl"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool IsMenuOnTop {
             get {

@@ -90,7 +90,7 @@ public class NewQueryTemplateCommand : Twin
 		return result;
 	}
 	
-	private void InsertTemplate(string guid, int id, ref object customIn, ref object customOut)
+	private void InsertTemplate(string guid, int id, object customIn, object customOut)
 	{
 		Arguments<string, int, object, object> arguments = new Arguments<string, int, object, object>();
 		arguments.Arg0 = guid;

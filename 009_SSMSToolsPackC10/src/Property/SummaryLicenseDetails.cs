@@ -1,6 +1,6 @@
 using System;
 
-sealed class ValueFormatter {
+sealed partial class ValueFormatter {
 	internal static string FormatScaled(double value) {
 		int scaled = Convert.ToInt32(value * ResourceTables.DoubleAt(7));
 		return scaled.ToString() + StringLookup.fg(8980);

@@ -20,7 +20,9 @@ internal sealed class ServerGroupNode
     public string Name;
     public string Description;
     public UIConnectionInfo ConnectionInfo;
-    public IList<RegisteredServerNode> Servers = new List<RegisteredServerNode>();
+    public IList<RegisteredServerNode> Databases = new List<RegisteredServerNode>();
+    public string ConnectionString;
+    public SearchDataOptions Options;
 }
 
 internal sealed class RegisteredServerNode

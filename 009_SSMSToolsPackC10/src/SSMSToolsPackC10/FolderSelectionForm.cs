@@ -176,7 +176,7 @@ public class FolderSelectionForm : Form
 
     private void btnExit_Click(object sender, EventArgs e)
     {
-        using (PageWindow pageWindow = new PageWindow())
+        using (InfoDialog pageWindow = new InfoDialog())
             pageWindow.ShowDialog();
     }
 

@@ -180,7 +180,7 @@ public class MeasuredValue : Tally<Double>
       DpTraceBindings.DpGetGAspect.OnEntry(methodExecutionArgs);
       try
       {
-        result = (base.b == 0L) ? ResourceTables.DoubleAt(3) : (this.Secondary / base.b);
+        result = (base.Used == 0L) ? ResourceTables.DoubleAt(3) : (this.Secondary / base.Used);
       }
       catch (Exception exception)
       {

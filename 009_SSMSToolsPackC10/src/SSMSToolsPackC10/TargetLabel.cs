@@ -147,8 +147,8 @@ internal sealed class TargetLabel
         HelperBindings.PairCtorAspect.OnEntry(__aspect_j);
         try
         {
-            this.SetServer("[SqlManagementHelpers().constructor]" + server + "]");
-            this.SetDatabase("[SqlManagementHelpers().constructor]" + database + "]");
+            this.SetServer(server);
+            this.SetDatabase(database);
         }
         catch (Exception __e_)
         {

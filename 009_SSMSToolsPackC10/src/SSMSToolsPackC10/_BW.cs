@@ -4,6 +4,8 @@ using System.Linq;
 
 internal sealed class SummaryBuilder : IAnalyzer
 {
+    IList<SummaryRow> IAnalyzer.BuildRuleMatrix(IList<PageStore> nodes) => Summarize(nodes);
+
     public IList<SummaryRow> Summarize(IList<PageStore> pages)
     {
         double total = (from page in pages

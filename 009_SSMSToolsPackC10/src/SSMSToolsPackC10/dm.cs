@@ -1,17 +1,17 @@
 using System;
 using System.Collections.Generic;
 public class Report : Tally<string> {
-	public KeyValuePair<long, long> MinSample { get; set; }
-	public KeyValuePair<long, long> MaxSample { get; set; }
-	public double Minimum {
+	public new KeyValuePair<long, long> Counts { get; set; }
+	public new KeyValuePair<long, long> Secondary { get; set; }
+	public new double Reserved {
 		get;
 		set;
 	}
-	public double Maximum {
+	public double Offset {
 		get;
 		set;
 	}
 	public override string Describe() {
-		return base.Describe() + string.Format(StringLookup.fg(53137), this.Minimum) + Environment.NewLine + string.Format(StringLookup.fg(53125), this.Maximum) + Environment.NewLine + string.Format(StringLookup.fg(53238), this.MaxSample.Key, this.MaxSample.Value) + Environment.NewLine + string.Format(StringLookup.fg(53202), this.MinSample.Key, this.MinSample.Value) + Environment.NewLine + this.Counts();
+		return base.Describe() + string.Format(StringLookup.fg(53137), this.Reserved) + Environment.NewLine + string.Format(StringLookup.fg(53125), this.Offset) + Environment.NewLine + string.Format(StringLookup.fg(53238), this.Secondary.Key, this.Secondary.Value) + Environment.NewLine + string.Format(StringLookup.fg(53202), this.Counts.Key, this.Counts.Value) + Environment.NewLine + this.DescribeCounts();
 	}
 }

@@ -18,6 +18,7 @@ namespace Ssms.StandIn
             if (document != null)
             {
                 document.Window = this;
+                Object = new Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl();
             }
             HWnd = new IntPtr(nextHandle++);
         }

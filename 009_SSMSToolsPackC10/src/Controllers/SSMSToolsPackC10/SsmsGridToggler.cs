@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using Microsoft.SqlServer.Management.UI.Grid;
 
 [ComVisible(false)]
-public class SsmsGridToggler : Twin
+public partial class SsmsGridToggler : Twin
 {
 	private object atl;
 

@@ -1,3 +1,4 @@
+using PostSharp.Patterns.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,7 +9,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
-using SSMSToolsPackFeatures.Utility;
+//using SSMSToolsPackFeatures.Utility;
 
 [LogException]
 [ComVisible(false)]
@@ -263,8 +264,8 @@ public partial class ScriptGenerator : Twin
 			StringLookup.Get(5796), objectName.Replace(StringLookup.Get(5806), StringLookup.Get(5776)),
 			StringLookup.Get(5781), objectSchema.Replace(StringLookup.Get(5806), StringLookup.Get(5776)),
 			StringLookup.Get(5768), isMatchingType ? StringLookup.Get(5856) : StringLookup.Get(5885),
-			StringLookup.Get(5862), databaseName, StringLookup.Get(5906), objectName, StringLookup.Get(5906),
-			objectSchema, StringLookup.Get(5910)
+			StringLookup.Get(5862), databaseName, StringLookup.Get(5906), objectSchema, StringLookup.Get(5906),
+			objectName, StringLookup.Get(5910)
 		});
 
 		var selectBuilder = new StringBuilder(1000);
@@ -425,7 +426,7 @@ public partial class ScriptGenerator : Twin
 		var databaseNames = new List<string>();
 		using(var connection = new SqlConnection(connectionString))
 		{
-			var server = new Server(new ServerConnection(connection));
+			var server = new Server(new ServerConnection { ConnectionString = connection.ConnectionString });
 			server.SetDefaultInitFields(typeof(Database), StringLookup.Get(7201), StringLookup.Get(7214));
 			foreach(Database database in server.Databases)
 			{

@@ -124,7 +124,7 @@ public partial class OptionsPage : Twin
     /// <returns>Always true</returns>
     private bool OnAbout()
     {
-        using (var frmAbout = new AboutDialog())
+        using (var frmAbout = new AboutForm())
             frmAbout.ShowDialog();
         return true;
     }

@@ -137,7 +137,7 @@ public partial class SqlHistoryAddIn : Twin
         return true;
     }
 
-    private void OnExecuteCommand(string guid, int id, ref object customIn, ref object customOut, ref bool cancelDefault)
+    private void OnExecuteCommand(string guid, int id, object customIn, object customOut, ref bool cancelDefault)
     {
         AddNewAction();
     }

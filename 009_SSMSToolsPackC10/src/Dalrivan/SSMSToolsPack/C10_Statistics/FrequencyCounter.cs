@@ -27,6 +27,22 @@ public class Tally<T> : MemoryUsage
 			"Least Frequent Object: " + this.FormatValue(Secondary) + System.Environment.NewLine;
 	}
 
+	/// <summary>The values and how often each occurs, most frequent first, one a line.</summary>
+	public string DescribeCounts()
+	{
+		System.Text.StringBuilder result = new System.Text.StringBuilder();
+		foreach (KeyValuePair<T, long> kvp in System.Linq.Enumerable.OrderByDescending(Counts, c => c.Value))
+		{
+			KeyValuePair<string, long> escaped = EscapeKVP(kvp);
+			result.Append(escaped.Key).Append(": ").Append(escaped.Value).Append(System.Environment.NewLine);
+		}
+		return result.ToString();
+	}
+
+	protected string GetDictStr() => DescribeCounts();
+
+	protected string f() => DescribeCounts();
+
 	protected virtual string FormatValue(T o)
 	{
 		return o.ToString();

@@ -23,7 +23,7 @@ public partial class GridPackageExporter
     int startRowNumber;
     string filePath;
     static IList<string> excelColumns;
-    ExportProgressWorker backgroundWorker;
+    Couple backgroundWorker;
     long processedCellCount;
     long processedRowCount;
     ExportTable sheetInfo;
@@ -46,15 +46,15 @@ public partial class GridPackageExporter
     }
 
     // Backgroundworker can be passed to report progress
-    public GridPackageExporter(string path, int startRow, ExportProgressWorker backgroundWorker)
+    public GridPackageExporter(string path, int startRow, Couple backgroundWorker)
     {
         filePath = path;
         startRowNumber = startRow;
 
-        ExportProgressWorker backgroundWorkerValue = backgroundWorker;
+        Couple backgroundWorkerValue = backgroundWorker;
         if (backgroundWorker == null)
         {
-            backgroundWorkerValue = new ExportProgressWorker();
+            backgroundWorkerValue = new Couple();
         }
         this.backgroundWorker = backgroundWorkerValue;
         this.ExportedFiles = new List<string>();
@@ -194,7 +194,7 @@ public partial class GridPackageExporter
 
     private ExportTable GetHeaderRowInformationFromSelected(StorageViewBase gridData, IEnumerable<CellPosition> selectedCells)
     {
-        List<int> columns = selectedCells.Select(cell => cell.Column - 1).Distinct().OrderBy(column => column).ToList();
+        List<int> columns = selectedCells.Select(cell => cell.Column).Distinct().OrderBy(column => column).ToList();
         ExportTable results = new ExportTable();
         results.HasHeader = true;
         Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>();

@@ -196,7 +196,7 @@ internal sealed partial class HistorySearchForm : Form
             return;
         }
 
-        IList<string> files = _fileSearcher.FilesInDateRange(_param.startDate, _param.endDate, ActionLoggerSettings.Instance().FileSaveMainPath, ".sql");
+        IList<string> files = _fileSearcher.FilesInDateRange(_param.startDate, _param.endDate, ActionLoggerSettings.Instance().FileSaveMainPath, "*.xml");
         if (_bgw.CancellationPending)
         {
             return;
@@ -212,7 +212,7 @@ internal sealed partial class HistorySearchForm : Form
             return;
         }
 
-        IList<string> files = _fileSearcher.FilesInDateRange(_param.startDate, _param.endDate, ActionLoggerSettings.Instance().TabContentSaveMainPath, ".txt");
+        IList<string> files = _fileSearcher.FilesInDateRange(_param.startDate, _param.endDate, ActionLoggerSettings.Instance().TabContentSaveMainPath, "*.txt");
         if (_bgw.CancellationPending)
         {
             return;

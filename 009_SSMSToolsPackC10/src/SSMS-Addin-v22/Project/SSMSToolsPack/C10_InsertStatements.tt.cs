@@ -258,8 +258,8 @@ internal sealed partial class InsertCellCommand : FormatterBase
         MidAspectBindings.Target3Aspect.OnEntry(arg0);
         try
         {
-            if(Offset == 2){ base.InsertIntoActiveDocument(text); }
-            else if (Offset == 3){ System.Windows.Forms.Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText); System.Windows.Forms.MessageBox.Show("Insert statements copied to clipboard", "Copy Assistant", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation); }
+            if(Offset == ResourceTables.IntAt(18)){ base.InsertIntoActiveDocument(text); }
+            else if (Offset == ResourceTables.IntAt(19)){ System.Windows.Forms.Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText); System.Windows.Forms.MessageBox.Show("Insert statements copied to clipboard", "Copy Assistant", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation); }
         }
         catch (System.Exception exception)
         {
@@ -347,8 +347,8 @@ internal sealed partial class InsertRowCommand : FormatterBase
         AltAspectBindings.Target3Aspect.OnEntry(arg0);
         try
         {
-            if(Offset == 2){ base.InsertIntoActiveDocument(text); }
-            else if (Offset == 3){ System.Windows.Forms.Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText); System.Windows.Forms.MessageBox.Show("Insert statements copied to clipboard", "Copy Assistant", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation); }
+            if(Offset == ResourceTables.IntAt(18)){ base.InsertIntoActiveDocument(text); }
+            else if (Offset == ResourceTables.IntAt(19)){ System.Windows.Forms.Clipboard.SetText(text, System.Windows.Forms.TextDataFormat.UnicodeText); System.Windows.Forms.MessageBox.Show("Insert statements copied to clipboard", "Copy Assistant", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation); }
         }
         catch (System.Exception exception)
         {

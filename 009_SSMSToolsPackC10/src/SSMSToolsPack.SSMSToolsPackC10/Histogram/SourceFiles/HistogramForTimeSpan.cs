@@ -1,3 +1,4 @@
+using PostSharp.Patterns.Diagnostics;
 using PostSharp;
 using PostSharp.Aspects;
 using System;

@@ -17,6 +17,12 @@ namespace SSMSToolsPackFeatures.InsertStatements
             return defaultInstance;
         }
 
+        public static InsertStatementsSettings Instance => defaultInstance;
+
+        public static InsertStatementsSettings GetInstance() => defaultInstance;
+
+        public static InsertStatementsSettings GetDefault() => defaultInstance;
+
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("True")]
         public bool AddGO

@@ -178,12 +178,12 @@ internal sealed class DeflateDecoder {
             int[] lengths = ReadCodeLengths(reader, codeLengthTree, literalCount + distanceCount);
             literalCodes = new HuffmanCode[literalCount];
             for (int i = 0; i < literalCount; i++) {
-                literalCodes[i].k = lengths[i];
+                literalCodes[i].Length = lengths[i];
             }
             HuffmanTables.AssignCanonicalCodes(literalCodes);
             distanceCodes = new HuffmanCode[distanceCount];
             for (int i = 0; i < distanceCount; i++) {
-                distanceCodes[i].k = lengths[i + literalCount];
+                distanceCodes[i].Length = lengths[i + literalCount];
             }
             HuffmanTables.AssignCanonicalCodes(distanceCodes);
         }

@@ -23,7 +23,7 @@ public partial class SearchToolsController : Twin
 
 	private void HandleMessage()
 	{
-		Binding cmd = Host.Commands.ToolsMenu.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "SearchInGrid", "Search in Grid", "Executes the FindGrid", ResourceTables.IntAt(364), Host.Texts.SearchInGridCaption + SP.Default.RunSearchShortCut, vsCommandStyle.vsCommandStyleTextAndPicture);
+		Binding cmd = Host.Commands.ToolsMenu.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "SearchInGrid", "Search in Grid", "Executes the FindGrid", ResourceTables.IntAt(364), Host.Texts.SearchInGridCaption + SP.Default.RunSearchShortCut, vsCommandStyle.vsCommandStylePictAndText);
 
 		searchInGridButton = (CommandBarButton)cmd.GetControl(Host.Commands.ToolsMenu.CommandBar);
 		cmd.AddClick(new Binding.ClickHandler(ExecuteGridSearch));

@@ -81,6 +81,7 @@ internal sealed partial class SliderLayoutPanel : UserControl
     internal void ApplyGroups(IDictionary<long, IList<SummaryRow>> queryIdLevelIndexes)
     {
         ResetItems();
+        _queryIdLevelIndexes = queryIdLevelIndexes;
         AssembleAndDisplay(ResourceTables.DoubleAt(3), queryIdLevelIndexes);
         LabelMemo();
     }

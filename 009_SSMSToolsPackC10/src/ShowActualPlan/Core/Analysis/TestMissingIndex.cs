@@ -5,6 +5,8 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class ValueLookupRule : IAnalyzer
 {
+    IList<SummaryRow> IAnalyzer.BuildRuleMatrix(IList<PageStore> nodes) => CollectFindings(nodes);
+
     public IList<SummaryRow> CollectFindings(IList<PageStore> nodes)
     {
         string missingIndex = nodes.SelectMany(n => n.GetPages(), (n, od) => new { n, od })

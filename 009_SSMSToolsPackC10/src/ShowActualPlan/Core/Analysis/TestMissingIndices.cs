@@ -4,6 +4,8 @@ using System.Linq;
 
 internal sealed partial class RowCountValidator : IAnalyzer
 {
+    IList<SummaryRow> IAnalyzer.BuildRuleMatrix(IList<PageStore> nodes) => CollectRowFindings(nodes);
+
     public IList<SummaryRow> CollectRowFindings(IList<PageStore> nodes)
     {
         RangeFilter filter = new RangeFilter();

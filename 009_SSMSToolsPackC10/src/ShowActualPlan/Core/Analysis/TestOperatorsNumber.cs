@@ -4,6 +4,8 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class PlanOperatorCountRule : IAnalyzer
 {
+    IList<SummaryRow> IAnalyzer.BuildRuleMatrix(IList<PageStore> nodes) => CollectCountFindings(nodes);
+
     public IList<SummaryRow> CollectCountFindings(IList<PageStore> nodes)
     {
         List<SummaryRow> result = new List<SummaryRow>();

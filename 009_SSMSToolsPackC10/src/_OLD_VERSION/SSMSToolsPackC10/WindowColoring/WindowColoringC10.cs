@@ -21,7 +21,7 @@ public partial class ColoringSettingsPage : Twin
 {
     private SortedList<string, PanelLayout> _stripSettingsCache;
 
-    private void OnCommandExecuted(string guid, int id, ref object customIn, ref object customOut)
+    private void OnCommandExecuted(string guid, int id, object customIn, object customOut)
     {
         OnColorStrip(null);
     }
@@ -67,7 +67,7 @@ public partial class ColoringSettingsPage : Twin
                     WindowColoringSettings.Default.ColoringEnabled.Add(bool.TrueString);
 
                 if (WindowColoringSettings.Default.StripDock.Count <= iserv)
-                    WindowColoringSettings.Default.StripDock.Add("Bottom");
+                    WindowColoringSettings.Default.StripDock.Add(((int)DockStyle.Bottom).ToString());
 
                 if (WindowColoringSettings.Default.StripColor.Count <= iserv)
                 {

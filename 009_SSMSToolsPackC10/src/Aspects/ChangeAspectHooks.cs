@@ -1,0 +1,17 @@
+// The aspect instances the woven bodies of this part call (PostSharp keeps them in a holder class per
+// woven type); each traces the exceptions its methods throw, which the woven body then rethrows.
+using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
+
+internal static class ChangeAspectHooks
+{
+	internal static readonly OnMethodBoundaryAspect MouseHandlerAspect = new LogAttribute();
+
+	internal static readonly OnMethodBoundaryAspect PrivateMethodAspect = new LogAttribute();
+
+	internal static readonly OnMethodBoundaryAspect StringCtorAspect = new LogAttribute();
+
+	internal static void Initialize()
+	{
+	}
+}

@@ -1,0 +1,13 @@
+// The aspect instances the woven bodies of this part call (PostSharp keeps them in a holder class per
+// woven type); each traces the exceptions its methods throw, which the woven body then rethrows.
+using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
+
+internal static class ConstructorTraceHolder01
+{
+	internal static readonly OnMethodBoundaryAspect TracingAttribute01 = new LogAttribute();
+
+	internal static void DoNothing()
+	{
+	}
+}

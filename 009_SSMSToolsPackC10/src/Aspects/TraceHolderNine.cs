@@ -1,0 +1,13 @@
+// The aspect instances the woven bodies of this part call (PostSharp keeps them in a holder class per
+// woven type); each traces the exceptions its methods throw, which the woven body then rethrows.
+using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
+
+internal static class TraceHolderNine
+{
+	internal static readonly OnMethodBoundaryAspect TraceAspect1 = new LogAttribute();
+
+	internal static void Prime()
+	{
+	}
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+/// <summary>
+/// The rest of HighlightViewer: what its owner hands it (the action that opens a command in a query window) and
+/// the preview of the row the user moves to.
+/// </summary>
+internal sealed partial class HighlightViewer
+{
+    internal void Attach(Action<string> openCommand)
+    {
+        this.searchResultAction = openCommand;
+        this.runnerSearchCommands = new Dictionary<int, string>();
+    }
+
+    private void dataGridResults_RowEnter(object sender, DataGridViewCellEventArgs eventArgument)
+    {
+        if (this.refreshInProgress || eventArgument.RowIndex < 0)
+        {
+            return;
+        }
+        this.outputSearchResults.Text = Convert.ToString(this.dataGridSearchResults[StringLookup.fg(13310), eventArgument.RowIndex].Value);
+    }
+}
