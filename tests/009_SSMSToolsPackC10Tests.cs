@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using EnvDTE;
 using Microsoft.SqlServer.Management.UI.Grid;
@@ -29,10 +30,8 @@ public class PartTests009
     {
         window = dte.OpenQueryWindow("SQLQuery1.sql", text);
         var editor = (SqlScriptEditorControl)window.Object;
-        GridControl grid = editor.AddGrid(new HostGridStorage(new[] { "Id", "Name" }, new[] { "int", "nvarchar" },
-            new[] { new[] { "1", "O'Brien" }, new[] { "2", "NULL" } }));
-        grid.Focused = true;
-        return grid;
+        window.Grid = new List<string[]> { new[] { "Id", "Name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" } };
+        return editor.Grids[0];
     }
 
     [Fact]

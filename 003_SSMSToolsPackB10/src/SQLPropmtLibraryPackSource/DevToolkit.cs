@@ -200,9 +200,9 @@ public static class DevToolkit
   {
     try
     {
-      if (!((_DTE) toolsAddIn.Dte.DTE).Commands.Item((object) "Edit.Find", -1).IsAvailable)
+      if (!((_DTE) toolsAddIn.Dte.DTE).Commands.Item((object) "Query.Execute", -1).IsAvailable)
         return false;
-      ((_DTE) toolsAddIn.Dte.DTE).ExecuteCommand("Edit.Find", "");
+      ((_DTE) toolsAddIn.Dte.DTE).ExecuteCommand("Query.Execute", "");
       return true;
     }
     catch

@@ -21,9 +21,14 @@ public class C10Host : IDTCommandTarget
 
 	private readonly MenuSet menus;
 
+	private static readonly System.Threading.AsyncLocal<C10Host> current = new System.Threading.AsyncLocal<C10Host>();
+
+	private static C10Host last;
+
 	public C10Host(DTE2 dte, AddIn addIn)
 	{
-		Current = this;
+		current.Value = this;
+		last = this;
 		this.Dte = dte;
 		this.AddInInstance = addIn;
 		this.menus = new MenuSet(this);
@@ -58,8 +63,9 @@ public class C10Host : IDTCommandTarget
 		((DTEEvents)this.Dte.Events.DTEEvents).OnBeginShutdown += OnBeginShutdown;
 	}
 
-	/// <summary>The host of the running add-in (for the static helpers).</summary>
-	public static C10Host Current { get; private set; }
+	/// <summary>The host of the running add-in (for the static helpers): the one created in this flow of work
+	/// (SSMS runs one; a test host runs several side by side), else the last one created.</summary>
+	public static C10Host Current => current.Value ?? last;
 
 	public DTE2 Dte { get; }
 

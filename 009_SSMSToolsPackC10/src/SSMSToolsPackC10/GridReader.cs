@@ -32,14 +32,39 @@ internal sealed class GridReader
         return this.view == null ? "Column" + (column + 1) : this.view.GetColumnInfo(column).GetName();
     }
 
+    /// <summary>The column's SQL type (the result set names it by its SQL or by its .NET type).</summary>
     public string SqlType(int column)
     {
-        return this.view == null ? "nvarchar" : this.view.GetColumnInfo(column).GetDataTypeName().ToLowerInvariant();
+        string type = this.view == null ? "nvarchar" : this.view.GetColumnInfo(column).GetDataTypeName();
+        switch (type)
+        {
+            case "Int64": return "bigint";
+            case "Int32": return "int";
+            case "Int16": return "smallint";
+            case "Byte": return "tinyint";
+            case "Decimal": return "decimal";
+            case "Double": return "float";
+            case "Single": return "real";
+            case "Boolean": return "bit";
+            case "DateTime": return "datetime";
+            case "TimeSpan": return "time";
+            case "Guid": return "uniqueidentifier";
+            case "Byte[]": return "varbinary";
+            case "String": return "nvarchar";
+            default: return type.ToLowerInvariant();
+        }
     }
 
+    /// <summary>A cell's text (the storage is read by UI column: the storage column + 1).</summary>
     public string Cell(long row, int column)
     {
-        return this.grid.GridStorage.GetCellDataAsString(row, column);
+        return this.grid.GridStorage.GetCellDataAsString(row, column + 1);
+    }
+
+    private bool IsNull(long row, int column)
+    {
+        object value = this.view?.GetCellData(row, column);
+        return this.view != null && (value == null || value is DBNull);
     }
 
     /// <summary>The column list "[a], [b]".</summary>
@@ -58,7 +83,7 @@ internal sealed class GridReader
     {
         string text = Cell(row, column);
         InsertStatementsSettings settings = InsertStatementsSettings.Instance;
-        if (text == null || (settings.ReplaceNullTextToNullValue && text == "NULL"))
+        if (text == null || IsNull(row, column) || (settings.ReplaceNullTextToNullValue && text == "NULL"))
         {
             return "NULL";
         }

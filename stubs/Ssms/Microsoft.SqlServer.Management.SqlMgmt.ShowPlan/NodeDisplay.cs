@@ -1,12 +1,27 @@
-// Stand-in for Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay: an operator of the graphical plan.
+// Stand-in for SSMS's plan node Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SqlMgmt.dll).
+using System.ComponentModel;
+using System.Drawing;
+
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
     public class NodeDisplay
     {
-        public int ID { get; set; }
+        public NodeDisplay(long id, string displayName, Node nodeOriginal, Rectangle boundingRect)
+        {
+            ID = id;
+            DisplayName = displayName;
+            NodeOriginal = nodeOriginal;
+            BoundingRect = boundingRect;
+        }
 
-        public string Name { get; set; }
+        public long ID { get; }
 
-        public Node NodeOriginal { get; set; }
+        public string DisplayName { get; }
+
+        public string Name => DisplayName;
+
+        public Node NodeOriginal { get; }
+
+        public Rectangle BoundingRect { get; }
     }
 }

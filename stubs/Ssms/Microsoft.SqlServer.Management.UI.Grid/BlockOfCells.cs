@@ -1,13 +1,12 @@
-// Stand-in for Microsoft.SqlServer.Management.UI.Grid.BlockOfCells: a rectangle of selected cells (X = first UI
-// column, Y = first row).
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.Grid.BlockOfCells (GridControl.dll): a block of grid cells.
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class BlockOfCells
     {
-        public BlockOfCells(long row, int column)
+        public BlockOfCells(long nRowIndex, int nColIndex)
         {
-            Y = row;
-            X = column;
+            OriginalY = Y = nRowIndex;
+            OriginalX = X = nColIndex;
             Width = 1;
             Height = 1;
         }
@@ -19,5 +18,9 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public int Width { get; set; }
 
         public long Height { get; set; }
+
+        public int OriginalX { get; }
+
+        public long OriginalY { get; }
     }
 }

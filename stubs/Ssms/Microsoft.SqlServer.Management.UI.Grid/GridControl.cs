@@ -1,24 +1,82 @@
-// Stand-in for Microsoft.SqlServer.Management.UI.Grid.GridControl (SSMS's results grid control): its storage,
-// its columns (UI column 0 is the row-number column), the selected blocks of cells and whether it has the focus.
+// Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
+// its rows (column 0 is the row-number column, as in SSMS) and its selection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class GridControl : Control
     {
-        public IGridStorage GridStorage { get; set; }
+        private Brush SELECTION_BRUSH_FIELD = SystemBrushes.Highlight;
 
-        /// <summary>UI columns: the row-number column and the storage's columns.</summary>
-        public int ColumnsNumber => GridStorage == null ? 0 : ((IStorageColumns)GridStorage).NumColumns() + 1;
+        public GridControl(string[] columns, List<object[]> rows)
+        {
+            GridStorage = new Storage(columns, rows);
+            ColumnsNumber = columns.Length + 1;
+        }
 
-        public BlockOfCellsCollection SelectedCells { get; } = new BlockOfCellsCollection();
+        public BlockOfCellsCollection SelectedCells { get; set; } = new BlockOfCellsCollection();
+
+        public IGridStorage GridStorage { get; }
+
+        public int ColumnsNumber { get; }
 
         /// <summary>Stands for the focus SSMS gives the grid the user clicked last.</summary>
         public new bool Focused { get; set; }
 
-        public int GetStorageColumnIndexByUIIndex(int indexByUI)
+        /// <summary>The cell last scrolled into view (row, column).</summary>
+        public Tuple<long, int> VisibleCell { get; private set; }
+
+        public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
+
+        public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
         {
-            return indexByUI - 1;
+            VisibleCell = Tuple.Create(nRowIndex, nColIndex);
+        }
+
+        public int GetStorageColumnIndexByUIIndex(int indexToConvert)
+        {
+            return indexToConvert - 1;
+        }
+
+        private void ResetSelectedArea()
+        {
+            SelectedCells = new BlockOfCellsCollection();
+        }
+
+        private sealed class Storage : IGridStorage
+        {
+            private readonly List<object[]> rows;
+            private StorageViewBase _currentVisibleView;
+
+            /// <summary>The same result set under the name other SSMS versions keep it.</summary>
+            private StorageViewBase m_dataView;
+
+            public Storage(string[] columns, List<object[]> rows)
+            {
+                this.rows = rows;
+                SelectedCells = columns.ToList();
+                Type[] types = columns.Select((c, i) => rows.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType() ?? typeof(string)).ToArray();
+                _currentVisibleView = new StorageViewBase(types, rows, columns);
+                m_dataView = _currentVisibleView;
+            }
+
+            /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
+            public IList SelectedCells { get; }
+
+            public long NumRows()
+            {
+                return rows.Count;
+            }
+
+            public string GetCellDataAsString(long nRowIndex, int nColIndex)
+            {
+                return Convert.ToString(rows[(int)nRowIndex][nColIndex - 1]);
+            }
         }
     }
 }

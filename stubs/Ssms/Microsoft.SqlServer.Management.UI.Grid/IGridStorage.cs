@@ -1,4 +1,4 @@
-// Stand-in for Microsoft.SqlServer.Management.UI.Grid.IGridStorage: the rows behind a GridControl.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.Grid.IGridStorage (GridControl.dll): the grid's rows.
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public interface IGridStorage

@@ -1,15 +1,76 @@
-// Stand-in for SSMS's StorageViewBase: the result set behind a grid storage (field m_dataView of the storage):
-// its columns, rows and cell values.
+// Stand-in for SSMS's results storage view (QueryExecution's StorageViewBase): typed cell values and column types.
+using System;
+using System.Collections.Generic;
+
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
-    public abstract class StorageViewBase
+    public class StorageViewBase
     {
-        public abstract int NumColumns();
+        private readonly List<object[]> rows;
+        private readonly Type[] types;
 
-        public abstract long RowCount { get; }
+        private readonly string[] names;
 
-        public abstract IColumnInfo GetColumnInfo(int iCol);
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows)
+        {
+            types = columnTypes;
+            this.rows = rows;
+        }
 
-        public abstract object GetCellData(long iRow, int iCol);
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows, string[] columnNames)
+            : this(columnTypes, rows)
+        {
+            names = columnNames;
+        }
+
+        public long RowCount => rows.Count;
+
+        public int NumColumns()
+        {
+            return types.Length;
+        }
+
+        public object GetCellData(long row, int col)
+        {
+            return rows[(int)row][col];
+        }
+
+        public ColumnInfo GetColumnInfo(int col)
+        {
+            return new ColumnInfo(types[col], names == null ? "Column" + (col + 1) : names[col]);
+        }
+
+        public class ColumnInfo : IColumnInfo
+        {
+            private readonly Type type;
+
+            private readonly string name;
+
+            public ColumnInfo(Type type)
+            {
+                this.type = type;
+            }
+
+            public ColumnInfo(Type type, string name)
+                : this(type)
+            {
+                this.name = name;
+            }
+
+            public string GetName()
+            {
+                return name;
+            }
+
+            public string GetDataTypeName()
+            {
+                return type.Name;
+            }
+
+            public Type GetFieldType()
+            {
+                return type;
+            }
+        }
     }
 }

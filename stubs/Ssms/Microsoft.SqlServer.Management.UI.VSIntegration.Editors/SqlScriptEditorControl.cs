@@ -1,8 +1,9 @@
-// Stand-in for Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl: what a query
-// window's Window.Object is in SSMS: the editor tab (a control), its connection and its results pane with the
-// results grids.
-using System.Collections.Generic;
+// Stand-in for SSMS's query window control Microsoft.SqlServer.Management.UI.VSIntegration.Editors.
+// SqlScriptEditorControl: its connection, its private IntelliSense parser (events found by reflection), its results
+// pane with the results grids, and the execution plan it shows.
+using System;
 using System.Windows.Forms;
+using System.Collections.Generic;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using Microsoft.SqlServer.Management.UI.Grid;
@@ -11,16 +12,14 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
     public class SqlScriptEditorControl : UserControl
     {
-        public SqlScriptEditorControl()
-        {
-            ResultsControl = new Panel { Dock = DockStyle.Bottom };
-            Controls.Add(ResultsControl);
-        }
+        private readonly Parser parser = new Parser();
 
-        /// <summary>The window's connection (null when it is not connected).</summary>
         public UIConnectionInfo Connection { get; set; }
 
-        public Control ResultsControl { get; }
+        public UIConnectionGroupInfo ConnectionInfoList { get; set; }
+
+        /// <summary>The results pane: it holds the results grids.</summary>
+        public Control ResultsControl { get; } = new Panel { Name = "ResultsControl", Dock = DockStyle.Bottom };
 
         public IList<GridControl> Grids { get; } = new List<GridControl>();
 
@@ -31,12 +30,23 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public Control PlanControl { get; } = new Panel { Name = "PlanControl" };
 
         /// <summary>Adds a results grid, as a query's result set does.</summary>
-        public GridControl AddGrid(IGridStorage storage)
+        public GridControl AddGrid(GridControl grid)
         {
-            GridControl grid = new GridControl { GridStorage = storage };
             Grids.Add(grid);
             ResultsControl.Controls.Add(grid);
             return grid;
+        }
+
+        private object IntellisenseParser()
+        {
+            return parser;
+        }
+
+        private sealed class Parser
+        {
+            private event EventHandler parserInvalidated;
+
+            private event EventHandler ConnectionChanged;
         }
     }
 }

@@ -40,7 +40,7 @@ public partial class FilterPanel
             for (long row = 0; row < rows; row++)
             {
                 string cell = reader.Cell(row, column);
-                if (cell != null && cell != "NULL")
+                if (!string.IsNullOrEmpty(cell) && cell != "NULL")
                 {
                     cells.Add(cell);
                 }

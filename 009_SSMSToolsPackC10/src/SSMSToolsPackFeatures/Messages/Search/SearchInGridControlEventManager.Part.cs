@@ -26,7 +26,7 @@ public partial class SearchToolsController
 			{
 				for (int column = 1; column < grid.ColumnsNumber; column++)
 				{
-					if (pattern.IsMatch(grid.GridStorage.GetCellDataAsString(row, grid.GetStorageColumnIndexByUIIndex(column)) ?? ""))
+					if (pattern.IsMatch(grid.GridStorage.GetCellDataAsString(row, column) ?? ""))
 					{
 						BlockOfCells cell = new BlockOfCells(row, column);
 						this.gridRows.Add(new KeyValuePair<IntPtr, BlockOfCells>(grid.Handle, cell));

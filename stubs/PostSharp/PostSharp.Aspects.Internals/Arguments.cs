@@ -7,7 +7,7 @@ namespace PostSharp.Aspects.Internals
 
         public override object[] ToArray()
         {
-            return ReferenceEquals(this, Empty) ? new object[0] : new object[] { Arg0 };
+            return new object[] { Arg0 };
         }
     }
 

@@ -1,4 +1,4 @@
-// Stand-in for PostSharp.Aspects.MethodExecutionArgs: what a woven method hands its boundary aspects.
+// Stand-in for PostSharp.Aspects.MethodExecutionArgs: the intercepted call (arguments, exception, flow).
 using System;
 
 namespace PostSharp.Aspects
@@ -11,7 +11,7 @@ namespace PostSharp.Aspects
             Arguments = arguments;
         }
 
-        public object Instance { get; set; }
+        public object Instance { get; }
 
         public Arguments Arguments { get; }
 
@@ -19,6 +19,7 @@ namespace PostSharp.Aspects
 
         public FlowBehavior FlowBehavior { get; set; }
 
+        /// <summary>The value the method returns when an aspect sets FlowBehavior.Return.</summary>
         public object ReturnValue { get; set; }
     }
 }

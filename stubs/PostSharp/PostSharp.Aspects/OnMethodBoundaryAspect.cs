@@ -1,15 +1,17 @@
-// Stand-in for PostSharp.Aspects.OnMethodBoundaryAspect: the aspect woven bodies call on entry, exit and
-// exception. The base does nothing: an exception keeps FlowBehavior.Default, so the woven body rethrows it.
+// Stand-in for PostSharp.Aspects.OnMethodBoundaryAspect: an aspect called on a method's entry, exit and exception.
+// No weaver runs here: code that the weaver would wrap calls these methods itself.
 using System;
 using System.Reflection;
-using PostSharp.Extensibility;
 
 namespace PostSharp.Aspects
 {
-    [Serializable]
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
-    public abstract class OnMethodBoundaryAspect : MulticastAttribute
+    public abstract class OnMethodBoundaryAspect : PostSharp.Extensibility.MulticastAttribute
     {
+        public virtual void CompileTimeInitialize(MethodBase method, AspectInfo aspectInfo)
+        {
+        }
+
         public virtual void RuntimeInitialize(MethodBase method)
         {
         }
