@@ -5,8 +5,8 @@ using System.Reflection;
 
 namespace PostSharp.Aspects
 {
-    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Class, AllowMultiple = true)]
-    public abstract class OnMethodBoundaryAspect : Attribute
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public abstract class OnMethodBoundaryAspect : PostSharp.Extensibility.MulticastAttribute
     {
         public virtual void CompileTimeInitialize(MethodBase method, AspectInfo aspectInfo)
         {

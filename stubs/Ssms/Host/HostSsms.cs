@@ -39,6 +39,7 @@ namespace Ssms.StandIn
             IVsTextView view = ComProxy.As<IVsTextView>(textView);
             SqlScriptEditorControl editor = new SqlScriptEditorControl(view) { ConnectionSource = () => Connection(window) };
             window.Frame.SetProperty((int)__VSFPROPID.VSFPROPID_DocView, editor);
+            window.Object = editor;
             window.TextView = textView;
             TextManager.RaiseRegisterView(view);
             Events.DocumentEventsHost.RaiseOpened(ComProxy.As<EnvDTE.Document>(window.DocumentHost));

@@ -18,6 +18,8 @@ namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 
         public string DisplayName { get; }
 
+        public string Name => DisplayName;
+
         public Node NodeOriginal { get; }
 
         public Rectangle BoundingRect { get; }
