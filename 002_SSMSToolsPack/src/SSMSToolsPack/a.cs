@@ -28,6 +28,7 @@ public class a : AddInConnector, IDTCommandTarget
         string dataFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack");
         System.IO.Directory.CreateDirectory(dataFolder);
         Initialize(true, dataFolder, false, dataFolder);
+        parts.Add(new C10Host(Dte2, AddInInstance2));
     }
 
     /// <summary>

@@ -28,6 +28,9 @@ namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 
         public PropertyDescriptorCollection Properties { get; }
 
+        /// <summary>The operator's share of the plan's cost.</summary>
+        public double RelativeCost { get; set; }
+
         private sealed class ValueDescriptor : PropertyDescriptor
         {
             public ValueDescriptor(string name) : base(name, null)

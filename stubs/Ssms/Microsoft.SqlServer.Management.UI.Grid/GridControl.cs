@@ -25,6 +25,9 @@ namespace Microsoft.SqlServer.Management.UI.Grid
 
         public int ColumnsNumber { get; }
 
+        /// <summary>Stands for the focus SSMS gives the grid the user clicked last.</summary>
+        public new bool Focused { get; set; }
+
         /// <summary>The cell last scrolled into view (row, column).</summary>
         public Tuple<long, int> VisibleCell { get; private set; }
 
@@ -50,12 +53,16 @@ namespace Microsoft.SqlServer.Management.UI.Grid
             private readonly List<object[]> rows;
             private StorageViewBase _currentVisibleView;
 
+            /// <summary>The same result set under the name other SSMS versions keep it.</summary>
+            private StorageViewBase m_dataView;
+
             public Storage(string[] columns, List<object[]> rows)
             {
                 this.rows = rows;
                 SelectedCells = columns.ToList();
                 Type[] types = columns.Select((c, i) => rows.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType() ?? typeof(string)).ToArray();
-                _currentVisibleView = new StorageViewBase(types, rows);
+                _currentVisibleView = new StorageViewBase(types, rows, columns);
+                m_dataView = _currentVisibleView;
             }
 
             /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
