@@ -1,7 +1,7 @@
-// Stand-in for the maker's web site the add-in posts to (usage counts, feedback, error reports, the latest version:
-// 007 UpdateChecker `<site>/Forms/Statistics/...`, 003 ServiceClient `<site>/Free/QueryCountService.svc/...`). A form
-// post is answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in Received,
-// in order.
+// Stand-in for the maker's web site the add-in posts to (007 UpdateChecker `<site>/Forms/Statistics/...`: usage
+// statistics and error reports, rejections, the latest version), on this machine; the web-service setting points at
+// it. A form post is answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in
+// Received, in order.
 using System;
 using System.Collections.Generic;
 using System.IO;
