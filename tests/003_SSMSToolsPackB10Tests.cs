@@ -34,11 +34,12 @@ public class PartTests003
     }
 
     [Fact]
-    public void Document_events_reach_their_listeners()
+    public void Closing_a_query_window_reaches_document_and_text_view_listeners()
     {
         var host = new HostDte();
         a addIn = PartTests002.Start(host);
         var seen = new List<string>();
+        addIn.DocumentEvents.AddOnViewUnregistered(view => { seen.Add("view closed " + ((HostTextView)ComProxy.Unwrap(view)).Document.DocumentHost.Name); return true; });
         addIn.StatusBar.SubscribeDocumentEvents((path, readOnly) => { seen.Add("opening " + path); return true; },
             d => { seen.Add("opened " + d.Name); return true; },
             d => { seen.Add("closing " + d.Name); return true; },
@@ -46,7 +47,7 @@ public class PartTests003
         host.Events.DocumentEventsHost.RaiseOpening("SQLQuery1.sql", false);
         addIn.StatusBar.CreateBlankScriptWindow(null);
         host.ActiveWindowHost.Close();
-        Assert.Equal(new[] { "opening SQLQuery1.sql", "opened SQLQuery1.sql", "closing SQLQuery1.sql" }, seen);
+        Assert.Equal(new[] { "opening SQLQuery1.sql", "opened SQLQuery1.sql", "closing SQLQuery1.sql", "view closed SQLQuery1.sql" }, seen);
     }
 
     [Fact]

@@ -226,5 +226,13 @@ namespace Ssms.StandIn
                 sink.OnRegisterView(view);
             }
         }
+
+        public void RaiseUnregisterView(IVsTextView view)
+        {
+            foreach (IVsTextManagerEvents sink in Sinks.ToArray())
+            {
+                sink.OnUnregisterView(view);
+            }
+        }
     }
 }

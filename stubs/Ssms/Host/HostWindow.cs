@@ -101,6 +101,10 @@ namespace Ssms.StandIn
             {
                 dte.Events.DocumentEventsHost.RaiseClosing(ComProxy.As<Document>(DocumentHost));
             }
+            if (TextView != null)
+            {
+                dte.TextManager.RaiseUnregisterView(ComProxy.As<Microsoft.VisualStudio.TextManager.Interop.IVsTextView>(TextView));
+            }
             dte.WindowList.Remove(this);
             if (dte.ActiveWindowHost == this)
             {
