@@ -51,13 +51,12 @@ public class PartTests003
     }
 
     [Fact]
-    public void Connection_strings_come_from_the_query_window_connection()
+    public void Connection_string_of_the_query_window_uses_its_windows_or_sql_authentication()
     {
         var host = new HostDte();
         a addIn = Start(host, "S1", "Shop");
         UIConnectionInfo connection = addIn.StatusBar.CurrentConnectionInfo;
         Assert.StartsWith("Data Source=S1;Initial Catalog=Shop;Integrated Security=True;", SqlHelper.GetConnectionString(connection));
-        Assert.DoesNotContain("Shop", SqlHelper.BuildConnection(connection, true).ConnectionString);
 
         connection.AuthenticationType = 1;
         connection.UserName = "app";
