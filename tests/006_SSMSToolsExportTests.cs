@@ -246,4 +246,100 @@ public class PartTests006
         Assert.Same(nodes[1], graph.SelectedNode);
         Assert.Throws<Exception>(() => plan.SelectNodeById(7));
     }
+
+    [Fact]
+    public void Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter()
+    {
+        var schema = new TreeNode("dbo", new byte[] { 1 });
+        var orders = new TreeNode("Orders", new byte[] { 85 });
+        var view = new TreeNode("OrderTotals", new byte[] { 86 });
+        schema.AddChild(orders);
+        schema.AddChild(view);
+        using (var picker = new SelectionDialog())
+        {
+            picker.AddItems(new[] { orders, view });
+            picker.Show();
+            var grid = (DataGridView)picker.Controls.Find("dgvNames", true).Single();
+            Assert.Equal(new[] { "\\dbo\\Orders", "\\dbo\\OrderTotals" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.Same(view, picker.SelectedItem);
+            Assert.Equal(DialogResult.OK, picker.DialogResult);
+        }
+    }
+
+    private sealed class Options : System.Configuration.ApplicationSettingsBase
+    {
+        [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("5")]
+        public int Depth { get => (int)this["Depth"]; set => this["Depth"] = value; }
+
+        [System.Configuration.UserScopedSetting]
+        public System.Collections.Specialized.StringCollection Databases { get => (System.Collections.Specialized.StringCollection)this["Databases"]; set => this["Databases"] = value; }
+    }
+
+    private sealed class OptionsSerializer : SettingsSerializerBase
+    {
+        private readonly Options options = new Options();
+
+        public OptionsSerializer(AddInConnector source) : base(source) { }
+
+        public override System.Configuration.ApplicationSettingsBase AppSettings => options;
+    }
+
+    [Fact]
+    public void Settings_are_written_to_XML_and_read_back()
+    {
+        var host = new HostDte();
+        var serializer = new OptionsSerializer(Start(host));
+        var options = (Options)serializer.AppSettings;
+        options.Depth = 9;
+        options.Databases = new System.Collections.Specialized.StringCollection { "Shop", "Crm" };
+        var text = new System.IO.StringWriter();
+        using (var writer = new System.Xml.XmlTextWriter(text))
+        {
+            writer.WriteStartElement("Settings");
+            serializer.WriteSettings(writer);
+            writer.WriteEndElement();
+        }
+        options.Depth = 1;
+        options.Databases = new System.Collections.Specialized.StringCollection();
+        var document = new System.Xml.XmlDocument();
+        document.LoadXml(text.ToString());
+        serializer.ReadSettings(document);
+        Assert.Equal(9, options.Depth);
+        Assert.Equal(new[] { "Shop", "Crm" }, options.Databases.Cast<string>());
+    }
+
+    [Fact]
+    public void Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on()
+    {
+        var host = new HostDte();
+        Start(host);
+        var aspect = new SSMSToolsPackB.Diagnostics.TracingAndExceptionHandlingAttribute();
+        aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
+        aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
+        string log = System.IO.Path.Combine(ArgumentFormatter.DataFolder, ArgumentFormatter.ProductVersion.ToString(2) + "-B.log");
+        long before = new System.IO.FileInfo(log).Length;
+        aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop")));
+        aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
+        Assert.Equal(before, new System.IO.FileInfo(log).Length);
+        TraceLogger.SetEnabled(true);
+        try
+        {
+            aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop", 2)));
+            aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
+        }
+        finally
+        {
+            TraceLogger.SetEnabled(false);
+        }
+        string written;
+        using (var stream = new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+        {
+            stream.Position = before;
+            written = new System.IO.StreamReader(stream).ReadToEnd();
+        }
+        Assert.Contains("Calling [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+        Assert.Contains("Exited [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+    }
 }

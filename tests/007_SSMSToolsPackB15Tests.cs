@@ -47,4 +47,18 @@ public class PartTests007
         Assert.Equal(ColumnKind.String, storage.GetColumnTypeInfo(2).Descriptor);
         Assert.Equal(ColumnKind.Temporal, storage.GetColumnTypeInfo(3).Descriptor);
     }
+
+    [Fact]
+    public void Text_readers_escape_XML_and_drop_characters_XML_forbids()
+    {
+        Assert.Equal("a&lt;b&gt; &amp; &quot;c&apos;d", CharacterMapReader.ApplyMappings("a<b>\u0001 & \"c'd"));
+        Assert.Throws<ArgumentException>(() => new CharacterMapReader(new System.IO.StringReader("x\u0002"), false).ReadToEnd());
+        var bytes = System.Text.Encoding.UTF8.GetBytes("ok\u0003\u0008 line\r\nnext");
+        using (var reader = new CleanStreamReader(new System.IO.MemoryStream(bytes)))
+        {
+            Assert.Equal("ok line", reader.ReadLine());
+            Assert.Equal("next", reader.ReadToEnd());
+        }
+        Assert.Equal(new Pair<int, string>(1, "a"), new Pair<int, string>(1, "a"));
+    }
 }

@@ -59,7 +59,7 @@ public partial class TreeNode
                 while (node != null)
                 {
                     TreeNode target = this;
-                    string segment = "\\" + node.Name + ((string.IsNullOrEmpty(path)) ? "" : "\\" + path);
+                    string segment = "\\" + node.Name + ((string.IsNullOrEmpty(path)) ? "" : path);
                     target.path = segment;
                     node = node.Parent;
                 };
