@@ -342,4 +342,30 @@ public class PartTests006
         Assert.Contains("Calling [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
         Assert.Contains("Exited [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
     }
+
+    [Fact]
+    public void Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection()
+    {
+        var host = new HostDte();
+        a addIn = Start(host);
+        HostWindow first = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
+        first.Server = "S1";
+        first.Database = "Shop";
+        Assert.Equal("S1", addIn.StatusBar.CurrentConnectionInfo.ServerName);
+        addIn.StatusBar.GetCurrentScriptWindow();
+        Assert.NotSame(first, host.ActiveWindowHost);
+        Assert.Equal("S1/Shop", host.ActiveWindowHost.Server + "/" + host.ActiveWindowHost.Database);
+
+        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N") + ".sql");
+        System.IO.File.WriteAllText(file, "select * from Orders");
+        addIn.StatusBar.OpenScriptWindow(file, null);
+        HostWindow script = host.ActiveWindowHost;
+        Assert.Equal("select * from Orders", script.DocumentHost.TextHost.Text);
+        first.Activate();
+        int windows = host.WindowList.Count;
+        addIn.StatusBar.OpenScriptWindow(file, null);
+        Assert.Same(script, host.ActiveWindowHost);
+        Assert.Equal(windows, host.WindowList.Count);
+        Assert.Same(script.DocumentHost, ComProxy.Unwrap(VsServices.GetTextDocument(ComProxy.As<EnvDTE.Window>(script)).Parent));
+    }
 }

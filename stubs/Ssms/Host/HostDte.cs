@@ -107,7 +107,12 @@ namespace Ssms.StandIn
         /// <summary>Opens a query window with the given text and makes it the active window.</summary>
         public HostWindow OpenQueryWindow(string caption, string text)
         {
-            HostWindow window = new HostWindow(this, caption, new HostDocument(caption, text));
+            return OpenWindow(new HostWindow(this, caption, new HostDocument(caption, text)));
+        }
+
+        /// <summary>Shows a query window: its editor is set up and it becomes the active window.</summary>
+        public HostWindow OpenWindow(HostWindow window)
+        {
             WindowList.Add(window);
             InitQueryWindow(window);
             window.Activate();

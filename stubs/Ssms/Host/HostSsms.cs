@@ -45,7 +45,7 @@ namespace Ssms.StandIn
         }
 
         /// <summary>The connection of a query window, from its server and database.</summary>
-        private static UIConnectionInfo Connection(HostWindow window)
+        public static UIConnectionInfo Connection(HostWindow window)
         {
             if (window.Server == null)
             {
@@ -82,7 +82,7 @@ namespace Ssms.StandIn
             ServiceCache.ServiceProvider = ComProxy.As<IServiceProvider>(this);
             ServiceCache.VSMonitorSelection = MonitorSelection;
             ServiceCache.MainShellWindow = null;
-            ServiceCache.ScriptFactory = null;
+            ServiceCache.ScriptFactory = new HostScriptFactory(this);
         }
     }
 
