@@ -38,7 +38,8 @@ public class PartTests006
     {
         var host = new HostDte();
         a addIn = Start(host);
-        CommandMenuItem item = addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "FindInGrid", "Find in grid");
+        CommandMenuItem item = addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "FindInGrid", "Find in grid", "", 0, "Text Editor::Ctrl+Shift+F");
+        Assert.Equal(new[] { "Text Editor::Ctrl+Shift+F" }, host.Commands.Find("SSMSToolsPack.Connect.FindInGrid").BindingTexts);
         int runs = 0;
         item.SetHandler(() => { runs++; return true; });
         item.AddControl(addIn.CommandBridge.MainBar);
@@ -126,6 +127,9 @@ public class PartTests006
         Assert.Equal("SSMS Tools", node.Menu.GetMenuItems().Single().Text);
         Assert.Equal("Orders", addIn.Toolbars.GetCurrentNodeName());
         Assert.Equal("Shop", addIn.Toolbars.ConnectionNames());
+        node.Connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };
+        var selected = addIn.Toolbars.GetSelectedConnectionInfo();
+        Assert.Equal("S1/Shop", selected.ServerName + "/" + Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.GetDatabaseName(selected));
 
         var schema = new TreeNode("dbo", new byte[] { 1 });
         var table = new TreeNode("Orders", new byte[] { 85 });
