@@ -45,7 +45,7 @@ public class PartTests006
         item.AddControl(addIn.CommandBridge.MainBar);
         Assert.True(host.Commands.Run("SSMSToolsPack.Connect.FindInGrid"));
         Assert.Equal(1, runs);
-        host.CommandBarsHost.Find("Tools").ControlsHost.List.Single(c => c.Caption == "T&oolStrip").Bar.ControlsHost.List.Single().Execute();
+        ((HostCommandBar)ComProxy.Unwrap(addIn.CommandBridge.MainBar)).ControlsHost.List.Single().Execute();
         Assert.Equal(2, runs);
         Assert.False(host.Commands.Run("Query.Execute"));
         host.Quit();
@@ -58,7 +58,8 @@ public class PartTests006
         var host = new HostDte();
         a addIn = Start(host);
         Assert.All(new object[] { addIn.Toolbars, addIn.SelectionEvents, addIn.StatusBar, addIn.CommandBridge, addIn.WindowManager, addIn.DocumentEvents, addIn.LogWriter, addIn.HelpLauncher, addIn.CommandRouter, addIn.ServiceCache, addIn.Menus }, Assert.NotNull);
-        Assert.Contains(host.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "T&oolStrip");
+        string menu = System.Diagnostics.FileVersionInfo.GetVersionInfo(host.FullName).ProductMajorPart == 13 ? "Tools" : "MenuBar";
+        Assert.Contains(host.CommandBarsHost.Find(menu).ControlsHost.List, c => c.Caption == "T&oolStrip");
         Assert.NotNull(host.CommandBarsHost.Find("Context &Menu"));
         Assert.Single(host.MonitorSelection.Sinks);
         Assert.Single(host.TextManager.Sinks);

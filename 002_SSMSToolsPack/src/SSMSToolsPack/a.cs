@@ -24,10 +24,11 @@ public class a : AddInConnector, IDTCommandTarget
         Dte = (DTE2)app;
         AddInInstance = (AddIn)addInInst;
         LoadVersion();
-        // The add-in's data folder (settings, cache files, trace log) under %APPDATA%; tracing off by default.
+        // The add-in's data folder (settings, cache files, trace log) under %APPDATA%; tracing off by default; in
+        // SSMS 2016 the add-in's menu goes into the Tools menu, else into the main menu.
         string dataFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack");
         System.IO.Directory.CreateDirectory(dataFolder);
-        Initialize(true, dataFolder, false, dataFolder);
+        Initialize(IsMajorVersion(), dataFolder, false, dataFolder);
     }
 
     /// <summary>
