@@ -190,6 +190,7 @@ public class PartTests006
         var synonym = (LocatedNode)cache.GetObjects("S1", "Shop", "customers", true).Single();
         Assert.Equal(new[] { "Crm", "dbo", "Customer" }, new[] { synonym.Owner, synonym.Location, synonym.Comment });
         Assert.Empty(cache.GetObjects("S1", "Other", "ord", false));
+        System.IO.Directory.Delete(folder, true);
     }
 
     [Fact]
@@ -372,5 +373,6 @@ public class PartTests006
         Assert.Same(script, host.ActiveWindowHost);
         Assert.Equal(windows, host.WindowList.Count);
         Assert.Same(script.DocumentHost, ComProxy.Unwrap(VsServices.GetTextDocument(ComProxy.As<EnvDTE.Window>(script)).Parent));
+        System.IO.File.Delete(file);
     }
 }

@@ -19,7 +19,7 @@ public static class Program
     [STAThread]
     public static int Main(string[] args)
     {
-        string run = null, menu = null, sql = null, grid = null, server = null, database = null;
+        string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null;
         bool list = false;
         for (int i = 0; i < args.Length; i++)
         {
@@ -37,8 +37,9 @@ public static class Program
                     Sets[kv[0]] = kv.Length > 1 ? kv[1] : "";
                     break;
                 case "--click": Clicks.Add(args[++i]); break;
+                case "--type": type = args[++i]; break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]...");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--type TEXT]");
                     return 2;
             }
         }
@@ -90,6 +91,10 @@ public static class Program
 
         try
         {
+            foreach (char c in type ?? "")
+            {
+                query.TextView.TypeChar(c); // keys typed in the query window go through its text view's command filters
+            }
             if (run != null)
             {
                 string name = host.Commands.Find(run) != null ? run : addInInst.ProgID + "." + run;
