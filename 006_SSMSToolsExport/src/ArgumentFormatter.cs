@@ -110,6 +110,6 @@ public static class ArgumentFormatter
         }
         IntPtr unknown = Marshal.GetIUnknownForObject(comObject);
         Marshal.Release(unknown);
-        return unknown.ToInt32();
+        return unknown.GetHashCode();
     }
 }
