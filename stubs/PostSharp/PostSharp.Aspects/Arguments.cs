@@ -3,6 +3,9 @@ namespace PostSharp.Aspects
 {
     public class Arguments
     {
+        /// <summary>The arguments of a method without parameters.</summary>
+        public static readonly Arguments Empty = new Arguments();
+
         private readonly object[] values;
 
         public Arguments(params object[] values)
@@ -10,7 +13,7 @@ namespace PostSharp.Aspects
             this.values = values ?? new object[0];
         }
 
-        public object[] ToArray()
+        public virtual object[] ToArray()
         {
             return (object[])values.Clone();
         }

@@ -18,5 +18,8 @@ namespace PostSharp.Aspects
         public Exception Exception { get; set; }
 
         public FlowBehavior FlowBehavior { get; set; }
+
+        /// <summary>The value the method returns when an aspect sets FlowBehavior.Return.</summary>
+        public object ReturnValue { get; set; }
     }
 }
