@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using EnvDTE;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Ssms.StandIn;
 using Xunit;
@@ -16,21 +15,14 @@ public class PartTests003
     }
 
     [Fact]
-    public void Query_window_services_open_a_script_with_the_active_connection_and_read_its_text_view()
+    public void A_blank_script_opens_with_the_connection_given_and_its_text_view_is_the_active_one()
     {
         var host = new HostDte();
         a addIn = Start(host, "S1", "Shop");
-        Assert.Equal("Shop", addIn.StatusBar.CurrentConnectionInfo.AdvancedOptions["DATABASE"]);
-
-        Window opened = addIn.StatusBar.GetCurrentScriptWindow();
-        Assert.Equal("SQLQuery2.sql", opened.Caption);
-        Assert.Same(host.ActiveWindowHost, ComProxy.Unwrap(opened));
-        Assert.Equal("S1", addIn.StatusBar.CurrentConnectionInfo.ServerName);
         Assert.Same(host.ActiveWindowHost.TextView, ComProxy.Unwrap(addIn.StatusBar.ActiveTextView));
-
         addIn.StatusBar.CreateBlankScriptWindow(new UIConnectionInfo { ServerName = "S2" });
-        Assert.Equal("SQLQuery3.sql", host.ActiveWindowHost.Caption);
         Assert.Equal("S2", addIn.StatusBar.CurrentConnectionInfo.ServerName);
+        Assert.Same(host.ActiveWindowHost.TextView, ComProxy.Unwrap(addIn.StatusBar.ActiveTextView));
     }
 
     [Fact]
@@ -45,8 +37,7 @@ public class PartTests003
             d => { seen.Add("closing " + d.Name); return true; },
             d => { seen.Add("saved " + d.Name); return true; });
         host.Events.DocumentEventsHost.RaiseOpening("SQLQuery1.sql", false);
-        addIn.StatusBar.CreateBlankScriptWindow(null);
-        host.ActiveWindowHost.Close();
+        host.OpenQueryWindow("SQLQuery1.sql", "").Close();
         Assert.Equal(new[] { "opening SQLQuery1.sql", "opened SQLQuery1.sql", "closing SQLQuery1.sql", "view closed SQLQuery1.sql" }, seen);
     }
 

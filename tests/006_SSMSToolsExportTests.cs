@@ -38,13 +38,14 @@ public class PartTests006
     {
         var host = new HostDte();
         a addIn = Start(host);
-        CommandMenuItem item = addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "FindInGrid", "Find in grid");
+        CommandMenuItem item = addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "FindInGrid", "Find in grid", "", 0, "Text Editor::Ctrl+Shift+F");
+        Assert.Equal(new[] { "Text Editor::Ctrl+Shift+F" }, host.Commands.Find("SSMSToolsPack.Connect.FindInGrid").BindingTexts);
         int runs = 0;
         item.SetHandler(() => { runs++; return true; });
         item.AddControl(addIn.CommandBridge.MainBar);
         Assert.True(host.Commands.Run("SSMSToolsPack.Connect.FindInGrid"));
         Assert.Equal(1, runs);
-        host.CommandBarsHost.Find("Tools").ControlsHost.List.Single(c => c.Caption == "T&oolStrip").Bar.ControlsHost.List.Single().Execute();
+        ((HostCommandBar)ComProxy.Unwrap(addIn.CommandBridge.MainBar)).ControlsHost.List.Single().Execute();
         Assert.Equal(2, runs);
         Assert.False(host.Commands.Run("Query.Execute"));
         host.Quit();
@@ -57,7 +58,8 @@ public class PartTests006
         var host = new HostDte();
         a addIn = Start(host);
         Assert.All(new object[] { addIn.Toolbars, addIn.SelectionEvents, addIn.StatusBar, addIn.CommandBridge, addIn.WindowManager, addIn.DocumentEvents, addIn.LogWriter, addIn.HelpLauncher, addIn.CommandRouter, addIn.ServiceCache, addIn.Menus }, Assert.NotNull);
-        Assert.Contains(host.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "T&oolStrip");
+        string menu = System.Diagnostics.FileVersionInfo.GetVersionInfo(host.FullName).ProductMajorPart == 13 ? "Tools" : "MenuBar";
+        Assert.Contains(host.CommandBarsHost.Find(menu).ControlsHost.List, c => c.Caption == "T&oolStrip");
         Assert.NotNull(host.CommandBarsHost.Find("Context &Menu"));
         Assert.Single(host.MonitorSelection.Sinks);
         Assert.Single(host.TextManager.Sinks);
@@ -126,6 +128,9 @@ public class PartTests006
         Assert.Equal("SSMS Tools", node.Menu.GetMenuItems().Single().Text);
         Assert.Equal("Orders", addIn.Toolbars.GetCurrentNodeName());
         Assert.Equal("Shop", addIn.Toolbars.ConnectionNames());
+        node.Connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };
+        var selected = addIn.Toolbars.GetSelectedConnectionInfo();
+        Assert.Equal("S1/Shop", selected.ServerName + "/" + Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.GetDatabaseName(selected));
 
         var schema = new TreeNode("dbo", new byte[] { 1 });
         var table = new TreeNode("Orders", new byte[] { 85 });
@@ -185,6 +190,7 @@ public class PartTests006
         var synonym = (LocatedNode)cache.GetObjects("S1", "Shop", "customers", true).Single();
         Assert.Equal(new[] { "Crm", "dbo", "Customer" }, new[] { synonym.Owner, synonym.Location, synonym.Comment });
         Assert.Empty(cache.GetObjects("S1", "Other", "ord", false));
+        System.IO.Directory.Delete(folder, true);
     }
 
     [Fact]
@@ -245,5 +251,128 @@ public class PartTests006
         plan.SelectNodeById(1);
         Assert.Same(nodes[1], graph.SelectedNode);
         Assert.Throws<Exception>(() => plan.SelectNodeById(7));
+    }
+
+    [Fact]
+    public void Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter()
+    {
+        var schema = new TreeNode("dbo", new byte[] { 1 });
+        var orders = new TreeNode("Orders", new byte[] { 85 });
+        var view = new TreeNode("OrderTotals", new byte[] { 86 });
+        schema.AddChild(orders);
+        schema.AddChild(view);
+        using (var picker = new SelectionDialog())
+        {
+            picker.AddItems(new[] { orders, view });
+            picker.Show();
+            var grid = (DataGridView)picker.Controls.Find("dgvNames", true).Single();
+            Assert.Equal(new[] { "\\dbo\\Orders", "\\dbo\\OrderTotals" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value));
+            grid.CurrentCell = grid.Rows[1].Cells[0];
+            typeof(Control).GetMethod("OnKeyUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyEventArgs(Keys.Enter) });
+            Assert.Same(view, picker.SelectedItem);
+            Assert.Equal(DialogResult.OK, picker.DialogResult);
+        }
+    }
+
+    private sealed class Options : System.Configuration.ApplicationSettingsBase
+    {
+        [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("5")]
+        public int Depth { get => (int)this["Depth"]; set => this["Depth"] = value; }
+
+        [System.Configuration.UserScopedSetting]
+        public System.Collections.Specialized.StringCollection Databases { get => (System.Collections.Specialized.StringCollection)this["Databases"]; set => this["Databases"] = value; }
+    }
+
+    private sealed class OptionsSerializer : SettingsSerializerBase
+    {
+        private readonly Options options = new Options();
+
+        public OptionsSerializer(AddInConnector source) : base(source) { }
+
+        public override System.Configuration.ApplicationSettingsBase AppSettings => options;
+    }
+
+    [Fact]
+    public void Settings_are_written_to_XML_and_read_back()
+    {
+        var host = new HostDte();
+        var serializer = new OptionsSerializer(Start(host));
+        var options = (Options)serializer.AppSettings;
+        options.Depth = 9;
+        options.Databases = new System.Collections.Specialized.StringCollection { "Shop", "Crm" };
+        var text = new System.IO.StringWriter();
+        using (var writer = new System.Xml.XmlTextWriter(text))
+        {
+            writer.WriteStartElement("Settings");
+            serializer.WriteSettings(writer);
+            writer.WriteEndElement();
+        }
+        options.Depth = 1;
+        options.Databases = new System.Collections.Specialized.StringCollection();
+        var document = new System.Xml.XmlDocument();
+        document.LoadXml(text.ToString());
+        serializer.ReadSettings(document);
+        Assert.Equal(9, options.Depth);
+        Assert.Equal(new[] { "Shop", "Crm" }, options.Databases.Cast<string>());
+    }
+
+    [Fact]
+    public void Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on()
+    {
+        var host = new HostDte();
+        Start(host);
+        var aspect = new SSMSToolsPackB.Diagnostics.TracingAndExceptionHandlingAttribute();
+        aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
+        aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
+        string log = System.IO.Path.Combine(ArgumentFormatter.DataFolder, ArgumentFormatter.ProductVersion.ToString(2) + "-B.log");
+        long before = new System.IO.FileInfo(log).Length;
+        aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop")));
+        aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
+        Assert.Equal(before, new System.IO.FileInfo(log).Length);
+        TraceLogger.SetEnabled(true);
+        try
+        {
+            aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop", 2)));
+            aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
+        }
+        finally
+        {
+            TraceLogger.SetEnabled(false);
+        }
+        string written;
+        using (var stream = new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+        {
+            stream.Position = before;
+            written = new System.IO.StreamReader(stream).ReadToEnd();
+        }
+        Assert.Contains("Calling [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+        Assert.Contains("Exited [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+    }
+
+    [Fact]
+    public void Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection()
+    {
+        var host = new HostDte();
+        a addIn = Start(host);
+        HostWindow first = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
+        first.Server = "S1";
+        first.Database = "Shop";
+        Assert.Equal("S1", addIn.StatusBar.CurrentConnectionInfo.ServerName);
+        addIn.StatusBar.GetCurrentScriptWindow();
+        Assert.NotSame(first, host.ActiveWindowHost);
+        Assert.Equal("S1/Shop", host.ActiveWindowHost.Server + "/" + host.ActiveWindowHost.Database);
+
+        string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N") + ".sql");
+        System.IO.File.WriteAllText(file, "select * from Orders");
+        addIn.StatusBar.OpenScriptWindow(file, null);
+        HostWindow script = host.ActiveWindowHost;
+        Assert.Equal("select * from Orders", script.DocumentHost.TextHost.Text);
+        first.Activate();
+        int windows = host.WindowList.Count;
+        addIn.StatusBar.OpenScriptWindow(file, null);
+        Assert.Same(script, host.ActiveWindowHost);
+        Assert.Equal(windows, host.WindowList.Count);
+        Assert.Same(script.DocumentHost, ComProxy.Unwrap(VsServices.GetTextDocument(ComProxy.As<EnvDTE.Window>(script)).Parent));
+        System.IO.File.Delete(file);
     }
 }

@@ -1,9 +1,9 @@
-// Stand-in: SSMS's script factory (ServiceCache.ScriptFactory, IScriptFactory): it opens query windows with a
-// connection and tells the active query window's connection.
+// Stand-in: SSMS's script factory (ServiceCache.ScriptFactory): opens query windows, from a file or blank, with a
+// connection, and tells the connection of the active one.
 using System.IO;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
-using Microsoft.VisualStudio.Shell.Interop;
 
 namespace Ssms.StandIn
 {
@@ -22,35 +22,30 @@ namespace Ssms.StandIn
         {
             get
             {
-                UIConnectionInfo connection = dte.ActiveWindowHost == null ? null : Editor(dte.ActiveWindowHost)?.Connection;
-                return connection == null ? null : new CurrentlyActiveWndConnectionInfo(connection);
+                UIConnectionInfo info = dte.ActiveWindowHost?.Server == null ? null : HostDte.Connection(dte.ActiveWindowHost);
+                return info == null ? null : new CurrentlyActiveWndConnectionInfo(info);
             }
         }
 
         public void CreateNewScript(string fileName, UIConnectionInfo connection, object options)
         {
-            Open(Path.GetFileName(fileName), File.Exists(fileName) ? File.ReadAllText(fileName) : "", connection);
+            Open(fileName, File.Exists(fileName) ? File.ReadAllText(fileName) : "", connection);
         }
 
         public object CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, object options)
         {
-            return Open("SQLQuery" + (dte.WindowList.FindAll(w => w.DocumentHost != null).Count + 1) + ".sql", "", connection);
+            return Open("SQLQuery" + (dte.WindowList.Count + 1) + ".sql", "", connection);
         }
 
-        private SqlScriptEditorControl Open(string caption, string text, UIConnectionInfo connection)
+        private HostWindow Open(string name, string text, UIConnectionInfo connection)
         {
-            SqlScriptEditorControl editor = Editor(dte.OpenQueryWindow(caption, text));
+            HostWindow window = new HostWindow(dte, name, new HostDocument(name, text));
             if (connection != null)
             {
-                editor.Connection = connection;
+                window.Server = connection.ServerName;
+                window.Database = UIConnectionInfoUtil.GetDatabaseName(connection);
             }
-            return editor;
-        }
-
-        private static SqlScriptEditorControl Editor(HostWindow window)
-        {
-            window.Frame.GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out object view);
-            return view as SqlScriptEditorControl;
+            return dte.OpenWindow(window);
         }
     }
 }
