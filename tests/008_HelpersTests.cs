@@ -1,37 +1,46 @@
-using System;
 using System.IO;
-using System.Text;
+using System.Linq;
+using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.SqlStudio.SqlPackage.B16;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Ssms.StandIn;
 using Xunit;
 
 public class PartTests008
 {
     [Fact]
-    public void FilteredReader_keeps_only_characters_valid_in_xml_1_0()
+    public void Insert_opens_a_query_window_on_the_connection_puts_the_text_in_and_executes_it()
     {
-        var bytes = Encoding.UTF8.GetBytes("a\u0001b\u000Bc\td\r\n\uFFFEe\u0085");
-        using (var reader = new FilteredReader(new MemoryStream(bytes)))
-        {
-            Assert.Equal("abc\td\r\ne\u0085", reader.ReadToEnd());
-        }
-        Assert.False(FilteredReader.ValidateChar("1.1", 0x85 + 1));
-        Assert.Throws<ArgumentOutOfRangeException>(() => FilteredReader.ValidateChar("2.0", 'a'));
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        var connection = new UIConnectionInfo { ServerName = "SRV1" };
+        UIConnectionInfoUtil.SetDatabaseName(connection, "Sales");
+
+        Assert.True(AppHelpers.InsertTextInEditor(addIn, "SELECT 1", true, connection));
+        HostWindow window = host.ActiveWindowHost;
+        Assert.Equal(("SRV1", "Sales", "SELECT 1"), (window.Server, window.Database, window.DocumentHost.TextHost.Text));
+        Assert.Equal(new[] { "Query.Execute" }, host.ExecutedCommands);
+
+        Assert.True(AppHelpers.InsertTextInEditor(addIn, "SELECT 2", false));
+        Assert.Equal("SELECT 2", host.ActiveWindowHost.DocumentHost.TextHost.Text);
+        Assert.Single(host.ExecutedCommands);
+        host.Quit();
     }
 
     [Fact]
-    public void NormalizingReader_turns_unicode_line_breaks_into_crlf_and_drops_or_rejects_invalid_characters()
+    public void A_file_is_read_without_the_characters_xml_forbids_and_a_missing_one_reads_as_null()
     {
-        Assert.Equal("a\r\nb\r\nc\nd\r\ne\r\nfg", NormalizingReader.NormalizeText("a\u2028b\u2029c\u0085d\u000Be\rf\u0001g"));
-        using (var strict = new NormalizingReader(new StringReader("x\u0002"), false))
-        {
-            Assert.Throws<ArgumentException>(() => strict.ReadToEnd());
-        }
+        string path = Path.GetTempFileName();
+        File.WriteAllText(path, "a\u0001b\u000Bc\td\r\n\u0084e");
+        Assert.Equal("abc\td\r\ne", AppHelpers.ReadFileDecoded(path));
+        File.Delete(path);
+        Assert.Null(AppHelpers.ReadFileDecoded(path));
     }
 
     [Fact]
     public void Licence_check_never_passes()
     {
-        using (var service = new Ssms.StandIn.LicenceService())
+        using (new LicenceService())
         {
             Assert.NotEqual(WebGateway.ResultCode.Ok, WebGateway.Instance.PostValue("ANY-KEY"));
             Assert.NotEqual(WebGateway.ResultCode.Ok, WebGateway.Instance.PostEncodedValue("ANY-KEY"));

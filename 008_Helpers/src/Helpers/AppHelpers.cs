@@ -1,5 +1,4 @@
 using EnvDTE;
-using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.RegisteredServers;
 using Microsoft.SqlServer.Management.Smo;
@@ -7,7 +6,6 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using Microsoft.Win32;
-using SqlWorkbench.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -112,7 +110,7 @@ public static class AppHelpers
 		{
 			using (FileStream fileStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
 			{
-				using (FilteredReader streamReader = new FilteredReader(fileStream))
+				using (CleanStreamReader streamReader = new CleanStreamReader(fileStream))
 				{
 					result = streamReader.ReadToEnd();
 				}
@@ -120,17 +118,17 @@ public static class AppHelpers
 		}
 		catch (IOException ex)
 		{
-			Logger.LogError(StringTable.fe(10677), ex.Message, ex);
+			TraceLogger.LogException(StringTable.fe(10677), ex.Message, ex);
 			result = null;
 		}
 		catch (UnauthorizedAccessException ex2)
 		{
-			Logger.LogError(StringTable.fe(10564), ex2.Message, ex2);
+			TraceLogger.LogException(StringTable.fe(10564), ex2.Message, ex2);
 			result = null;
 		}
 		catch (SecurityException ex3)
 		{
-			Logger.LogError(StringTable.fe(10598), ex3.Message, ex3);
+			TraceLogger.LogException(StringTable.fe(10598), ex3.Message, ex3);
 			result = null;
 		}
 		return result;
@@ -151,17 +149,17 @@ public static class AppHelpers
 		}
 		catch (IOException ex)
 		{
-			Logger.LogError(StringTable.fe(10511), ex.Message, ex);
+			TraceLogger.LogException(StringTable.fe(10511), ex.Message, ex);
 			result = null;
 		}
 		catch (UnauthorizedAccessException ex2)
 		{
-			Logger.LogError(StringTable.fe(10526), ex2.Message, ex2);
+			TraceLogger.LogException(StringTable.fe(10526), ex2.Message, ex2);
 			result = null;
 		}
 		catch (SecurityException ex3)
 		{
-			Logger.LogError(StringTable.fe(10544), ex3.Message, ex3);
+			TraceLogger.LogException(StringTable.fe(10544), ex3.Message, ex3);
 			result = null;
 		}
 		return result;
@@ -229,7 +227,7 @@ public static class AppHelpers
 			exception = exception.InnerException;
 			if (exception != null)
 			{
-				stringBuilder.AppendLine(StringTable.fe(10413));
+				stringBuilder.AppendLine(StringTable.fe(10414));
 			}
 		}
 		return stringBuilder.ToString();
@@ -287,7 +285,7 @@ public static class AppHelpers
 		}
 		try
 		{
-			IList<RegisteredServer> registeredlocalservers = ShellServices.RegisteredServers;
+			IList<RegisteredServer> registeredlocalservers = VsServices.RegisteredServers;
 			if (registeredlocalservers != null)
 			{
 				using (IEnumerator<RegisteredServer> enumerator = registeredlocalservers.GetEnumerator())
@@ -310,12 +308,12 @@ public static class AppHelpers
 		}
 		catch (Exception ex)
 		{
-			Logger.LogError(StringTable.fe(10265), ex.Message, ex);
+			TraceLogger.LogException(StringTable.fe(10265), ex.Message, ex);
 		}
 		return list;
 	}
 
-	public static bool TryExecuteDteCommand(VsAddIn app, string command)
+	public static bool TryExecuteDteCommand(AddInConnector app, string command)
 	{
 		bool result;
 		try
@@ -334,7 +332,7 @@ public static class AppHelpers
 		return result;
 	}
 
-	public static bool TryRunDteCommand(VsAddIn app)
+	public static bool TryRunDteCommand(AddInConnector app)
 	{
 		bool result;
 		try
@@ -353,12 +351,12 @@ public static class AppHelpers
 		return result;
 	}
 
-	public static bool InsertTextInEditor(VsAddIn app, string commandText, bool executeCommand, UIConnectionInfo connectionInfo)
+	public static bool InsertTextInEditor(AddInConnector app, string commandText, bool executeCommand, UIConnectionInfo connectionInfo)
 	{
-		Window window = app.BuildEvents.l(connectionInfo);
+		Window window = app.StatusBar.CreateBlankScriptWindow(connectionInfo);
 		if (window != null)
 		{
-			ShellServices.GetTextDocumentFromWindow(window).StartPoint.CreateEditPoint().Insert(commandText);
+			VsServices.GetTextDocument(window).StartPoint.CreateEditPoint().Insert(commandText);
 			if (executeCommand)
 			{
 				return AppHelpers.TryRunDteCommand(app);
@@ -368,7 +366,7 @@ public static class AppHelpers
 		return false;
 	}
 
-	public static bool InsertTextInEditor(VsAddIn app, string commandText, bool executeCommand)
+	public static bool InsertTextInEditor(AddInConnector app, string commandText, bool executeCommand)
 	{
 		return AppHelpers.InsertTextInEditor(app, commandText, executeCommand, null);
 	}
