@@ -53,6 +53,10 @@ public class C10Host : IDTCommandTarget
 		Create(new ScriptGenerator());
 		Create(new NewQueryTemplateCommand());
 		HandOn();
+		Register(FindFeature<DialogResultAspect>(), "AboutBox", "About SSMS Tools Pack...", "FormInitialized", this.menus.MainMenu);
+		Register(FindFeature<PageCache>(), "ReplacementTexts", "Replacement texts...", "ShowEditor", this.menus.MainMenu);
+		Register(FindFeature<NewQueryTemplateCommand>(), "NewQueryTemplate", "New query template...", "ShowTemplateDialog", this.menus.MainMenu);
+		Register(FindFeature<ScriptGenerator>(), "SearchDataInAllTables", "Search data in all tables...", "SearchAllTables", this.menus.ToolsMenu);
 		if (SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup)
 		{
 			Setup(FindFeature<OptionsPage>(), "CheckForUpdatesInBackground");
@@ -187,6 +191,14 @@ public class C10Host : IDTCommandTarget
 	{
 		MethodInfo setup = Method(feature, method);
 		setup.Invoke(feature, setup.GetParameters().Length == 0 ? null : new object[] { this, new DoWorkEventArgs(null) });
+	}
+
+	/// <summary>A command for a feature that builds no menu of its own: its click runs the feature's handler.</summary>
+	private void Register(Twin feature, string name, string caption, string handler, Microsoft.VisualStudio.CommandBars.CommandBar bar)
+	{
+		Binding binding = AddCommand(vsCommandControlType.vsCommandControlTypeButton, name, caption, caption, 0, "", vsCommandStyle.vsCommandStyleText);
+		binding.AddClickHandler((Binding.ClickHandler)Delegate.CreateDelegate(typeof(Binding.ClickHandler), feature, Method(feature, handler)));
+		binding.AddInMenu(bar);
 	}
 
 	/// <summary>Hands each feature the other features its fields name (e.g. the replacement texts' PageCache).</summary>

@@ -88,6 +88,15 @@ namespace Ssms.StandIn
                 object varOut = null;
                 target.Exec(name, vsCommandExecOption.vsCommandExecOptionDoDefault, ref varIn, ref varOut, ref handled);
             }
+            else if (!cancel && name == "File.NewQuery")
+            {
+                // SSMS's New Query: a query window connected as the active one.
+                HostWindow from = dte.ActiveWindowHost;
+                HostWindow window = dte.OpenQueryWindow("SQLQuery" + (dte.WindowList.Count + 1) + ".sql", "");
+                window.Server = from?.Server;
+                window.Database = from?.Database;
+                handled = true;
+            }
             dte.Events.RaiseAfterExecute(command.Guid, command.ID);
             return handled;
         }
