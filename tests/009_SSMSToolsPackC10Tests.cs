@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Ssms.StandIn;
+using System.Windows.Forms;
 using Xunit;
 
 // The host stand-in hands the add-in SSMS's static services (ServiceCache): tests that start the add-in must not run
@@ -47,6 +51,7 @@ public class PartTests009
         var host = new HostDte();
         HostWindow window = Start(host, "SELECT 1", Fruit);
         GridControl grid = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
+        grid.SelectedCells.Clear();
         grid.SelectedCells.Add(new BlockOfCells(1, 1) { Width = 2 });
         host.Commands.Run(ProgId + ".InsertRowToDocument");
         string text = window.DocumentHost.TextHost.Text;
@@ -54,5 +59,83 @@ public class PartTests009
         Assert.Contains("INSERT INTO #Results ([Id], [Name])" + System.Environment.NewLine + "SELECT 2, NULL", text);
         Assert.DoesNotContain("O''Brien", text);
         Assert.EndsWith("SELECT 1", text);
+    }
+
+    private static GridControl GridOf(HostWindow window) => ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
+
+    private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
+
+    [Fact]
+    public void Grid_export_writes_every_grid_as_a_table_into_the_query()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "", Fruit);
+        host.Commands.Run(ProgId + ".ExportGridsToDocument");
+        Assert.Contains("<tr><th>Id</th><th>Name</th></tr>" + Environment.NewLine + "<tr><td>1</td><td>O'Brien</td></tr>", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Excel_export_saves_a_workbook_of_the_grid_into_the_fast_save_folder()
+    {
+        var host = new HostDte();
+        Start(host, "", Fruit);
+        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance();
+        string folder = Path.Combine(Path.GetTempPath(), "c10xl" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        settings.FastSaveGridResults = true;
+        settings.FastSaveGridResultsFolder = folder;
+        try
+        {
+            host.Commands.Run(ProgId + ".ExcelExportAllPerSheet");
+        }
+        finally
+        {
+            settings.Reload();
+        }
+        string file = Directory.GetFiles(folder, "SQLResults_*.xlsx").Single();
+        using (ZipArchive zip = ZipFile.OpenRead(file))
+        using (var reader = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
+        {
+            string sheet = reader.ReadToEnd();
+            Assert.Contains("<x:t>Id</x:t>", sheet);
+            Assert.Contains("<x:t>O&apos;Brien</x:t>", sheet);
+        }
+    }
+
+    [Fact]
+    public void Search_in_grid_selects_the_matching_cells_one_after_the_other()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Apple" }, new[] { "3", "pearl" });
+        host.Commands.Run(ProgId + ".SearchInGrid");
+        Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "SearchDialog");
+        try
+        {
+            Find<TextBox>(dialog, "m_txtSearch").Text = "pear";
+            Find<CheckBox>(dialog, "m_chkCaseInSensitive").Checked = true;
+            Find<Button>(dialog, "m_btnSearch").PerformClick();
+            GridControl grid = GridOf(window);
+            Assert.Equal("2 found, showing 1", Find<Label>(dialog, "m_lblResultCount").Text);
+            Assert.Equal(0, grid.SelectedCells[0].Y);
+            Find<Button>(dialog, "m_btnToggleReplace").PerformClick();
+            Assert.Equal(2, grid.SelectedCells[0].Y);
+            Assert.Equal(2, grid.SelectedCells[0].X);
+        }
+        finally
+        {
+            dialog.Close();
+        }
+    }
+
+    [Fact]
+    public void Column_statistics_show_a_chart_per_column_of_the_focused_grid()
+    {
+        var host = new HostDte();
+        Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Pear" }, new[] { "3", "Plum" });
+        host.Commands.Run(ProgId + ".SSMSRevealed");
+        HostWindow tool = host.WindowList.Single(w => w.Object is FilterPanel);
+        Assert.StartsWith("SSMSRevealed SQLQuery1.sql", tool.Caption);
+        string[] titles = ((Control)tool.Object).Controls.Find("titleCheckBox", true).Select(c => c.Text).ToArray();
+        Assert.Equal(new[] { "Id (bigint)", "Name (nvarchar)" }, titles);
     }
 }

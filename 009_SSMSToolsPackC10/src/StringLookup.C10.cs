@@ -44,7 +44,7 @@ internal static partial class StringLookup
         { 2697, "Segoe UI" },
         { 2711, "label1" },
         { 2716, "Find what:" },
-        { 2727, " of " },
+        { 2727, " found, showing " },
         { 2729, "m_txtSearch" },
         { 2754, "Current grid" },
         { 2760, "m_cboSearchType" },

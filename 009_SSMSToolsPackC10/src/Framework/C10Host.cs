@@ -56,6 +56,7 @@ public class C10Host : IDTCommandTarget
 		Register(FindFeature<DialogResultAspect>(), "AboutBox", "About SSMS Tools Pack...", "FormInitialized", this.menus.MainMenu);
 		Register(FindFeature<PageCache>(), "ReplacementTexts", "Replacement texts...", "ShowEditor", this.menus.MainMenu);
 		Register(FindFeature<NewQueryTemplateCommand>(), "NewQueryTemplate", "New query template...", "ShowTemplateDialog", this.menus.MainMenu);
+		ExcelExportCommands.Install(this);
 		Register(FindFeature<ScriptGenerator>(), "SearchDataInAllTables", "Search data in all tables...", "SearchAllTables", this.menus.ToolsMenu);
 		if (SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup)
 		{

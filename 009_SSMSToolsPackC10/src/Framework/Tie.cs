@@ -10,8 +10,9 @@ internal static class Tie
 {
 	internal static ConnectionContext ConnectionManager => C10Host.Current.WindowProvider;
 
-	/// <summary>The owner of the features' dialogs: SSMS's main window.</summary>
-	internal static IWin32Window Kernel => new MainWindowHandle(C10Host.Current.Dte.MainWindow.HWnd);
+	/// <summary>The owner of the features' dialogs: SSMS's main window when it is a control of this process, else
+	/// none (a dialog is then shown unowned).</summary>
+	internal static IWin32Window Kernel => Control.FromHandle(C10Host.Current.Dte.MainWindow.HWnd);
 
 	internal static IWin32Window Owner => Kernel;
 
@@ -41,15 +42,5 @@ internal static class Tie
 		}
 		string database = connection.AdvancedOptions["DATABASE"];
 		return string.IsNullOrEmpty(database) ? connection.ServerName : connection.ServerName + "." + database;
-	}
-
-	private sealed class MainWindowHandle : IWin32Window
-	{
-		internal MainWindowHandle(System.IntPtr handle)
-		{
-			this.Handle = handle;
-		}
-
-		public System.IntPtr Handle { get; }
 	}
 }

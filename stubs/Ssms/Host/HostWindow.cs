@@ -41,7 +41,7 @@ namespace Ssms.StandIn
         private System.Collections.Generic.List<string[]> grid;
 
         /// <summary>A query window's editor control shows the window's connection and its first results grid (cells
-        /// that read as numbers are numbers, NULL is a null cell), focused.</summary>
+        /// that read as numbers are numbers, NULL is a null cell), focused, its first cell current.</summary>
         private void UpdateEditor()
         {
             if (!(Object is Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl editor))
@@ -56,7 +56,8 @@ namespace Ssms.StandIn
             if (grid != null && grid.Count > 0 && editor.Grids.Count == 0)
             {
                 var rows = grid.Skip(1).Select(r => r.Select(c => c == "NULL" ? null : long.TryParse(c, out long n) ? n : decimal.TryParse(c, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal d) ? d : (object)c).ToArray()).ToList();
-                editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(grid[0], rows) { Focused = true });
+                var results = editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(grid[0], rows) { Focused = true });
+                results.SelectedCells.Add(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1));
             }
         }
 

@@ -57,6 +57,7 @@ public partial class SearchToolsController
 		if (this.gridRows == null || this.gridRows.Count == 0)
 		{
 			dialog.SetMatchIndex(0);
+			dialog.SetMatchTotal(0);
 			return;
 		}
 		this.searchPosition = (this.searchPosition + step + this.gridRows.Count) % this.gridRows.Count;
@@ -71,5 +72,6 @@ public partial class SearchToolsController
 			}
 		}
 		dialog.SetMatchIndex(this.searchPosition + 1);
+		dialog.SetMatchTotal(this.gridRows.Count);
 	}
 }
