@@ -138,4 +138,70 @@ public class PartTests009
         string[] titles = ((Control)tool.Object).Controls.Find("titleCheckBox", true).Select(c => c.Text).ToArray();
         Assert.Equal(new[] { "Id (bigint)", "Name (nvarchar)" }, titles);
     }
+
+    private static string TempFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c10" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    private static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    [Fact]
+    public void An_executed_query_is_logged_to_the_history_file_and_window_whose_menu_puts_it_back()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        string folder = TempFolder();
+        settings.FileSaveMainPath = folder;
+        try
+        {
+            var host = new HostDte();
+            HostWindow window = Start(host, "select * from fruit");
+            host.Commands.Run("Query.Execute");
+            string log = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, DateTime.Today.ToString("yyyyMMdd")), "*.xml").Single());
+            Assert.Contains("<Query><![CDATA[select * from fruit]]></Query>", log);
+            Assert.Contains(" SRV1 (Shop]]></Instance>", log);
+
+            var grid = (SearchGridControl)host.WindowList.Single(w => w.Object is SearchGridControl).Object;
+            Assert.Equal("select * from fruit", grid.Rows[0].Cells[0].Value);
+            window.DocumentHost.TextHost.Text = "old";
+            grid.CreateControl();
+            grid.Rows[0].Cells[0].Selected = true;
+            ContextMenuStrip menu = grid.ContextMenuStrip;
+            menu.Show(grid, System.Drawing.Point.Empty);
+            // Mono sets the menu's source control only when the user right-clicks the grid.
+            typeof(ContextMenuStrip).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .First(f => f.FieldType == typeof(Control) && f.Name.Contains("source")).SetValue(menu, grid);
+            menu.Items["menuReplaceSelectedQueryTextAddGO"].PerformClick();
+            menu.Close();
+            Assert.Equal("select * from fruit" + Environment.NewLine + "GO" + Environment.NewLine, window.DocumentHost.TextHost.Text);
+
+            host.Commands.Run(ProgId + ".OpenOldHistoryCommand");
+            Form search = Application.OpenForms.Cast<Form>().Single(f => f is HistorySearchForm);
+            try
+            {
+                Find<TextBox>(search, "searchFilterTextBox").Text = "fruit";
+                Find<Button>(search, "searchButton").PerformClick();
+                DataGridView found = Find<DataGridView>(search, "dataGridView1");
+                WaitFor(() => found.Rows.Count > 0);
+                Assert.Equal("select * from fruit", found.Rows[0].Cells["TextData"].Value);
+            }
+            finally
+            {
+                search.Close();
+            }
+        }
+        finally
+        {
+            settings.Reload();
+        }
+    }
 }

@@ -1,5 +1,6 @@
 // Stand-in: a query window's document (EnvDTE.Document) and its text (EnvDTE.TextDocument).
 using System;
+using System.Linq;
 using EnvDTE;
 
 namespace Ssms.StandIn
@@ -145,6 +146,13 @@ namespace Ssms.StandIn
         {
             Delete(pointOrCount);
             Insert(text);
+        }
+
+        /// <summary>The text of lines start (1-based) up to, not including, line end.</summary>
+        public string GetLines(int start, int end)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, end - start)));
         }
     }
 

@@ -6,7 +6,7 @@ using PostSharp.Aspects.Internals;
 
 /// <summary>Context menu for DataGridView and text box controls</summary>
 /// <seealso cref="System.Windows.Forms.ContextMenuStrip" />
-internal sealed class EditorContextMenu : ContextMenuStrip
+internal sealed partial class EditorContextMenu : ContextMenuStrip
 {
     #region ⁅private states⁆ᴺ
     private ToolStripMenuItem menuCopy;

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using Microsoft.VisualStudio.TextManager.Interop;
 
 /// <summary>
-/// The grid of the current-window history tool window: one row per executed query (time, window, connection,
-/// query), and the editor views it follows.
+/// The grid of the current-window history tool window: one row per executed query (query, time, window,
+/// connection), with the query context menu, and the editor views it follows.
 /// </summary>
 public class SearchGridControl : DataGridView
 {
@@ -14,15 +14,16 @@ public class SearchGridControl : DataGridView
     {
         this.AllowUserToAddRows = false;
         this.ReadOnly = true;
+        this.Columns.Add("Command", "Query");
         this.Columns.Add("ExecutedAt", "Executed at");
         this.Columns.Add("FileName", "Window");
         this.Columns.Add("ExecutedBy", "Connection");
-        this.Columns.Add("Command", "Query");
+        this.ContextMenuStrip = new EditorContextMenu();
     }
 
     public void AddRow(ActionLogEntry entry)
     {
-        int index = this.Rows.Add(entry.ExecutedAt, entry.FileName, entry.ExecutedBy, entry.Command);
+        int index = this.Rows.Add(entry.Command, entry.ExecutedAt, entry.FileName, entry.ExecutedBy);
         this.Rows[index].DefaultCellStyle.BackColor = entry.ConnectionInfo;
         this.Rows[index].Tag = entry;
     }

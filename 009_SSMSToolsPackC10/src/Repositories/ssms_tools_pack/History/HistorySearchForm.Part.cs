@@ -19,6 +19,7 @@ internal sealed partial class HistorySearchForm
         this.shell = shell;
         this.addAction = addAction;
         InitializeComponent();
+        this.historyViewer.Attach(addAction);
         this.dateTimeMin.Value = DateTime.Today.AddDays(-7);
         this.dateTimeMax.Value = DateTime.Today.AddDays(1);
         this._fileSearcher = new FileSearcher();
