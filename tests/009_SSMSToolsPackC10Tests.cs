@@ -8,10 +8,6 @@ using Ssms.StandIn;
 using System.Windows.Forms;
 using Xunit;
 
-// The host stand-in hands the add-in SSMS's static services (ServiceCache): tests that start the add-in must not run
-// side by side.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class PartTests009
 {
     private const string ProgId = "SSMSToolsPack.Connect";

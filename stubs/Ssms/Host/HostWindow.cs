@@ -19,7 +19,6 @@ namespace Ssms.StandIn
             if (document != null)
             {
                 document.Window = this;
-                Object = new Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl();
             }
             HWnd = new IntPtr(nextHandle++);
         }
@@ -40,18 +39,13 @@ namespace Ssms.StandIn
 
         private System.Collections.Generic.List<string[]> grid;
 
-        /// <summary>A query window's editor control shows the window's connection and its first results grid (cells
-        /// that read as numbers are numbers, NULL is a null cell), focused, its first cell current.</summary>
+        /// <summary>A query window's editor control shows its first results grid (cells that read as numbers are
+        /// numbers, NULL is a null cell), focused, its first cell current; its connection comes from Server and Database.</summary>
         private void UpdateEditor()
         {
             if (!(Object is Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl editor))
             {
                 return;
-            }
-            editor.Connection = server == null ? null : new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = server };
-            if (editor.Connection != null && database != null)
-            {
-                editor.Connection.AdvancedOptions["DATABASE"] = database;
             }
             if (grid != null && grid.Count > 0 && editor.Grids.Count == 0)
             {
@@ -66,6 +60,9 @@ namespace Ssms.StandIn
         public object Document => DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), DocumentHost);
 
         public object Object { get; set; }
+
+        /// <summary>The text view of a query window.</summary>
+        public HostTextView TextView { get; set; }
 
         /// <summary>The shell's frame of the window: its document view is the query editor control.</summary>
         public Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame Frame { get; } = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame();
@@ -95,6 +92,7 @@ namespace Ssms.StandIn
             Window lost = (Window)dte.ActiveWindow;
             dte.ActiveWindowHost = this;
             dte.Events.WindowEventsHost.RaiseActivated(ComProxy.As<Window>(this), lost);
+            dte.MonitorSelection?.RaiseSelectionChanged();
         }
 
         public void Close(vsSaveChanges saveChanges = vsSaveChanges.vsSaveChangesNo)

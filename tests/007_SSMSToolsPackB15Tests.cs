@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.TextManager.Interop;
+using Ssms.StandIn;
+using Xunit;
+
+public class PartTests007
+{
+    [Fact]
+    public void Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys()
+    {
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select ");
+        Assert.Single(query.TextView.Filters);
+        query.Activate();
+        Assert.Single(query.TextView.Filters);
+        query.TextView.TypeChar('x');
+        Assert.Equal("select x", query.DocumentHost.TextHost.Text);
+        var seen = new List<char>();
+        CommandHandlerRegistry.CommandHandler swallow = (id, view, input) => { seen.Add((char)Convert.ToUInt16(System.Runtime.InteropServices.Marshal.GetObjectForNativeVariant(input))); return false; };
+        CommandHandlerRegistry.Register(VSConstants.VSStd2KCmdID.TYPECHAR, swallow);
+        try
+        {
+            query.TextView.TypeChar('y');
+        }
+        finally
+        {
+            CommandHandlerRegistry.Unregister(VSConstants.VSStd2KCmdID.TYPECHAR, swallow);
+        }
+        Assert.Equal("select x", query.DocumentHost.TextHost.Text);
+        Assert.Equal(new[] { 'y' }, seen);
+    }
+
+    [Fact]
+    public void Grid_selection_is_read_as_typed_cells()
+    {
+        var grid = new GridControl(new[] { "Id", "Name", "At" }, new List<object[]> { new object[] { 1, "Alice", DateTime.Today }, new object[] { 2, "Bob", DateTime.Today } });
+        grid.SelectedCells = new BlockOfCellsCollection { new BlockOfCells(1, 1) };
+        var cell = grid.EnumerateCells().Single();
+        StorageViewBase storage = grid.GetStorageView();
+        Assert.Equal(2, storage.GetCellValue(cell.Bytes, cell.Count));
+        Assert.Equal(ColumnKind.Number, storage.GetColumnTypeInfo(1).Descriptor);
+        Assert.Equal(ColumnKind.String, storage.GetColumnTypeInfo(2).Descriptor);
+        Assert.Equal(ColumnKind.Temporal, storage.GetColumnTypeInfo(3).Descriptor);
+    }
+}
