@@ -325,10 +325,10 @@ public class PartTests006
         aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
         aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
         string log = System.IO.Path.Combine(ArgumentFormatter.DataFolder, ArgumentFormatter.ProductVersion.ToString(2) + "-B.log");
-        long before = new System.IO.FileInfo(log).Length;
+        long before = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
         aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop")));
         aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
-        Assert.Equal(before, new System.IO.FileInfo(log).Length);
+        Assert.Equal(before, System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0);
         TraceLogger.SetEnabled(true);
         try
         {
