@@ -1,64 +1,203 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
-using EnvDTE;
 using Microsoft.SqlServer.Management.UI.Grid;
-using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Ssms.StandIn;
+using System.Windows.Forms;
 using Xunit;
 
 public class PartTests009
 {
     private const string ProgId = "SSMSToolsPack.Connect";
 
-    public class TestAddIn
+    /// <summary>SSMS with one query window (its text, connection and first results grid), and the add-in started.</summary>
+    private static HostWindow Start(HostDte host, string text, params string[][] grid)
     {
-        public string ProgID => ProgId;
-
-        public object Object { get; set; }
+        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
+        window.Server = "SRV1";
+        window.Database = "Shop";
+        if (grid.Length > 0)
+        {
+            window.Grid = grid.ToList();
+        }
+        PartTests002.Start(host);
+        return window;
     }
 
-    private static (HostDte, C10Host) Start()
-    {
-        var dte = new HostDte();
-        var addIn = new TestAddIn();
-        var host = new C10Host(dte.Dte, ComProxy.As<AddIn>(addIn));
-        addIn.Object = host;
-        return (dte, host);
-    }
-
-    private static GridControl QueryWithGrid(HostDte dte, string text, out HostWindow window)
-    {
-        window = dte.OpenQueryWindow("SQLQuery1.sql", text);
-        var editor = (SqlScriptEditorControl)window.Object;
-        window.Grid = new List<string[]> { new[] { "Id", "Name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" } };
-        return editor.Grids[0];
-    }
+    private static string[][] Fruit => new[] { new[] { "Id", "Name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" } };
 
     [Fact]
     public void Startup_creates_every_feature_and_registers_their_commands()
     {
-        var (dte, host) = Start();
-        Assert.Equal(15, host.OptionsPages.Select(p => p.GetType()).Distinct().Count());
-        string[] names = dte.Commands.List.Select(c => c.Name).ToArray();
-        foreach (string command in new[] { "ExecutionPlanAnalyzer", "FavoritesSendScriptToAnotherQWindow", "InsertRowToDocument", "ExportGridsToClipboard", "SearchInGrid", "GenerateCRUD", "TSQLFormaterToolstrip1", "WindowColoring-small", "ManageCustomScripts", "SSMSRevealed", "OpenOldHistoryCommand" })
+        var host = new HostDte();
+        Start(host, "");
+        string[] names = host.Commands.List.Select(c => c.Name).ToArray();
+        foreach (string command in new[] { "ExecutionPlanAnalyzer", "FavoritesSendScriptToAnotherQWindow", "InsertRowToDocument", "ExportGridsToClipboard", "SearchInGrid", "GenerateCRUD", "TSQLFormaterToolstrip1", "WindowColoring-small", "ManageCustomScripts", "SSMSRevealed", "OpenOldHistoryCommand", "AboutBox", "ReplacementTexts", "NewQueryTemplate", "SearchDataInAllTables", "Settings" })
         {
             Assert.Contains(ProgId + "." + command, names);
         }
-        Assert.Contains(dte.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "Insert Statements");
+        Assert.Contains(host.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "Insert Statements");
     }
 
     [Fact]
     public void Insert_rows_command_puts_insert_statements_for_the_selected_rows_at_the_top_of_the_query()
     {
-        var (dte, host) = Start();
-        GridControl grid = QueryWithGrid(dte, "SELECT 1", out HostWindow window);
-        grid.SelectedCells.Add(new BlockOfCells(0, 1) { Width = 2, Height = 2 });
-        dte.Commands.Run(ProgId + ".InsertRowToDocument");
+        var host = new HostDte();
+        HostWindow window = Start(host, "SELECT 1", Fruit);
+        GridControl grid = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
+        grid.SelectedCells.Clear();
+        grid.SelectedCells.Add(new BlockOfCells(1, 1) { Width = 2 });
+        host.Commands.Run(ProgId + ".InsertRowToDocument");
         string text = window.DocumentHost.TextHost.Text;
         Assert.StartsWith("BEGIN TRANSACTION", text);
-        Assert.Contains("INSERT INTO #Results ([Id], [Name])", text);
-        Assert.Contains("SELECT 1, N'O''Brien' UNION ALL", text);
-        Assert.Contains("SELECT 2, NULL", text);
+        Assert.Contains("INSERT INTO #Results ([Id], [Name])" + System.Environment.NewLine + "SELECT 2, NULL", text);
+        Assert.DoesNotContain("O''Brien", text);
         Assert.EndsWith("SELECT 1", text);
+    }
+
+    private static GridControl GridOf(HostWindow window) => ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
+
+    private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
+
+    [Fact]
+    public void Grid_export_writes_every_grid_as_a_table_into_the_query()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "", Fruit);
+        host.Commands.Run(ProgId + ".ExportGridsToDocument");
+        Assert.Contains("<tr><th>Id</th><th>Name</th></tr>" + Environment.NewLine + "<tr><td>1</td><td>O'Brien</td></tr>", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Excel_export_saves_a_workbook_of_the_grid_into_the_fast_save_folder()
+    {
+        var host = new HostDte();
+        Start(host, "", Fruit);
+        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance();
+        string folder = Path.Combine(Path.GetTempPath(), "c10xl" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        settings.FastSaveGridResults = true;
+        settings.FastSaveGridResultsFolder = folder;
+        try
+        {
+            host.Commands.Run(ProgId + ".ExcelExportAllPerSheet");
+        }
+        finally
+        {
+            settings.Reload();
+        }
+        string file = Directory.GetFiles(folder, "SQLResults_*.xlsx").Single();
+        using (ZipArchive zip = ZipFile.OpenRead(file))
+        using (var reader = new StreamReader(zip.GetEntry("xl/worksheets/sheet1.xml").Open()))
+        {
+            string sheet = reader.ReadToEnd();
+            Assert.Contains("<x:t>Id</x:t>", sheet);
+            Assert.Contains("<x:t>O&apos;Brien</x:t>", sheet);
+        }
+    }
+
+    [Fact]
+    public void Search_in_grid_selects_the_matching_cells_one_after_the_other()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Apple" }, new[] { "3", "pearl" });
+        host.Commands.Run(ProgId + ".SearchInGrid");
+        Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "SearchDialog");
+        try
+        {
+            Find<TextBox>(dialog, "m_txtSearch").Text = "pear";
+            Find<CheckBox>(dialog, "m_chkCaseInSensitive").Checked = true;
+            Find<Button>(dialog, "m_btnSearch").PerformClick();
+            GridControl grid = GridOf(window);
+            Assert.Equal("2 found, showing 1", Find<Label>(dialog, "m_lblResultCount").Text);
+            Assert.Equal(0, grid.SelectedCells[0].Y);
+            Find<Button>(dialog, "m_btnToggleReplace").PerformClick();
+            Assert.Equal(2, grid.SelectedCells[0].Y);
+            Assert.Equal(2, grid.SelectedCells[0].X);
+        }
+        finally
+        {
+            dialog.Close();
+        }
+    }
+
+    [Fact]
+    public void Column_statistics_show_a_chart_per_column_of_the_focused_grid()
+    {
+        var host = new HostDte();
+        Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Pear" }, new[] { "3", "Plum" });
+        host.Commands.Run(ProgId + ".SSMSRevealed");
+        HostWindow tool = host.WindowList.Single(w => w.Object is FilterPanel);
+        Assert.StartsWith("SSMSRevealed SQLQuery1.sql", tool.Caption);
+        string[] titles = ((Control)tool.Object).Controls.Find("titleCheckBox", true).Select(c => c.Text).ToArray();
+        Assert.Equal(new[] { "Id (bigint)", "Name (nvarchar)" }, titles);
+    }
+
+    private static string TempFolder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c10" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    private static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+    }
+
+    [Fact]
+    public void An_executed_query_is_logged_to_the_history_file_and_window_whose_menu_puts_it_back()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        string folder = TempFolder();
+        settings.FileSaveMainPath = folder;
+        try
+        {
+            var host = new HostDte();
+            HostWindow window = Start(host, "select * from fruit");
+            host.Commands.Run("Query.Execute");
+            string log = File.ReadAllText(Directory.GetFiles(Path.Combine(folder, DateTime.Today.ToString("yyyyMMdd")), "*.xml").Single());
+            Assert.Contains("<Query><![CDATA[select * from fruit]]></Query>", log);
+            Assert.Contains(" SRV1 (Shop]]></Instance>", log);
+
+            var grid = (SearchGridControl)host.WindowList.Single(w => w.Object is SearchGridControl).Object;
+            Assert.Equal("select * from fruit", grid.Rows[0].Cells[0].Value);
+            window.DocumentHost.TextHost.Text = "old";
+            grid.CreateControl();
+            grid.Rows[0].Cells[0].Selected = true;
+            ContextMenuStrip menu = grid.ContextMenuStrip;
+            menu.Show(grid, System.Drawing.Point.Empty);
+            // Mono sets the menu's source control only when the user right-clicks the grid.
+            typeof(ContextMenuStrip).GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .First(f => f.FieldType == typeof(Control) && f.Name.Contains("source")).SetValue(menu, grid);
+            menu.Items["menuReplaceSelectedQueryTextAddGO"].PerformClick();
+            menu.Close();
+            Assert.Equal("select * from fruit" + Environment.NewLine + "GO" + Environment.NewLine, window.DocumentHost.TextHost.Text);
+
+            host.Commands.Run(ProgId + ".OpenOldHistoryCommand");
+            Form search = Application.OpenForms.Cast<Form>().Single(f => f is HistorySearchForm);
+            try
+            {
+                Find<TextBox>(search, "searchFilterTextBox").Text = "fruit";
+                Find<Button>(search, "searchButton").PerformClick();
+                DataGridView found = Find<DataGridView>(search, "dataGridView1");
+                WaitFor(() => found.Rows.Count > 0);
+                Assert.Equal("select * from fruit", found.Rows[0].Cells["TextData"].Value);
+            }
+            finally
+            {
+                search.Close();
+            }
+        }
+        finally
+        {
+            settings.Reload();
+        }
     }
 }
