@@ -204,7 +204,8 @@ public class PartTests006
             using (var form = new ErrorReportForm(new InvalidOperationException("boom")))
             {
                 Control Find(string name) => form.Controls.Find(name, true).Single();
-                Assert.Contains("System.InvalidOperationException: boom", Find("ReportTextBox").Text);
+                Assert.Contains("Type: System.InvalidOperationException", Find("ReportTextBox").Text);
+                Assert.Contains("Message:" + Environment.NewLine + "  boom", Find("ReportTextBox").Text);
                 var rows = ((DataGridView)Find("DetailsGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[2].Value).ToList();
                 Assert.Contains("Locale=1033", rows);
                 Assert.Contains("Latest: 99.0.0.0", Find("NewVersionLabel").Text);
@@ -324,7 +325,7 @@ public class PartTests006
         var aspect = new SSMSToolsPackB.Diagnostics.TracingAndExceptionHandlingAttribute();
         aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
         aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
-        string log = System.IO.Path.Combine(ArgumentFormatter.DataFolder, ArgumentFormatter.ProductVersion.ToString(2) + "-B.log");
+        string log = System.IO.Path.Combine(AppHelpers.StatusText, AppHelpers.ProductVersion.ToString(2) + "-B.log");
         long before = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
         aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop")));
         aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
@@ -345,8 +346,8 @@ public class PartTests006
             stream.Position = before;
             written = new System.IO.StreamReader(stream).ReadToEnd();
         }
-        Assert.Contains("Calling [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
-        Assert.Contains("Exited [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+        Assert.Contains("Calling [ServerScriptCache.ClearAll; String: Shop; Int32: 2; ", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+        Assert.Contains("Exited [ServerScriptCache.ClearAll; String: Shop; Int32: 2; ", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
     }
 
     [Fact]

@@ -61,7 +61,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// </summary>
     protected void LoadVersion()
     {
-        ArgumentFormatter.ProductVersion = new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(Dte.FullName).ProductVersion);
+        AppHelpers.ProductVersion = new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(Dte.FullName).ProductVersion);
     }
 
     /// <summary>
@@ -73,15 +73,15 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <param name="logFileName">Log file used by the trace listener.</param>
     protected void Initialize(bool useCommandBars, string dataFolder, bool traceEnabled, string logFileName)
     {
-        TraceLogger.AddFileListener(ArgumentFormatter.ProductVersion.ToString(2), logFileName);
+        TraceLogger.AddFileListener(AppHelpers.ProductVersion.ToString(2), logFileName);
         TraceLogger.SetEnabled(traceEnabled);
 
-        ArgumentFormatter.EnvironmentInfo = this.CreateEnvironmentTable();
-        ArgumentFormatter.DataFolder = dataFolder;
-        ArgumentFormatter.SyncContext = System.Threading.SynchronizationContext.Current;
+        AppHelpers.AvailableServers = this.CreateEnvironmentTable();
+        AppHelpers.StatusText = dataFolder;
+        AppHelpers.UiContext = System.Threading.SynchronizationContext.Current;
 
         int mainWindowHash = this.Dte.MainWindow.GetHashCode();
-        ArgumentFormatter.MainWindowHash = mainWindowHash.ToString();
+        AppHelpers.DefaultText = mainWindowHash.ToString();
 
         this.Toolbars = new ObjectExplorerIntegration(this);
         this.SelectionEvents = new SelectionEventsListener(this);
@@ -244,7 +244,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
         object[] versionRow = new object[3];
         versionRow[0] = "Host";
         versionRow[1] = "Version";
-        versionRow[2] = ArgumentFormatter.ProductVersion;
+        versionRow[2] = AppHelpers.ProductVersion;
         versionRows.Add(versionRow);
 
         DataRowCollection localeRows = table.Rows;
@@ -490,6 +490,6 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <returns>true if we are running SQL 2016.</returns>
     protected bool IsMajorVersion()
     {
-        return ArgumentFormatter.ProductVersion.Major.ToString("D2") == "13";
+        return AppHelpers.ProductVersion.Major.ToString("D2") == "13";
     }
 }

@@ -108,7 +108,7 @@ public partial class ServerScriptCache
 
 	public bool ResetDatabase(UIConnectionInfo ci, string serverName, string databaseName)
 	{
-		string text = string.IsNullOrEmpty(serverName) ? ArgumentFormatter.u(ci.ServerNameNoDot) : serverName;
+		string text = string.IsNullOrEmpty(serverName) ? AppHelpers.ReplaceMachineName(ci.ServerNameNoDot) : serverName;
 		string text2 = string.IsNullOrEmpty(databaseName) ? UIConnectionInfoUtil.GetDatabaseName(ci) : databaseName;
 		servers.GetOrAddServer(text).RemoveDatabase(text2);
 		return true;
@@ -156,7 +156,7 @@ public partial class ServerScriptCache
 			if (connection == null
 				|| !SqlHelper.IsSpecialGuid(connection.ServerType)
 				|| string.IsNullOrEmpty(UIConnectionInfoUtil.GetDatabaseName(connection))
-				|| HasDatabase(ArgumentFormatter.u(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection)))
+				|| HasDatabase(AppHelpers.ReplaceMachineName(connection.ServerNameNoDot), UIConnectionInfoUtil.GetDatabaseName(connection)))
 			{
 				return false;
 			}
@@ -416,7 +416,7 @@ public partial class ServerScriptCache
 
 	private int AddReference(ReferenceRecord reference, DatabaseEntry database, Dictionary<string, TreeNode> roots)
 	{
-		TSqlParser parser = ArgumentFormatter.z(false);
+		TSqlParser parser = AppHelpers.CreateParser(false);
 		IList<ParseError> errors = null;
 		SchemaObjectName objectName = null;
 		using (StringReader reader = new StringReader(reference.Target))
@@ -733,7 +733,7 @@ public partial class ServerScriptCache
 		{
 			if (!HasOverride())
 			{
-				return ArgumentFormatter.u(ConnectionInfo.ServerNameNoDot);
+				return AppHelpers.ReplaceMachineName(ConnectionInfo.ServerNameNoDot);
 			}
 			return DatabaseOverride;
 		}

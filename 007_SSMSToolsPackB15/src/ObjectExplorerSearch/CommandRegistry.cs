@@ -64,7 +64,7 @@ public sealed class CommandRegistry
             }
             catch (Exception e)
             {
-                TraceLogger.LogException("Failed to create named command", ArgumentFormatter.k(new object[] { controlType, name, label, executeHandler, index, bindings, style }), e);
+                TraceLogger.LogException("Failed to create named command", AppHelpers.DescribeObjects(new object[] { controlType, name, label, executeHandler, index, bindings, style }), e);
             }
         }
 

@@ -69,7 +69,7 @@ public class TraceLogger {
 
   public static void LogException(string source, string message, Exception exception) {
     _traceSource.TraceEvent(TraceEventType.Error, Thread.CurrentThread.ManagedThreadId,
-                  string.Format(@"{0}; {1}; {2}; {3}", DateTime.UtcNow.ToString(@"hh:mm:ss.fff "), source, message, ArgumentFormatter.FormatException(exception)));
+                  string.Format(@"{0}; {1}; {2}; {3}", DateTime.UtcNow.ToString(@"hh:mm:ss.fff "), source, message, AppHelpers.DescribeException(exception)));
     FlushTrace();
   }
 

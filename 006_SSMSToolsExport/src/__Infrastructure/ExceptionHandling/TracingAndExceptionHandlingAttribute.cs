@@ -36,7 +36,7 @@ namespace SSMSToolsPackB.Diagnostics {
       if (!TraceLogger.IsEnabled) {
         return;
       }
-      _arguments = ArgumentFormatter.FormatArguments(args.Arguments.ToArray());
+      _arguments = AppHelpers.DescribeObjects(args.Arguments.ToArray());
       if (_indentNumber < 0) {
         _indentNumber = 0;
       }

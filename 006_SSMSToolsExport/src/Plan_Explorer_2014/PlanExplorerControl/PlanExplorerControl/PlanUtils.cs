@@ -251,7 +251,7 @@ public class PlanGraphHost
         }
         catch (Exception ex)
         {
-            TraceLogger.LogException("Failed to export plan image ", ArgumentFormatter.k(new object[] { width, height }), ex);
+            TraceLogger.LogException("Failed to export plan image ", AppHelpers.DescribeObjects(new object[] { width, height }), ex);
             MessageBox.Show
             (
                 "Failed to export plan image." + Environment.NewLine + Environment.NewLine +

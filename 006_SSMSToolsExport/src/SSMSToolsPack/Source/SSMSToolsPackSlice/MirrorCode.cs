@@ -47,7 +47,7 @@ public class ErrorReportForm : Form
 			StringTable.fd(5306), Environment.NewLine,
 			StringTable.fd(5293));
 		EmailBox.Text = emailPlaceholder;
-		DescriptionBox.Text = ArgumentFormatter.lq;
+		DescriptionBox.Text = AppHelpers.StatusText;
 		Text = Text + StringTable.fd(5145) + createdAt.ToString(StringTable.fd(5127));
 		FillDetailsGrid();
 		FillReportText(exception);
@@ -101,7 +101,7 @@ public class ErrorReportForm : Form
 
 	private void FillDetailsGrid()
 	{
-		foreach (DataRow row in ArgumentFormatter.lo.Rows)
+		foreach (DataRow row in AppHelpers.AvailableServers.Rows)
 		{
 			DetailsGrid.Rows.Add(new object[]
 			{
@@ -116,7 +116,7 @@ public class ErrorReportForm : Form
 	{
 		FileVersionInfo versionInfo;
 		StringBuilder report = new StringBuilder(IntTable.fh(181));
-		report.Append(ArgumentFormatter.l(exception));
+		report.Append(AppHelpers.DescribeException(exception));
 		report.AppendLine(StringTable.fd(5899));
 
 		foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().OrderBy(asm => asm.FullName))
@@ -202,7 +202,7 @@ public class ErrorReportForm : Form
 			writer.WriteStartElement(StringTable.fd(5777));
 			writer.WriteElementString(StringTable.fd(5789), createdAt.ToString(StringTable.fd(5768)));
 			writer.WriteElementString(StringTable.fd(5843), DescriptionBox.Text);
-			writer.WriteElementString(StringTable.fd(5849), ArgumentFormatter.lr.ToString());
+			writer.WriteElementString(StringTable.fd(5849), AppHelpers.ProductVersion.ToString());
 			writer.WriteElementString(StringTable.fd(5884), Assembly.GetExecutingAssembly().FullName);
 			writer.WriteElementString(StringTable.fd(5829), EmailBox.Text == emailPlaceholder ? "" : EmailBox.Text);
 			writer.WriteElementString(StringTable.fd(4409), ReportTextBox.Text);
@@ -267,8 +267,8 @@ public class ErrorReportForm : Form
 		DetailsGrid.Visible = true;
 		ReportPanel.Visible = false;
 		DetailsTabLabel.ForeColor = Color.White;
-		DetailsTabLabel.BackColor = ArgumentFormatter.ln;
-		ReportTabLabel.ForeColor = ArgumentFormatter.ln;
+		DetailsTabLabel.BackColor = AppHelpers.HighlightColor;
+		ReportTabLabel.ForeColor = AppHelpers.HighlightColor;
 		ReportTabLabel.BackColor = Color.White;
 	}
 
@@ -277,8 +277,8 @@ public class ErrorReportForm : Form
 		DetailsGrid.Visible = false;
 		ReportPanel.Visible = true;
 		ReportTabLabel.ForeColor = Color.White;
-		ReportTabLabel.BackColor = ArgumentFormatter.ln;
-		DetailsTabLabel.ForeColor = ArgumentFormatter.ln;
+		ReportTabLabel.BackColor = AppHelpers.HighlightColor;
+		DetailsTabLabel.ForeColor = AppHelpers.HighlightColor;
 		DetailsTabLabel.BackColor = Color.White;
 	}
 

@@ -21,7 +21,7 @@ public class ViewRegistry
             if (pView == null)
                 return false;
 
-            var viewHashCode = ArgumentFormatter.GetComPointer(pView);
+            var viewHashCode = AppHelpers.GetComPointer(pView);
 
             if (_OpenScriptMonitors.ContainsKey(viewHashCode))
                 return false;
@@ -41,7 +41,7 @@ public class ViewRegistry
             if (pView == null)
                 return false;
 
-            var viewHashCode = ArgumentFormatter.GetComPointer(pView);
+            var viewHashCode = AppHelpers.GetComPointer(pView);
 
             if (!_OpenScriptMonitors.ContainsKey(viewHashCode))
                 return false;
