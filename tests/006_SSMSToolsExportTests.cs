@@ -125,7 +125,14 @@ public class PartTests006
         a addIn = Start(host);
         var node = new Node { UrnPath = "Server/Database/Table", Context = "Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']" };
         host.ObjectExplorer.Select(node);
-        Assert.Equal("SSMS Tools", node.Menu.GetMenuItems().Single().Text);
+        Assert.Empty(node.Menu.GetMenuItems());
+        string clicked = null;
+        addIn.Toolbars.Node.AddChild(new ExplorerMenuNode("Script table", ObjectExplorerIntegration.NodeTypes.Table, text => clicked = text));
+        addIn.Toolbars.Node.AddChild(new ExplorerMenuNode("Run procedure", ObjectExplorerIntegration.NodeTypes.StoredProcedure, text => clicked = text));
+        var root = (ToolStripMenuItem)node.Menu.GetMenuItems()[1];
+        Assert.Equal("SSMS Tools", root.Text);
+        root.DropDownItems.Cast<ToolStripItem>().Single().PerformClick();
+        Assert.Equal("Script table", clicked);
         Assert.Equal("Orders", addIn.Toolbars.GetCurrentNodeName());
         Assert.Equal("Shop", addIn.Toolbars.ConnectionNames());
         node.Connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };

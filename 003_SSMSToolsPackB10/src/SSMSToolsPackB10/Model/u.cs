@@ -11,12 +11,12 @@ using EventHandler = System.EventHandler;
 public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
 {
     EventHandler refreshHandler;
-    private ObjectExplorerBridge.NodeTypes filterTypes;
+    private ObjectExplorerIntegration.NodeTypes filterTypes;
     private INodeInformation parentNode;
     private List<ExplorerMenuNode> children;
     private MenuActionHandler action;
     private MenuItem menuItem;
-    private ObjectExplorerBridge.NodeTypes currentNodeType;
+    private ObjectExplorerIntegration.NodeTypes currentNodeType;
     private string label;
 
     /// <summary>
@@ -28,16 +28,16 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
     }
 
     public ExplorerMenuNode(string text, MenuActionHandler handler)
-        : this(text, (ObjectExplorerBridge.NodeTypes)(long)IntConstants.fj(28), handler)
+        : this(text, (ObjectExplorerIntegration.NodeTypes)(long)IntConstants.fj(28), handler)
     {
     }
 
-    public ExplorerMenuNode(string text, ObjectExplorerBridge.NodeTypes nodeTypes)
+    public ExplorerMenuNode(string text, ObjectExplorerIntegration.NodeTypes nodeTypes)
         : this(text, nodeTypes, (MenuActionHandler)null)
     {
     }
 
-    public ExplorerMenuNode(string text, ObjectExplorerBridge.NodeTypes nodeTypes, MenuActionHandler handler)
+    public ExplorerMenuNode(string text, ObjectExplorerIntegration.NodeTypes nodeTypes, MenuActionHandler handler)
     {
         filterTypes = nodeTypes;
 
@@ -91,7 +91,15 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
         return items;
     }
 
-    public ObjectExplorerBridge.NodeTypes CurrentNodeType
+    public ObjectExplorerIntegration.NodeTypes SupportedNodeTypes
+    {
+        get
+        {
+            return filterTypes;
+        }
+    }
+
+    public ObjectExplorerIntegration.NodeTypes CurrentNodeType
     {
         get
         {
@@ -106,7 +114,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
     /// <summary>
     /// Find and add child menus
     /// </summary>
-    bool FillChildMenus(ObjectExplorerBridge.NodeTypes ForNodeTypes)
+    bool FillChildMenus(ObjectExplorerIntegration.NodeTypes ForNodeTypes)
     {
 #region verify NodeTypes
         // Should this menu be shown
@@ -178,7 +186,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
         {
             parentNode = value;
 
-            CurrentNodeType = ObjectExplorerBridge.ParseNodeType(new NodeInfoWrapper(value).UrnPath);
+            CurrentNodeType = ObjectExplorerIntegration.ParseNodeType(new NodeInfoWrapper(value).UrnPath);
         }
     }
 

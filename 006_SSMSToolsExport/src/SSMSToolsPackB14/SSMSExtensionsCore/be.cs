@@ -67,7 +67,7 @@ public class ObjectExplorerIntegration
 
 	private Dictionary<NodeTypes, string> nodeTypeNames;
 
-	private ExplorerMenu menu;
+	private ExplorerMenuNode menu;
 
 	private AddInConnector connector;
 
@@ -77,7 +77,7 @@ public class ObjectExplorerIntegration
 
 	private EventInfo selectionEvent;
 
-	public ExplorerMenu Node => menu;
+	public ExplorerMenuNode Node => menu;
 
 	public TreeView Tree
 	{
@@ -124,7 +124,7 @@ public class ObjectExplorerIntegration
 		nodeTypeNames[NodeTypes.StoredProcedures] = StringTable.fd(10513);
 		nodeTypeNames[NodeTypes.Functions] = StringTable.fd(10516);
 		nodeTypeNames[NodeTypes.Column] = StringTable.fd(11907);
-		menu = new ExplorerMenu(StringTable.fd(10496), NodeTypes.All);
+		menu = new ExplorerMenuNode(StringTable.fd(10496), NodeTypes.All);
 		AttachContextHandler();
 		InitializeTreeEvents();
 	}
@@ -499,7 +499,7 @@ public class ObjectExplorerIntegration
 
 	public string GetCurrentNodeName()
 	{
-		if (!nodeTypeNames.TryGetValue(menu.NodeType, out var value))
+		if (!nodeTypeNames.TryGetValue(menu.CurrentNodeType, out var value))
 		{
 			return "";
 		}
