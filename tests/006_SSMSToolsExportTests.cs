@@ -205,7 +205,7 @@ public class PartTests006
     {
         using (var site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
         {
-            SSMSToolsPackB.Properties.Settings.Instance()["SSMSToolsPackB_SSMSToolsPackWebService_SsmsToolsPackService"] = site.SiteUrl + "/ssmstoolspackservice.asmx";
+            RegistryReader.KeyName = site.SiteUrl + "/";
             var host = new HostDte();
             Start(host);
             using (var form = new ErrorReportForm(new InvalidOperationException("boom")))

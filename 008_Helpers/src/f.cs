@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 
 /// <summary>
@@ -13,5 +15,19 @@ internal static class f
 	internal static extern IntPtr b(IntPtr hWnd, uint msg, IntPtr wParam, string lParam);
 
 	[DllImport("wininet.dll", EntryPoint = "InternetGetConnectedState")]
-	internal static extern bool d(out int flags, int reserved);
+	private static extern bool InternetGetConnectedState(out int flags, int reserved);
+
+	/// <summary>
+	/// wininet's InternetGetConnectedState. Mono has no wininet: there a network interface that is not down (Linux
+	/// reports the loopback, which serves the maker's sites' stand-ins, as Unknown) stands in for it.
+	/// </summary>
+	internal static bool d(out int flags, int reserved)
+	{
+		if (Type.GetType("Mono.Runtime") == null)
+		{
+			return InternetGetConnectedState(out flags, reserved);
+		}
+		flags = 0;
+		return NetworkInterface.GetAllNetworkInterfaces().Any(i => i.OperationalStatus != OperationalStatus.Down);
+	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the maker's web site the add-in posts to (007 UpdateChecker `<site>/Forms/Statistics/...`: usage
-// statistics and error reports, rejections, the latest version), on this machine; the web-service setting points at
+// statistics and error reports, rejections, the latest version), on this machine; RegistryReader.KeyName (the maker's site) points at
 // it. A form post is answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in
 // Received, in order.
 using System;

@@ -25,7 +25,7 @@ public class UpdateChecker
 
 	protected UpdateChecker()
 	{
-		baseAddress = RegistryHelper.DefaultValueName + "/Forms/Statistics";
+		baseAddress = RegistryReader.KeyName + "Forms/Statistics";
 	}
 
 	public SendResult SendReport(string data)
@@ -34,7 +34,7 @@ public class UpdateChecker
 		NameValueCollection nameValueCollection = null;
 		byte[] array = null;
 		bool result = false;
-		if (!RegistryHelper.CheckAccess())
+		if (!RegistryReader.CanAccessRegistry())
 		{
 			return SendResult.Failure;
 		}
@@ -68,7 +68,7 @@ public class UpdateChecker
 		NameValueCollection nameValueCollection = null;
 		byte[] array = null;
 		bool result = false;
-		if (!RegistryHelper.CheckAccess())
+		if (!RegistryReader.CanAccessRegistry())
 		{
 			return SendResult.Failure;
 		}
@@ -98,7 +98,7 @@ public class UpdateChecker
 
 	public SendResult DownloadVersionInfo(out string response)
 	{
-		if (!RegistryHelper.CheckAccess())
+		if (!RegistryReader.CanAccessRegistry())
 		{
 			response = "";
 			return SendResult.Failure;
