@@ -203,9 +203,8 @@ public class PartTests006
     [Fact]
     public void Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site()
     {
-        using (var site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
+        using (var site = new MakerSite(RegistryReader.KeyName) { Message = "99.0.0.0" })
         {
-            RegistryReader.KeyName = site.SiteUrl + "/";
             var host = new HostDte();
             Start(host);
             using (var form = new ErrorReportForm(new InvalidOperationException("boom")))

@@ -1,7 +1,7 @@
-// Stand-in for the maker's web site the add-in posts to (007 UpdateChecker `<site>/Forms/Statistics/...`: usage
-// statistics and error reports, rejections, the latest version), on this machine; RegistryReader.KeyName (the maker's site) points at
-// it. A form post is answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in
-// Received, in order.
+// Stand-in for the maker's web site the add-in posts to (007 UpdateChecker `<site>Forms/Statistics/...`: usage
+// statistics and error reports, rejections, the latest version), on this machine, at the site RegistryReader.KeyName
+// names. It takes the site's Forms/ paths (LicenceService takes the rest of the same site). A form post is answered
+// "true" (the services' "accepted"), a GET with Message. Everything received is kept in Received, in order.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,30 +15,17 @@ namespace Ssms.StandIn
     {
         private readonly HttpListener listener = new HttpListener();
 
-        public MakerSite(int port)
+        public MakerSite(string siteUrl)
         {
-            SiteUrl = "http://localhost:" + port;
-            listener.Prefixes.Add(SiteUrl + "/");
+            listener.Prefixes.Add(siteUrl + "Forms/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
-
-        /// <summary>The site root the add-in's setting names.</summary>
-        public string SiteUrl { get; }
 
         /// <summary>What the add-in sent: "path: name=value&amp;...".</summary>
         public List<string> Received { get; } = new List<string>();
 
         public string Message { get; set; } = "1.0.0.0";
-
-        public static int FreePort()
-        {
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         private void Serve()
         {
