@@ -44,6 +44,10 @@ public class PartTests009
     [Fact]
     public void Insert_rows_command_puts_insert_statements_for_the_selected_rows_at_the_top_of_the_query()
     {
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance;
+        settings.Enabled = settings.WrapInTransaction = settings.AddGO = settings.HaveTempTableForScriptResults = true;
+        settings.UseValuesInsteadOfUnionALL = false;
+        settings.BatchSize = 50;
         var host = new HostDte();
         HostWindow window = Start(host, "SELECT 1", Fruit);
         GridControl grid = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
@@ -78,7 +82,7 @@ public class PartTests009
         var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance();
         string folder = Path.Combine(Path.GetTempPath(), "c10xl" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
-        settings.FastSaveGridResults = true;
+        settings.FastSaveGridResults = settings.Enabled = true;
         settings.FastSaveGridResultsFolder = folder;
         try
         {
@@ -157,6 +161,9 @@ public class PartTests009
         var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
         string folder = TempFolder();
         settings.FileSaveMainPath = folder;
+        settings.FileSaveEnabled = settings.CurrentWindowHistoryEnabled = true;
+        settings.FileSaveInterval = 0;
+        settings.EnableExclusions = settings.DbSaveEnabled = false;
         try
         {
             var host = new HostDte();
@@ -199,5 +206,183 @@ public class PartTests009
         {
             settings.Reload();
         }
+    }
+
+    /// <summary>Runs an action that shows modal dialogs; each is handed to handle (set fields, click) and closed.</summary>
+    private static List<string> WithDialogs(Action action, Action<Form> handle)
+    {
+        var seen = new List<string>();
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal || f.GetType().Name == "MessageBoxForm").ToList())
+            {
+                seen.Add(form.Name);
+                handle(form);
+                if (!form.IsDisposed && form.Visible)
+                {
+                    form.Close();
+                }
+            }
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Stop();
+        }
+        return seen.Distinct().ToList();
+    }
+
+    [Fact]
+    public void A_new_query_gets_the_template_with_its_replacement_texts()
+    {
+        var settings = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
+        settings.NewQueryTemplate = "-- on $ConnectionUser$ $Date$" + Environment.NewLine + "SELECT 1";
+        settings.Enabled = true;
+        SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.Instance().Enabled = true;
+        try
+        {
+            var host = new HostDte();
+            Start(host, "");
+            host.Commands.Run("File.NewQuery");
+            Assert.Equal("-- on  " + DateTime.Now.ToString("yyyy-MM-dd") + Environment.NewLine + "SELECT 1", host.WindowList.Last().DocumentHost.TextHost.Text);
+        }
+        finally
+        {
+            settings.Reload();
+        }
+    }
+
+    [Fact]
+    public void Keyword_case_formatter_upper_cases_the_keywords_outside_comments()
+    {
+        var format = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Default();
+        format.Enabled = format.FormatKeywords = format.SetToUpper = true;
+        format.FormatDatabaseObjects = false;
+        var host = new HostDte();
+        HostWindow window = Start(host, "select name from t where x = 1 -- from here");
+        host.Commands.Run(ProgId + ".SSMSToolsTextFormatPackage1");
+        Assert.Equal("SELECT name FROM t WHERE x = 1 -- from here", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void A_saved_custom_script_gets_its_command_which_opens_the_script_with_the_selection_filled_in()
+    {
+        var settings = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Current;
+        foreach (var list in new[] { settings.ScriptNames, settings.ScriptSQL, settings.RunScript, settings.External, settings.ScriptNodes, settings.ScriptPosition })
+        {
+            list.Clear();
+        }
+        settings.Enabled = true;
+        settings.ScriptNames.Add("Rows");
+        settings.ScriptSQL.Add("SELECT COUNT(*) FROM |CurrentQueryWindow|");
+        settings.RunScript.Add("False");
+        settings.External.Add("False");
+        settings.ScriptNodes.Add("0");
+        SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current().Enabled = false;
+        try
+        {
+            var host = new HostDte();
+            HostWindow window = Start(host, "dbo.Fruit");
+            window.DocumentHost.TextHost.SelectionHost.SelectAll();
+            host.Commands.Run(ProgId + ".CustomScript0");
+            Assert.Equal("SELECT COUNT(*) FROM dbo.Fruit", host.WindowList.Last().DocumentHost.TextHost.Text);
+        }
+        finally
+        {
+            settings.Reload();
+            SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current().Reload();
+        }
+    }
+
+    [Fact]
+    public void Window_colouring_shows_the_strip_of_the_windows_server()
+    {
+        var settings = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Default;
+        foreach (var list in new[] { settings.ServerName, settings.StripIsRegex, settings.ColoringEnabled, settings.StripDock, settings.StripColor, settings.CustomText, settings.CustomTextColor })
+        {
+            list.Clear();
+        }
+        settings.ServerName.Add("SRV1");
+        settings.CustomText.Add("Production!");
+        try
+        {
+            var host = new HostDte();
+            HostWindow window = Start(host, "");
+            host.Commands.Run("Query.Execute");
+            PageBackdrop strip = ((Control)window.Object).Controls.OfType<PageBackdrop>().Single();
+            Assert.True(strip.Visible);
+            Assert.Equal(DockStyle.Bottom, strip.Dock);
+            Assert.Equal("Production!", strip.Controls.Cast<Control>().Single(c => c is Label).Text);
+        }
+        finally
+        {
+            settings.Reload();
+        }
+    }
+
+    [Fact]
+    public void The_plan_analyser_lists_the_findings_of_its_rules_beside_the_plan()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "");
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000000 }, { "EstimateRows", 5000000 } }, null);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".ExecutionPlanAnalyzer"), form => { });
+        Assert.Empty(dialogs);
+        Control list = editor.PlanControl.Controls["ItemListControl"];
+        Assert.Contains("A sort of more than", string.Join("|", Flatten(list)));
+    }
+
+    private static IEnumerable<string> Flatten(Control control)
+    {
+        foreach (Control child in control.Controls)
+        {
+            yield return child.Text;
+            foreach (string text in Flatten(child))
+            {
+                yield return text;
+            }
+        }
+    }
+
+    [Fact]
+    public void The_update_check_asks_the_makers_site_and_offers_a_newer_version()
+    {
+        var settings = SSMSToolsPackFeatures.General.GeneralSettings.Default();
+        using (var site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
+        {
+            var host = new HostDte();
+            Start(host, "");
+            settings.UpdateCheckUrl = site.SiteUrl + "/ssmstoolspack/version";
+            try
+            {
+                var buttons = new List<string>();
+                List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".CheckForUpdates"), form => buttons.AddRange(Flatten(form)));
+                Assert.Contains(site.Received, r => r.Contains("/ssmstoolspack/version"));
+                Assert.Single(dialogs);
+                Assert.Contains("Yes", buttons);
+            }
+            finally
+            {
+                settings.Reload();
+            }
+        }
+    }
+
+    [Fact]
+    public void The_about_box_shows_the_add_ins_version()
+    {
+        var host = new HostDte();
+        Start(host, "");
+        string version = null;
+        List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".AboutBox"), form => version = Find<Label>(form, "label1").Text);
+        Assert.Equal("LogformClass", string.Join(",", dialogs));
+        Assert.EndsWith(typeof(a).Assembly.GetName().Version.ToString(3), version);
     }
 }

@@ -694,6 +694,7 @@ internal static partial class StringLookup
         { 61423, "Query:" },
         { 61431, "inputTextBox" },
         { 61438, "previewTextBox" },
+        { 62230, "\\n" },
         { 64265, "$ConnectionUser$" },
         { 64283, "$Time$" },
         { 64292, "$WindowsUser$" },

@@ -32,6 +32,9 @@ namespace Ssms.StandIn
 
         public object ActiveWindow => Window == null ? null : ComProxy.Wrap(typeof(Window), Window);
 
+        /// <summary>The windows showing the document (its query window).</summary>
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(Window == null ? new System.Collections.Generic.List<HostWindow>() : new System.Collections.Generic.List<HostWindow> { Window }, typeof(Window)));
+
         public HostTextDocument TextHost { get; }
 
         public object Selection => TextHost.Selection;
@@ -148,6 +151,18 @@ namespace Ssms.StandIn
             Insert(text);
         }
 
+        public bool EqualTo(object point)
+        {
+            return ((HostEditPoint)ComProxy.Unwrap(point)).Offset == Offset;
+        }
+
+        /// <summary>Moves to a line and a character of it (both 1-based).</summary>
+        public void MoveToLineAndOffset(int line, int offset)
+        {
+            string[] lines = document.Text.Split('\n');
+            Offset = Math.Min(document.Text.Length, lines.Take(line - 1).Sum(l => l.Length + 1) + offset - 1);
+        }
+
         /// <summary>The text of lines start (1-based) up to, not including, line end.</summary>
         public string GetLines(int start, int end)
         {
@@ -189,6 +204,27 @@ namespace Ssms.StandIn
         public object ActivePoint => ComProxy.Wrap(typeof(VirtualPoint), new HostEditPoint(document, Start + Length));
 
         public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
+
+        public object AnchorPoint => ComProxy.Wrap(typeof(VirtualPoint), new HostEditPoint(document, Start));
+
+        public void MoveToPoint(object point, bool extend = false)
+        {
+            MoveToAbsoluteOffset(((HostEditPoint)ComProxy.Unwrap(point)).Offset + 1, extend);
+        }
+
+        /// <summary>Moves the caret to a 1-based character offset, extending the selection from its start when asked.</summary>
+        public void MoveToAbsoluteOffset(int offset, bool extend = false)
+        {
+            if (extend)
+            {
+                Length = Math.Max(0, offset - 1 - Start);
+            }
+            else
+            {
+                Start = Math.Min(document.Text.Length, offset - 1);
+                Length = 0;
+            }
+        }
 
         public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
 

@@ -52,6 +52,11 @@ namespace Ssms.StandIn
 
         public HostStatusBar StatusBar { get; }
 
+        /// <summary>The undo context edits are grouped in (one undo step).</summary>
+        public object UndoContext => ComProxy.Wrap(typeof(UndoContext), UndoContextHost);
+
+        public HostUndoContext UndoContextHost { get; } = new HostUndoContext();
+
         public List<object> AddInList { get; } = new List<object>();
 
         public object AddIns => ComProxy.Wrap(typeof(AddIns), new HostCollection<object>(AddInList, typeof(AddIn)));

@@ -14,11 +14,11 @@ using SSMSToolsPackFeatures.TextFormat;
 [ComVisible(false)]
 public partial class KeywordCaseFormatter : Twin
 {
-    private SortedList<int, int> _stringsLocation;
+    private SortedList<int, int> _stringsLocation = new SortedList<int, int>();
     private UIConnectionInfo ci;
     private bool _IsSqCmdMode = false;
     private Dictionary<char, List<string>> _lstWords;
-    private SortedList<int, int> _commentsLocation;
+    private SortedList<int, int> _commentsLocation = new SortedList<int, int>();
 
     public override ApplicationSettingsBase Settings
     {

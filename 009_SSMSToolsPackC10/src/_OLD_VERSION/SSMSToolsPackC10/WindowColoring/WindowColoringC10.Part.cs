@@ -13,13 +13,13 @@ using SSMSToolsPackFeatures.WindowColoring;
 /// </summary>
 public partial class ColoringSettingsPage
 {
+    /// <summary>Makes the cache of the servers' strip settings that UpdateCache fills.</summary>
     private void ReloadSettings()
     {
         if (this._stripSettingsCache == null)
         {
             this._stripSettingsCache = new SortedList<string, PanelLayout>();
         }
-        WindowColoringSettings.Default.Reload();
     }
 
     /// <summary>Shows, updates or hides the strip of a query window tab (the active one when null).</summary>
