@@ -385,4 +385,25 @@ public class PartTests009
         Assert.Equal("LogformClass", string.Join(",", dialogs));
         Assert.EndsWith(typeof(a).Assembly.GetName().Version.ToString(3), version);
     }
+
+    [Fact]
+    public void A_snippet_shortcut_before_the_caret_expands_into_its_snippet()
+    {
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance();
+        settings.Enabled = true;
+        foreach (var list in new[] { settings.SqlSnippetShortCut, settings.SqlSnippetText, settings.SqlSnippetIgnoreCase, settings.SqlSnippetCursorPosition })
+        {
+            list.Clear();
+        }
+        settings.SqlSnippetShortCut.Add("SSC");
+        settings.SqlSnippetText.Add("SELECT  COUNT(*)\nFROM    ");
+        settings.SqlSnippetIgnoreCase.Add("True");
+        settings.SqlSnippetCursorPosition.Add("0");
+        var host = new HostDte();
+        HostWindow window = Start(host, "-- rows" + Environment.NewLine + "ssc");
+        window.DocumentHost.TextHost.SelectionHost.EndOfDocument();
+        host.Commands.Run(ProgId + ".ExpandSqlSnippet");
+        Assert.Equal("-- rows" + Environment.NewLine + "SELECT  COUNT(*)" + Environment.NewLine + "FROM    ", window.DocumentHost.TextHost.Text);
+        Assert.Equal(window.DocumentHost.TextHost.Text.Length, window.DocumentHost.TextHost.SelectionHost.Start);
+    }
 }

@@ -57,6 +57,14 @@ public class C10Host : IDTCommandTarget
 		Register(FindFeature<PageCache>(), "ReplacementTexts", "Replacement texts...", "ShowEditor", this.menus.MainMenu);
 		Register(FindFeature<NewQueryTemplateCommand>(), "NewQueryTemplate", "New query template...", "ShowTemplateDialog", this.menus.MainMenu);
 		ExcelExportCommands.Install(this);
+		SnippetCommands.Install(this);
+		Binding scriptData = AddCommand(vsCommandControlType.vsCommandControlTypeButton, "ScriptDataAsInsert", "Script data as INSERT statements...", "Script the rows of a query as INSERT statements", 0, "", vsCommandStyle.vsCommandStyleText);
+		scriptData.AddClickHandler(() =>
+		{
+			new InsertScriptWriter(this).DocumentAccess(0);
+			return true;
+		});
+		scriptData.AddInMenu(this.menus.ToolsMenu);
 		Register(FindFeature<ScriptGenerator>(), "SearchDataInAllTables", "Search data in all tables...", "SearchAllTables", this.menus.ToolsMenu);
 		if (SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup)
 		{

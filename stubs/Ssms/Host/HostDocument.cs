@@ -156,6 +156,12 @@ namespace Ssms.StandIn
             return ((HostEditPoint)ComProxy.Unwrap(point)).Offset == Offset;
         }
 
+        /// <summary>Moves to a 1-based character offset.</summary>
+        public void MoveToAbsoluteOffset(int offset)
+        {
+            Offset = Math.Min(document.Text.Length, offset - 1);
+        }
+
         /// <summary>Moves to a line and a character of it (both 1-based).</summary>
         public void MoveToLineAndOffset(int line, int offset)
         {
