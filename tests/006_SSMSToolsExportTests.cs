@@ -125,7 +125,14 @@ public class PartTests006
         a addIn = Start(host);
         var node = new Node { UrnPath = "Server/Database/Table", Context = "Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']" };
         host.ObjectExplorer.Select(node);
-        Assert.Equal("SSMS Tools", node.Menu.GetMenuItems().Single().Text);
+        Assert.Empty(node.Menu.GetMenuItems());
+        string clicked = null;
+        addIn.Toolbars.Node.AddChild(new ExplorerMenuNode("Script table", ObjectExplorerIntegration.NodeTypes.Table, text => clicked = text));
+        addIn.Toolbars.Node.AddChild(new ExplorerMenuNode("Run procedure", ObjectExplorerIntegration.NodeTypes.StoredProcedure, text => clicked = text));
+        var root = (ToolStripMenuItem)node.Menu.GetMenuItems()[1];
+        Assert.Equal("SSMS Tools", root.Text);
+        root.DropDownItems.Cast<ToolStripItem>().Single().PerformClick();
+        Assert.Equal("Script table", clicked);
         Assert.Equal("Orders", addIn.Toolbars.GetCurrentNodeName());
         Assert.Equal("Shop", addIn.Toolbars.ConnectionNames());
         node.Connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };
@@ -198,13 +205,14 @@ public class PartTests006
     {
         using (var site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
         {
-            SSMSToolsPackB.Properties.Settings.Instance()["SSMSToolsPackB_SSMSToolsPackWebService_SsmsToolsPackService"] = site.SiteUrl + "/ssmstoolspackservice.asmx";
+            RegistryReader.KeyName = site.SiteUrl + "/";
             var host = new HostDte();
             Start(host);
             using (var form = new ErrorReportForm(new InvalidOperationException("boom")))
             {
                 Control Find(string name) => form.Controls.Find(name, true).Single();
-                Assert.Contains("System.InvalidOperationException: boom", Find("ReportTextBox").Text);
+                Assert.Contains("Type: System.InvalidOperationException", Find("ReportTextBox").Text);
+                Assert.Contains("Message:" + Environment.NewLine + "  boom", Find("ReportTextBox").Text);
                 var rows = ((DataGridView)Find("DetailsGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[2].Value).ToList();
                 Assert.Contains("Locale=1033", rows);
                 Assert.Contains("Latest: 99.0.0.0", Find("NewVersionLabel").Text);
@@ -324,7 +332,7 @@ public class PartTests006
         var aspect = new SSMSToolsPackB.Diagnostics.TracingAndExceptionHandlingAttribute();
         aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
         aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
-        string log = System.IO.Path.Combine(ArgumentFormatter.DataFolder, ArgumentFormatter.ProductVersion.ToString(2) + "-B.log");
+        string log = System.IO.Path.Combine(AppHelpers.StatusText, AppHelpers.ProductVersion.ToString(2) + "-B.log");
         long before = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
         aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop")));
         aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
@@ -345,8 +353,8 @@ public class PartTests006
             stream.Position = before;
             written = new System.IO.StreamReader(stream).ReadToEnd();
         }
-        Assert.Contains("Calling [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
-        Assert.Contains("Exited [ServerScriptCache.ClearAll; Shop, 2", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+        Assert.Contains("Calling [ServerScriptCache.ClearAll; String: Shop; Int32: 2; ", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
+        Assert.Contains("Exited [ServerScriptCache.ClearAll; String: Shop; Int32: 2; ", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
     }
 
     [Fact]
