@@ -331,11 +331,19 @@ public class PartTests006
         var aspect = new SSMSToolsPackB.Diagnostics.TracingAndExceptionHandlingAttribute();
         aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
         aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
-        string log = System.IO.Path.Combine(AppHelpers.StatusText, AppHelpers.ProductVersion.ToString(2) + "-B.log");
-        long before = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
+        // The version's trace files: a listener an earlier start made (cleared, not closed) may still hold the log
+        // open, and TextWriterTraceListener then writes to a GUID-prefixed file beside it.
+        string Logs() => string.Concat(System.IO.Directory.GetFiles(AppHelpers.StatusText, "*" + AppHelpers.ProductVersion.ToString(2) + "-B.log").OrderBy(f => f).Select(f =>
+        {
+            using (var stream = new System.IO.FileStream(f, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+            {
+                return new System.IO.StreamReader(stream).ReadToEnd();
+            }
+        }));
+        string before = Logs();
         aspect.OnEntry(new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments("Shop")));
         aspect.OnExit(new PostSharp.Aspects.MethodExecutionArgs(null, null));
-        Assert.Equal(before, System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0);
+        Assert.Equal(before, Logs());
         TraceLogger.SetEnabled(true);
         try
         {
@@ -346,12 +354,7 @@ public class PartTests006
         {
             TraceLogger.SetEnabled(false);
         }
-        string written;
-        using (var stream = new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
-        {
-            stream.Position = before;
-            written = new System.IO.StreamReader(stream).ReadToEnd();
-        }
+        string written = Logs();
         Assert.Contains("Calling [ServerScriptCache.ClearAll; String: Shop; Int32: 2; ", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
         Assert.Contains("Exited [ServerScriptCache.ClearAll; String: Shop; Int32: 2; ", written.Replace("Method: ", "").Replace(typeof(ServerScriptCache).Module + ", ", ""));
     }
