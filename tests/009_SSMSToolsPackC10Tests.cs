@@ -406,4 +406,37 @@ public class PartTests009
         Assert.Equal("-- rows" + Environment.NewLine + "SELECT  COUNT(*)" + Environment.NewLine + "FROM    ", window.DocumentHost.TextHost.Text);
         Assert.Equal(window.DocumentHost.TextHost.Text.Length, window.DocumentHost.TextHost.SelectionHost.Start);
     }
+
+    [Fact]
+    public void Tab_sessions_are_saved_at_shutdown_and_shown_by_the_viewer_next_time()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        settings.TabSessionsSaveMainPath = TempFolder();
+        try
+        {
+            var first = new HostDte();
+            Start(first, "select 1");
+            first.OpenQueryWindow("Report.sql", "select 2");
+            first.Quit();
+
+            var host = new HostDte();
+            Start(host, "");
+            host.Commands.Run(ProgId + ".TabSessionsCommand");
+            Form viewer = Application.OpenForms.Cast<Form>().Single(f => f is PanelForm);
+            try
+            {
+                DataGridView sessions = Find<DataGridView>(viewer, "dataGridSearchResults");
+                Assert.Equal(new[] { "SQLQuery1.sql: select 1", "Report.sql: select 2" },
+                    sessions.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ColumnDescription"].Value + ": " + r.Cells["ColumnSearchCommand"].Value));
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+        finally
+        {
+            settings.Reload();
+        }
+    }
 }

@@ -1,6 +1,7 @@
 using System;
 
-/// <summary>The rest of PanelForm: the tab-sessions viewer, opened by the history add-in.</summary>
+/// <summary>The rest of PanelForm: the tab-sessions viewer, opened by the history add-in on the newest saved
+/// session (double-click a window to open its text again).</summary>
 internal sealed partial class PanelForm
 {
     private readonly C10Host shell;
@@ -10,5 +11,6 @@ internal sealed partial class PanelForm
         this.shell = shell;
         InitializeComponent();
         this.C10PreferencesPanel.Attach(addAction);
+        this.C10PreferencesPanel.ShowSessions(SqlHistoryAddIn.LastTabSession());
     }
 }

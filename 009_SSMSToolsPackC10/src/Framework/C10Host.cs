@@ -259,6 +259,7 @@ public class C10Host : IDTCommandTarget
 
 	private void OnBeginShutdown()
 	{
+		FindFeature<SqlHistoryAddIn>().SaveTabSessions();
 		foreach (Twin feature in this.OptionsPages)
 		{
 			feature.GetFirst();

@@ -23,3 +23,20 @@ internal sealed partial class HighlightViewer
         this.outputSearchResults.Text = Convert.ToString(this.dataGridSearchResults[StringLookup.fg(13310), eventArgument.RowIndex].Value);
     }
 }
+
+/// <summary>The saved tab sessions shown by the viewer: a row per saved window (its text, its caption).</summary>
+internal sealed partial class HighlightViewer
+{
+    internal void ShowSessions(IEnumerable<KeyValuePair<string, string>> windows)
+    {
+        this.refreshInProgress = true;
+        this.dataGridSearchResults.Rows.Clear();
+        foreach (KeyValuePair<string, string> window in windows)
+        {
+            int row = this.dataGridSearchResults.Rows.Add();
+            this.dataGridSearchResults[StringLookup.fg(13310), row].Value = window.Value;
+            this.dataGridSearchResults[StringLookup.fg(13428), row].Value = window.Key;
+        }
+        this.refreshInProgress = false;
+    }
+}
