@@ -439,4 +439,34 @@ public class PartTests009
             settings.Reload();
         }
     }
+
+    [Fact]
+    public void Settings_export_writes_every_features_settings_and_import_reads_them_back()
+    {
+        var host = new HostDte();
+        Start(host, "");
+        var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
+        template.CaretLine = 7;
+        var xml = new StringWriter();
+        using (var writer = new System.Xml.XmlTextWriter(xml))
+        {
+            writer.WriteStartElement("Config");
+            C10Host.Current.OptionsPages.ForEach(page => page.SaveSettings(writer));
+            writer.WriteEndElement();
+        }
+        Assert.Contains("<NewQueryTemplateSettings>", xml.ToString());
+        Assert.Contains("<CaretLine>7</CaretLine>", xml.ToString());
+        template.CaretLine = 2;
+        var document = new System.Xml.XmlDocument();
+        document.LoadXml(xml.ToString());
+        try
+        {
+            C10Host.Current.OptionsPages.ForEach(page => page.LoadSettings(document));
+            Assert.Equal(7, template.CaretLine);
+        }
+        finally
+        {
+            template.Reload();
+        }
+    }
 }
