@@ -466,7 +466,7 @@ public class PartTests009
         }
         finally
         {
-            template.Reload();
+            C10Host.Current.OptionsPages.ForEach(page => page.Settings?.Reload());
         }
     }
 }

@@ -50,7 +50,8 @@ public abstract class Twin
 	{
 	}
 
-	/// <summary>Writes the feature's settings as an element named after the settings class, one child each.</summary>
+	/// <summary>Writes the feature's settings as an element named after the settings class, one child each (the
+	/// value as text; a list as the XML of its strings).</summary>
 	public virtual void SaveSettings(XmlTextWriter writer)
 	{
 		ApplicationSettingsBase settings = Settings;
@@ -61,10 +62,8 @@ public abstract class Twin
 		writer.WriteStartElement(settings.GetType().Name);
 		foreach (SettingsProperty property in settings.Properties)
 		{
-			SettingsPropertyValue value = settings.PropertyValues[property.Name];
-			object serialized = value == null ? null : value.SerializedValue;
 			writer.WriteStartElement(property.Name);
-			writer.WriteString(serialized == null ? "" : serialized.ToString());
+			writer.WriteString(ToText(settings[property.Name], property.PropertyType));
 			writer.WriteEndElement();
 		}
 		writer.WriteEndElement();
@@ -81,16 +80,31 @@ public abstract class Twin
 		foreach (SettingsProperty property in settings.Properties)
 		{
 			XmlElement child = element[property.Name];
-			if (child == null)
+			if (child != null)
 			{
-				continue;
+				settings[property.Name] = FromText(child.InnerText, property.PropertyType);
 			}
-			object current = settings[property.Name];
-			SettingsPropertyValue value = new SettingsPropertyValue(property);
-			value.SerializedValue = child.InnerText;
-			value.Deserialized = false;
-			settings[property.Name] = value.PropertyValue ?? current;
 		}
+	}
+
+	private static string ToText(object value, System.Type type)
+	{
+		if (value is System.Collections.Specialized.StringCollection list)
+		{
+			System.IO.StringWriter xml = new System.IO.StringWriter();
+			new System.Xml.Serialization.XmlSerializer(type).Serialize(xml, list);
+			return xml.ToString();
+		}
+		return System.ComponentModel.TypeDescriptor.GetConverter(type).ConvertToInvariantString(value) ?? "";
+	}
+
+	private static object FromText(string text, System.Type type)
+	{
+		if (type == typeof(System.Collections.Specialized.StringCollection))
+		{
+			return new System.Xml.Serialization.XmlSerializer(type).Deserialize(new System.IO.StringReader(text));
+		}
+		return System.ComponentModel.TypeDescriptor.GetConverter(type).ConvertFromInvariantString(text);
 	}
 
 	/// <summary>Reloads the settings and lets the feature take them up.</summary>
