@@ -406,4 +406,67 @@ public class PartTests009
         Assert.Equal("-- rows" + Environment.NewLine + "SELECT  COUNT(*)" + Environment.NewLine + "FROM    ", window.DocumentHost.TextHost.Text);
         Assert.Equal(window.DocumentHost.TextHost.Text.Length, window.DocumentHost.TextHost.SelectionHost.Start);
     }
+
+    [Fact]
+    public void Tab_sessions_are_saved_at_shutdown_and_shown_by_the_viewer_next_time()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        settings.TabSessionsSaveMainPath = TempFolder();
+        try
+        {
+            var first = new HostDte();
+            Start(first, "select 1");
+            first.OpenQueryWindow("Report.sql", "select 2");
+            first.Quit();
+
+            var host = new HostDte();
+            Start(host, "");
+            host.Commands.Run(ProgId + ".TabSessionsCommand");
+            Form viewer = Application.OpenForms.Cast<Form>().Single(f => f is PanelForm);
+            try
+            {
+                DataGridView sessions = Find<DataGridView>(viewer, "dataGridSearchResults");
+                Assert.Equal(new[] { "SQLQuery1.sql: select 1", "Report.sql: select 2" },
+                    sessions.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ColumnDescription"].Value + ": " + r.Cells["ColumnSearchCommand"].Value));
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+        finally
+        {
+            settings.Reload();
+        }
+    }
+
+    [Fact]
+    public void Settings_export_writes_every_features_settings_and_import_reads_them_back()
+    {
+        var host = new HostDte();
+        Start(host, "");
+        var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
+        template.CaretLine = 7;
+        var xml = new StringWriter();
+        using (var writer = new System.Xml.XmlTextWriter(xml))
+        {
+            writer.WriteStartElement("Config");
+            C10Host.Current.OptionsPages.ForEach(page => page.SaveSettings(writer));
+            writer.WriteEndElement();
+        }
+        Assert.Contains("<NewQueryTemplateSettings>", xml.ToString());
+        Assert.Contains("<CaretLine>7</CaretLine>", xml.ToString());
+        template.CaretLine = 2;
+        var document = new System.Xml.XmlDocument();
+        document.LoadXml(xml.ToString());
+        try
+        {
+            C10Host.Current.OptionsPages.ForEach(page => page.LoadSettings(document));
+            Assert.Equal(7, template.CaretLine);
+        }
+        finally
+        {
+            C10Host.Current.OptionsPages.ForEach(page => page.Settings?.Reload());
+        }
+    }
 }
