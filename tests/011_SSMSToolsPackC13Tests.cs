@@ -110,9 +110,11 @@ public class PartTests011
     public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c13history" + Guid.NewGuid().ToString("N"));
-        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a();
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
         settings.FileSaveMainPath = folder;
         settings.FileSaveInterval = 0;
+        settings.EnableExclusions = true;
+        settings.ExclusionIdentifier = "--NOLOG";
         C13Host c13 = Start(out HostDte host);
         QueryWindow(host, "SELECT * FROM Orders");
         host.Commands.Run("Query.Execute");
@@ -124,7 +126,7 @@ public class PartTests011
         Assert.Contains("<ObjectText><![CDATA[SELECT * FROM Orders]]></ObjectText>", File.ReadAllText(file));
         Assert.Contains("SRV1.Sales", File.ReadAllText(file));
         Assert.Equal(2, c13.ToolWindow<FilterableGrid>().VisibleCount);
-        var found = new FileSearcher().BuildResultTable(new[] { file }, new System.Text.RegularExpressions.Regex("orders", System.Text.RegularExpressions.RegexOptions.IgnoreCase), -1, 0, new ExportProgress());
+        var found = new C13FileSearcher().BuildResultTable(new[] { file }, new System.Text.RegularExpressions.Regex("orders", System.Text.RegularExpressions.RegexOptions.IgnoreCase), -1, 0, new ExportProgress());
         Assert.Equal("SELECT * FROM Orders", found.Rows.Cast<System.Data.DataRow>().Single()[0]);
     }
 
@@ -135,7 +137,7 @@ public class PartTests011
         HostWindow window = QueryWindow(host, "select id from dbo.t where id = 1");
         Run(host, "SqlTextFormatter.Run");
         Assert.Equal("SELECT id FROM dbo.t WHERE id = 1", window.DocumentHost.TextHost.Text);
-        Assert.Equal(new[] { "Format SQL" }, host.UndoContextHost.Units);
+        Assert.Equal(new[] { "Format SQL" }, host.UndoContextHost.Steps);
     }
 
     [Fact]
@@ -164,7 +166,7 @@ public class PartTests011
     {
         using (MakerSite site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
         {
-            SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().UpdateCheckUrl = site.SiteUrl + "/version";
+            SSMSToolsPackFeatures.General.GeneralSettings.Default().UpdateCheckUrl = site.SiteUrl + "/version";
             Start(out HostDte host);
             List<string> dialogs = WithDialogs(() => Run(host, "OptionsPage.CheckForUpdatesNow"));
             Assert.Equal(new[] { "SSMS Tools Pack - Check for updates" }, dialogs);
@@ -199,9 +201,9 @@ public class PartTests011
         var grid = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
         grid.SelectedCells = new Microsoft.SqlServer.Management.UI.Grid.BlockOfCellsCollection { new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 3 } };
         Run(host, "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow");
-        GridTopNPanel[] panels = c13.ToolWindow<FilterPanel>().Panels.ToArray();
+        GridTopNPanel[] panels = c13.ToolWindow<C13FilterPanel>().Panels.ToArray();
         Assert.Equal(new[] { "qty (bigint)", "name (nvarchar)" }, panels.Select(p => p.Controls.Find("chkHeader", true)[0].Text));
-        Assert.True(c13.ToolWindowOf<FilterPanel>().Visible);
+        Assert.True(c13.ToolWindowOf<C13FilterPanel>().Visible);
     }
 
     [Fact]
@@ -210,8 +212,8 @@ public class PartTests011
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "", new[] { "city" }, new[] { "Berlin" }, new[] { "Bern" }, new[] { "Rome" });
         Run(host, "SearchTabPage.ShowSearchDialog");
-        SearchDialog dialog = Application.OpenForms.OfType<SearchDialog>().Single();
-        Func<string, Control> field = name => (Control)typeof(SearchDialog).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
+        C13SearchDialog dialog = Application.OpenForms.OfType<C13SearchDialog>().Single();
+        Func<string, Control> field = name => (Control)typeof(C13SearchDialog).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog);
         field("textBoxSearchText").Text = "ber";
         ((CheckBox)field("checkBoxPersist")).Checked = true;
         ((Button)field("buttonSearch")).PerformClick();
@@ -254,7 +256,7 @@ public class PartTests011
         string file = Path.Combine(Path.GetTempPath(), "c13settings" + Guid.NewGuid().ToString("N") + ".xml");
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetDefault();
         settings.Encoding = "Unicode (UTF-16)";
-        typeof(OptionsPage).GetMethod("ExportSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c13.Feature<OptionsPage>(), new object[] { file });
+        typeof(C13OptionsPage).GetMethod("ExportSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c13.Feature<C13OptionsPage>(), new object[] { file });
         settings.Encoding = "US-ASCII";
         var document = new System.Xml.XmlDocument();
         document.Load(file);
@@ -293,7 +295,7 @@ public class PartTests011
     [Fact]
     public void A_query_window_of_a_coloured_server_gets_its_coloured_strip()
     {
-        var colours = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.GetDefault();
+        var colours = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
         colours.ServerName = new System.Collections.Specialized.StringCollection { "SRV1" };
         colours.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
         colours.StripIsRegex = new System.Collections.Specialized.StringCollection();
@@ -323,15 +325,15 @@ public class PartTests011
     [Fact]
     public void The_plan_rules_flag_a_parallel_sort_and_an_implicit_conversion()
     {
-        Func<long, Dictionary<string, string>, CacheState> op = (ticks, entries) =>
+        Func<long, Dictionary<string, string>, C13CacheState> op = (ticks, entries) =>
         {
-            CacheState state = new CacheState();
+            C13CacheState state = new C13CacheState();
             state.SetTicks(ticks);
             state.SetLabel("op" + ticks);
             state.SetEntries(entries);
             return state;
         };
-        var states = new List<CacheState>
+        var states = new List<C13CacheState>
         {
             op(1, new Dictionary<string, string> { { "PhysicalOp", "Sort" }, { "Parallel", "true" } }),
             op(2, new Dictionary<string, string> { { "ScalarString", "CONVERT_IMPLICIT(int,[a].[b],0)=(1)" } }),
@@ -340,7 +342,7 @@ public class PartTests011
         // MatchCollector finds the rules by reflection over the whole assembly, which under Mono cannot load the WPF
         // types of the window colouring; the item rules it finds are run here as it runs them.
         IItemRule[] rules = { new FlagAndValueCheck(), new TextContainsCheck(), new BooleanOptionCheck(), new EstimateDifferenceCheck(), new CompileMemoryRule(), new FlagRule(), new SortRowsRule() };
-        Func<CacheState, List<string>> labels = state => rules.SelectMany(r => r.Match(state)).Select(l => l.GetLabel()).ToList();
+        Func<C13CacheState, List<string>> labels = state => rules.SelectMany(r => r.Match(state)).Select(l => l.GetLabel()).ToList();
         Assert.Equal(new[] { "A parallel sort spills or redistributes many rows." }, labels(states[0]));
         Assert.Equal(new[] { "An implicit conversion prevents an index seek." }, labels(states[1]));
         Assert.Empty(labels(states[2]));
@@ -349,7 +351,7 @@ public class PartTests011
     [Fact]
     public void The_template_tokens_are_replaced_in_a_new_query_window()
     {
-        var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.GetInstance();
+        var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
         template.NewQueryTemplate = "-- by $(WindowsUser)";
         Start(out HostDte host);
         QueryWindow(host, "");
@@ -371,7 +373,7 @@ public class PartTests011
     [Fact]
     public void A_custom_script_from_the_object_explorer_menu_opens_in_a_new_query_window_on_the_same_database()
     {
-        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.GetSettings();
+        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Current;
         Func<string, System.Collections.Specialized.StringCollection> list = v => new System.Collections.Specialized.StringCollection { v };
         scripts.ScriptNames = list("Who");
         scripts.ScriptSQL = list("SELECT USER_NAME() -- $(DatabaseName)");
@@ -430,7 +432,7 @@ public class PartTests011
     [Fact]
     public void A_version_not_shown_yet_opens_whats_new_and_closing_it_records_the_version()
     {
-        var general = SSMSToolsPackFeatures.General.GeneralSettings.GetInstance();
+        var general = SSMSToolsPackFeatures.General.GeneralSettings.Default();
         general.WhatsNewLastShownVersion = "";
         Start(out HostDte host);
         Form news = Application.OpenForms.OfType<WhatsNewDialog>().Last();

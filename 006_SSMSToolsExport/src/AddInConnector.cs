@@ -32,12 +32,12 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     private ServiceConsumer menus;
     private SelectionEventsListener selectionEvents;
     private TextManagerEventSink documentEvents;
-    private LogWriter logWriter;
+    private ViewRegistry logWriter;
     private ScriptWindowManager statusBar;
     private CommandBarSet commandBridge;
     private CommandSubscriber windowManager;
     private ServerScriptCache commandRouter;
-    private HelpLauncher helpLauncher;
+    private TabLocator helpLauncher;
     private EditorEventBinder serviceCache;
     private Microsoft.VisualStudio.Shell.Package shellPackage;
 
@@ -61,7 +61,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// </summary>
     protected void LoadVersion()
     {
-        ArgumentFormatter.ProductVersion = new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(Dte.FullName).ProductVersion);
+        AppHelpers.ProductVersion = new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(Dte.FullName).ProductVersion);
     }
 
     /// <summary>
@@ -73,15 +73,15 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <param name="logFileName">Log file used by the trace listener.</param>
     protected void Initialize(bool useCommandBars, string dataFolder, bool traceEnabled, string logFileName)
     {
-        TraceLogger.AddFileListener(ArgumentFormatter.ProductVersion.ToString(2), logFileName);
+        TraceLogger.AddFileListener(AppHelpers.ProductVersion.ToString(2), logFileName);
         TraceLogger.SetEnabled(traceEnabled);
 
-        ArgumentFormatter.EnvironmentInfo = this.CreateEnvironmentTable();
-        ArgumentFormatter.DataFolder = dataFolder;
-        ArgumentFormatter.SyncContext = System.Threading.SynchronizationContext.Current;
+        AppHelpers.AvailableServers = this.CreateEnvironmentTable();
+        AppHelpers.StatusText = dataFolder;
+        AppHelpers.UiContext = System.Threading.SynchronizationContext.Current;
 
         int mainWindowHash = this.Dte.MainWindow.GetHashCode();
-        ArgumentFormatter.MainWindowHash = mainWindowHash.ToString();
+        AppHelpers.DefaultText = mainWindowHash.ToString();
 
         this.Toolbars = new ObjectExplorerIntegration(this);
         this.SelectionEvents = new SelectionEventsListener(this);
@@ -89,8 +89,8 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
         this.CommandBridge = new CommandBarSet(this, useCommandBars);
         this.WindowManager = new CommandSubscriber(this);
         this.DocumentEvents = new TextManagerEventSink(this);
-        this.LogWriter = new LogWriter(this);
-        this.HelpLauncher = new HelpLauncher(this);
+        this.LogWriter = new ViewRegistry(this);
+        this.HelpLauncher = new TabLocator(this);
         this.CommandRouter = new ServerScriptCache(this);
         this.ServiceCache = new EditorEventBinder(this);
         this.Menus = new ServiceConsumer(this);
@@ -168,7 +168,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <summary>
     /// Gets the log writer.
     /// </summary>
-    public LogWriter LogWriter
+    public ViewRegistry LogWriter
     {
         get { return this.logWriter; }
         private set { this.logWriter = value; }
@@ -213,7 +213,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <summary>
     /// Gets the help launcher.
     /// </summary>
-    public HelpLauncher HelpLauncher
+    public TabLocator HelpLauncher
     {
         get { return helpLauncher; }
         private set { helpLauncher = value; }
@@ -244,7 +244,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
         object[] versionRow = new object[3];
         versionRow[0] = "Host";
         versionRow[1] = "Version";
-        versionRow[2] = ArgumentFormatter.ProductVersion;
+        versionRow[2] = AppHelpers.ProductVersion;
         versionRows.Add(versionRow);
 
         DataRowCollection localeRows = table.Rows;
@@ -386,7 +386,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
                 return;
             }
 
-            handled = CommandBridge.Factory.IsCommandAvailable(commandName);
+            handled = CommandBridge.Factory.TryInvoke(commandName);
         }
         catch (Exception e)
         {
@@ -490,6 +490,6 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
     /// <returns>true if we are running SQL 2016.</returns>
     protected bool IsMajorVersion()
     {
-        return ArgumentFormatter.ProductVersion.Major.ToString("D2") == "13";
+        return AppHelpers.ProductVersion.Major.ToString("D2") == "13";
     }
 }

@@ -44,7 +44,7 @@ public partial class ExcelExportForm : Form
             selectedItems.Add(new TargetInfo(TableAccessor.IntAt(0), text, value));
             this.UpdatePreview();
         }
-        folderTextBox.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder;
+        folderTextBox.Text = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().LastUsedFolder;
     }
 
     private void LimitTextBox_Leave(object sender, EventArgs e)
@@ -111,13 +111,13 @@ public partial class ExcelExportForm : Form
     {
         using (FolderBrowserDialog dialog = new FolderBrowserDialog())
         {
-            dialog.SelectedPath = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder;
+            dialog.SelectedPath = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().LastUsedFolder;
             dialog.ShowNewFolderButton = true;
             dialog.Description = StringTable.fh(96574);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder = dialog.SelectedPath;
-                SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().Save();
+                SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().LastUsedFolder = dialog.SelectedPath;
+                SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().Save();
                 folderTextBox.Text = dialog.SelectedPath;
                 exportButton.Enabled = true;
             }

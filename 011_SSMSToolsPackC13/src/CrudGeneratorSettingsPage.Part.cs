@@ -14,7 +14,7 @@ public partial class CrudGeneratorSettingsPage
 {
     private string ProcessCrudGeneration(ExportProgress worker)
     {
-        CRUDGeneratorSettings options = CRUDGeneratorSettings.GetInstance();
+        CRUDGeneratorSettings options = CRUDGeneratorSettings.Instance();
         string[] parts = (base.ObjectExplorerService.SelectedTable ?? "").Split('.');
         string schema = parts.Length > 1 ? parts[0] : "dbo";
         string table = parts[parts.Length - 1];
@@ -64,7 +64,7 @@ public partial class CrudGeneratorSettingsPage
             DataSource = connectionInfo?.ServerName,
             InitialCatalog = database ?? UIConnectionInfoUtil.GetDatabaseName(connectionInfo),
             IntegratedSecurity = string.IsNullOrEmpty(connectionInfo?.UserName),
-            ConnectTimeout = CRUDGeneratorSettings.GetInstance().GeneralCommandTimeout
+            ConnectTimeout = CRUDGeneratorSettings.Instance().GeneralCommandTimeout
         };
         using (SqlConnection connection = new SqlConnection(builder.ConnectionString))
         using (SqlCommand command = new SqlCommand(

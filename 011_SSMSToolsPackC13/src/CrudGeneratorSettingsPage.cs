@@ -9,12 +9,12 @@ public partial class CrudGeneratorSettingsPage : CaptureBase
 
     static CrudGeneratorSettingsPage()
     {
-        SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.GetInstance().Context[StringTable.Get(79283)] = StringTable.Get(79293);
+        SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.Instance().Context[StringTable.Get(79283)] = StringTable.Get(79293);
     }
 
     public override System.Configuration.ApplicationSettingsBase Settings
     {
-        get { return SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.GetInstance(); }
+        get { return SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.Instance(); }
     }
 
     public Boolean RunInBackground(ExportProgress worker)

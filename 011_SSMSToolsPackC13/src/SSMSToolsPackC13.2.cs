@@ -9,11 +9,11 @@ using System.Windows.Forms;
 using System.Xml;
 
 [ComVisible(false)]
-public partial class OptionsPage : CaptureBase
+public partial class C13OptionsPage : CaptureBase
 {
-    static OptionsPage()
+    static C13OptionsPage()
     {
-        SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().Context[StringTable.Get(35188)] = StringTable.Get(35198);
+        SSMSToolsPackFeatures.General.GeneralSettings.Default().Context[StringTable.Get(35188)] = StringTable.Get(35198);
     }
 
     private string StripMarker(string text)
@@ -30,7 +30,7 @@ public partial class OptionsPage : CaptureBase
     {
         get
         {
-            return SSMSToolsPackFeatures.General.GeneralSettings.GetInstance();
+            return SSMSToolsPackFeatures.General.GeneralSettings.Default();
         }
     }
 
@@ -61,7 +61,7 @@ public partial class OptionsPage : CaptureBase
             text = StringTable.Get(35589);
         }
         Version version = new Version(text);
-        Version version2 = typeof(OptionsPage).Assembly.GetName().Version;
+        Version version2 = typeof(C13OptionsPage).Assembly.GetName().Version;
         if (version > version2)
         {
             string text2;
@@ -189,7 +189,7 @@ public partial class OptionsPage : CaptureBase
     {
         get
         {
-            return SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().IsMenuOnTop;
+            return SSMSToolsPackFeatures.General.GeneralSettings.Default().IsMenuOnTop;
         }
     }
 
@@ -197,7 +197,7 @@ public partial class OptionsPage : CaptureBase
     {
         get
         {
-            return SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().ToolbarVisible;
+            return SSMSToolsPackFeatures.General.GeneralSettings.Default().ToolbarVisible;
         }
     }
 
@@ -205,7 +205,7 @@ public partial class OptionsPage : CaptureBase
     {
         get
         {
-            return SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().LoggingEnabled;
+            return SSMSToolsPackFeatures.General.GeneralSettings.Default().LoggingEnabled;
         }
     }
 
@@ -213,7 +213,7 @@ public partial class OptionsPage : CaptureBase
     {
         get
         {
-            return SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().UserEmail;
+            return SSMSToolsPackFeatures.General.GeneralSettings.Default().UserEmail;
         }
     }
 
@@ -221,16 +221,16 @@ public partial class OptionsPage : CaptureBase
     {
         get
         {
-            if (SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().LogDirectory == "")
+            if (SSMSToolsPackFeatures.General.GeneralSettings.Default().LogDirectory == "")
             {
-                SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().LogDirectory = OptionsPage.GetDefaultLogDirectory();
-                SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().Save();
+                SSMSToolsPackFeatures.General.GeneralSettings.Default().LogDirectory = C13OptionsPage.GetDefaultLogDirectory();
+                SSMSToolsPackFeatures.General.GeneralSettings.Default().Save();
             }
-            else if (!Directory.Exists(SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().LogDirectory))
+            else if (!Directory.Exists(SSMSToolsPackFeatures.General.GeneralSettings.Default().LogDirectory))
             {
-                Directory.CreateDirectory(SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().LogDirectory);
+                Directory.CreateDirectory(SSMSToolsPackFeatures.General.GeneralSettings.Default().LogDirectory);
             }
-            return SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().LogDirectory;
+            return SSMSToolsPackFeatures.General.GeneralSettings.Default().LogDirectory;
         }
     }
 

@@ -1,8 +1,8 @@
 using System.Net;
 using System.Windows.Forms;
 
-/// <summary>The rest of OptionsPage: the latest version number read from the update service (null when it cannot be read).</summary>
-public partial class OptionsPage
+/// <summary>The rest of C13OptionsPage: the latest version number read from the update service (null when it cannot be read).</summary>
+public partial class C13OptionsPage
 {
     private string FetchLatestVersion(bool silent)
     {
@@ -10,7 +10,7 @@ public partial class OptionsPage
         {
             using (WebClient client = new WebClient())
             {
-                return client.DownloadString(SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().UpdateCheckUrl).Trim();
+                return client.DownloadString(SSMSToolsPackFeatures.General.GeneralSettings.Default().UpdateCheckUrl).Trim();
             }
         }
         catch (WebException e)

@@ -6,7 +6,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed class StatusIndicator : UserControl
+internal sealed class C13StatusIndicator : UserControl
 {
 	private global::System.ComponentModel.IContainer components;
 	
@@ -23,12 +23,12 @@ internal sealed class StatusIndicator : UserControl
 	private Panel contentPanel;
 	
 	[global::PostSharp.Aspects.Internals.DebuggerAspectGeneratedCode]
-	static StatusIndicator()
+	static C13StatusIndicator()
 	{
 		BbAspectBindings.Empty();
 	}
 	
-	public StatusIndicator() : 
+	public C13StatusIndicator() : 
 			this(TableAccessor.DoubleAt(2), "", "")
 	{
         Arguments arguments = Arguments.Empty;
@@ -69,7 +69,7 @@ internal sealed class StatusIndicator : UserControl
         }
 	}
 
-    public StatusIndicator(double ratio, string caption, string details)
+    public C13StatusIndicator(double ratio, string caption, string details)
     {
         Arguments<double, string, string> arguments = new Arguments<double, string, string>();
         arguments.Arg0 = ratio;

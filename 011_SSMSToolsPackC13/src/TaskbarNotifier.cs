@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 
-internal sealed class ImageOverlayControl : UserControl
+internal sealed class C13ImageOverlayControl : UserControl
 {
 	private EventHandler singleActivated;
 
@@ -26,7 +26,7 @@ internal sealed class ImageOverlayControl : UserControl
 
 	private Panel rightPanel;
 
-	public ImageOverlayControl(int index)
+	public C13ImageOverlayControl(int index)
 	{
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, new Arguments<int> { Arg0 = index });
 		ApTraceBindings.ConstructorAspect.OnEntry(methodExecutionArgs);
@@ -889,7 +889,7 @@ internal sealed class ImageOverlayControl : UserControl
 		}
 	}
 
-	static ImageOverlayControl()
+	static C13ImageOverlayControl()
 	{
 		ApTraceBindings.Touch();
 	}

@@ -46,11 +46,11 @@ public class ProgressControl : UserControl
 
 		scaleBar.BackColor = Color.FromArgb(0xFF, 0xB4, 0xB5);
 
-		string buzzName = ((Tally<string>)range).Primary.Substring(0, Math.Min(((Tally<string>)range).Primary.Length, 99));
+		string buzzName = ((C13Tally<string>)range).Primary.Substring(0, Math.Min(((C13Tally<string>)range).Primary.Length, 99));
 
 		primaryLabel.Text = "Buzz " + buzzName;
 
-		string coName = ((Tally<string>)range).Secondary.Substring(0, Math.Min(((Tally<string>)range).Secondary.Length, 99));
+		string coName = ((C13Tally<string>)range).Secondary.Substring(0, Math.Min(((C13Tally<string>)range).Secondary.Length, 99));
 
 		secondaryLabel.Text = "Company " + coName;
 

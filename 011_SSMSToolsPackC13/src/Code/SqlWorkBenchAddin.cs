@@ -10,13 +10,13 @@ public partial class NewQueryTemplateHandler : CaptureBase
     private ReplacementSettings replacementSettings;
     static NewQueryTemplateHandler()
     {
-        NewQueryTemplateSettings.GetInstance().Context[(object)StringTable.Get(55448)] = (object)StringTable.Get(55458);
+        NewQueryTemplateSettings.Current().Context[(object)StringTable.Get(55448)] = (object)StringTable.Get(55458);
     }
     public override System.Configuration.ApplicationSettingsBase Settings
     {
         get
         {
-            return NewQueryTemplateSettings.GetInstance();
+            return NewQueryTemplateSettings.Current();
         }
     }
     private bool ShowOptions()
@@ -35,8 +35,8 @@ public partial class NewQueryTemplateHandler : CaptureBase
         EditPoint caretPoint;
         if (base.Addin.Application.ActiveDocument == null
             || base.Addin.Application.ActiveDocument.Windows == null
-            || !NewQueryTemplateSettings.GetInstance().Enabled
-            || NewQueryTemplateSettings.GetInstance().NewQueryTemplate == "")
+            || !NewQueryTemplateSettings.Current().Enabled
+            || NewQueryTemplateSettings.Current().NewQueryTemplate == "")
         {
             return;
         }
@@ -59,26 +59,26 @@ public partial class NewQueryTemplateHandler : CaptureBase
             return;
         }
         EnvDTE.EditPoint insertPoint = document.StartPoint.CreateEditPoint();
-        template = NewQueryTemplateSettings.GetInstance().NewQueryTemplate;
+        template = NewQueryTemplateSettings.Current().NewQueryTemplate;
         connectionInfo = base.Addin.ConnectionProvider.CurrentConnection;
         template = replacementSettings.ApplyReplacements(template, connectionInfo);
         insertPoint.Insert(template);
         caretPoint = document.EndPoint.CreateEditPoint();
         try
         {
-            if (caretPoint.Line >= NewQueryTemplateSettings.GetInstance().CaretLine && caretPoint.LineCharOffset >= NewQueryTemplateSettings.GetInstance().CaretColumn)
+            if (caretPoint.Line >= NewQueryTemplateSettings.Current().CaretLine && caretPoint.LineCharOffset >= NewQueryTemplateSettings.Current().CaretColumn)
             {
-                caretPoint.MoveToLineAndOffset(NewQueryTemplateSettings.GetInstance().CaretLine, NewQueryTemplateSettings.GetInstance().CaretColumn);
+                caretPoint.MoveToLineAndOffset(NewQueryTemplateSettings.Current().CaretLine, NewQueryTemplateSettings.Current().CaretColumn);
             }
         }
         catch (Exception ex)
         {
-            NewQueryTemplateSettings.GetInstance().CaretLine = TableAccessor.IntAt(0);
-            NewQueryTemplateSettings.GetInstance().CaretColumn = TableAccessor.IntAt(0);
-            NewQueryTemplateSettings.GetInstance().Save();
-            ex.Data.Add((object)StringTable.Get(55405), (object)NewQueryTemplateSettings.GetInstance().NewQueryTemplate);
-            ex.Data.Add((object)StringTable.Get(55416), (object)NewQueryTemplateSettings.GetInstance().CaretLine);
-            ex.Data.Add((object)StringTable.Get(56194), (object)NewQueryTemplateSettings.GetInstance().CaretColumn);
+            NewQueryTemplateSettings.Current().CaretLine = TableAccessor.IntAt(0);
+            NewQueryTemplateSettings.Current().CaretColumn = TableAccessor.IntAt(0);
+            NewQueryTemplateSettings.Current().Save();
+            ex.Data.Add((object)StringTable.Get(55405), (object)NewQueryTemplateSettings.Current().NewQueryTemplate);
+            ex.Data.Add((object)StringTable.Get(55416), (object)NewQueryTemplateSettings.Current().CaretLine);
+            ex.Data.Add((object)StringTable.Get(56194), (object)NewQueryTemplateSettings.Current().CaretColumn);
             throw;
         }
         document.Selection.MoveToPoint((EnvDTE.TextPoint)caretPoint, TableAccessor.IntAt(0) != 0);

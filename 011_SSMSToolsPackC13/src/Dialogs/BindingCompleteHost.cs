@@ -2,7 +2,7 @@
 internal sealed class BindingCompleteHost : SettingsEditorDialog
 {
     public BindingCompleteHost(ReplacementSettings replacementSettings)
-        : base("Replacement Texts Options", SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetInstance())
+        : base("Replacement Texts Options", SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.Instance())
     {
     }
 }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 internal sealed class CrudGeneratorDialog : SettingsEditorDialog
 {
     public CrudGeneratorDialog(ReplacementSettings settings)
-        : base("CRUD Generator", SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.GetInstance())
+        : base("CRUD Generator", SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.Instance())
     {
     }
 

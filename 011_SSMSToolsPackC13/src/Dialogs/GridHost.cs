@@ -2,7 +2,7 @@
 internal sealed class GridHost : SettingsEditorDialog
 {
     public GridHost(ReplacementSettings replacementSettings)
-        : base("Run Custom Script Options", SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.GetSettings())
+        : base("Run Custom Script Options", SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Current)
     {
     }
 }

@@ -7,7 +7,7 @@ internal sealed class GridPanel : SettingsEditorDialog
     private readonly Action onSaved;
 
     public GridPanel(Action onSaved)
-        : base("T-SQL Formatter Options", SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Instance)
+        : base("T-SQL Formatter Options", SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Default())
     {
         this.onSaved = onSaved;
     }

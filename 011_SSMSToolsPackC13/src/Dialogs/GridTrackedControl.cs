@@ -2,7 +2,7 @@
 internal sealed class GridTrackedControl : SettingsEditorDialog
 {
     public GridTrackedControl()
-        : base("Window Coloring Options", SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.GetDefault())
+        : base("Window Coloring Options", SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a())
     {
     }
 }

@@ -2,7 +2,7 @@
 internal sealed class LinkPanel : SettingsEditorDialog
 {
     public LinkPanel()
-        : base("Excel Export Options", SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance())
+        : base("Excel Export Options", SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance())
     {
     }
 }

@@ -1,8 +1,8 @@
 /// <summary>The SQL history options.</summary>
-internal sealed class OptionsDialog : SettingsEditorDialog
+internal sealed class C13OptionsDialog : SettingsEditorDialog
 {
-    public OptionsDialog()
-        : base("SQL History Options", SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a())
+    public C13OptionsDialog()
+        : base("SQL History Options", SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance())
     {
     }
 }

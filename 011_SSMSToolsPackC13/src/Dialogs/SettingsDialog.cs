@@ -1,7 +1,7 @@
 /// <summary>The Object Explorer custom folders options.</summary>
-internal sealed class SettingsDialog : SettingsEditorDialog
+internal sealed class C13SettingsDialog : SettingsEditorDialog
 {
-    public SettingsDialog()
+    public C13SettingsDialog()
         : base("Object Explorer Custom Folders Options", SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.Current())
     {
     }

@@ -2,7 +2,7 @@
 internal sealed class TemplateOptionsDialog : SettingsEditorDialog
 {
     public TemplateOptionsDialog(ReplacementSettings replacementSettings)
-        : base("New Query Template Options", SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.GetInstance())
+        : base("New Query Template Options", SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current())
     {
     }
 }

@@ -6,7 +6,7 @@ internal sealed class XmlExportForm : SettingsEditorDialog
     public XmlExportForm()
         : base("Export / Import Settings", null)
     {
-        OptionsPage page = C13Host.Current.Feature<OptionsPage>();
+        C13OptionsPage page = C13Host.Current.Feature<C13OptionsPage>();
         Button export = new Button { Name = "exportButton", Text = "Export...", AutoSize = true };
         Button import = new Button { Name = "importButton", Text = "Import...", AutoSize = true };
         export.Click += (sender, e) => page.ExportSettingsDialog();

@@ -14,7 +14,7 @@ sealed partial class SearchForm : Form {
     string SearchResultText;
     string DurationFilterValues;
     string SelectedContentFile;
-    FileSearcher FileSearcher;
+    C13FileSearcher C13FileSearcher;
     ExportProgress BackgroundWorker;
     Regex RegexFilter;
     IContainer components = null;
@@ -178,16 +178,16 @@ sealed partial class SearchForm : Form {
 
     void SearchQueryFiles(SearchRequest stateData) {
         if (BackgroundWorker.CancellationPending) return;
-        IList<string> files = FileSearcher.FindFilesBetween(stateData.StartDate, stateData.EndDate, ActionLoggerSettings.GetSettingsFromCache().FileSaveMainPath, StringTable.Get(14688));
+        IList<string> files = C13FileSearcher.FindFilesBetween(stateData.StartDate, stateData.EndDate, ActionLoggerSettings.Instance().FileSaveMainPath, StringTable.Get(14688));
         if (BackgroundWorker.CancellationPending) return;
-        stateData.ResultTable = FileSearcher.BuildResultTable(files.ToArray(), stateData.Pattern, stateData.TypeFilter, stateData.DurationFilter, BackgroundWorker);
+        stateData.ResultTable = C13FileSearcher.BuildResultTable(files.ToArray(), stateData.Pattern, stateData.TypeFilter, stateData.DurationFilter, BackgroundWorker);
     }
 
     void SearchTabContentFiles(SearchRequest stateData) {
         if (BackgroundWorker.CancellationPending) return;
-        IList<string> files = FileSearcher.FindFilesBetween(stateData.StartDate, stateData.EndDate, ActionLoggerSettings.GetSettingsFromCache().TabContentSaveMainPath, StringTable.Get(14694));
+        IList<string> files = C13FileSearcher.FindFilesBetween(stateData.StartDate, stateData.EndDate, ActionLoggerSettings.Instance().TabContentSaveMainPath, StringTable.Get(14694));
         if (BackgroundWorker.CancellationPending) return;
-        stateData.QueryMatches = FileSearcher.FilterByContent(files, stateData.Pattern, BackgroundWorker);
+        stateData.QueryMatches = C13FileSearcher.FilterByContent(files, stateData.Pattern, BackgroundWorker);
     }
 
     void Button_Cancel_Click(object sender, EventArgs e) {
@@ -251,7 +251,7 @@ sealed partial class SearchForm : Form {
                                     System.Convert.ToInt32(DurationFilterTextbox.Value),
                                     ComboBox_DurationFilter.SelectedIndex);
         BackgroundWorker.CancelAsync();
-        ActionLoggerSettings.GetSettingsFromCache().QueryDurationFilterValues = dfv;
+        ActionLoggerSettings.Instance().QueryDurationFilterValues = dfv;
     }
 
     void DataGridView_Search_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e) {

@@ -15,7 +15,7 @@ sealed partial class SearchForm
     {
         this.openText = openText;
         InitializeComponent();
-        FileSearcher = new FileSearcher();
+        C13FileSearcher = new C13FileSearcher();
         BackgroundWorker = new ExportProgress();
         BackgroundWorker.DoWork += BackgroundWorker_DoWork;
         BackgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;

@@ -57,15 +57,15 @@ public sealed class C13Host : IDTCommandTarget
         Features = new List<CaptureBase>
         {
             new EditorSessionHooks(), new NewQueryTemplateHandler(), new CrudGeneratorSettingsPage(), new DatabaseCacheSettingsPage(),
-            new PleaseWaitRunner(), new ScreenCapturer(), new ScriptGenerator(), new SearchTabPage(), new GridDataOperationsSettingsPage(),
-            new ScriptSettingsProvider(), new NodeResolver(), new OptionsPage(), new SqlSnippetOptionsPage(), new RegionInserter(),
+            new PleaseWaitRunner(), new ScreenCapturer(), new C13ScriptGenerator(), new SearchTabPage(), new GridDataOperationsSettingsPage(),
+            new ScriptSettingsProvider(), new NodeResolver(), new C13OptionsPage(), new SqlSnippetOptionsPage(), new RegionInserter(),
             new SqlTextFormatter(), new LicenseChecker(), new InsertStatementsPage(), new SqlHistoryCapture(), new SettingsColoringHost(),
             new ReplacementSettings(),
         };
         CommandHolders = new List<object> { new EditorCommands(), new ObjectExplorerFind(), new TabManager() };
         ToolWindows = new List<UserControl>();
         ToolWindowFrames = new Dictionary<UserControl, Window2>();
-        CreateToolWindow(typeof(FilterPanel), "Grid Filter", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F01}");
+        CreateToolWindow(typeof(C13FilterPanel), "Grid Filter", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F01}");
         CreateToolWindow(typeof(GroupedGridPanel), "Grid Summary", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F02}");
         CreateToolWindow(typeof(FilterableGrid), "SQL History", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F03}");
         foreach (CaptureBase feature in Features)
@@ -86,7 +86,7 @@ public sealed class C13Host : IDTCommandTarget
     /// <summary>A version whose news were not shown yet opens the What's New dialog (closing it records the version).</summary>
     private static void ShowWhatsNew()
     {
-        if (SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().WhatsNewLastShownVersion != typeof(WhatsNewDialog).Assembly.GetName().Version.ToString())
+        if (SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion != typeof(WhatsNewDialog).Assembly.GetName().Version.ToString())
         {
             new WhatsNewDialog().Show();
         }
@@ -150,6 +150,12 @@ public sealed class C13Host : IDTCommandTarget
         return ToolWindowFrames[ToolWindow<T>()];
     }
 
+    /// <summary>A feature's name in its commands: its class name, less the C13 that the classes 009 also names got in the merge.</summary>
+    private static string FeatureName(Type type)
+    {
+        return type.Name.StartsWith("C13", StringComparison.Ordinal) ? type.Name.Substring(3) : type.Name;
+    }
+
     private void RegisterCommands()
     {
         foreach (object holder in Features.Cast<object>().Concat(CommandHolders))
@@ -161,7 +167,7 @@ public sealed class C13Host : IDTCommandTarget
                 bool withArgument = ArgumentCommands.Any(a => a.Item1 == type && a.Item2 == method.Name);
                 if (plain || withArgument)
                 {
-                    commands[CommandPrefix + type.Name + "." + method.Name] = Tuple.Create(holder, method);
+                    commands[CommandPrefix + FeatureName(type) + "." + method.Name] = Tuple.Create(holder, method);
                 }
             }
         }

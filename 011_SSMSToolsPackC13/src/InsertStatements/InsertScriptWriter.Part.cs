@@ -7,16 +7,16 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 
 /// <summary>
-/// The rest of InsertScriptWriter: scripts the data of the table selected in Object Explorer as INSERT batches into a
+/// The rest of C13InsertScriptWriter: scripts the data of the table selected in Object Explorer as INSERT batches into a
 /// .sql file (SELECT * over the table on the node's connection, 1000 rows a batch).
 /// </summary>
-internal sealed partial class InsertScriptWriter
+internal sealed partial class C13InsertScriptWriter
 {
     private const ulong BatchSize = 1000;
 
     private readonly ObjectExplorerSelection objectExplorer;
 
-    public InsertScriptWriter(ObjectExplorerSelection objectExplorer)
+    public C13InsertScriptWriter(ObjectExplorerSelection objectExplorer)
     {
         this.objectExplorer = objectExplorer;
     }
@@ -41,7 +41,7 @@ internal sealed partial class InsertScriptWriter
         }
     }
 
-    private void ExportTable(ExportProgress worker)
+    private void C13ExportTable(ExportProgress worker)
     {
         ScriptJob job = new ScriptJob
         {

@@ -6,7 +6,7 @@ using System.Drawing;
 /// text, <c>e</c> the Windows user, <c>f</c> machine and connection, <c>g</c> the editor's colour, <c>h</c> the window
 /// handle, <c>i</c> the row key of the history window, <c>j</c> whether the entry only updates an earlier one.
 /// </summary>
-public struct ActionLogEntry
+public struct C13ActionLogEntry
 {
     public DateTime a;
     public DateTime b;

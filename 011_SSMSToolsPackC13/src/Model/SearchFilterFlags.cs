@@ -1,6 +1,6 @@
 using System;
 
-/// <summary>The smart search's filters (the check boxes of the search form; ScriptGenerator maps column types onto them).</summary>
+/// <summary>The smart search's filters (the check boxes of the search form; C13ScriptGenerator maps column types onto them).</summary>
 [Flags]
 internal enum SearchFilterFlags
 {

@@ -74,7 +74,7 @@ internal sealed class SqlTextLookup
     }
 }
 
-internal sealed class TemplateDialog : Form
+internal sealed class C13TemplateDialog : Form
 {
     private LicenseChecker licenseChecker;
     private System.ComponentModel.IContainer components;
@@ -85,11 +85,11 @@ internal sealed class TemplateDialog : Form
     private System.Windows.Forms.Panel borderPanel;
     private System.Windows.Forms.Label titleLabel;
     private System.Windows.Forms.Label footerLabel;
-    public TemplateDialog()
+    public C13TemplateDialog()
     {
         this.InitializeComponent();
     }
-    public TemplateDialog(int titleValue, int firstValue, int secondValue, LicenseChecker checker)
+    public C13TemplateDialog(int titleValue, int firstValue, int secondValue, LicenseChecker checker)
     {
         licenseChecker = checker;
         this.InitializeComponent();
@@ -134,7 +134,7 @@ internal sealed class TemplateDialog : Form
     }
     private void InitializeComponent()
     {
-        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TemplateDialog));
+        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(C13TemplateDialog));
         messageLabel = new System.Windows.Forms.Label();
         infoLabel = new System.Windows.Forms.Label();
         this.closeButton = new System.Windows.Forms.Button();

@@ -55,10 +55,10 @@ internal sealed class TargetSelectionForm : Form
         FillDbList(server);
         LoadSaves();
 
-        cb_autoAddTimestamps.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().AddProgressTracking);
-        cb_showSystemDbs.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs);
-        cb_scriptInNewWindow.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ScriptInNewWindowForEveryDb);
-        append_rb.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.GetInstance().ExecuteScriptOption);
+        cb_autoAddTimestamps.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().AddProgressTracking);
+        cb_showSystemDbs.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs);
+        cb_scriptInNewWindow.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb);
+        append_rb.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption);
         new_rb.Checked = append_rb.Checked == false;
 
         lb_status_results_top.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
@@ -69,9 +69,9 @@ internal sealed class TargetSelectionForm : Form
         saves_dropdown.Items.Clear();
         saves_dropdown.Items.Add("(none)");
 
-        for (int i = 0; i < RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves.Count; i++)
+        for (int i = 0; i < RunScriptOnMultipleTargetsSettings.Instance().DBSaves.Count; i++)
         {
-            string saveInfo = RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves[i];
+            string saveInfo = RunScriptOnMultipleTargetsSettings.Instance().DBSaves[i];
             IList<string> parts = saveInfo.Split(new string[] { ";" }, StringSplitOptions.None).ToList();
             if (parts[0] != connectionName)
                 continue;
@@ -79,7 +79,7 @@ internal sealed class TargetSelectionForm : Form
             if (parts.Count == 3)
             {
                 parts.Insert(2, "False");
-                RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves[i] = parts[0] + ";" + parts[1] + ";" + parts[2] + ";" + parts[3];
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves[i] = parts[0] + ";" + parts[1] + ";" + parts[2] + ";" + parts[3];
             }
 
             var save = new SavedSet { Index = i, Name = parts[1], IsDefaultName = parts[2] != "False" };
@@ -275,14 +275,14 @@ internal sealed class TargetSelectionForm : Form
         int removedIndex = CurrentSave.Index;
         if (removedIndex >= 0)
         {
-            RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves.RemoveAt(removedIndex);
+            RunScriptOnMultipleTargetsSettings.Instance().DBSaves.RemoveAt(removedIndex);
             foreach (var save in saves_dropdown.Items.OfType<SavedSet>())
             {
                 if (save.Index > removedIndex)
                     save.Index--;
             }
         }
-        RunScriptOnMultipleTargetsSettings.GetInstance().Save();
+        RunScriptOnMultipleTargetsSettings.Instance().Save();
         saves_dropdown.Items.Remove(CurrentSave);
         saves_dropdown.SelectedIndex = 0;
     }
@@ -335,19 +335,19 @@ internal sealed class TargetSelectionForm : Form
 
             if (save.Index == -1)
             {
-                RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves.Add(saveInfo);
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves.Add(saveInfo);
             }
             else
             {
-                RunScriptOnMultipleTargetsSettings.GetInstance().DBSaves[save.Index] = saveInfo;
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves[save.Index] = saveInfo;
             }
         }
 
-        RunScriptOnMultipleTargetsSettings.GetInstance().AddProgressTracking = (cb_autoAddTimestamps.Checked) ? 1 : 0;
-        RunScriptOnMultipleTargetsSettings.GetInstance().ShowSystemDbs = (cb_showSystemDbs.Checked) ? 1 : 0;
-        RunScriptOnMultipleTargetsSettings.GetInstance().ScriptInNewWindowForEveryDb = (cb_scriptInNewWindow.Checked) ? 1 : 0;
-        RunScriptOnMultipleTargetsSettings.GetInstance().ExecuteScriptOption = (append_rb.Checked) ? 1 : 0;
-        RunScriptOnMultipleTargetsSettings.GetInstance().Save();
+        RunScriptOnMultipleTargetsSettings.Instance().AddProgressTracking = (cb_autoAddTimestamps.Checked) ? 1 : 0;
+        RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs = (cb_showSystemDbs.Checked) ? 1 : 0;
+        RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb = (cb_scriptInNewWindow.Checked) ? 1 : 0;
+        RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption = (append_rb.Checked) ? 1 : 0;
+        RunScriptOnMultipleTargetsSettings.Instance().Save();
     }
 
     private void saveNameTb_KeyUp(object sender, KeyEventArgs e)

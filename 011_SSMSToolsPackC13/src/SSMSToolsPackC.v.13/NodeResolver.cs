@@ -31,7 +31,7 @@ public partial class NodeResolver : CaptureBase
     /// </summary>
     bool ShowSettingsDialog()
     {
-        using (SettingsDialog dlg = new SettingsDialog())
+        using (C13SettingsDialog dlg = new C13SettingsDialog())
         {
             if (dlg.ShowDialog() == DialogResult.OK)
             {

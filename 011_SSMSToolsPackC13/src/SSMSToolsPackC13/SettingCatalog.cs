@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class SettingCatalog
+internal sealed class C13SettingCatalog
 {
     internal static List<SettingItem> Items;
 
-    static SettingCatalog()
+    static C13SettingCatalog()
     {
         Items = new List<SettingItem>();
 

@@ -28,7 +28,7 @@ internal sealed class WindowHelper
 
     public static bool IsFormattingEnabled()
     {
-        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().Enabled && SSMSToolsPackFeatures.TextFormat.TextFormatSettings.a().FormatDatabaseObjects)
+        if (SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Default().Enabled && SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Default().FormatDatabaseObjects)
         {
             return TableAccessor.IntAt(1) != 0;
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class NumericMeasurement : Tally<double>
+public class NumericMeasurement : C13Tally<double>
 {
 	private double primary;
 

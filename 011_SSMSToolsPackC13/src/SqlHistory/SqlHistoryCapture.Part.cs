@@ -8,9 +8,9 @@ public partial class SqlHistoryCapture
 {
     public override void Start()
     {
-        logWriter = new ActionLogWriter();
+        logWriter = new C13ActionLogWriter();
         logFlusher = new ActionLogFlusher();
-        historyWindow = new HistoryWindowController(Host.ToolWindow<FilterableGrid>(), Host.ToolWindowOf<FilterableGrid>());
+        historyWindow = new C13HistoryWindowController(Host.ToolWindow<FilterableGrid>(), Host.ToolWindowOf<FilterableGrid>());
         editorSession = new EditorSession(Host.DTE2);
     }
 

@@ -16,11 +16,11 @@ using System.Windows.Forms;
 [ComVisible(false)]
 public partial class SqlHistoryCapture : CaptureBase
 {
-    private ActionLogWriter logWriter;
+    private C13ActionLogWriter logWriter;
 
     private ActionLogFlusher logFlusher;
 
-    private HistoryWindowController historyWindow;
+    private C13HistoryWindowController historyWindow;
 
     private EditorSession editorSession;
 
@@ -33,7 +33,7 @@ public partial class SqlHistoryCapture : CaptureBase
         TracingAspectSetFour.ConstructorAspect.OnEntry(args);
         try
         {
-            ActionLoggerSettings.a().Context["UseWackyTipsBalloon"] = "true";
+            ActionLoggerSettings.Instance().Context["UseWackyTipsBalloon"] = "true";
         }
         catch (Exception e)
         {
@@ -117,7 +117,7 @@ public partial class SqlHistoryCapture : CaptureBase
             logFlusher.StopTimer();
             editorSession.m();
             historyWindow.SaveStartupVisibility();
-            ActionLoggerSettings.a().Save();
+            ActionLoggerSettings.Instance().Save();
         }
         catch (Exception e)
         {
@@ -183,7 +183,7 @@ public partial class SqlHistoryCapture : CaptureBase
             TracingAspectSetFour.ExtraAspectFour.OnEntry(args);
             try
             {
-                result = ActionLoggerSettings.a();
+                result = ActionLoggerSettings.Instance();
             }
             catch (Exception e)
             {
@@ -219,7 +219,7 @@ public partial class SqlHistoryCapture : CaptureBase
         TracingAspectSetFour.ExtraAspectFive.OnEntry(args);
         try
         {
-            using (OptionsDialog dialog = new OptionsDialog())
+            using (C13OptionsDialog dialog = new C13OptionsDialog())
             {
                 dialog.ShowDialog();
             }
@@ -449,7 +449,7 @@ public partial class SqlHistoryCapture : CaptureBase
             {
                 return;
             }
-            if (!ActionLoggerSettings.a().FileSaveEnabled && !ActionLoggerSettings.a().DbSaveEnabled && !ActionLoggerSettings.a().CurrentWindowHistoryEnabled)
+            if (!ActionLoggerSettings.Instance().FileSaveEnabled && !ActionLoggerSettings.Instance().DbSaveEnabled && !ActionLoggerSettings.Instance().CurrentWindowHistoryEnabled)
             {
                 return;
             }
@@ -469,14 +469,14 @@ public partial class SqlHistoryCapture : CaptureBase
             }
             else
             {
-                if (ActionLoggerSettings.a().EnableExclusions)
+                if (ActionLoggerSettings.Instance().EnableExclusions)
                 {
                     checkExclusion = true;
                 }
                 editPoint = textDocument.Selection.TopPoint.CreateEditPoint();
                 editPoint2 = textDocument.Selection.BottomPoint.CreateEditPoint();
             }
-            if ((decimal)((editPoint2.AbsoluteCharOffset - editPoint.AbsoluteCharOffset) * TableAccessor.IntAt(4)) > ActionLoggerSettings.a().MaxLOC * new decimal(TableAccessor.IntAt(228)) * new decimal(TableAccessor.IntAt(228)))
+            if ((decimal)((editPoint2.AbsoluteCharOffset - editPoint.AbsoluteCharOffset) * TableAccessor.IntAt(4)) > ActionLoggerSettings.Instance().MaxLOC * new decimal(TableAccessor.IntAt(228)) * new decimal(TableAccessor.IntAt(228)))
             {
                 return;
             }
@@ -516,7 +516,7 @@ public partial class SqlHistoryCapture : CaptureBase
                 connectionName = string.Concat(connectionGroup.Name, ".", databaseName);
             }
 
-            ActionLogEntry entry = default(ActionLogEntry);
+            C13ActionLogEntry entry = default(C13ActionLogEntry);
             entry.a = DateTime.Now;
             entry.c = caption.Replace("Unsaved File", "").Replace("Untitled File", "").Replace("Untitled Report", "")
                 .Replace("SQL Results File", "");
@@ -525,15 +525,15 @@ public partial class SqlHistoryCapture : CaptureBase
             entry.f = string.Concat(Environment.MachineName, StringTable.fh(18221), connectionName);
             entry.g = WindowHelper.GetVisibleControlColor(base.b.z.j);
             entry.h = activeWindow.HWnd;
-            if (ActionLoggerSettings.a().CurrentWindowHistoryEnabled)
+            if (ActionLoggerSettings.Instance().CurrentWindowHistoryEnabled)
             {
                 historyWindow.AddEntry(entry);
             }
             if (checkExclusion)
             {
                 string prefix = text.TrimStart();
-                prefix = prefix.Substring(0, Math.Min(ActionLoggerSettings.a().ExclusionIdentifier.Length, prefix.Length)).ToLower();
-                if (prefix == ActionLoggerSettings.a().ExclusionIdentifier.ToLower())
+                prefix = prefix.Substring(0, Math.Min(ActionLoggerSettings.Instance().ExclusionIdentifier.Length, prefix.Length)).ToLower();
+                if (prefix == ActionLoggerSettings.Instance().ExclusionIdentifier.ToLower())
                 {
                     return;
                 }

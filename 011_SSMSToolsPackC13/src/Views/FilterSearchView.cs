@@ -10,7 +10,7 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 internal sealed partial class SearchSettingsForm : Form
 {
-    private ScriptGenerator scriptGenerator;
+    private C13ScriptGenerator scriptGenerator;
     private ExportProgress worker;
     private System.Windows.Forms.BindingSource serversBindingSource;
     private System.Windows.Forms.BindingSource serverBindingSource;

@@ -11,7 +11,7 @@ internal sealed partial class SearchSettingsForm
 {
     private SearchFilterFlags optionFlags = SearchFilterFlags.All;
 
-    internal SearchSettingsForm(ScriptGenerator generator, Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo)
+    internal SearchSettingsForm(C13ScriptGenerator generator, Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connectionInfo)
     {
         InitializeComponent();
         scriptGenerator = generator;

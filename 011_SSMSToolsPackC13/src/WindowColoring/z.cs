@@ -28,20 +28,20 @@ public partial class SettingsColoringHost : CaptureBase
 
 	static SettingsColoringHost()
 	{
-		WindowColoringSettings.GetDefault().Context[StringTable.Get(30088)] = StringTable.Get(30099);
+		WindowColoringSettings.a().Context[StringTable.Get(30088)] = StringTable.Get(30099);
 	}
 
 	public override ApplicationSettingsBase Settings
 	{
 		get
 		{
-			return WindowColoringSettings.GetDefault();
+			return WindowColoringSettings.a();
 		}
 	}
 
 	private void SelectActiveHeader()
 	{
-		if (!WindowColoringSettings.GetDefault().ShowExecAnimationOnTab)
+		if (!WindowColoringSettings.a().ShowExecAnimationOnTab)
 		{
 			return;
 		}
@@ -60,7 +60,7 @@ public partial class SettingsColoringHost : CaptureBase
 
 	private void UpdateTextViewHost(IVsTextView sender)
 	{
-		if (!WindowColoringSettings.GetDefault().ShowExecAnimationOnTab)
+		if (!WindowColoringSettings.a().ShowExecAnimationOnTab)
 		{
 			return;
 		}
@@ -104,45 +104,45 @@ public partial class SettingsColoringHost : CaptureBase
 		this._stripColorInfo.Clear();
 		Random random = new Random(DateTime.Now.Millisecond);
 		int num = 1;
-		for (int i = 0; i < WindowColoringSettings.GetDefault().ServerName.Count; i++)
+		for (int i = 0; i < WindowColoringSettings.a().ServerName.Count; i++)
 		{
-			string text = WindowColoringSettings.GetDefault().ServerName[i];
+			string text = WindowColoringSettings.a().ServerName[i];
 			if (this._stripColorInfo.ContainsKey(text.ToUpper()))
 			{
 				text = string.Format("({0}) - {1}", num, text);
 				num++;
 			}
-			if (WindowColoringSettings.GetDefault().StripIsRegex.Count <= i)
+			if (WindowColoringSettings.a().StripIsRegex.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().StripIsRegex.Add(bool.FalseString);
+				WindowColoringSettings.a().StripIsRegex.Add(bool.FalseString);
 			}
-			if (WindowColoringSettings.GetDefault().ColoringEnabled.Count <= i)
+			if (WindowColoringSettings.a().ColoringEnabled.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().ColoringEnabled.Add(bool.TrueString);
+				WindowColoringSettings.a().ColoringEnabled.Add(bool.TrueString);
 			}
-			if (WindowColoringSettings.GetDefault().StripDock.Count <= i)
+			if (WindowColoringSettings.a().StripDock.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().StripDock.Add(((int)DockStyle.Top).ToString());
+				WindowColoringSettings.a().StripDock.Add(((int)DockStyle.Top).ToString());
 			}
-			if (WindowColoringSettings.GetDefault().StripColor.Count <= i)
+			if (WindowColoringSettings.a().StripColor.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().StripColor.Add(Color.FromArgb(random.Next(0, 30), random.Next(0, 30), random.Next(0, 30)).ToArgb().ToString());
+				WindowColoringSettings.a().StripColor.Add(Color.FromArgb(random.Next(0, 30), random.Next(0, 30), random.Next(0, 30)).ToArgb().ToString());
 			}
-			if (WindowColoringSettings.GetDefault().CustomText.Count <= i)
+			if (WindowColoringSettings.a().CustomText.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().CustomText.Add("");
+				WindowColoringSettings.a().CustomText.Add("");
 			}
-			if (WindowColoringSettings.GetDefault().CustomTextColor.Count <= i)
+			if (WindowColoringSettings.a().CustomTextColor.Count <= i)
 			{
-				WindowColoringSettings.GetDefault().CustomTextColor.Add(Color.Black.ToArgb().ToString());
+				WindowColoringSettings.a().CustomTextColor.Add(Color.Black.ToArgb().ToString());
 			}
 			PanelSpec value = new PanelSpec(text,
-				System.Convert.ToBoolean(WindowColoringSettings.GetDefault().StripIsRegex[i]),
-				System.Convert.ToBoolean(WindowColoringSettings.GetDefault().ColoringEnabled[i]),
-				System.Convert.ToInt32(WindowColoringSettings.GetDefault().StripDock[i]),
-				Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.GetDefault().StripColor[i])),
-				WindowColoringSettings.GetDefault().CustomText[i],
-				Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.GetDefault().CustomTextColor[i])));
+				System.Convert.ToBoolean(WindowColoringSettings.a().StripIsRegex[i]),
+				System.Convert.ToBoolean(WindowColoringSettings.a().ColoringEnabled[i]),
+				System.Convert.ToInt32(WindowColoringSettings.a().StripDock[i]),
+				Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[i])),
+				WindowColoringSettings.a().CustomText[i],
+				Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().CustomTextColor[i])));
 			this._stripColorInfo.Add(text.ToUpper(), value);
 		}
 		this.UpdateToolWindows(null);
@@ -201,10 +201,17 @@ public partial class SettingsColoringHost : CaptureBase
 			{
 				return;
 			}
-			IEnumerable<GroupControlTabItem> source2 = grid.Children.OfType<DockTarget>()
-				.Where(targetContainer => targetContainer.Child is ReorderTabPanel)
-				.Select(targetContainer => (targetContainer.Child as ReorderTabPanel).Children.OfType<GroupControlTabItem>())
-				.FirstOrDefault();
+			// A loop, not lambdas over DockTarget: a compiler-made delegate field of a WPF type keeps the assembly's
+			// GetTypes from loading under Mono (009's plan analyser lists the assembly's rules by GetTypes).
+			IEnumerable<GroupControlTabItem> source2 = null;
+			foreach (DockTarget targetContainer in grid.Children.OfType<DockTarget>())
+			{
+				if (targetContainer.Child is ReorderTabPanel panel)
+				{
+					source2 = panel.Children.OfType<GroupControlTabItem>();
+					break;
+				}
+			}
 			if (source2 == null)
 			{
 				return;
@@ -241,7 +248,7 @@ public partial class SettingsColoringHost : CaptureBase
 			System.Windows.Media.Color color = System.Windows.Media.Color.FromArgb(statusBar.GetBackColor().A, statusBar.GetBackColor().R, statusBar.GetBackColor().G,
 				statusBar.GetBackColor().B);
 
-			if (WindowColoringSettings.GetDefault().ShowExecAnimationOnTab && statusBar.IsSelected())
+			if (WindowColoringSettings.a().ShowExecAnimationOnTab && statusBar.IsSelected())
 			{
 				System.Windows.Media.Color color2 = System.Windows.Media.Color.FromRgb(30, 31, 32);
 				LinearGradientBrush pBulb;

@@ -61,7 +61,7 @@ public partial class FilterableGrid : UserControl
     }
 
 
-    public void AddOrUpdateEntry(ActionLogEntry entry)
+    public void AddOrUpdateEntry(C13ActionLogEntry entry)
     {
         lock (syncRoot)
         {

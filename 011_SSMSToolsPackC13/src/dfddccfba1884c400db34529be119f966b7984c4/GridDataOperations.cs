@@ -125,7 +125,7 @@ public partial class GroupedGridPanel : UserControl
         else if (type.Kind == ValueKind.Decimal)
         {
             var dbValues = values.Select(v => Convert.ToDouble(v)).ToList();
-            return new DoubleSummarizer().Summarize(dbValues, cellCount);
+            return new C13DoubleSummarizer().Summarize(dbValues, cellCount);
         }
         else if (type.Kind == ValueKind.Integer)
         {
@@ -136,17 +136,17 @@ public partial class GroupedGridPanel : UserControl
             if (type.DataType == typeof(TimeSpan))
             {
                 List<TimeSpan> spanValues = values.OfType<TimeSpan>().ToList();
-                return new HistogramBuilder<TimeSpan>().Build(spanValues, cellCount);
+                return new C13HistogramBuilder<TimeSpan>().Build(spanValues, cellCount);
             }
 
             if (type.DataType == typeof(DateTimeOffset))
             {
                 List<DateTimeOffset> offsetValues = values.OfType<DateTimeOffset>().ToList();
-                return new HistogramBuilder<DateTimeOffset>().Build(offsetValues, cellCount);
+                return new C13HistogramBuilder<DateTimeOffset>().Build(offsetValues, cellCount);
             }
 
             var dateValues = values.Select(v => (DateTime)v).ToList();
-            return new HistogramBuilder<DateTime>().Build(dateValues, cellCount);
+            return new C13HistogramBuilder<DateTime>().Build(dateValues, cellCount);
         }
         else if (type.Kind == ValueKind.Text)
         {

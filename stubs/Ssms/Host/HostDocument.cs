@@ -32,12 +32,12 @@ namespace Ssms.StandIn
 
         public object ActiveWindow => Window == null ? null : ComProxy.Wrap(typeof(Window), Window);
 
+        /// <summary>The windows showing the document (its query window).</summary>
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(Window == null ? new System.Collections.Generic.List<HostWindow>() : new System.Collections.Generic.List<HostWindow> { Window }, typeof(Window)));
+
         public HostTextDocument TextHost { get; }
 
         public object Selection => TextHost.Selection;
-
-        /// <summary>The windows showing the document (the one query window).</summary>
-        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(Window == null ? new System.Collections.Generic.List<HostWindow>() : new System.Collections.Generic.List<HostWindow> { Window }, typeof(EnvDTE.Window)));
 
         public object Object(string modelKind)
         {
@@ -215,6 +215,12 @@ namespace Ssms.StandIn
             Insert(text);
         }
 
+        /// <summary>Moves to a 1-based character offset.</summary>
+        public void MoveToAbsoluteOffset(int offset)
+        {
+            Offset = Math.Min(document.Text.Length, offset - 1);
+        }
+
         /// <summary>The text of lines start (1-based) up to, not including, line end.</summary>
         public string GetLines(int start, int end)
         {
@@ -257,16 +263,23 @@ namespace Ssms.StandIn
 
         public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
 
+        public object AnchorPoint => ComProxy.Wrap(typeof(VirtualPoint), new HostEditPoint(document, Start));
+
         public void MoveToPoint(object point, bool extend = false)
         {
-            int offset = ((HostEditPoint)ComProxy.Unwrap(point)).Offset;
+            MoveToAbsoluteOffset(((HostEditPoint)ComProxy.Unwrap(point)).Offset + 1, extend);
+        }
+
+        /// <summary>Moves the caret to a 1-based character offset, extending the selection from its start when asked.</summary>
+        public void MoveToAbsoluteOffset(int offset, bool extend = false)
+        {
             if (extend)
             {
-                Length = offset - Start;
+                Length = Math.Max(0, offset - 1 - Start);
             }
             else
             {
-                Start = offset;
+                Start = Math.Min(document.Text.Length, offset - 1);
                 Length = 0;
             }
         }

@@ -1,31 +1,30 @@
-// Stand-in: the host's undo context (EnvDTE.UndoContext): one named undo unit open at a time; the units closed, in order.
-using System;
+// Stand-in: the host's undo context (EnvDTE.UndoContext): edits between Open and Close are one undo step; the
+// names of the steps are kept.
 using System.Collections.Generic;
+using EnvDTE;
 
 namespace Ssms.StandIn
 {
-    [StandsFor(typeof(EnvDTE.UndoContext))]
+    [StandsFor(typeof(UndoContext))]
     public class HostUndoContext
     {
         public bool IsOpen { get; private set; }
 
-        public List<string> Units { get; } = new List<string>();
+        public List<string> Steps { get; } = new List<string>();
 
-        private string name;
-
-        public void Open(string Name, bool Strict = false)
+        public void Open(string name, bool strict = false)
         {
-            if (IsOpen)
-            {
-                throw new InvalidOperationException("An undo context is already open.");
-            }
-            name = Name;
             IsOpen = true;
+            Steps.Add(name);
         }
 
         public void Close()
         {
-            Units.Add(name);
+            IsOpen = false;
+        }
+
+        public void SetAborted()
+        {
             IsOpen = false;
         }
     }

@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.TextFormat
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0.0.0")]
-    internal sealed class TextFormatSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class TextFormatSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static TextFormatSettings defaultInstance = ((TextFormatSettings)(global::System.Configuration.SettingsBase.Synchronized(new TextFormatSettings())));
         

@@ -17,7 +17,7 @@ public class PageAnalyzer
         try
         {
             MeasurementRange range = new MeasurementRange();
-            Tally<string> tally = range;
+            C13Tally<string> tally = range;
             tally.Primary = "";
             range.Capacity = capacity;
             tally.Secondary = "";

@@ -116,15 +116,15 @@ internal sealed class ComparisonOperatorPanel : UserControl
     private void CreateRadioButtons()
     {
         int i;
-        for (i = 0; i < SettingCatalog.Items.Count; i++)
+        for (i = 0; i < C13SettingCatalog.Items.Count; i++)
         {
-            SettingItem setting = SettingCatalog.Items[i];
+            SettingItem setting = C13SettingCatalog.Items[i];
             RadioButton item = new RadioButton();
             this.Controls.Add(item);
             item.Name = "radioButton" + i.ToString();
             item.Text = setting.GetValue();
             this.toolTip.SetToolTip(item, setting.GetDescription());
-            if (i == SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Default().DefaultOperatorComparisonPropertyIndex)
+            if (i == SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().DefaultOperatorComparisonPropertyIndex)
             {
                 item.Checked = true;
                 this.SetSelectedOperator(item.Text);

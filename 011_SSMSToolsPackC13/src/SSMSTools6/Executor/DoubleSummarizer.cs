@@ -4,7 +4,7 @@ using System.Linq;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 
-public class DoubleSummarizer
+public class C13DoubleSummarizer
 {
     public ResourceUsage Summarize(IList<double> values, long capacity)
     {
@@ -24,8 +24,8 @@ public class DoubleSummarizer
             }
             List<double> sorted = values.OrderBy(value => value).ToList();
             measurement.Used = values.Count;
-            ((Tally<double>)measurement).Primary = sorted[0];
-            ((Tally<double>)measurement).Secondary = sorted[sorted.Count - 1];
+            ((C13Tally<double>)measurement).Primary = sorted[0];
+            ((C13Tally<double>)measurement).Secondary = sorted[sorted.Count - 1];
             double mean = 0.0;
             double squaredDeviations = 0.0;
             int count = 0;
@@ -33,17 +33,17 @@ public class DoubleSummarizer
             {
                 double value = sorted[index];
                 measurement.Primary += value;
-                if (!((Tally<double>)measurement).Counts.ContainsKey(value))
+                if (!((C13Tally<double>)measurement).Counts.ContainsKey(value))
                 {
-                    ((Tally<double>)measurement).Counts.Add(value, 0L);
+                    ((C13Tally<double>)measurement).Counts.Add(value, 0L);
                 }
-                ((Tally<double>)measurement).Counts[value] += 1;
+                ((C13Tally<double>)measurement).Counts[value] += 1;
                 count += 1;
                 double previousMean = mean;
                 mean += (value - previousMean) / count;
                 squaredDeviations += (value - previousMean) * (value - mean);
             }
-            ((ResourceUsage)measurement).Reserved = ((Tally<double>)measurement).Counts.Count;
+            ((ResourceUsage)measurement).Reserved = ((C13Tally<double>)measurement).Counts.Count;
             measurement.Reserved = Math.Sqrt(squaredDeviations / count);
             int total = sorted.Count;
             bool odd = total % 2 != 0;
@@ -78,7 +78,7 @@ public class DoubleSummarizer
         return result;
     }
 
-    public DoubleSummarizer()
+    public C13DoubleSummarizer()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         NumericAspects.d.OnEntry(args);
@@ -109,7 +109,7 @@ public class DoubleSummarizer
         }
     }
 
-    static DoubleSummarizer()
+    static C13DoubleSummarizer()
     {
         NumericAspects.a();
     }

@@ -15,24 +15,24 @@ public class ObjectListSummarizer
         EyBindings.CtorTracing.OnEntry(args);
         try
         {
-            ObjectSummarizer summary = new ObjectSummarizer();
+            C13ObjectSummarizer summary = new C13ObjectSummarizer();
             summary.Capacity = capacity;
-            ((Tally<object>)summary).Primary = "";
+            ((C13Tally<object>)summary).Primary = "";
             summary.Secondary = "";
             if (values.Count == 0)
             {
                 return summary;
             }
             summary.Used = values.Count;
-            ((Tally<object>)summary).Primary = values[0];
+            ((C13Tally<object>)summary).Primary = values[0];
             summary.Secondary = values[0];
             for (int index = 0; index < values.Count; index++)
             {
                 object value = values[index];
                 Comparer<object> comparer = Comparer<object>.Default;
-                if (comparer.Compare(value, ((Tally<object>)summary).Primary) < 0)
+                if (comparer.Compare(value, ((C13Tally<object>)summary).Primary) < 0)
                 {
-                    ((Tally<object>)summary).Primary = value;
+                    ((C13Tally<object>)summary).Primary = value;
                 }
                 if (comparer.Compare(value, summary.Secondary) > 0)
                 {

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using PostSharp.Aspects;
 
-public class ObjectSummarizer : Tally<object>
+public class C13ObjectSummarizer : C13Tally<object>
 {
-    public ObjectSummarizer()
+    public C13ObjectSummarizer()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         ExBindings.CtorTracing.OnEntry(args);
@@ -113,7 +113,7 @@ public class ObjectSummarizer : Tally<object>
         return result;
     }
 
-    static ObjectSummarizer()
+    static C13ObjectSummarizer()
     {
         ExBindings.Initialize();
     }

@@ -79,7 +79,7 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
 
     public void SetServerName(string serverName)
     {
-        this.serverPos = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.Settings().ServerName.IndexOf(serverName);
+        this.serverPos = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a().ServerName.IndexOf(serverName);
         UpdateImages();
     }
 
@@ -105,13 +105,13 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
 
     void DockStyleUpdate(System.Windows.Forms.DockStyle dockStyle)
     {
-        WindowColoringSettings.Settings().StripDock[this.serverPos] = ((int)dockStyle).ToString();
+        WindowColoringSettings.a().StripDock[this.serverPos] = ((int)dockStyle).ToString();
         Save();
     }
 
     private void Save()
     {
-        WindowColoringSettings.Settings().Save();
+        WindowColoringSettings.a().Save();
         ChangeColor();
     }
 
@@ -125,10 +125,10 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
             colorDialog.FullOpen = true;
             colorDialog.AllowFullOpen = true;
             colorDialog.AnyColor = true;
-            colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.Settings().StripColor[serverPos]));
+            colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
             if (colorDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
-            WindowColoringSettings.Settings().StripColor[serverPos] = colorDialog.Color.ToArgb().ToString();
+            WindowColoringSettings.a().StripColor[serverPos] = colorDialog.Color.ToArgb().ToString();
             Save();
             (SourceControl as GroupHeaderControl).SetAccentColor(System.Drawing.Color.Empty);
             SourceControl.Refresh();
@@ -144,7 +144,7 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
             colorDialog.FullOpen = true;
             colorDialog.SolidColorOnly = false;
             colorDialog.AnyColor = true;
-            colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.Settings().StripColor[serverPos]));
+            colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
             if (colorDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
             (SourceControl as GroupHeaderControl).SetAccentColor(colorDialog.Color);
@@ -183,7 +183,7 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
         System.Drawing.Bitmap g = null;
         if (serverPos < 0)
             return;
-        System.Drawing.Color FromImg = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.Settings().StripColor[serverPos]));
+        System.Drawing.Color FromImg = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
 
         bm = MakeColorImg(FromImg);
         redGrayToolStripMenuItem.Image = (bm.Clone() as System.Drawing.Bitmap);

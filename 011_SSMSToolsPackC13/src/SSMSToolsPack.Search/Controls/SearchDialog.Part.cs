@@ -2,10 +2,10 @@ using System;
 using System.Windows.Forms;
 
 /// <summary>
-/// The rest of SearchDialog: the add-accessor form of its events the search page calls, whether to search the current
+/// The rest of C13SearchDialog: the add-accessor form of its events the search page calls, whether to search the current
 /// grid only (<c>i</c>), and the shortcut link, which shows where the shortcut is set.
 /// </summary>
-internal sealed partial class SearchDialog
+internal sealed partial class C13SearchDialog
 {
     public void AddSearchStarted(EventHandler handler)
     {

@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.Search;
 /// <summary>
 /// Диалог поиска в SSMS
 /// </summary>
-internal sealed partial class SearchDialog : Form
+internal sealed partial class C13SearchDialog : Form
 {
 
     #region Private members
@@ -41,22 +41,22 @@ internal sealed partial class SearchDialog : Form
     /// <summary>
     /// Конструктор
     /// </summary>
-    public SearchDialog()
+    public C13SearchDialog()
     {
         InitializeComponent();
 
         //Заполняет историю 
         _autoCompleteItems = new AutoCompleteStringCollection();
-        foreach (var searchItem in SearchTabPageSettings.GetSingleton().SearchItems)
+        foreach (var searchItem in SearchTabPageSettings.a().SearchItems)
         {
             _autoCompleteItems.Add(searchItem);
         }
         textBoxSearchText.AutoCompleteCustomSource = _autoCompleteItems;
 
-        if (SearchTabPageSettings.GetSingleton().RunSearchShortCut.Trim() != "")
+        if (SearchTabPageSettings.a().RunSearchShortCut.Trim() != "")
         {
             //показываем клавишу для быстрого поиска
-            linkLabelRunShortCut.Text = SearchTabPageSettings.GetSingleton().RunSearchShortCut;
+            linkLabelRunShortCut.Text = SearchTabPageSettings.a().RunSearchShortCut;
         }
     }
 
@@ -83,7 +83,7 @@ internal sealed partial class SearchDialog : Form
     private void SearchDialog_Load(object sender, System.EventArgs e)
     {
         textBoxSearchText.Focus();
-        comboBoxSearchType.SelectedIndex = SearchTabPageSettings.GetSingleton().LastSearchTypeIndex;
+        comboBoxSearchType.SelectedIndex = SearchTabPageSettings.a().LastSearchTypeIndex;
         inSelectedDBComboBox.SelectedIndex = 0;
 
     }
@@ -93,14 +93,14 @@ internal sealed partial class SearchDialog : Form
     }
     private void SearchDialogFormClosing(object sender, FormClosingEventArgs e)
     {
-        SearchTabPageSettings.GetSingleton().SearchItems.Clear();
+        SearchTabPageSettings.a().SearchItems.Clear();
         foreach (var searchItem in _autoCompleteItems)
         {
-            SearchTabPageSettings.GetSingleton().SearchItems.Add(searchItem.ToString());
+            SearchTabPageSettings.a().SearchItems.Add(searchItem.ToString());
         }
 
         //сохранение настроек
-        SearchTabPageSettings.GetSingleton().Save();
+        SearchTabPageSettings.a().Save();
     }
 
     private void closeResultsButtonClick(object sender, EventArgs e)
@@ -270,7 +270,7 @@ internal sealed partial class SearchDialog : Form
         }
 
         DialogResult = DialogResult.OK;
-        SearchTabPageSettings.GetSingleton().LastSearchTypeIndex = comboBoxSearchType.SelectedIndex;
+        SearchTabPageSettings.a().LastSearchTypeIndex = comboBoxSearchType.SelectedIndex;
 
         if (SearchStarted != null)
         {
@@ -508,7 +508,7 @@ internal sealed partial class SearchDialog : Form
         this.inSelectedDBComboBox.Size = new System.Drawing.Size(135, 21);
         this.inSelectedDBComboBox.TabIndex = 8;
         // 
-        // SearchDialog
+        // C13SearchDialog
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

@@ -17,6 +17,6 @@ public partial class SearchTabPage
     {
         this.foundCells = null;
         this.currentMatch = 0;
-        (sender as SearchDialog)?.SetButtonEnabled(true);
+        (sender as C13SearchDialog)?.SetButtonEnabled(true);
     }
 }

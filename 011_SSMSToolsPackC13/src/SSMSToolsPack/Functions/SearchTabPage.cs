@@ -101,7 +101,7 @@ public partial class SearchTabPage : CaptureBase
         {
             if ((this.b.q.ActiveDocument != null))
             {
-                SearchDialog dialog = new SearchDialog();
+                C13SearchDialog dialog = new C13SearchDialog();
                 dialog.AddSearchStarted(new EventHandler(this.OnSearchStarted));
                 dialog.AddResultsDismissed(new EventHandler(this.OnResultsDismissed));
                 dialog.AddSearchCancelled(new EventHandler(this.OnSearchCancelled));
@@ -169,7 +169,7 @@ public partial class SearchTabPage : CaptureBase
                 }
                 Cursor.Current = Cursors.WaitCursor;
                 Application.DoEvents();
-                SearchDialog dialog = sender as SearchDialog;
+                C13SearchDialog dialog = sender as C13SearchDialog;
                 dialog.SetButtonEnabled(false);
                 dialog.FormClosed += new FormClosedEventHandler(this.OnDialogClosed);
                 this.foundCells = this.b.ad.c.e.Search(dialog.GetSearchText(), dialog.GetSearchType(), dialog.i(), dialog.IsPersistChecked());

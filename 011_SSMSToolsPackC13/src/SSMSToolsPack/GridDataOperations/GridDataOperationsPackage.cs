@@ -178,7 +178,7 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
                 FilterWindow.Caption = "" + caption;
                 FilterWindow.Visible = true;
 
-                var panel = m_filterMgr as FilterPanel;
+                var panel = m_filterMgr as C13FilterPanel;
                 panel.Reset();
                 panel.ConfigureGrid(i, FilterWindow.Caption, gridControl, backColor);
                 break;
@@ -210,7 +210,7 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
                 FilterWindow.Caption = "" + caption;
                 FilterWindow.Visible = true;
 
-                var panel = m_filterMgr as FilterPanel;
+                var panel = m_filterMgr as C13FilterPanel;
                 panel.Reset();
                 panel.ConfigureGridSummary(i, FilterWindow.Caption, gridControl, backColor);
                 break;

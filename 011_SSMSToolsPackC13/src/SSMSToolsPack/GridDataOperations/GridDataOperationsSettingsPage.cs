@@ -5,8 +5,8 @@ public partial class GridDataOperationsSettingsPage
 {
     public override void Start()
     {
-        m_filterMgr = Host.ToolWindow<FilterPanel>();
-        FilterWindow = Host.ToolWindowOf<FilterPanel>();
+        m_filterMgr = Host.ToolWindow<C13FilterPanel>();
+        FilterWindow = Host.ToolWindowOf<C13FilterPanel>();
         m_grdMgr = Host.ToolWindow<GroupedGridPanel>();
         QueryWindow = Host.ToolWindowOf<GroupedGridPanel>();
         m_gridList = new List<int>();

@@ -82,7 +82,7 @@ public partial class ScriptSettingsProvider : CaptureBase
             return;
         }
 
-        PageCache script = new PageCache(ScriptName);
+        C13PageCache script = new C13PageCache(ScriptName);
 
         ReplaceScriptVariables(script);
 
@@ -93,7 +93,7 @@ public partial class ScriptSettingsProvider : CaptureBase
     /// Replaces every known variable in the script text with its current value
     /// </summary>
     /// <param name="script">The running script</param>
-    private void ReplaceScriptVariables(PageCache script)
+    private void ReplaceScriptVariables(C13PageCache script)
     {
         foreach (TokenReplacement keyVal in TokenReplacements)
         {

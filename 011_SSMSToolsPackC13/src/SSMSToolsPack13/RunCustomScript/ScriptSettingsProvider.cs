@@ -30,7 +30,7 @@ public partial class ScriptSettingsProvider
         RefreshCommands();
     }
 
-    private void ExecuteScript(PageCache script)
+    private void ExecuteScript(C13PageCache script)
     {
         string sql = script.GetIsExternal() ? File.ReadAllText(script.GetScriptSql()) : script.GetScriptSql();
         ServiceCache.ScriptFactory.CreateNewBlankScript(ScriptType.Sql, QueryWindow.Active?.Connection, null);
@@ -45,14 +45,14 @@ public partial class ScriptSettingsProvider
     /// <summary>Rebuilds the "Run Custom Script" menu of Object Explorer: one item per script, in their positions.</summary>
     private void RefreshCommands()
     {
-        RunCustomScriptSettings.GetSettings().Reload();
+        RunCustomScriptSettings.Current.Reload();
         try
         {
             CommandBar explorer = ((CommandBars)Host.DTE2.CommandBars)["Object Explorer"];
             scriptsMenu?.Delete(true);
             scriptsMenu = (CommandBarPopup)explorer.Controls.Add(MsoControlType.msoControlPopup, System.Type.Missing, System.Type.Missing, System.Type.Missing, true);
             scriptsMenu.Caption = "Run Custom Script";
-            IEnumerable<string> names = RunCustomScriptSettings.GetSettings().ScriptNames.Cast<string>().Select(n => new PageCache(n)).OrderBy(p => p.GetPosition()).Select(p => p.GetEntryName());
+            IEnumerable<string> names = RunCustomScriptSettings.Current.ScriptNames.Cast<string>().Select(n => new C13PageCache(n)).OrderBy(p => p.GetPosition()).Select(p => p.GetEntryName());
             foreach (string name in names)
             {
                 CommandBarButton button = (CommandBarButton)scriptsMenu.Controls.Add(MsoControlType.msoControlButton, System.Type.Missing, System.Type.Missing, System.Type.Missing, true);

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal sealed class CacheState
+internal sealed class C13CacheState
 {
     private Dictionary<string, string> m_frozenViewObjOptions;
     private long m_textStreamPosition;

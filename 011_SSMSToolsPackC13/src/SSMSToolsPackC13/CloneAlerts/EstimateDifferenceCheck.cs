@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class EstimateDifferenceCheck : IItemRule
 {
-	public IList<LabeledSample> Match(CacheState a_oOperator)
+	public IList<LabeledSample> Match(C13CacheState a_oOperator)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 
@@ -18,12 +18,12 @@ internal sealed class EstimateDifferenceCheck : IItemRule
 
 		decimal fActual = decimal.Parse(a_oOperator.GetEntries()[StringTable.fh(6031)], (NumberStyles)TableAccessor.IntAt(114), CultureInfo.CurrentCulture);
 		decimal fEstimated = decimal.Parse(a_oOperator.GetEntries()[StringTable.fh(6043)], (NumberStyles)TableAccessor.IntAt(114), CultureInfo.CurrentCulture);
-		decimal fTolerance = Convert.ToDecimal(EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator) / new decimal(TableAccessor.IntAt(63));
+		decimal fTolerance = Convert.ToDecimal(EPACustomSettings.Instance().DiffBetweenActualAndEstimatedForAnyOperator) / new decimal(TableAccessor.IntAt(63));
 
 		if(fActual < fEstimated * (decimal.One - fTolerance) || fActual > fEstimated * (decimal.One + fTolerance)) {
 			LabeledSample oSample = new LabeledSample();
 			oSample.SetWeight(TableAccessor.DoubleAt(12));
-			int nDifference = EPACustomSettings.Default().DiffBetweenActualAndEstimatedForAnyOperator;
+			int nDifference = EPACustomSettings.Instance().DiffBetweenActualAndEstimatedForAnyOperator;
 			oSample.SetLabel(string.Format(StringTable.fh(6054) + nDifference.ToString(StringTable.fh(6124)) + StringTable.fh(6133), fActual, fEstimated));
 			oSample.SetCode(StringTable.fh(5981) + Environment.NewLine + StringTable.fh(5774));
 			oSamples.Add(oSample);

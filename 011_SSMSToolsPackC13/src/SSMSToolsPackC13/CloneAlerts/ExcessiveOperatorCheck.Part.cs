@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>The rest of ExcessiveOperatorCheck: an operator is flagged by a warning attribute that is set.</summary>
 internal sealed partial class ExcessiveOperatorCheck
 {
-    private static bool IsFlaggedEntry(CacheState state, KeyValuePair<string, string> entry, bool includeCleared)
+    private static bool IsFlaggedEntry(C13CacheState state, KeyValuePair<string, string> entry, bool includeCleared)
     {
         if (entry.Key.IndexOf("Warning", StringComparison.OrdinalIgnoreCase) < 0)
         {

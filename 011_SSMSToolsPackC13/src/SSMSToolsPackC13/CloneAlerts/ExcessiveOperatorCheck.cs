@@ -7,12 +7,12 @@ using System.Linq;
 /// </summary>
 internal sealed partial class ExcessiveOperatorCheck : IGroupRule
 {
-	public IList<LabeledSample> Match(IList<CacheState> a_oOperators)
+	public IList<LabeledSample> Match(IList<C13CacheState> a_oOperators)
 	{
 		bool bIsEnabled = false;
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 
-		IEnumerable<CacheState> oFlagged = from o in a_oOperators
+		IEnumerable<C13CacheState> oFlagged = from o in a_oOperators
 		                                   from kvp in o.GetEntries()
 		                                   where IsFlaggedEntry(o, kvp, bIsEnabled)
 		                                   select o;
@@ -22,7 +22,7 @@ internal sealed partial class ExcessiveOperatorCheck : IGroupRule
 		}
 
 		// Operators strictly between the first and the last flagged operator
-		IEnumerable<CacheState> oBetween = a_oOperators.Where(o => o.GetTicks() > oFlagged.Min(x => x.GetTicks()) && o.GetTicks() < oFlagged.Max(x => x.GetTicks())).Except(oFlagged);
+		IEnumerable<C13CacheState> oBetween = a_oOperators.Where(o => o.GetTicks() > oFlagged.Min(x => x.GetTicks()) && o.GetTicks() < oFlagged.Max(x => x.GetTicks())).Except(oFlagged);
 		if(oBetween.Count() == 0) {
 			return oSamples;
 		}
@@ -32,7 +32,7 @@ internal sealed partial class ExcessiveOperatorCheck : IGroupRule
 		oSample.SetWeight(TableAccessor.DoubleAt(10));
 		oSample.SetCode(StringTable.fh(5354));
 
-		foreach(CacheState oOperator in oBetween) {
+		foreach(C13CacheState oOperator in oBetween) {
 			oSample.SetLabel(oSample.GetLabel() + Environment.NewLine + oOperator.GetTicks().ToString() + StringTable.fh(5171) + oOperator.GetLabel());
 		}
 

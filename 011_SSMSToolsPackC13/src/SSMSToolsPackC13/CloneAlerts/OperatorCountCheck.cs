@@ -6,12 +6,12 @@ using SSMSToolsPackFeatures.SqlEPA;
 /// </summary>
 internal sealed class OperatorCountCheck : IGroupRule
 {
-	public IList<LabeledSample> Match(IList<CacheState> a_oOperators)
+	public IList<LabeledSample> Match(IList<C13CacheState> a_oOperators)
 	{
 		List<LabeledSample> oSamples = new List<LabeledSample>();
 
 		int nCount = a_oOperators.Count;
-		if(nCount > EPACustomSettings.Default().MaxNumberOfPlanOperators) {
+		if(nCount > EPACustomSettings.Instance().MaxNumberOfPlanOperators) {
 			LabeledSample oSample = new LabeledSample();
 			oSample.SetWeight(TableAccessor.DoubleAt(11));
 			oSample.SetLabel(StringTable.fh(5183) + nCount.ToString() + StringTable.fh(5203));

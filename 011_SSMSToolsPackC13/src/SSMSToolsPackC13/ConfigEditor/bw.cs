@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class RowCountRule : IItemRule
 {
-    public IList<LabeledSample> Match(CacheState a)
+    public IList<LabeledSample> Match(C13CacheState a)
     {
         List<LabeledSample> errors = new List<LabeledSample>();
         bool isNumberPresed = a.GetEntries().ContainsKey(StringTable.fh(7165));
@@ -16,7 +16,7 @@ internal sealed class RowCountRule : IItemRule
         if (a.GetEntries().ContainsKey("EstimateRows"))
         {
             if (Convert.ToDouble(a.GetEntries()["EstimateRows"], System.Globalization.CultureInfo.CurrentCulture)
-                > EPACustomSettings.Default().HighNumberOfRows)
+                > EPACustomSettings.Instance().HighNumberOfRows)
                 isHigh = true;
         }
         else if (a.GetEntries().ContainsKey(StaticData.EstimatedRowsReadElement)
@@ -26,7 +26,7 @@ internal sealed class RowCountRule : IItemRule
                 System.Globalization.CultureInfo.CurrentCulture);
             var rebinds = Convert.ToDouble(a.GetEntries()["EstimatedRebinds"],
                 System.Globalization.CultureInfo.CurrentCulture);
-            if (estimate * rebinds > EPACustomSettings.Default().HighNumberOfRows)
+            if (estimate * rebinds > EPACustomSettings.Instance().HighNumberOfRows)
                 isHigh = true;
         }
 
@@ -35,7 +35,7 @@ internal sealed class RowCountRule : IItemRule
             LabeledSample error = new LabeledSample();
             error.SetWeight(TableAccessor.DoubleAt(16));
             error.SetLabel(StringTable.fh(6963)
-                + EPACustomSettings.Default().HighNumberOfRows.ToString() + " rows.");
+                + EPACustomSettings.Instance().HighNumberOfRows.ToString() + " rows.");
             error.SetCode(StaticData.AdvisorSolutionEstimationRows);
             errors.Add(error);
         }

@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class SortRowsRule : IItemRule
 {
-    public IList<LabeledSample> Match(CacheState a)
+    public IList<LabeledSample> Match(C13CacheState a)
     {
         double eRows = 0.0;
         List<LabeledSample> errors = new List<LabeledSample>();
@@ -37,11 +37,11 @@ internal sealed class SortRowsRule : IItemRule
             }
         }
 
-        if (eRows > EPACustomSettings.Default().MaxRowsForSort)
+        if (eRows > EPACustomSettings.Instance().MaxRowsForSort)
         {
             LabeledSample error = new LabeledSample();
             error.SetWeight(TableAccessor.DoubleAt(17));
-            error.SetLabel("Too many rows for sort " + EPACustomSettings.Default().MaxRowsForSort.ToString() +
+            error.SetLabel("Too many rows for sort " + EPACustomSettings.Instance().MaxRowsForSort.ToString() +
                 " rows.");
             error.SetCode(StaticData.AdvisorSolutionSortWarnings);
             errors.Add(error);

@@ -1,6 +1,6 @@
 using PostSharp.Aspects;
 
-internal sealed class ServerGroupInfo
+internal sealed class C13ServerGroupInfo
 {
 	public string Name;
 

@@ -160,7 +160,7 @@ public partial class LicenseChecker : CaptureBase
             return;
         }
 
-        using (var screen = new TemplateDialog(currentMajor, this.requiredVersion.Major, daysLeft, this))
+        using (var screen = new C13TemplateDialog(currentMajor, this.requiredVersion.Major, daysLeft, this))
         {
             LicensingSettings.GetInstance().LicenseExpiredLastShown = now.Ticks;
             screen.ShowDialog();

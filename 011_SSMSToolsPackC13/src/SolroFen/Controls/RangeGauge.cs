@@ -15,7 +15,7 @@ public partial class RangeGauge : UserControl
 
     public void ApplyReading(NumericMeasurement reading)
     {
-        Tally<double> range = reading;
+        C13Tally<double> range = reading;
 
         Line.BackColor = Color.FromArgb(TableAccessor.IntAt(494));
         Label1.Text = "Minimum: " + range.Primary.ToString("N2");

@@ -12,10 +12,10 @@ public partial class ValueDisplay : UserControl
         this.Dock = DockStyle.Fill;
     }
 
-    public void UpdateStatus(ObjectSummarizer summary)
+    public void UpdateStatus(C13ObjectSummarizer summary)
     {
         Line.BackColor = Color.FromArgb(TableAccessor.IntAt(498));
-        Label1.Text = "Current: " + ((Tally<object>)summary).Primary.ToString();
+        Label1.Text = "Current: " + ((C13Tally<object>)summary).Primary.ToString();
         Label2.Text = "Limit: " + summary.Secondary.ToString();
         Label2.Left = View.Width - Label2.Width - 7;
     }

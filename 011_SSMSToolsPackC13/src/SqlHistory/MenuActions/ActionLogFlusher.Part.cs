@@ -17,12 +17,12 @@ sealed partial class ActionLogFlusher
             {
                 return;
             }
-            using (SqlConnection connection = new SqlConnection(ActionLoggerSettings.Instance().DbSaveConnectionString))
+            using (SqlConnection connection = new SqlConnection(ActionLoggerSettings.Instance().DbSaveConnString))
             {
                 connection.Open();
                 while (_DBQueue.Count > 0)
                 {
-                    ActionLogEntry entry = _DBQueue.Peek();
+                    C13ActionLogEntry entry = _DBQueue.Peek();
                     using (SqlCommand command = new SqlCommand(InsertSql, connection))
                     {
                         command.Parameters.Add("@ActionTime", SqlDbType.DateTime2).Value = entry.a;

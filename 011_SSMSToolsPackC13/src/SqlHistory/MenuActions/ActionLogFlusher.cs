@@ -8,14 +8,14 @@ sealed partial class ActionLogFlusher
     #region variables
 
     private Timer _DBTimer;
-    private Queue<ActionLogEntry> _DBQueue;
+    private Queue<C13ActionLogEntry> _DBQueue;
     private System.Object locker;
     #endregion variables
     #region cstr
     public ActionLogFlusher()
     {
         locker = new object();
-        _DBQueue = new Queue<ActionLogEntry>(TableAccessor.IntAt(63));
+        _DBQueue = new Queue<C13ActionLogEntry>(TableAccessor.IntAt(63));
         if (ActionLoggerSettings.Instance().DbSaveEnabled)
         {
             _DBTimer = new Timer();
@@ -29,7 +29,7 @@ sealed partial class ActionLogFlusher
     #region methods
 
     #region public methods
-    public void EnqueueEntry(ActionLogEntry item)
+    public void EnqueueEntry(C13ActionLogEntry item)
     {
         if (!ActionLoggerSettings.Instance().DbSaveEnabled)
         {

@@ -1,9 +1,9 @@
 using EnvDTE80;
 
-/// <summary>The rest of HistoryWindowController: the tool window it controls and the history grid shown in it.</summary>
-sealed partial class HistoryWindowController
+/// <summary>The rest of C13HistoryWindowController: the tool window it controls and the history grid shown in it.</summary>
+sealed partial class C13HistoryWindowController
 {
-    public HistoryWindowController(FilterableGrid grid, Window2 window)
+    public C13HistoryWindowController(FilterableGrid grid, Window2 window)
     {
         this.defaultObject = grid;
         this.defaultWindow = window;

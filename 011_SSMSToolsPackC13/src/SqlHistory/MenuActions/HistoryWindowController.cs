@@ -4,7 +4,7 @@ using SSMSToolsPackFeatures.SqlHistory;
 using System;
 using System.IO;
 
-sealed partial class HistoryWindowController
+sealed partial class C13HistoryWindowController
 {
     #region variables
 
@@ -85,7 +85,7 @@ sealed partial class HistoryWindowController
     /// <summary>
     /// Append the object to the action history.
     /// </summary>
-    public void AddEntry(ActionLogEntry a)
+    public void AddEntry(C13ActionLogEntry a)
     {
         this.CurrentWindow.AddOrUpdateEntry(a);
     }

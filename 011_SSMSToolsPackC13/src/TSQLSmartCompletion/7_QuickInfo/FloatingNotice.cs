@@ -40,7 +40,7 @@ internal sealed class FloatingNotice : UserControl
         int totalHeight = headerPanel.Height + TableAccessor.IntAt(4);
         foreach (LabeledSample sample in items.OrderBy(item => item.GetWeight()))
         {
-            StatusIndicator indicator = new StatusIndicator(sample.GetWeight(), sample.GetLabel(), sample.GetCode());
+            C13StatusIndicator indicator = new C13StatusIndicator(sample.GetWeight(), sample.GetLabel(), sample.GetCode());
             itemsPanel.Controls.Add(indicator);
             indicator.Dock = (DockStyle)TableAccessor.IntAt(1);
             totalHeight += indicator.Height;

@@ -17,7 +17,7 @@ public class PlanGraphHost
     public PlanGraphHost(Control control)
     {
         HostControl         = control;
-        var controls        = ControlChildren.a(HostControl).ToList();
+        var controls        = UiExtensions.GetDescendantControls(HostControl).ToList();
         GraphControl        = controls.OfType<GraphControl>().FirstOrDefault();
         PanelControl        = controls.Where(n => n.GetType().FullName.Contains("GraphControlImageBox")).FirstOrDefault();
     }
@@ -251,7 +251,7 @@ public class PlanGraphHost
         }
         catch (Exception ex)
         {
-            TraceLogger.LogException("Failed to export plan image ", ArgumentFormatter.k(new object[] { width, height }), ex);
+            TraceLogger.LogException("Failed to export plan image ", AppHelpers.DescribeObjects(new object[] { width, height }), ex);
             MessageBox.Show
             (
                 "Failed to export plan image." + Environment.NewLine + Environment.NewLine +

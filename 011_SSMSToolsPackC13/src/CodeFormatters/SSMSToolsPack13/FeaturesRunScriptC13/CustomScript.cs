@@ -10,7 +10,7 @@ using SSMSToolsPackFeatures.RunCustomScript;
 /// </summary>
 [NotLogged]
 [ComVisible( false )]
-internal sealed class PageCache
+internal sealed class C13PageCache
 {
     /// <summary>
     /// Custom script name
@@ -43,15 +43,15 @@ internal sealed class PageCache
     private int _scriptPosition;
 
     /// <summary>
-    /// Initializes a new instance of the PageCache class
+    /// Initializes a new instance of the C13PageCache class
     /// </summary>
-    public PageCache( string scriptName )
+    public C13PageCache( string scriptName )
     {
         _scriptName = string.Empty;
         _scriptSql = string.Empty;
         _enabled = true;
         _scriptName = scriptName;
-        int itemIndex = RunCustomScriptSettings.GetSettings().ScriptNames.IndexOf( scriptName );
+        int itemIndex = RunCustomScriptSettings.Current.ScriptNames.IndexOf( scriptName );
         Initialize( itemIndex );
     }
 
@@ -63,40 +63,40 @@ internal sealed class PageCache
     {
         int position = 0;
         if (itemIndex >= 0
-            && RunCustomScriptSettings.GetSettings().ScriptNames.Count > itemIndex
-            && RunCustomScriptSettings.GetSettings().RunScript.Count > itemIndex
-            && RunCustomScriptSettings.GetSettings().External.Count > itemIndex
-            && RunCustomScriptSettings.GetSettings().ScriptNodes.Count > itemIndex
-            && RunCustomScriptSettings.GetSettings().ScriptSQL.Count > itemIndex)
+            && RunCustomScriptSettings.Current.ScriptNames.Count > itemIndex
+            && RunCustomScriptSettings.Current.RunScript.Count > itemIndex
+            && RunCustomScriptSettings.Current.External.Count > itemIndex
+            && RunCustomScriptSettings.Current.ScriptNodes.Count > itemIndex
+            && RunCustomScriptSettings.Current.ScriptSQL.Count > itemIndex)
         {
-            _scriptName = RunCustomScriptSettings.GetSettings().ScriptNames[itemIndex];
+            _scriptName = RunCustomScriptSettings.Current.ScriptNames[itemIndex];
 
             if (!bool.TryParse(
-                RunCustomScriptSettings.GetSettings().RunScript[itemIndex],
+                RunCustomScriptSettings.Current.RunScript[itemIndex],
                 out _enabled ) )
             {
                 _enabled = true;
             }
 
             if (!bool.TryParse(
-                RunCustomScriptSettings.GetSettings().External[itemIndex],
+                RunCustomScriptSettings.Current.External[itemIndex],
                 out _runExternalScriptFile ) )
             {
                 _runExternalScriptFile = false;
             }
 
             if (!long.TryParse(
-                RunCustomScriptSettings.GetSettings().ScriptNodes[itemIndex],
+                RunCustomScriptSettings.Current.ScriptNodes[itemIndex],
                 out _scriptId ) )
             {
                 _scriptId = 0;
             }
 
-            _scriptSql = RunCustomScriptSettings.GetSettings().ScriptSQL[itemIndex];
+            _scriptSql = RunCustomScriptSettings.Current.ScriptSQL[itemIndex];
 
-            if (RunCustomScriptSettings.GetSettings().ScriptPosition.Count <= itemIndex)
+            if (RunCustomScriptSettings.Current.ScriptPosition.Count <= itemIndex)
             {
-                List<int> scriptPositions = RunCustomScriptSettings.GetSettings().ScriptPosition.OfType<string>().Select(
+                List<int> scriptPositions = RunCustomScriptSettings.Current.ScriptPosition.OfType<string>().Select(
                     x =>
                         {
                             int value;
@@ -109,11 +109,11 @@ internal sealed class PageCache
                     position = scriptPositions.Max();
                 }
 
-                RunCustomScriptSettings.GetSettings().ScriptPosition.Add( ( position + 1 ).ToString() );
+                RunCustomScriptSettings.Current.ScriptPosition.Add( ( position + 1 ).ToString() );
             }
 
             if (!int.TryParse(
-                RunCustomScriptSettings.GetSettings().ScriptPosition[itemIndex],
+                RunCustomScriptSettings.Current.ScriptPosition[itemIndex],
                 out _scriptPosition ) )
             {
                 _scriptPosition = 1;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// Builds a <see cref="ValueBin{TValue}"/> from a list of values.
 /// </summary>
 /// <typeparam name="TValue">The type of the observed values.</typeparam>
-public class HistogramBuilder<TValue>
+public class C13HistogramBuilder<TValue>
 {
     #region Public Methods and Operators
 

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 /// Holds the smallest and the largest of a set of values together with how often each value occurs.
 /// </summary>
 /// <typeparam name="TValue">The type of the observed values.</typeparam>
-public class ValueBin<TValue> : Tally<TValue>
+public class ValueBin<TValue> : C13Tally<TValue>
 {
     #region Fields
 

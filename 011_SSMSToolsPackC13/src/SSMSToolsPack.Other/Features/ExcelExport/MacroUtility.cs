@@ -18,8 +18,8 @@ public partial class SpreadsheetExporter
     private ExportProgress _progress;
     private long _gridRowCount;
     private long _readerRowCount;
-    private ExportTable _header;
-    private bool _createExcelTable = ExcelExportSettings.GetInstance().CreateExcelTable;
+    private C13ExportTable _header;
+    private bool _createExcelTable = ExcelExportSettings.Instance().CreateExcelTable;
     public List<string> GeneratedFiles { get; private set; }
 
     static SpreadsheetExporter()
@@ -64,7 +64,7 @@ public partial class SpreadsheetExporter
     {
         _readerRowCount = 0;
         _header = this.BuildHeaderFromReader(reader);
-        IEnumerable<ExportTable> rows = this.ReadRows(reader);
+        IEnumerable<C13ExportTable> rows = this.ReadRows(reader);
         this.WriteWorkbook(fileName, rows);
         _progress = null;
     }
@@ -83,7 +83,7 @@ public partial class SpreadsheetExporter
             foreach (GridControl grid in grids)
             {
                 _gridRowCount = 0;
-                IEnumerable<ExportTable> rows = this.ReadGridRows(grid, true);
+                IEnumerable<C13ExportTable> rows = this.ReadGridRows(grid, true);
                 this.WriteWorkbook(string.Concat(StringTable.fh(90958), stamp, StringTable.fh(90970), fileNumber.ToString(StringTable.fh(90975))), rows);
                 fileNumber = fileNumber + 1;
             }
@@ -107,7 +107,7 @@ public partial class SpreadsheetExporter
                 _gridRowCount = 0;
                 if (grid.SelectedCells.Count != 0)
                 {
-                    IEnumerable<ExportTable> rows = this.ReadGridRows(grid, false);
+                    IEnumerable<C13ExportTable> rows = this.ReadGridRows(grid, false);
                     this.WriteWorkbook(string.Concat(StringTable.fh(90996), stamp, StringTable.fh(90752), fileNumber.ToString(StringTable.fh(90757))), rows);
                     fileNumber = fileNumber + 1;
                 }
@@ -129,12 +129,12 @@ public partial class SpreadsheetExporter
                 GridControl grid = grids[i];
                 PackagePart sheet = sheets[i];
                 int sheetNumber = i + 1;
-                IEnumerable<ExportTable> rows = this.ReadGridRows(grid, allCells);
+                IEnumerable<C13ExportTable> rows = this.ReadGridRows(grid, allCells);
                 StreamWriter writer;
                 this.OpenSheetWriter(sheet, out writer);
                 int rowNumber = 1;
                 this.WriteRow(writer, _header, rowNumber);
-                foreach (ExportTable row in rows)
+                foreach (C13ExportTable row in rows)
                 {
                     rowNumber = rowNumber + 1;
                     this.WriteRow(writer, row, rowNumber);
@@ -150,24 +150,24 @@ public partial class SpreadsheetExporter
         GeneratedFiles.Add(path);
     }
 
-    private ExportTable BuildHeaderFromCells(StorageViewBase view, IEnumerable<ColumnInfo2> cells)
+    private C13ExportTable BuildHeaderFromCells(StorageViewBase view, IEnumerable<ColumnInfo2> cells)
     {
         List<int> columns = cells
             .Select(c => c.Second - 1)
             .Distinct()
             .OrderBy(c => c)
             .ToList();
-        ExportTable header = new ExportTable();
+        C13ExportTable header = new C13ExportTable();
         header.IncludeHeader = true;
         Dictionary<string, int> seen = new Dictionary<string, int>();
         foreach (int column in columns)
         {
             IColumnInfo info = view.GetColumnInfo(column);
-            ExportColumn headerColumn = new ExportColumn();
+            C13ExportColumn headerColumn = new C13ExportColumn();
             headerColumn.CellType = this.GetCellType(typeof(string));
             headerColumn.SqlTypeName = info.GetDataTypeName().ToLower();
             string name = SecurityElement.Escape(info.GetName());
-            if (ExcelExportSettings.GetInstance().CreateExcelTable)
+            if (ExcelExportSettings.Instance().CreateExcelTable)
             {
                 if (seen.ContainsKey(name))
                 {
@@ -189,20 +189,20 @@ public partial class SpreadsheetExporter
         return header;
     }
 
-    private ExportTable BuildHeaderFromView(StorageViewBase view)
+    private C13ExportTable BuildHeaderFromView(StorageViewBase view)
     {
-        ExportTable header = new ExportTable();
+        C13ExportTable header = new C13ExportTable();
         header.IncludeHeader = true;
         Dictionary<string, int> seen = new Dictionary<string, int>();
         int columnCount = view.NumColumns();
         for (int i = 0; i < columnCount; i++)
         {
             IColumnInfo info = view.GetColumnInfo(i);
-            ExportColumn headerColumn = new ExportColumn();
+            C13ExportColumn headerColumn = new C13ExportColumn();
             headerColumn.CellType = this.GetCellType(typeof(string));
             headerColumn.SqlTypeName = info.GetDataTypeName().ToLower();
             string name = SecurityElement.Escape(info.GetName());
-            if (ExcelExportSettings.GetInstance().CreateExcelTable)
+            if (ExcelExportSettings.Instance().CreateExcelTable)
             {
                 if (seen.ContainsKey(name))
                 {
@@ -224,18 +224,18 @@ public partial class SpreadsheetExporter
         return header;
     }
 
-    private ExportTable BuildHeaderFromReader(IDataReader reader)
+    private C13ExportTable BuildHeaderFromReader(IDataReader reader)
     {
-        ExportTable header = new ExportTable();
+        C13ExportTable header = new C13ExportTable();
         header.IncludeHeader = true;
         Dictionary<string, int> seen = new Dictionary<string, int>();
         for (int i = 0; i < reader.FieldCount; i++)
         {
-            ExportColumn headerColumn = new ExportColumn();
+            C13ExportColumn headerColumn = new C13ExportColumn();
             headerColumn.CellType = this.GetCellType(typeof(string));
             headerColumn.SqlTypeName = reader.GetDataTypeName(i).ToLower();
             string name = SecurityElement.Escape(reader.GetName(i));
-            if (ExcelExportSettings.GetInstance().CreateExcelTable)
+            if (ExcelExportSettings.Instance().CreateExcelTable)
             {
                 if (seen.ContainsKey(name))
                 {
@@ -257,14 +257,14 @@ public partial class SpreadsheetExporter
         return header;
     }
 
-    private IEnumerable<ExportTable> ReadRows(IDataReader reader)
+    private IEnumerable<C13ExportTable> ReadRows(IDataReader reader)
     {
         while (reader.Read())
         {
-            ExportTable row = new ExportTable();
+            C13ExportTable row = new C13ExportTable();
             for (int i = 0; i < reader.FieldCount; i++)
             {
-                ExportColumn cell = new ExportColumn();
+                C13ExportColumn cell = new C13ExportColumn();
                 string dataTypeName = reader.GetDataTypeName(i).ToLower();
                 Type fieldType = reader.GetFieldType(i);
                 cell.SqlTypeName = dataTypeName;
@@ -284,11 +284,11 @@ public partial class SpreadsheetExporter
         _progress.ReportProgress(_progress.i);
     }
 
-    private void SetCellValue(ExportColumn cell, object value, Type fieldType)
+    private void SetCellValue(C13ExportColumn cell, object value, Type fieldType)
     {
         if (value == null || value is DBNull)
         {
-            if (ExcelExportSettings.GetInstance().ReplaceNullWithNullText)
+            if (ExcelExportSettings.Instance().ReplaceNullWithNullText)
             {
                 cell.CellType = StringTable.fh(90782);
                 cell.ColumnName = StringTable.fh(90779);
@@ -385,7 +385,7 @@ public partial class SpreadsheetExporter
         {
             return "";
         }
-        if (!ExcelExportSettings.GetInstance().ExportBinaryData)
+        if (!ExcelExportSettings.Instance().ExportBinaryData)
         {
             return "";
         }
@@ -491,12 +491,12 @@ public partial class SpreadsheetExporter
         writer.Write(sheetStart);
     }
 
-    private void WriteRow(StreamWriter writer, ExportTable row, int rowNumber)
+    private void WriteRow(StreamWriter writer, C13ExportTable row, int rowNumber)
     {
         writer.Write(StringTable.fh(92528) + rowNumber.ToString() + StringTable.fh(92539));
         for (int i = 0; i < row.Columns.Count; i++)
         {
-            ExportColumn cell = row.Columns[i];
+            C13ExportColumn cell = row.Columns[i];
             if (cell.ColumnName == "")
             {
                 continue;
@@ -565,7 +565,7 @@ public partial class SpreadsheetExporter
         {
             writer.Write(string.Format(StringTable.fh(93174), sheetNumber, sheetNumber, sheetNumber, lastColumn, rowCount, lastColumn, rowCount, _header.Columns.Count));
             int columnId = 1;
-            foreach (ExportColumn column in _header.Columns)
+            foreach (C13ExportColumn column in _header.Columns)
             {
                 writer.Write(string.Format(StringTable.fh(92914), columnId, column.ColumnName));
                 columnId = columnId + 1;
@@ -574,23 +574,23 @@ public partial class SpreadsheetExporter
         }
     }
 
-    public class ExportTable
+    public class C13ExportTable
     {
         public bool IncludeHeader;
-        public List<ExportColumn> Columns = new List<ExportColumn>();
+        public List<C13ExportColumn> Columns = new List<C13ExportColumn>();
 
-        public ExportTable()
+        public C13ExportTable()
         {
         }
     }
 
-    public class ExportColumn
+    public class C13ExportColumn
     {
         public string CellType;
         public string SqlTypeName;
         public string ColumnName;
 
-        public ExportColumn()
+        public C13ExportColumn()
         {
         }
     }

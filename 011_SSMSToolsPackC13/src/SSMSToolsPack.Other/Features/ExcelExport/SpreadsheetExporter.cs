@@ -11,7 +11,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// </summary>
 public partial class SpreadsheetExporter
 {
-    private IEnumerable<ExportTable> ReadGridRows(GridControl grid, bool allCells)
+    private IEnumerable<C13ExportTable> ReadGridRows(GridControl grid, bool allCells)
     {
         GridRowReader reader = new GridRowReader(grid);
         StorageViewBase view = reader.View;
@@ -22,10 +22,10 @@ public partial class SpreadsheetExporter
         foreach (long row in rows)
         {
             List<KeyValuePair<Type, object>> values = reader.Row(row).ToList();
-            ExportTable line = new ExportTable();
+            C13ExportTable line = new C13ExportTable();
             foreach (int column in columns)
             {
-                ExportColumn cell = new ExportColumn();
+                C13ExportColumn cell = new C13ExportColumn();
                 cell.SqlTypeName = reader.SqlTypes[column];
                 cell.CellType = this.GetCellType(values[column].Key);
                 bool selected = allCells || cells.Any(c => c.First == row && c.Second - 1 == column);
@@ -45,7 +45,7 @@ public partial class SpreadsheetExporter
         }
     }
 
-    private void WriteWorkbook(string baseName, IEnumerable<ExportTable> rows)
+    private void WriteWorkbook(string baseName, IEnumerable<C13ExportTable> rows)
     {
         string path = Path.Combine(_outputFolder, string.Concat(baseName, StringTable.fh(90758)));
         using (Package package = Package.Open(path, FileMode.Create))
@@ -55,7 +55,7 @@ public partial class SpreadsheetExporter
             this.OpenSheetWriter(sheet, out writer);
             int rowNumber = 1;
             this.WriteRow(writer, _header, rowNumber);
-            foreach (ExportTable row in rows)
+            foreach (C13ExportTable row in rows)
             {
                 rowNumber = rowNumber + 1;
                 this.WriteRow(writer, row, rowNumber);

@@ -7,11 +7,11 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 
 /// <summary>
-/// The rest of ScriptGenerator, the smart search's queries: <c>p</c> the databases of the connection's server,
+/// The rest of C13ScriptGenerator, the smart search's queries: <c>p</c> the databases of the connection's server,
 /// <c>q</c> its databases ("Server") with the tables that match the schema and table filters ("ServerEx", related by
 /// "childrows"/"MyRelation"), <c>j</c> the number of rows per column of one table whose value matches the search text.
 /// </summary>
-public partial class ScriptGenerator
+public partial class C13ScriptGenerator
 {
     internal IList<string> p(UIConnectionInfo connectionInfo)
     {

@@ -6,11 +6,11 @@ using System.Runtime.InteropServices;
 using System.Text;
 
 [ComVisible(false)]
-public partial class ScriptGenerator : CaptureBase
+public partial class C13ScriptGenerator : CaptureBase
 {
     private bool SaveFile_DoWork(ExportProgress progress)
     {
-        ServerGroupInfo groupInfo = progress.f as ServerGroupInfo;
+        C13ServerGroupInfo groupInfo = progress.f as C13ServerGroupInfo;
         StringBuilder targetWriteFileData = new StringBuilder(TableAccessor.IntAt(284));
         if (groupInfo.IsExpanded)
         {

@@ -10,7 +10,7 @@ using SSMSToolsPackFeatures.InsertStatements;
 
 #endregion
 
-internal sealed partial class InsertScriptWriter : StatementWriterBase
+internal sealed partial class C13InsertScriptWriter : StatementWriterBase
 {
     #region Methods
 
@@ -32,7 +32,7 @@ internal sealed partial class InsertScriptWriter : StatementWriterBase
     {
         worker.ReportProgress(1);
 
-        ExportTable(worker);
+        C13ExportTable(worker);
 
         worker.ReportProgress(50);
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public abstract partial class Tally<T> : ResourceUsage
+public abstract partial class C13Tally<T> : ResourceUsage
 {
 	private T m_keyGetFreqs;
 	private T m_Key;
@@ -55,7 +55,7 @@ public abstract partial class Tally<T> : ResourceUsage
 	///<summary>
 	///Initializes a new instance of the <see cref="Tally{T}" /> class. 
 	///</summary>
-	public Tally()
+	public C13Tally()
 	{
 		Counts = new Dictionary<T, long>();
 	}

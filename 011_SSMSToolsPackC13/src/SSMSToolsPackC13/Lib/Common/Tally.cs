@@ -2,10 +2,10 @@ using System;
 using System.Linq;
 
 /// <summary>
-/// The rest of Tally: the histogram text of the counts (one line per key, the most frequent first), read by the
+/// The rest of C13Tally: the histogram text of the counts (one line per key, the most frequent first), read by the
 /// statistics under the three names they use.
 /// </summary>
-public abstract partial class Tally<T>
+public abstract partial class C13Tally<T>
 {
     protected string i()
     {

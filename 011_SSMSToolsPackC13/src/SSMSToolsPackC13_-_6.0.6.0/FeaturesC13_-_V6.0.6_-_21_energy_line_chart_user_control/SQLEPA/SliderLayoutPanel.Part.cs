@@ -1,10 +1,10 @@
 using System;
 
 /// <summary>
-/// The rest of SliderLayoutPanel: the slider's ratio sets the zoom of every tile (<c>akc</c>), its step the detail page
+/// The rest of C13SliderLayoutPanel: the slider's ratio sets the zoom of every tile (<c>akc</c>), its step the detail page
 /// the tiles show (<c>akb</c>).
 /// </summary>
-internal sealed partial class SliderLayoutPanel
+internal sealed partial class C13SliderLayoutPanel
 {
     private static readonly Action<PageThumbnail, double> akc = (tile, ratio) => tile.SetZoomAndPage(ratio, tile.GetPage());
 

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.SqlEPA;
 
-internal sealed partial class SliderLayoutPanel : UserControl
+internal sealed partial class C13SliderLayoutPanel : UserControl
 {
     private readonly List<PageThumbnail> tiles;
     private ToggleImageControl header;
@@ -25,7 +25,7 @@ internal sealed partial class SliderLayoutPanel : UserControl
     private ImageViewer imageViewer;
     private Label countLabel;
 
-    internal SliderLayoutPanel(IEnumerable<PageThumbnail> tiles)
+    internal C13SliderLayoutPanel(IEnumerable<PageThumbnail> tiles)
     {
         InitializeComponent();
         originalWidth = Width;
@@ -33,7 +33,7 @@ internal sealed partial class SliderLayoutPanel : UserControl
         tileCount = this.tiles.Count;
         header = new ToggleImageControl();
         header.Location = new Point(3, 3);
-        sliderRatio = EPACustomSettings.Default().SliderStartingPercentage / TableAccessor.DoubleAt(8);
+        sliderRatio = EPACustomSettings.Instance().SliderStartingPercentage / TableAccessor.DoubleAt(8);
         imageViewer.ViewChanged += OnViewChanged;
         groups = new Dictionary<long, IList<LabeledSample>>();
         Dock = DockStyle.Left;

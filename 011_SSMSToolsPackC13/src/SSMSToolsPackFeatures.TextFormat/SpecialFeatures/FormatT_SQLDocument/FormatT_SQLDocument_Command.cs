@@ -25,7 +25,7 @@ public partial class SqlTextFormatter : CaptureBase
 
     static SqlTextFormatter()
     {
-        TextFormatSettings.Instance.Context[PromptForAuthentication.PromptAuthenticationMessageContextKey] =
+        TextFormatSettings.Default().Context[PromptForAuthentication.PromptAuthenticationMessageContextKey] =
             PromptForAuthentication.PromptTextLocalizationMessage;
     }
 
@@ -53,7 +53,7 @@ public partial class SqlTextFormatter : CaptureBase
 
     public override ApplicationSettingsBase Settings
     {
-        get => TextFormatSettings.Instance;
+        get => TextFormatSettings.Default();
     }
 
     private bool Execute()
@@ -72,9 +72,9 @@ public partial class SqlTextFormatter : CaptureBase
 
     private bool Run()
     {
-        if (!TextFormatSettings.Instance.Enabled ||
-            (!TextFormatSettings.Instance.FormatDatabaseObjects && !TextFormatSettings.Instance.FormatKeywords &&
-             !TextFormatSettings.Instance.AddSemicolonsToStatements)
+        if (!TextFormatSettings.Default().Enabled ||
+            (!TextFormatSettings.Default().FormatDatabaseObjects && !TextFormatSettings.Default().FormatKeywords &&
+             !TextFormatSettings.Default().AddSemicolonsToStatements)
             || Host.DTE2.ActiveDocument == null)
             return false;
         TextDocument aDocument = Explorer.First(Host.DTE2.ActiveWindow);
@@ -104,7 +104,7 @@ public partial class SqlTextFormatter : CaptureBase
         }
 
         // Get the ammount of lines selected, we will warn the user if the estimated execution of the formatter will take a long time
-        if (TextFormatSettings.Instance.ShowLongDurationWarning &&
+        if (TextFormatSettings.Default().ShowLongDurationWarning &&
             Math.Abs(pBottomPoint.Line - pTopPoint.Line) > 250)
         {
             if (MessageBox.Show(@"Processing " + Environment.NewLine + @"It seems the code you want to format is quite long." + Environment.NewLine + @"Do you want to continue the formatting?", @"Formatting", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
@@ -183,7 +183,7 @@ public partial class SqlTextFormatter : CaptureBase
 
     private TSqlParserToken FullyQualifyKeyword(TSqlParserToken pToken)
     {
-        if (!TextFormatSettings.Instance.FullyQualifyKeywords)
+        if (!TextFormatSettings.Default().FullyQualifyKeywords)
             return pToken;
 
         // fully qualify MODIFY, UPDATE & DELETE

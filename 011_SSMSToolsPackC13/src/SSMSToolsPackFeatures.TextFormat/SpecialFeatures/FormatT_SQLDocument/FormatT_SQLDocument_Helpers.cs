@@ -8,9 +8,9 @@ public partial class SqlTextFormatter
     internal void BuildKeywordIndex()
     {
         // FullCase Keywords
-        Dictionary<char, List<string>> d = new Dictionary<char, List<string>>(TextFormatSettings.Instance.ActiveKeyWords.Count);
+        Dictionary<char, List<string>> d = new Dictionary<char, List<string>>(TextFormatSettings.Default().ActiveKeyWords.Count);
 
-        StringEnumerator enumerator = TextFormatSettings.Instance.ActiveKeyWords.GetEnumerator();
+        StringEnumerator enumerator = TextFormatSettings.Default().ActiveKeyWords.GetEnumerator();
         while (enumerator.MoveNext()) {
             string s = enumerator.Current;
             char c = Char.ToUpper(s[0]);

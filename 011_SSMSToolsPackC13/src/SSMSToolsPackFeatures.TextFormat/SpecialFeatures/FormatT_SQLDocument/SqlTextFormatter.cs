@@ -28,7 +28,7 @@ public partial class SqlTextFormatter
             return sourceCode;
         }
         HashSet<int> statementEnds = new HashSet<int>();
-        if (TextFormatSettings.Instance.AddSemicolonsToStatements && fragment is TSqlScript script)
+        if (TextFormatSettings.Default().AddSemicolonsToStatements && fragment is TSqlScript script)
         {
             List<TSqlStatement> statements = new List<TSqlStatement>();
             foreach (TSqlStatement statement in script.Batches.SelectMany(b => b.Statements))
@@ -48,7 +48,7 @@ public partial class SqlTextFormatter
         {
             TSqlParserToken token = FullyQualifyKeyword(fragment.ScriptTokenStream[index]);
             bool keyword = token.IsKeyword() && token.TokenType != TSqlTokenType.Identifier;
-            formatted.Append(keyword && TextFormatSettings.Instance.FormatKeywords ? token.Text.ToUpperInvariant() : token.Text);
+            formatted.Append(keyword && TextFormatSettings.Default().FormatKeywords ? token.Text.ToUpperInvariant() : token.Text);
             if (statementEnds.Contains(index))
             {
                 formatted.Append(';');

@@ -31,7 +31,7 @@ public class InsertStatementsPage : CaptureBase
 
     private void InsertScriptRun(string argument)
     {
-        new InsertScriptWriter(base.ObjectExplorerService).Prepare(TableAccessor.IntAt(0));
+        new C13InsertScriptWriter(base.ObjectExplorerService).Prepare(TableAccessor.IntAt(0));
     }
 
     private bool ExportGridRun()

@@ -47,16 +47,16 @@ internal sealed partial class ResultsBrowser : UserControl
     {
         ActiveAnswer();
 
-        var codeControl = sender as ImageOverlayControl;
+        var codeControl = sender as C13ImageOverlayControl;
 
         SelectHeader(codeControl);
     }
 
-    private void SelectHeader(ImageOverlayControl codeControl)
+    private void SelectHeader(C13ImageOverlayControl codeControl)
     {
         if (codeControl != null)
         {
-            AnswerPanel.Controls.OfType<ImageOverlayControl>().ToList().ForEach(o => o.HideRightPanel());
+            AnswerPanel.Controls.OfType<C13ImageOverlayControl>().ToList().ForEach(o => o.HideRightPanel());
 
             codeControl.ShowRightPanel();
 
@@ -121,7 +121,7 @@ internal sealed partial class ResultsBrowser : UserControl
         {
             case Keys.Down:
             case Keys.Up:
-                var answers = AnswerPanel.Controls.OfType<ImageOverlayControl>().ToList();
+                var answers = AnswerPanel.Controls.OfType<C13ImageOverlayControl>().ToList();
 
                 if (answers.Count != 1)
                 {
@@ -179,17 +179,17 @@ internal sealed partial class ResultsBrowser : UserControl
         SelectHeader(active);
     }
 
-    private ImageOverlayControl ActiveAnswer()
+    private C13ImageOverlayControl ActiveAnswer()
     {
         activated = true;
 
-        var visible = AnswerPanel.Controls.OfType<ImageOverlayControl>().Where(o => o.IsRightPanelVisible()).FirstOrDefault();
+        var visible = AnswerPanel.Controls.OfType<C13ImageOverlayControl>().Where(o => o.IsRightPanelVisible()).FirstOrDefault();
 
         var activeIndex = visible == null ? 0 : visible.GetIndex();
 
         AnswerListGrid.Select();
 
-        return AnswerPanel.Controls.OfType<ImageOverlayControl>().Where(o => o.GetIndex() == activeIndex).FirstOrDefault();
+        return AnswerPanel.Controls.OfType<C13ImageOverlayControl>().Where(o => o.GetIndex() == activeIndex).FirstOrDefault();
     }
 
     protected override void Dispose(bool disposing)

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-public class MeasurementRange : Tally<string>
+public class MeasurementRange : C13Tally<string>
 {
     public override string Describe()
     {

@@ -67,8 +67,8 @@ public class WhatsNewDialog : Form
     {
         if (!this.doNotShowCheckBox.Checked)
         {
-            GeneralSettings.GetInstance().WhatsNewLastShownVersion = this.GetType().Assembly.GetName().Version.ToString();
-            GeneralSettings.GetInstance().Save();
+            GeneralSettings.Default().WhatsNewLastShownVersion = this.GetType().Assembly.GetName().Version.ToString();
+            GeneralSettings.Default().Save();
         }
 
         this.Close();

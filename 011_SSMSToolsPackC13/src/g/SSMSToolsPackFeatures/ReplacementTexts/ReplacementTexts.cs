@@ -18,11 +18,11 @@ public partial class ReplacementSettings: CaptureBase
 
 	static ReplacementSettings()
 	{
-		GlobalReplacementTextsSettings.GetInstance().Context[AppContext.ReplaceMaskReference.Key] = AppContext.ReplaceMaskReference.Value;
+		GlobalReplacementTextsSettings.Instance().Context[AppContext.ReplaceMaskReference.Key] = AppContext.ReplaceMaskReference.Value;
 	}
 
 	public override ApplicationSettingsBase Settings{
-		get { return GlobalReplacementTextsSettings.GetInstance(); }
+		get { return GlobalReplacementTextsSettings.Instance(); }
 	}
 
 	public override void ReloadSettings()
@@ -53,14 +53,14 @@ public partial class ReplacementSettings: CaptureBase
 	{
 		_globalKeyValues = new List<ReplacementEntry>();
 
-		for (var i = 0; i < GlobalReplacementTextsSettings.GetInstance().ReplacementKeys.Count; i++)
+		for (var i = 0; i < GlobalReplacementTextsSettings.Instance().ReplacementKeys.Count; i++)
 		{
 			var currentEntry = new ReplacementEntry();
 
-			currentEntry.Key = GlobalReplacementTextsSettings.GetInstance().ReplacementKeys[i];
-			currentEntry.Value = GlobalReplacementTextsSettings.GetInstance().ReplacementValues[i];
+			currentEntry.Key = GlobalReplacementTextsSettings.Instance().ReplacementKeys[i];
+			currentEntry.Value = GlobalReplacementTextsSettings.Instance().ReplacementValues[i];
 			_globalKeyValues.Add(currentEntry);
-			currentEntry.IsSql = Convert.ToBoolean(GlobalReplacementTextsSettings.GetInstance().ReplacementValueIsSQL[i]);
+			currentEntry.IsSql = Convert.ToBoolean(GlobalReplacementTextsSettings.Instance().ReplacementValueIsSQL[i]);
 
 		}
 	}
@@ -71,7 +71,7 @@ public partial class ReplacementSettings: CaptureBase
 	{
 		string result;
 
-		if (!GlobalReplacementTextsSettings.GetInstance().Enabled)
+		if (!GlobalReplacementTextsSettings.Instance().Enabled)
 			// if disabled, simply return the string unaltered
 			result = query;
 		else

@@ -29,7 +29,7 @@ internal sealed class MatchCollector : ExtensionHost
     }
 
 
-    public IDictionary<long, IList<LabeledSample>> GroupMatches(IList<CacheState> states)
+    public IDictionary<long, IList<LabeledSample>> GroupMatches(IList<C13CacheState> states)
     {
         IList<LabeledSample> samples;
         var resultsMap = new Dictionary<long, IList<LabeledSample>>();
@@ -53,7 +53,7 @@ internal sealed class MatchCollector : ExtensionHost
     }
 
     [PostSharpLogAspect]
-    private IList<LabeledSample> CollectItems(CacheState state)
+    private IList<LabeledSample> CollectItems(C13CacheState state)
     {
         var samples = new List<LabeledSample>();
 

@@ -4,7 +4,7 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "11.0" +
         ".0.0")]
-    internal sealed class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static SqlSnippetSettings defaultInstance = ((SqlSnippetSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SqlSnippetSettings())));
         

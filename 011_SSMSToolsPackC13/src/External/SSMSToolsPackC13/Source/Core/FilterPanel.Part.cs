@@ -4,10 +4,10 @@ using System.Linq;
 using Microsoft.SqlServer.Management.UI.Grid;
 
 /// <summary>
-/// The rest of FilterPanel: one top-N panel per grid column (its statistic over the selected cells), the selection of a
+/// The rest of C13FilterPanel: one top-N panel per grid column (its statistic over the selected cells), the selection of a
 /// panel, and the summary of a grid (the same panels, the first one selected).
 /// </summary>
-public partial class FilterPanel
+public partial class C13FilterPanel
 {
     private GridTopNPanel selectedPanel;
 

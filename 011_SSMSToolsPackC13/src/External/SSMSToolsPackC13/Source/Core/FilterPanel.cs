@@ -9,7 +9,7 @@ using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.Grid;
 
 [ComVisible(true)]
-public partial class FilterPanel:System.Windows.Forms.UserControl {
+public partial class C13FilterPanel:System.Windows.Forms.UserControl {
 	private System.WeakReference gridReference;
 	private bool updating;
 	private System.Linq.ILookup<int, ColumnInfo2> columnLookup;
@@ -43,7 +43,7 @@ public partial class FilterPanel:System.Windows.Forms.UserControl {
 	 
 	public static System.String Title { get { return @"ResultsGridMarkingsMemo.xml"; } }
 
-	public FilterPanel() {
+	public C13FilterPanel() {
 		this.InitializeComponent();
 		this.toolTip = new System.Windows.Forms.ToolTip();
 		this.toolTip.AutoPopDelay = 393;
@@ -477,7 +477,7 @@ public partial class FilterPanel:System.Windows.Forms.UserControl {
 		this.panelLine.Size = new System.Drawing.Size(508, 1);
 		this.panelLine.TabIndex = 0;
 		// 
-		// FilterPanel
+		// C13FilterPanel
 		// 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 8F);
 		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

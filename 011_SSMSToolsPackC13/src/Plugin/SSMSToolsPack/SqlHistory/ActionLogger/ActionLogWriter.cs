@@ -5,34 +5,34 @@ using System.Threading;
 using System.Xml;
 using SSMSToolsPackFeatures.SqlHistory;
 
-internal sealed class ActionLogWriter
+internal sealed class C13ActionLogWriter
 {
     #region Variables
 
     private readonly object _lockObject;
     private readonly System.Timers.Timer _fileSaveTimer;
-    private readonly Queue<ActionLogEntry> _fileWriteQueue;
+    private readonly Queue<C13ActionLogEntry> _fileWriteQueue;
 
     #endregion
 
     #region Constructors
 
-    public ActionLogWriter()
+    public C13ActionLogWriter()
     {
         _lockObject = new object();
 
-        _fileWriteQueue = new Queue<ActionLogEntry>(1024);
+        _fileWriteQueue = new Queue<C13ActionLogEntry>(1024);
 
-        if (ActionLoggerSettings.a().FileSaveEnabled)
+        if (ActionLoggerSettings.Instance().FileSaveEnabled)
         {
             _fileSaveTimer = new System.Timers.Timer();
             _fileSaveTimer.AutoReset = true;
 
             _fileSaveTimer.Elapsed += this.OnFileSaveTimerElapsed;
 
-            if (ActionLoggerSettings.a().FileSaveInterval > 0)
+            if (ActionLoggerSettings.Instance().FileSaveInterval > 0)
             {
-                _fileSaveTimer.Interval = ActionLoggerSettings.a().FileSaveInterval * 1000;
+                _fileSaveTimer.Interval = ActionLoggerSettings.Instance().FileSaveInterval * 1000;
 
                 _fileSaveTimer.Start();
             }
@@ -43,17 +43,17 @@ internal sealed class ActionLogWriter
 
     #region Public methods
 
-    public void Record(ActionLogEntry entry)
+    public void Record(C13ActionLogEntry entry)
     {
-        if (ActionLoggerSettings.a().FileSaveEnabled)
+        if (ActionLoggerSettings.Instance().FileSaveEnabled)
         {
             _fileWriteQueue.Enqueue(entry);
 
-            if (ActionLoggerSettings.a().FileSaveInterval > 0)
+            if (ActionLoggerSettings.Instance().FileSaveInterval > 0)
             {
-                if (_fileSaveTimer.Interval != ActionLoggerSettings.a().FileSaveInterval * 1000)
+                if (_fileSaveTimer.Interval != ActionLoggerSettings.Instance().FileSaveInterval * 1000)
                 {
-                    _fileSaveTimer.Interval = ActionLoggerSettings.a().FileSaveInterval * 1000;
+                    _fileSaveTimer.Interval = ActionLoggerSettings.Instance().FileSaveInterval * 1000;
                 }
                 _fileSaveTimer.Enabled = true;
             }
@@ -102,19 +102,19 @@ internal sealed class ActionLogWriter
     {
         while (_fileWriteQueue.Count > 0)
         {
-            ActionLogEntry peekEvent = _fileWriteQueue.Peek();
+            C13ActionLogEntry peekEvent = _fileWriteQueue.Peek();
             _writeFile(peekEvent);
             _fileWriteQueue.Dequeue();
         }
     }
 
-    private void _writeFile(ActionLogEntry entry)
+    private void _writeFile(C13ActionLogEntry entry)
     {
         string filePath = "";
         try
         {
             DirectoryInfo directoryInfo =
-                Directory.CreateDirectory(Path.Combine(ActionLoggerSettings.a().FileSaveMainPath,
+                Directory.CreateDirectory(Path.Combine(ActionLoggerSettings.Instance().FileSaveMainPath,
                     DateTime.Today.ToString("yyyyMMdd")));
 
             filePath = Path.Combine(directoryInfo.FullName, entry.h + ".xml");
@@ -143,7 +143,7 @@ internal sealed class ActionLogWriter
         }
     }
 
-    private void _writeFileHelper(string filePath, ActionLogEntry entry)
+    private void _writeFileHelper(string filePath, C13ActionLogEntry entry)
     {
         if (entry.j && entry.b == DateTime.MinValue)
         {

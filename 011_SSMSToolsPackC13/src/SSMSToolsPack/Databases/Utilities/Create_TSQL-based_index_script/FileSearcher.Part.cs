@@ -8,10 +8,10 @@ using System.Xml;
 using System.Xml.Linq;
 
 /// <summary>
-/// The rest of FileSearcher: reads a history file (the HistoryItem fragments the history writer appends) into result
+/// The rest of C13FileSearcher: reads a history file (the HistoryItem fragments the history writer appends) into result
 /// rows, and the lines of a tab-content file.
 /// </summary>
-sealed partial class FileSearcher
+sealed partial class C13FileSearcher
 {
     /// <summary>
     /// The rows of the items of one history file whose text matches: ActionDetails, ActionType, ObjectName, ActionTime,

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
-sealed partial class FileSearcher
+sealed partial class C13FileSearcher
 {
     public List<string> FindFilesBetween(DateTime from, DateTime to, string folder, string searchPattern)
     {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;
 
-sealed partial class FileSearcher
+sealed partial class C13FileSearcher
 {
     public DataTable BuildResultTable(IList<string> files, Regex regex, int contextBefore, int contextAfter, ExportProgress progress)
     {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-sealed partial class FileSearcher
+sealed partial class C13FileSearcher
 {
     public IList<string> FilterByContent(IList<string> files, Regex regex, ExportProgress progress)
     {

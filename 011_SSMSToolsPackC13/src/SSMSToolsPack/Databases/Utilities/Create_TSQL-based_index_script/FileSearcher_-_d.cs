@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-sealed partial class FileSearcher
+sealed partial class C13FileSearcher
 {
     public IList<string> CollectDistinctMatches(IList<string> allowedKeys, IList<string> owners, ExportProgress progress)
     {

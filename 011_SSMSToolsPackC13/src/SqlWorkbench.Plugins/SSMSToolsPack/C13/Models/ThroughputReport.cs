@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public class ThroughputReport : Tally<string>
+public class ThroughputReport : C13Tally<string>
 {
     public KeyValuePair<Int64, Int64> LatencyRange { get; set; }
     public KeyValuePair<Int64, Int64> ThroughputRange { get; set; }

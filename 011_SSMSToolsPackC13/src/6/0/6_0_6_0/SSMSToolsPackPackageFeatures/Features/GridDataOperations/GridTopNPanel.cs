@@ -175,7 +175,7 @@ public class GridTopNPanel : UserControl
         if ((int)this.CurrentResult.c == TableAccessor.IntAt(494))
         {
             NumericMeasurement measurement = usage as NumericMeasurement;
-            histogramData = ((Tally<double>)measurement).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key.ToString("0.####"), histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
+            histogramData = ((C13Tally<double>)measurement).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key.ToString("0.####"), histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
             this.ShowMeasurement(measurement);
         }
         else if ((int)this.CurrentResult.c == TableAccessor.IntAt(495))
@@ -206,13 +206,13 @@ public class GridTopNPanel : UserControl
         }
         else if ((int)this.CurrentResult.c == TableAccessor.IntAt(497))
         {
-            histogramData = ((Tally<string>)(usage as MeasurementRange)).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key, histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
+            histogramData = ((C13Tally<string>)(usage as MeasurementRange)).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key, histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
             this.ShowRange(usage as MeasurementRange);
         }
         else if ((int)this.CurrentResult.c == TableAccessor.IntAt(498))
         {
-            histogramData = (usage as ObjectSummarizer).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key.ToString(), histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
-            this.ShowObjects(usage as ObjectSummarizer);
+            histogramData = (usage as C13ObjectSummarizer).Counts.Select(histogramKeyValue => new KeyValuePair<string, long>(histogramKeyValue.Key.ToString(), histogramKeyValue.Value)).OrderByDescending(histogramKeyValue => histogramKeyValue.Value).ToList();
+            this.ShowObjects(usage as C13ObjectSummarizer);
         }
 
         this.PlotRows(histogramData);
@@ -281,7 +281,7 @@ public class GridTopNPanel : UserControl
     /// <summary>
     /// Shows the detail view for other values.
     /// </summary>
-    private void ShowObjects(ObjectSummarizer summarizer)
+    private void ShowObjects(C13ObjectSummarizer summarizer)
     {
         this.pnlDetails.Controls.Clear();
         ValueDisplay detailControl = new ValueDisplay();
