@@ -150,8 +150,8 @@ public sealed class C13Host : IDTCommandTarget
         return ToolWindowFrames[ToolWindow<T>()];
     }
 
-    /// <summary>A feature's name in its commands: its class name, less the C13 that the classes 009 also names got in the merge.</summary>
-    private static string FeatureName(Type type)
+    /// <summary>A feature's name in its commands and exported settings: its class name, less the C13 that the classes 009 also names got in the merge.</summary>
+    internal static string FeatureName(Type type)
     {
         return type.Name.StartsWith("C13", StringComparison.Ordinal) ? type.Name.Substring(3) : type.Name;
     }

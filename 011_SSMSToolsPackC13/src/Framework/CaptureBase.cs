@@ -71,18 +71,33 @@ public abstract class CaptureBase
         {
             return;
         }
-        writer.WriteStartElement(GetType().Name);
+        writer.WriteStartElement(C13Host.FeatureName(GetType()));
         foreach (SettingsProperty property in Settings.Properties)
         {
-            SettingsPropertyValue value = Settings.PropertyValues[property.Name];
-            writer.WriteElementString(property.Name, value?.SerializedValue as string ?? property.DefaultValue as string ?? "");
+            writer.WriteElementString(property.Name, ToText(property, Settings[property.Name]));
         }
         writer.WriteEndElement();
     }
 
+    /// <summary>A setting's value as its SerializedValue would be (that one is empty under Mono once a value changed).</summary>
+    private static string ToText(SettingsProperty property, object value)
+    {
+        if (value == null)
+        {
+            return "";
+        }
+        if (property.SerializeAs == SettingsSerializeAs.Xml)
+        {
+            System.IO.StringWriter xml = new System.IO.StringWriter();
+            new System.Xml.Serialization.XmlSerializer(property.PropertyType).Serialize(xml, value);
+            return xml.ToString();
+        }
+        return System.ComponentModel.TypeDescriptor.GetConverter(property.PropertyType).ConvertToInvariantString(value);
+    }
+
     public virtual void LoadFromXml(XmlDocument document)
     {
-        XmlNode feature = document.DocumentElement?.SelectSingleNode(GetType().Name);
+        XmlNode feature = document.DocumentElement?.SelectSingleNode(C13Host.FeatureName(GetType()));
         if (Settings == null || feature == null)
         {
             return;
