@@ -1,4 +1,4 @@
-internal sealed class ValueFormatter
+internal sealed partial class ValueFormatter
 {
 	internal static string FormatValue(double a)
 	{

@@ -6,7 +6,7 @@ using System.Resources;
 namespace SSMSToolsPackFeatures.Properties
 {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-	internal sealed class Resources
+	internal sealed partial class Resources
 	{
 		private static ResourceManager resourceMan;
 

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 internal sealed partial class RegexHighlightView : UserControl
 {
-    private Dictionary<int, string> cardContents;
+    private Dictionary<int, string> cardContents = new Dictionary<int, string>();
     private Action<string> openScript;
     private Regex highlightPattern;
     private bool isSelectingCard;

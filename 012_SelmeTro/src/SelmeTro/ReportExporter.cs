@@ -18,7 +18,7 @@ public partial class ReportExporter : Quadruple
 		}
 		if (record.Group.Servers.Count == 0)
 		{
-			foreach (string name in this.p(record.Group.Connection))
+			foreach (string name in this.p(record.Group.ConnectionInfo))
 			{
 				RegisteredServer added = new RegisteredServer { Name = name, Group = record.Group };
 				record.Group.Servers.Add(added);
@@ -33,7 +33,7 @@ public partial class ReportExporter : Quadruple
 			worker.StatusDetail = string.Concat(
 				StringLookup.GetString(21373), position.ToString(),
 				StringLookup.GetString(21324), record.Group.Servers.Count.ToString(),
-				StringLookup.GetString(21326), record.Group.Name,
+				StringLookup.GetString(21326), record.Group.Label,
 				StringLookup.GetString(21331), server.Name,
 				StringLookup.GetString(21335));
 			worker.StatusText = StringLookup.GetString(21349);
@@ -53,7 +53,7 @@ public partial class ReportExporter : Quadruple
 			}
 			position++;
 		}
-		ConnectionStringBuilder output = new ConnectionStringBuilder { ConnectionInfo = record.Group.Connection };
+		ConnectionStringBuilder output = new ConnectionStringBuilder { ConnectionInfo = record.Group.ConnectionInfo };
 		if (worker.CancellationPending)
 		{
 			return false;
@@ -92,7 +92,7 @@ public partial class ReportExporter : Quadruple
 		for (int index = parents.Rows.Count - 1; index >= 0; index--)
 		{
 			DataRow row = parents.Rows[index];
-			if (row[StringLookup.GetString(21218)].ToString() == StringLookup.GetString(21230) && !server.Group.Record.IsLocked)
+			if (row[StringLookup.GetString(21218)].ToString() == StringLookup.GetString(21230) && !server.Group.ParentGroup.IsLocked)
 			{
 				foreach (DataRow child in row.GetChildRows(StringLookup.GetString(21235)))
 				{
@@ -101,7 +101,7 @@ public partial class ReportExporter : Quadruple
 				parents.Rows.RemoveAt(index);
 				continue;
 			}
-			Enum filter = server.Group.Record.SortOrder;
+			Enum filter = (Enum)Enum.ToObject(typeof(ColumnKinds), server.Group.ParentGroup.SortOrder);
 			if (Convert.ToInt32(filter) != EmbeddedDataReader.GetInt(190))
 			{
 				DataRow[] rows = row.GetChildRows(StringLookup.GetString(21235));
@@ -168,9 +168,9 @@ public partial class ReportExporter : Quadruple
 		}
 		if (server.Data == null)
 		{
-			server.Data = this.q(worker, server.Group.Connection, server.Name, server.ServerName, server.Details, server.Group.Record.IsLocked);
+			server.Data = this.q(worker, server.Group.ConnectionInfo, server.Name, server.ServerName, server.Details, server.Group.ParentGroup.IsLocked);
 		}
-		if (!server.Group.Record.IsDefault)
+		if (!server.Group.ParentGroup.IsDefault)
 		{
 			return;
 		}
@@ -312,9 +312,9 @@ public partial class ReportExporter : Quadruple
 
 	private bool AppendRows(RegisteredServer server, DataTable table, StringBuilder builder)
 	{
-		string name = server.Group.Record.Name;
-		string description = server.Group.Record.Description;
-		bool expanded = server.Group.Record.IsExpanded;
+		string name = server.Group.ParentGroup.Name;
+		string description = server.Group.ParentGroup.Description;
+		bool expanded = server.Group.ParentGroup.IsExpanded;
 		foreach (DataRow row in table.Rows)
 		{
 			builder.Append(StringLookup.GetString(23603)).Append(name)

@@ -22,6 +22,7 @@ namespace Ssms.StandIn
             Events = new HostEvents();
             MainWindow = new HostWindow(this, "Microsoft SQL Server Management Studio", null);
             StatusBar = new HostStatusBar();
+            Microsoft.SqlServer.Management.UI.VSIntegration.ServiceCache.ScriptFactory = new HostScriptFactory(this);
         }
 
         /// <summary>The last host created (the one SSMS process of this run).</summary>
@@ -105,6 +106,7 @@ namespace Ssms.StandIn
         public HostWindow OpenQueryWindow(string caption, string text)
         {
             HostWindow window = new HostWindow(this, caption, new HostDocument(caption, text));
+            window.Object = new Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl();
             WindowList.Add(window);
             window.Activate();
             return window;

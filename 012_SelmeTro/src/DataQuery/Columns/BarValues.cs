@@ -55,7 +55,7 @@ internal sealed class ExtensionRegistry : ExtensionBase {
 	private IList<ClientProfile> Evaluate(SettingsStore cell) {
 		List<ClientProfile> list = new List<ClientProfile>();
 		foreach (ItemExpander barGauge in _barGaugeCollection) {
-			list.AddRange(barGauge.Render(cell));
+			list.AddRange(barGauge.Evaluate(cell));
 		}
 
 		return list;

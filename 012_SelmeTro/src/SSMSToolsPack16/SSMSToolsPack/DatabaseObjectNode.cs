@@ -1,3 +1,4 @@
+using SelmeTro;
 using System.Windows.Forms;
 
 sealed class DatabaseObjectNode : ObjectExplorerNode, IDatabaseNode

@@ -53,7 +53,7 @@ internal sealed partial class GridRowExporter : SqlValueFormatter
 
         switch (exportMode)
         {
-            case 8:
+            case 3:
                 {
                     try
                     {
@@ -66,7 +66,7 @@ internal sealed partial class GridRowExporter : SqlValueFormatter
                     }
                 }
                 break;
-            case 7:
+            case 4:
                 {
                     Clipboard.SetText(e.f.ToString(), TextDataFormat.UnicodeText);
                     _ = MessageBox.Show("Done", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -185,7 +185,7 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
     [Log]
     private void WriteToClipboardInternal(string statement)
     {
-        if (exportMode == 8)
+        if (exportMode == 3)
         {
             try
             {
@@ -197,7 +197,7 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
                 EditorContext.EditorRedrawGuard.e(true, false);
             }
         }
-        else if (exportMode == 7)
+        else if (exportMode == 4)
         {
             Clipboard.SetText(statement, TextDataFormat.UnicodeText);
             _ = MessageBox.Show("Done", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Information);

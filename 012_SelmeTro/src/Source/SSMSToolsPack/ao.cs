@@ -7,7 +7,7 @@ internal sealed class SettingsInitializer {
 }
 internal sealed class ResourceInitializer {
 }
-internal sealed class RowFilters {
+internal sealed partial class RowFilters {
 }
 internal sealed class SelectionDialog : global::System.Windows.Forms.Form {
     private global::System.ComponentModel.IContainer components;

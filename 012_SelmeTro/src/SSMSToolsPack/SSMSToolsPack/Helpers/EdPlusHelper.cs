@@ -10,7 +10,7 @@ using SSMSToolsPackFeatures.EdPlus;
 using Task = System.Threading.Tasks.Task;
 
 [System.Runtime.InteropServices.ComVisible(false)]
-public class SettingsConnectionHost : Quadruple
+public partial class SettingsConnectionHost : Quadruple
 {
 	private string _startTimeToolStripLabelName;
 	private WildcardCommandHandler _wildcardCommandHandler;

@@ -1,3 +1,4 @@
+using SelmeTro;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
 internal sealed class AspectEntryPoint : ObjectExplorerNode, IDatabaseNode

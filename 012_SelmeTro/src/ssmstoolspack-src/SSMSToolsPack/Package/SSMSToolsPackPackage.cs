@@ -93,12 +93,13 @@ internal sealed partial class WildcardCommandHandler
         }
 
         // Get the tables of the FROM clause and the columns of common table expressions
-        var fromClauseScanner = new FromClauseScanner(lastCaretPosLine, lastCaretPosColumn, parseResult.GetItems());
+        var fromClauseScanner = new TableSourceCollector(lastCaretPosLine, lastCaretPosColumn);
+        fromClauseScanner.SetKnownTables(parseResult.GetItems());
         fromClause.Accept(fromClauseScanner);
-        var cteColumns = new CteColumnCollector(fromClauseScanner.GetItems(), lastCaretPosLine, lastCaretPosColumn);
+        var cteColumns = new CteColumnCollector(fromClauseScanner.GetTables(), lastCaretPosLine, lastCaretPosColumn);
         queryNodes.GetStatement().Accept(cteColumns);
 
-        return HandleExpandStar(vsTextView, vsTextLines, queryNodes.GetSelectStar(), fromClauseScanner.GetItems());
+        return HandleExpandStar(vsTextView, vsTextLines, queryNodes.GetSelectStar(), fromClauseScanner.GetTables());
     }
 
     private bool ShouldPrefixAlias(int tableCount)

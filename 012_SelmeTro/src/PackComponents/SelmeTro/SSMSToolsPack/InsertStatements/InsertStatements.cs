@@ -135,7 +135,7 @@ internal sealed partial class GridCellInsertHandler : SqlValueFormatter
 
     private void WriteOutput(string clipboardData)
     {
-        if (exportMode == 8)
+        if (exportMode == 3)
         {
             try
             {
@@ -147,7 +147,7 @@ internal sealed partial class GridCellInsertHandler : SqlValueFormatter
                 EditorContext.EditorRedrawGuard.SetRedraw(true, false);
             }
         }
-        else if (exportMode == 7)
+        else if (exportMode == 4)
         {
             Clipboard.SetText(clipboardData, TextDataFormat.UnicodeText);
             MessageBox.Show(@"Data transformed and inserts made now in the clipboard...",
@@ -179,7 +179,7 @@ internal sealed partial class GridRowInsertHandler : SqlValueFormatter
 
     private void WriteOutput(string clipboardData)
     {
-        if (exportMode == 8)
+        if (exportMode == 3)
         {
             try
             {
@@ -191,7 +191,7 @@ internal sealed partial class GridRowInsertHandler : SqlValueFormatter
                 EditorContext.EditorRedrawGuard.SetRedraw(true, false);
             }
         }
-        else if (exportMode == 7)
+        else if (exportMode == 4)
         {
             Clipboard.SetText(clipboardData, TextDataFormat.UnicodeText);
             MessageBox.Show(@"Data transformed and inserts made now in the clipboard...",

@@ -4,7 +4,7 @@ using System.Configuration;
 namespace SSMSToolsPackFeatures.Licensing
 {
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class LicensingSettings : ApplicationSettingsBase
+    internal sealed partial class LicensingSettings : ApplicationSettingsBase
     {
         private static LicensingSettings defaultInstance = (LicensingSettings)SettingsBase.Synchronized(new LicensingSettings());
 

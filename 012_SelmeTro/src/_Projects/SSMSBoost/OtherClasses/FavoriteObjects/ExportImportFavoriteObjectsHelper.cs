@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Xml.Linq;
 
-internal sealed class ExplorerState
+internal sealed partial class ExplorerState
 {
     public BindingList<CustomFolder> Ents { get; }
     public string AutoResumeEntryID { get; set; }

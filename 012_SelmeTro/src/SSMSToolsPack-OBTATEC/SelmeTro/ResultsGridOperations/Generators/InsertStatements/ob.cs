@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Text.Editor;
 
-internal sealed class InsertStatementsCommand : SqlValueFormatter
+internal sealed partial class InsertStatementsCommand : SqlValueFormatter
 {
     public override void Mark(int mode)
     {

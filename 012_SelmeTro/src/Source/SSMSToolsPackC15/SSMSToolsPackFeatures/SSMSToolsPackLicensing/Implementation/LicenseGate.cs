@@ -5,7 +5,7 @@ using System.Reflection;
 using SSMSToolsPackFeatures.Licensing;
 
 [global::System.Runtime.InteropServices.ComVisible(false)]
-public class LicenseGate : Quadruple
+public partial class LicenseGate : Quadruple
 {
     static LicenseGate()
     {

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.Licensing;
 
-internal sealed class LicensingForm : Form
+internal sealed partial class LicensingForm : Form
 {
     private LicenseGate Session;
     private IContainer Components;

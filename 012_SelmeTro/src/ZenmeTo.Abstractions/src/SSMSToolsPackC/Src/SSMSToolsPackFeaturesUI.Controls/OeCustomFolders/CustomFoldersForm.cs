@@ -1,3 +1,4 @@
+using SelmeTro;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -17,7 +18,7 @@ public partial class CustomFoldersForm : Form
 
     private int checkColumnIndex;
 
-    private de currentState;
+    private ExplorerState currentState;
 
     private string folderName;
 
@@ -174,7 +175,7 @@ public partial class CustomFoldersForm : Form
         labelError.Visible = false;
         groupBoxCustomFolder.Enabled = false;
         dataGridViewConditions.DataSource = null;
-        currentState = new de("");
+        currentState = new ExplorerState("");
         if (e.Node == rootNode)
         {
             SetAddMode(true);
@@ -225,14 +226,14 @@ public partial class CustomFoldersForm : Form
 
     private void OnModifySaveClick(object sender, EventArgs e)
     {
-        de state = ApplyChanges();
+        ExplorerState state = ApplyChanges();
         if (state != null)
         {
             FolderOptionsPage.l(rootNode, nodes, rootNode.GetParent(), state.e());
         }
     }
 
-    private de ApplyChanges()
+    private ExplorerState ApplyChanges()
     {
         if (currentState == null || rootNode == null || rootNode.GetParent() == null)
         {
@@ -810,7 +811,7 @@ public partial class CustomFoldersForm : Form
         ResumeLayout(false);
     }
 
-    private bool HasSameName(de state)
+    private bool HasSameName(ExplorerState state)
     {
         return (state != currentState) ? string.Equals(state.a(), textBoxName.Text, StringComparison.OrdinalIgnoreCase) : false;
     }

@@ -1,0 +1,16 @@
+using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
+
+/// <summary>
+/// The aspects the woven bodies of <c>SortRowLimitRule</c> call on entry, exit and exception (PostSharp's aspect holder);
+/// <c>SortRowLimitRule</c>'s static constructor calls <see cref="Initialize"/>.
+/// </summary>
+internal static class MethodCacheHolder04
+{
+    internal static OnMethodBoundaryAspect b;
+
+    internal static void Initialize()
+    {
+        b = new LogAttribute();
+    }
+}

@@ -1,0 +1,16 @@
+using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
+
+/// <summary>
+/// The aspects the woven bodies of <c>GroupRecord</c> call on entry, exit and exception (PostSharp's aspect holder);
+/// <c>GroupRecord</c>'s static constructor calls <see cref="Initialize"/>.
+/// </summary>
+internal static class MethodCacheHolder06
+{
+    internal static OnMethodBoundaryAspect b;
+
+    internal static void Initialize()
+    {
+        b = new LogAttribute();
+    }
+}

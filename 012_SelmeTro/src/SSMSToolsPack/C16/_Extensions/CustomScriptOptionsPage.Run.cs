@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+
+/// <summary>
+/// The other half of <see cref="CustomScriptOptionsPage"/>: the tokens a custom script may hold (the active
+/// connection's server, database and user, and the object selected in Object Explorer), and running a script:
+/// into a new query window on the active connection (an external script) or into the active window, executed
+/// when the script says so.
+/// </summary>
+public partial class CustomScriptOptionsPage
+{
+    internal override void Attach()
+    {
+        this.a();
+    }
+
+    // Builds the token list again.
+    private void a()
+    {
+        ScriptEntries = new List<TokenEntry>
+        {
+            new TokenEntry("##SERVER##", "Server", () => b.SqlWindows.CurrentConnection?.ServerName),
+            new TokenEntry("##DATABASE##", "Database", () => UIConnectionInfoUtil.GetDatabaseName(b.SqlWindows.CurrentConnection)),
+            new TokenEntry("##USER##", "User", () => b.SqlWindows.CurrentConnection?.UserName),
+            new TokenEntry("##OBJECT##", "Object", () => b.u.n.SelectedNode?.Text)
+        };
+    }
+
+    // Runs the script.
+    private void f(ScriptSetting script)
+    {
+        if (script.IsExternal() || b.Dte.ActiveWindow?.Object as SqlScriptEditorControl == null)
+        {
+            Doublet.ScriptEditorService.CreateNewBlankScript(ScriptType.Sql, b.SqlWindows.CurrentConnection, null);
+        }
+        EnvDTE.TextDocument document = Doublet.GetTextDocument(b.Dte.ActiveWindow);
+        if (document == null)
+        {
+            return;
+        }
+        document.Selection.Insert(script.GetScriptSql());
+        if (script.GetRunScript())
+        {
+            b.Dte.ExecuteCommand("Query.Execute", "");
+        }
+    }
+}

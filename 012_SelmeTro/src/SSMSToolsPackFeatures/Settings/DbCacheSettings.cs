@@ -1,0 +1,27 @@
+namespace SSMSToolsPackFeatures.DatabaseCache {
+    
+    
+    /// <summary>
+    /// The user settings of the feature (the designer half of its .settings file; the .settings source is absent).
+    /// </summary>
+    internal sealed class DbCacheSettings : global::System.Configuration.ApplicationSettingsBase {
+        
+        private static DbCacheSettings defaultInstance = ((DbCacheSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new DbCacheSettings())));
+        
+        public static DbCacheSettings GetInstance() {
+            return defaultInstance;
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool Enabled {
+            get {
+                return ((bool)(this["Enabled"]));
+            }
+            set {
+                this["Enabled"] = value;
+            }
+        }
+        
+    }
+}

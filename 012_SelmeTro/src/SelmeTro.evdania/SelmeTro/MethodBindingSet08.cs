@@ -1,0 +1,22 @@
+using PostSharp.Aspects;
+using PostSharp.Patterns.Diagnostics;
+
+/// <summary>
+/// The aspects the woven bodies of <c>MessageForm</c> call on entry, exit and exception (PostSharp's aspect holder);
+/// <c>MessageForm</c>'s static constructor calls <see cref="Initialize"/>.
+/// </summary>
+internal static class MethodBindingSet08
+{
+    internal static OnMethodBoundaryAspect b;
+
+    internal static OnMethodBoundaryAspect d;
+
+    internal static OnMethodBoundaryAspect f;
+
+    internal static void Initialize()
+    {
+        b = new LogAttribute();
+        d = new LogAttribute();
+        f = new LogAttribute();
+    }
+}

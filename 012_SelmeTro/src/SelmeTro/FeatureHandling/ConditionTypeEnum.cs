@@ -1,0 +1,8 @@
+/// <summary>
+/// How a custom folder condition matches an Object Explorer node: by regular expression or by a set of names.
+/// </summary>
+public enum ConditionTypeEnum
+{
+  Regex,
+  Set
+}

@@ -1,0 +1,38 @@
+using System.Configuration;
+
+namespace SSMSToolsPackFeatures.Licensing
+{
+    /// <summary>
+    /// Where the licence server is, and when this machine's 30-day demo started (0: not started).
+    /// </summary>
+    internal sealed partial class LicensingSettings
+    {
+        [UserScopedSetting]
+        [DefaultSettingValue("http://127.0.0.1:8642/licence")]
+        public string LicenseServerUrl
+        {
+            get
+            {
+                return (string)this["LicenseServerUrl"];
+            }
+            set
+            {
+                this["LicenseServerUrl"] = value;
+            }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("0")]
+        public long DemoStarted
+        {
+            get
+            {
+                return (long)this["DemoStarted"];
+            }
+            set
+            {
+                this["DemoStarted"] = value;
+            }
+        }
+    }
+}

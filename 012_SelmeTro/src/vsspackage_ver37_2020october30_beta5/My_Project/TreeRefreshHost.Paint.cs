@@ -1,0 +1,42 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+/// <summary>
+/// The other half of <see cref="TreeRefreshHost"/>: the band beside the Object Explorer tree is painted, for each
+/// server node a colouring rule matches (by name or pattern), in the rule's colour over the node and its
+/// expanded children.
+/// </summary>
+internal sealed partial class TreeRefreshHost
+{
+	private partial class TreePanel
+	{
+		private void OnPanelPaint(object sender, PaintEventArgs e)
+		{
+			TreeView tree = this.Parent as TreeView;
+			if (tree == null)
+			{
+				return;
+			}
+			foreach (TreeNode node in tree.Nodes)
+			{
+				string name = node.Text.ToUpper();
+				PatternMatcher matcher = new PatternMatcher { pattern = name };
+				ThemeSpec rule = this.controller.GetRules().Values.Where(matcher.MatchesPattern).LastOrDefault(NodeFilters.Instance.HasEmptyName);
+				if (rule == null)
+				{
+					continue;
+				}
+				Rectangle band = new Rectangle(0, node.Bounds.Y, this.Width, node.Bounds.Height);
+				if (node.IsExpanded && node.LastNode != null)
+				{
+					band.Height += this.GetLastVisibleNode(node.LastNode).Bounds.Bottom - band.Bottom;
+				}
+				using (SolidBrush brush = new SolidBrush(rule.GetBackColor()))
+				{
+					e.Graphics.FillRectangle(brush, band);
+				}
+			}
+		}
+	}
+}
