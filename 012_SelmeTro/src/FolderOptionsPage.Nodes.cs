@@ -6,6 +6,8 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 
 namespace SelmeTro;
 
+using TreeNode = System.Windows.Forms.TreeNode;
+
 /// <summary>
 /// The other half of <see cref="FolderOptionsPage"/>: Object Explorer gets the custom folders of its categories:
 /// each expanded node of a category gets one folder node a folder (its name, image and conditions).

@@ -13,6 +13,8 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 
 namespace SelmeTro;
 
+using TreeNode = System.Windows.Forms.TreeNode;
+
 [ComVisible(false)]
 public partial class FolderOptionsPage : c
 {

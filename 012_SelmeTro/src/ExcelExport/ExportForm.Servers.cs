@@ -23,9 +23,9 @@ public partial class ExportForm
 	private void LoadServers()
 	{
 		checkListBoxServers.Items.Clear();
-		foreach (TreeNode group in registeredServers.Nodes)
+		foreach (System.Windows.Forms.TreeNode group in registeredServers.Nodes)
 		{
-			foreach (TreeNode server in group.Nodes)
+			foreach (System.Windows.Forms.TreeNode server in group.Nodes)
 			{
 				checkListBoxServers.Items.Add(new StatementState(1, server.Text, ""));
 			}

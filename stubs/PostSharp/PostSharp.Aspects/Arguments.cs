@@ -1,8 +1,20 @@
-// Stands in for PostSharp.Aspects.Arguments (PostSharp.dll): the arguments of a woven method.
+// Stand-in for PostSharp.Aspects.Arguments: the arguments of the intercepted call.
 namespace PostSharp.Aspects
 {
     public class Arguments
     {
         public static readonly Arguments Empty = new Arguments();
+
+        private readonly object[] values;
+
+        public Arguments(params object[] values)
+        {
+            this.values = values ?? new object[0];
+        }
+
+        public object[] ToArray()
+        {
+            return (object[])values.Clone();
+        }
     }
 }

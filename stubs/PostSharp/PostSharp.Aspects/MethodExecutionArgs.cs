@@ -1,4 +1,4 @@
-// Stands in for PostSharp.Aspects.MethodExecutionArgs (PostSharp.dll): what a woven method hands its aspect.
+// Stand-in for PostSharp.Aspects.MethodExecutionArgs: the intercepted call (arguments, exception, flow).
 using System;
 
 namespace PostSharp.Aspects

@@ -1,11 +1,21 @@
-// Stands in for PostSharp.Aspects.OnMethodBoundaryAspect (PostSharp.dll): the aspect woven bodies call on
-// entry, exit and exception. Its default leaves FlowBehavior as it is, so the woven body rethrows.
-using PostSharp.Extensibility;
+// Stand-in for PostSharp.Aspects.OnMethodBoundaryAspect: an aspect called on a method's entry, exit and exception.
+// No weaver runs here: code that the weaver would wrap calls these methods itself.
+using System;
+using System.Reflection;
 
 namespace PostSharp.Aspects
 {
-    public abstract class OnMethodBoundaryAspect : MulticastAttribute
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Class, AllowMultiple = true)]
+    public abstract class OnMethodBoundaryAspect : PostSharp.Extensibility.MulticastAttribute
     {
+        public virtual void CompileTimeInitialize(MethodBase method, AspectInfo aspectInfo)
+        {
+        }
+
+        public virtual void RuntimeInitialize(MethodBase method)
+        {
+        }
+
         public virtual void OnEntry(MethodExecutionArgs args)
         {
         }

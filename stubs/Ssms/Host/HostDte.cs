@@ -22,7 +22,7 @@ namespace Ssms.StandIn
             Events = new HostEvents();
             MainWindow = new HostWindow(this, "Microsoft SQL Server Management Studio", null);
             StatusBar = new HostStatusBar();
-            Microsoft.SqlServer.Management.UI.VSIntegration.ServiceCache.ScriptFactory = new HostScriptFactory(this);
+            InitSsms();
         }
 
         /// <summary>The last host created (the one SSMS process of this run).</summary>

@@ -1,6 +1,5 @@
 // Stand-in: SSMS's script factory (IScriptFactory, reached through ServiceCache.ScriptFactory): opens query
 // windows on a connection and tells the active query window's connection.
-using System.Data;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
@@ -15,19 +14,28 @@ namespace Ssms.StandIn
             this.dte = dte;
         }
 
+        public OpenFileModeEnum OpenFileMode { get; set; }
+
         public CurrentlyActiveWndConnectionInfo CurrentlyActiveWndConnectionInfo
         {
             get
             {
-                UIConnectionInfo connection = (dte.ActiveWindowHost?.Object as SqlScriptEditorControl)?.ConnectionInfo;
+                UIConnectionInfo connection = (dte.ActiveWindowHost?.Object as SqlScriptEditorControl)?.Connection;
                 return connection == null ? null : new CurrentlyActiveWndConnectionInfo(connection);
             }
         }
 
-        public void CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, IDbConnection dbConnection)
+        public void CreateNewScript(string fileName, UIConnectionInfo connection, object options)
+        {
+            HostWindow window = dte.OpenQueryWindow(System.IO.Path.GetFileName(fileName), System.IO.File.Exists(fileName) ? System.IO.File.ReadAllText(fileName) : "");
+            ((SqlScriptEditorControl)window.Object).Connection = connection;
+        }
+
+        public object CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, object options)
         {
             HostWindow window = dte.OpenQueryWindow("SQLQuery" + (dte.WindowList.Count + 1) + ".sql", "");
-            ((SqlScriptEditorControl)window.Object).ConnectionInfo = connection;
+            ((SqlScriptEditorControl)window.Object).Connection = connection;
+            return window.Object;
         }
     }
 }

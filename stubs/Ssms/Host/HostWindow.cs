@@ -24,11 +24,42 @@ namespace Ssms.StandIn
 
         public string Caption { get; set; }
 
+        /// <summary>The window's connection (server and database), as SSMS keeps it for a query window; a query
+        /// window's editor control holds it as its UIConnectionInfo.</summary>
+        public string Server
+        {
+            get => server;
+            set { server = value; QueryControl.ConnectTo(server, database); }
+        }
+
+        public string Database
+        {
+            get => database;
+            set { database = value; QueryControl.ConnectTo(server, database); }
+        }
+
+        /// <summary>The first results grid of a query window: the first row holds the column names; the editor
+        /// control shows it as its first results grid.</summary>
+        public System.Collections.Generic.List<string[]> Grid
+        {
+            get => grid;
+            set { grid = value; QueryControl.ShowGrid(grid); }
+        }
+
+        private string server;
+        private string database;
+        private System.Collections.Generic.List<string[]> grid;
+
+        private QueryControlSetup QueryControl => new QueryControlSetup(Object as Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl);
+
         public HostDocument DocumentHost { get; }
 
         public object Document => DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), DocumentHost);
 
         public object Object { get; set; }
+
+        /// <summary>The shell's frame of the window: its document view is the query editor control.</summary>
+        public Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame Frame { get; } = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame();
 
         public string Kind => DocumentHost == null ? "Tool" : "Document";
 

@@ -1,13 +1,27 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SqlMgmt ShowPlan): one
-// operator drawn in a graphical plan.
+// Stand-in for SSMS's plan node Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SqlMgmt.dll).
+using System.ComponentModel;
+using System.Drawing;
+
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
     public class NodeDisplay
     {
-        public StandardBaseItem NodeOriginal { get; set; }
+        public NodeDisplay(long id, string displayName, Node nodeOriginal, Rectangle boundingRect)
+        {
+            ID = id;
+            DisplayName = displayName;
+            NodeOriginal = nodeOriginal;
+            BoundingRect = boundingRect;
+        }
 
-        public int ID { get; set; }
+        public long ID { get; }
 
-        public string Name { get; set; }
+        public string DisplayName { get; }
+
+        public string Name => DisplayName;
+
+        public Node NodeOriginal { get; }
+
+        public Rectangle BoundingRect { get; }
     }
 }

@@ -1,12 +1,12 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.StandardBaseItem (SqlMgmt ShowPlan):
-// the properties of one plan operator and its cost relative to the whole plan.
+// Stands in for SSMS's Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.StandardBaseItem (SqlMgmt ShowPlan): the
+// base of a plan node's data: its properties and its cost relative to the whole plan.
 using System.ComponentModel;
 
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
-    public class StandardBaseItem
+    public abstract class StandardBaseItem
     {
-        public PropertyDescriptorCollection Properties { get; set; } = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
+        public abstract PropertyDescriptorCollection Properties { get; }
 
         public double RelativeCost { get; set; }
     }

@@ -1,29 +1,26 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.Grid.BlockOfCells (SQLEditors grid): a rectangle of
-// selected or found cells.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.Grid.BlockOfCells (GridControl.dll): a block of grid cells.
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class BlockOfCells
     {
-        public BlockOfCells(long row, int col)
+        public BlockOfCells(long nRowIndex, int nColIndex)
         {
-            OriginalY = row;
-            OriginalX = col;
-            Y = row;
-            X = col;
-            LastRow = row;
-            LastColumn = col;
+            OriginalY = Y = nRowIndex;
+            OriginalX = X = nColIndex;
+            Width = 1;
+            Height = 1;
         }
 
-        public long OriginalY { get; }
+        public int X { get; set; }
+
+        public long Y { get; set; }
+
+        public int Width { get; set; }
+
+        public long Height { get; set; }
 
         public int OriginalX { get; }
 
-        public long Y { get; }
-
-        public int X { get; }
-
-        public long LastRow { get; set; }
-
-        public int LastColumn { get; set; }
+        public long OriginalY { get; }
     }
 }

@@ -1,35 +1,43 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.Grid.GridControl (SQLEditors grid): a results grid
-// with its storage, its selection and its current cell. Column 0 is the row-number column.
+// Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
+// its rows (column 0 is the row-number column, as in SSMS), its selection, its current cell and whether it has the
+// focus.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class GridControl : Control
     {
+        private Brush SELECTION_BRUSH_FIELD = SystemBrushes.Highlight;
+
+        public GridControl(string[] columns, List<object[]> rows)
+        {
+            GridStorage = new Storage(columns, rows);
+            ColumnsNumber = columns.Length + 1;
+        }
+
+        public BlockOfCellsCollection SelectedCells { get; set; } = new BlockOfCellsCollection();
+
+        public IGridStorage GridStorage { get; }
+
+        public int ColumnsNumber { get; }
+
+        /// <summary>The cell last scrolled into view (row, column).</summary>
+        public Tuple<long, int> VisibleCell { get; private set; }
+
+        public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
+
         private long currentRow;
 
         private int currentColumn;
 
-        private readonly BlockOfCellsCollection selectedCells = new BlockOfCellsCollection();
-
-        public IGridStorage GridStorage { get; set; }
-
-        public int ColumnsNumber
-        {
-            get { return (GridStorage as StorageViewBase)?.NumColumns() + 1 ?? 0; }
-        }
-
-        public BlockOfCellsCollection SelectedCells
-        {
-            get { return selectedCells; }
-        }
-
         public bool HasFocus { get; set; }
 
-        public override bool Focused
-        {
-            get { return HasFocus || base.Focused; }
-        }
+        public override bool Focused => HasFocus || base.Focused;
 
         public void GetCurrentCell(out long rowIndex, out int columnIndex)
         {
@@ -41,6 +49,48 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         {
             currentRow = rowIndex;
             currentColumn = columnIndex;
+        }
+
+        public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
+        {
+            VisibleCell = Tuple.Create(nRowIndex, nColIndex);
+        }
+
+        public int GetStorageColumnIndexByUIIndex(int indexToConvert)
+        {
+            return indexToConvert - 1;
+        }
+
+        private void ResetSelectedArea()
+        {
+            SelectedCells = new BlockOfCellsCollection();
+        }
+
+        private sealed class Storage : IGridStorage
+        {
+            private readonly List<object[]> rows;
+            private StorageViewBase _currentVisibleView;
+
+            public Storage(string[] columns, List<object[]> rows)
+            {
+                this.rows = rows;
+                SelectedCells = columns.ToList();
+                Type[] types = columns.Select((c, i) => rows.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType() ?? typeof(string)).ToArray();
+                _currentVisibleView = new StorageViewBase(types, rows) { ColumnNames = columns };
+            }
+
+            /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
+            public IList SelectedCells { get; }
+
+            public long NumRows()
+            {
+                return rows.Count;
+            }
+
+            public string GetCellDataAsString(long nRowIndex, int nColIndex)
+            {
+                return Convert.ToString(rows[(int)nRowIndex][nColIndex - 1]);
+            }
         }
     }
 }

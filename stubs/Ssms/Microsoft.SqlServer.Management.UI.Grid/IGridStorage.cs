@@ -1,11 +1,10 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.Grid.IGridStorage (SQLEditors grid): the rows behind a
-// results grid.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.Grid.IGridStorage (GridControl.dll): the grid's rows.
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public interface IGridStorage
     {
         long NumRows();
 
-        string GetCellDataAsString(long iRow, int iCol);
+        string GetCellDataAsString(long nRowIndex, int nColIndex);
     }
 }

@@ -1,70 +1,62 @@
-// Stands in for SSMS's results storage (Microsoft.SqlServer.Management.QueryExecution.StorageViewBase,
-// SQLEditors.dll), reached here through the grid's namespace as the code does: the columns (name and SQL type)
-// and rows of one result set. Grid column 0 is the row-number column, so grid column c is data column c - 1.
+// Stand-in for SSMS's results storage view (QueryExecution's StorageViewBase): typed cell values, column types and
+// column names.
+using System;
 using System.Collections.Generic;
 
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
-    public class StorageViewBase : IGridStorage
+    public class StorageViewBase
     {
-        private readonly List<ColumnInfo> columns = new List<ColumnInfo>();
+        private readonly List<object[]> rows;
+        private readonly Type[] types;
 
-        private readonly List<string[]> rows = new List<string[]>();
-
-        public void AddColumn(string name, string dataTypeName)
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows)
         {
-            columns.Add(new ColumnInfo(name, dataTypeName));
+            types = columnTypes;
+            this.rows = rows;
         }
 
-        public void AddRow(params string[] values)
-        {
-            rows.Add(values);
-        }
+        public string[] ColumnNames { get; set; }
 
         public int NumColumns()
         {
-            return columns.Count;
+            return types.Length;
         }
 
-        public ColumnInfo GetColumnInfo(int column)
+        public object GetCellData(long row, int col)
         {
-            return columns[column];
+            return rows[(int)row][col];
         }
 
-        public long NumRows()
+        public ColumnInfo GetColumnInfo(int col)
         {
-            return rows.Count;
-        }
-
-        public string GetCellDataAsString(long iRow, int iCol)
-        {
-            if (iCol == 0)
-            {
-                return (iRow + 1).ToString();
-            }
-            return rows[(int)iRow][iCol - 1];
+            return new ColumnInfo(types[col]) { Name = ColumnNames?[col] };
         }
 
         public class ColumnInfo
         {
-            private readonly string name;
+            private readonly Type type;
 
-            private readonly string dataTypeName;
-
-            public ColumnInfo(string name, string dataTypeName)
+            public ColumnInfo(Type type)
             {
-                this.name = name;
-                this.dataTypeName = dataTypeName;
+                this.type = type;
             }
+
+            public string Name { get; set; }
 
             public string GetName()
             {
-                return name;
+                return Name;
             }
 
             public string GetDataTypeName()
             {
-                return dataTypeName;
+                return type.Name;
+            }
+
+            public Type GetFieldType()
+            {
+                return type;
             }
         }
     }

@@ -1,14 +1,13 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.Editors.CurrentlyActiveWndConnectionInfo
-// (SqlWorkbench.Interfaces.dll): the connection of the active query window.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.Editors.CurrentlyActiveWndConnectionInfo.
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
     public class CurrentlyActiveWndConnectionInfo
     {
-        public CurrentlyActiveWndConnectionInfo(UIConnectionInfo connection)
+        public CurrentlyActiveWndConnectionInfo(UIConnectionInfo info)
         {
-            UIConnectionInfo = connection;
+            UIConnectionInfo = info;
         }
 
         public UIConnectionInfo UIConnectionInfo { get; }

@@ -1,14 +1,16 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.Editors.IScriptFactory
-// (SqlWorkbench.Interfaces.dll): opens query windows and tells the active window's connection.
-using System.Data;
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.Editors.IScriptFactory: opens query windows.
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
     public interface IScriptFactory
     {
+        OpenFileModeEnum OpenFileMode { get; set; }
+
         CurrentlyActiveWndConnectionInfo CurrentlyActiveWndConnectionInfo { get; }
 
-        void CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, IDbConnection dbConnection);
+        void CreateNewScript(string fileName, UIConnectionInfo connection, object options);
+
+        object CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, object options);
     }
 }

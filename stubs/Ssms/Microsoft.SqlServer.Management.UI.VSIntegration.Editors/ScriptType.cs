@@ -1,13 +1,8 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.Editors.ScriptType
-// (SqlWorkbench.Interfaces.dll): the kind of script window to open.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.Editors.ScriptType.
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
     public enum ScriptType
     {
-        Sql,
-        Mdx,
-        Dmx,
-        Xmla,
-        SqlCe
+        Sql = 0
     }
 }

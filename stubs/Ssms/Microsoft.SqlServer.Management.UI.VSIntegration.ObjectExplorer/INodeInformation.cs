@@ -1,11 +1,11 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation
-// (SqlWorkbench.Interfaces.dll): where an Object Explorer node stands (its parent and its URN-like context).
+// Stand-in for SSMS's Object Explorer INodeInformation: a node, with its context and services (its menu handler)
+// and its parent node.
+using System;
+
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
 {
-    public interface INodeInformation
+    public interface INodeInformation : INodeContext, IServiceProvider
     {
         INodeInformation Parent { get; }
-
-        string Context { get; }
     }
 }

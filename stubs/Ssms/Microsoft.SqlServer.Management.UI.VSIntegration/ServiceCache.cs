@@ -1,7 +1,7 @@
-// Stands in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.ServiceCache (SqlWorkbench.Interfaces.dll):
-// SSMS's services: the service provider and the script factory (query windows and their connections); the
-// host stand-in sets them.
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.VSIntegration.ServiceCache (SqlWorkbench.Interfaces.dll):
+// the shell's services as SSMS hands them to add-ins. The host stand-in fills them when it starts.
 using System;
+using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration
@@ -11,5 +11,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration
         public static IServiceProvider ServiceProvider { get; set; }
 
         public static IScriptFactory ScriptFactory { get; set; }
+
+        public static IWin32Window MainShellWindow { get; set; }
+
+        public static IVsMonitorSelection VSMonitorSelection { get; set; }
     }
 }

@@ -27,7 +27,7 @@ internal sealed partial class RowExporter
     public override void Mark(int mode)
     {
         exportMode = mode;
-        TreeNode node = host.u.n.SelectedNode;
+        System.Windows.Forms.TreeNode node = host.u.n.SelectedNode;
         var connection = host.SqlWindows.CurrentConnection;
         if (node == null || connection == null)
         {

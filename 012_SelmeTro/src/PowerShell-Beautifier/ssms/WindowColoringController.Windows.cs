@@ -63,7 +63,7 @@ public partial class WindowColoringController
             {
                 continue;
             }
-            Color color = WindowColorizer.GetConnectionColor(queryWindow.ConnectionInfo);
+            Color color = WindowColorizer.GetConnectionColor(queryWindow.Connection);
             GroupTabHeader header = FindTabHeader(queryWindow);
             if (header == null)
             {

@@ -30,7 +30,7 @@ public sealed class QueryWindows
 
     public Control ActiveQueryControl => ActiveEditor;
 
-    public UIConnectionInfo CurrentConnection => ActiveEditor?.ConnectionInfo;
+    public UIConnectionInfo CurrentConnection => ActiveEditor?.Connection;
 
     public StatusStrip StatusStrip => ActiveEditor?.StatusStrip;
 

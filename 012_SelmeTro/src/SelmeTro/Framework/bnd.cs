@@ -14,7 +14,7 @@ internal static class bnd
         {
             if (EditorContext.ActiveEditor is SqlScriptEditorControl editor)
             {
-                editor.ConnectionInfo = connection;
+                editor.Connection = connection;
             }
         }
     }

@@ -46,7 +46,7 @@ internal sealed partial class HistorySearchForm
     // The tab snapshots that hold one of the queries found.
     private void SaveFilesForTabContent(SearchArgs args)
     {
-        var queries = args.Results.Rows.Cast<DataRow>().Select(row => row[StringLookup.fh(5554)].ToString()).Distinct().ToList();
+        var queries = args.Results.Rows.Cast<DataRow>().Select(row => row[StringLookup.fh(5544)].ToString()).Distinct().ToList();
         var paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, ActionLoggerSettings.a().TabContentSaveMainPath, ".txt");
         args.TabFiles = reportBuilder.CollectMatchingNames(queries, paths, worker);
     }

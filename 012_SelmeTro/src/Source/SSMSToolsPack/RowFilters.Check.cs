@@ -30,7 +30,7 @@ internal sealed partial class RowFilters {
         if (entries.Count == 0) {
             return true;
         }
-        using (SelectionDialog dialog = new SelectionDialog(entries, SelmeTroHost.Current.DteFeature.ActiveQueryControl, "The query holds statements that may change or lose data. Run it anyway?")) {
+        using (StatementCheckDialog dialog = new StatementCheckDialog(entries, SelmeTroHost.Current.DteFeature.ActiveQueryControl, "The query holds statements that may change or lose data. Run it anyway?")) {
             return dialog.ShowDialog() == DialogResult.OK;
         }
     }

@@ -18,7 +18,7 @@ internal sealed partial class TreeRefreshHost
 			{
 				return;
 			}
-			foreach (TreeNode node in tree.Nodes)
+			foreach (System.Windows.Forms.TreeNode node in tree.Nodes)
 			{
 				string name = node.Text.ToUpper();
 				PatternMatcher matcher = new PatternMatcher { pattern = name };

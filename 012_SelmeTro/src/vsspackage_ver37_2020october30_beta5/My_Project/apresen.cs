@@ -45,7 +45,7 @@ internal sealed partial class TreeRefreshHost
 			}
 		}
 		private WindowColoringController controller;
-		private TreeNode GetLastVisibleNode(TreeNode node)
+		private System.Windows.Forms.TreeNode GetLastVisibleNode(System.Windows.Forms.TreeNode node)
 		{
 			if (!node.IsExpanded) { return node; }
 			else { return this.GetLastVisibleNode(node.LastNode); }

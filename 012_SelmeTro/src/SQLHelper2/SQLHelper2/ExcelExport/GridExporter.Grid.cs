@@ -6,16 +6,16 @@ using Microsoft.SqlServer.Management.UI.Grid;
 
 /// <summary>
 /// The other half of <see cref="GridExporter"/>: the rows of a results grid (all its cells, or the selected
-/// ones) as export rows, with the grid's header row, and one workbook of one sheet for a set of rows.
+/// ones; typed values from the grid storage's view) as export rows, with the grid's header row, and one workbook of one sheet for a set of rows.
 /// </summary>
 public partial class GridExporter
 {
     private IEnumerable<ExportTable> CreateData(GridControl grd, bool allCells)
     {
-        StorageViewBase storage = (StorageViewBase)grd.GridStorage;
-        List<Matched> cells = grd.SelectedCells
-            .SelectMany(block => Enumerable.Range(0, (int)(block.LastRow - block.Y + 1))
-                .SelectMany(r => Enumerable.Range(block.X, block.LastColumn - block.X + 1).Select(c => new Matched(block.Y + r, c))))
+        StorageViewBase storage = GridInsertBuilder.View(grd);
+        List<Matched> cells = grd.SelectedCells.Cast<BlockOfCells>()
+            .SelectMany(block => Enumerable.Range(0, (int)block.Height)
+                .SelectMany(r => Enumerable.Range(block.X, block.Width).Select(c => new Matched(block.Y + r, c))))
             .Where(cell => cell.Second > 0)
             .ToList();
         List<int> columns;
@@ -24,7 +24,7 @@ public partial class GridExporter
         {
             headerRow = CreateHeaderInfo(storage);
             columns = Enumerable.Range(1, storage.NumColumns()).ToList();
-            rows = Enumerable.Range(0, (int)storage.NumRows()).Select(r => (long)r).ToList();
+            rows = Enumerable.Range(0, (int)grd.GridStorage.NumRows()).Select(r => (long)r).ToList();
         }
         else
         {
@@ -44,11 +44,11 @@ public partial class GridExporter
             foreach (int column in columns)
             {
                 ExportColumn col = new ExportColumn();
-                col.SqlType = storage.GetColumnInfo(column - 1).GetDataTypeName().ToLower();
-                System.Type columnType = GridInsertBuilder.ClrType(col.SqlType);
+                StorageViewBase.ColumnInfo info = storage.GetColumnInfo(column - 1);
+                col.SqlType = info.GetDataTypeName().ToLower();
+                System.Type columnType = info.GetFieldType();
                 col.ExcelType = GetExcelType(columnType);
-                string text = storage.GetCellDataAsString(rowIndex, column);
-                ExportValue(col, text == null || text == "NULL" ? null : GridInsertBuilder.Parse(columnType, text), columnType);
+                ExportValue(col, storage.GetCellData(rowIndex, column - 1), columnType);
                 row.Columns.Add(col);
             }
             prgCount++;

@@ -13,7 +13,7 @@ public partial class SettingsConnectionHost
 {
 	internal static UIConnectionInfo GetWindowConnection(Window window)
 	{
-		return (window?.Object as SqlScriptEditorControl)?.ConnectionInfo;
+		return (window?.Object as SqlScriptEditorControl)?.Connection;
 	}
 
 	internal static ScriptParseResult GetParseResult(EditPoint start, EditPoint end, int caretLine, int caretColumn)

@@ -1,14 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Microsoft.SqlServer.Management.UI.Grid;
 
 /// <summary>
-/// The grid-walking core of the INSERT statement commands: reads a results grid's columns (name, SQL type) and
-/// cells, turns each cell text back into a value of its column's type and writes INSERT statements with the
-/// caller's value formatter. Grid column 0 is the row-number column; a cell reading NULL is a NULL.
+/// The grid-walking core of the INSERT statement commands: reads a results grid's columns (names and types, from
+/// the grid storage's view, which SSMS keeps private) and cell values, and writes INSERT statements with the
+/// caller's value formatter. Grid column 0 is the row-number column; a null cell is a NULL.
 /// </summary>
 internal sealed class GridInsertBuilder
 {
@@ -19,16 +21,26 @@ internal sealed class GridInsertBuilder
     public GridInsertBuilder(GridControl grid, Func<Type, object, bool, string, string> format)
     {
         this.grid = grid;
-        this.storage = (StorageViewBase)grid.GridStorage;
+        this.storage = View(grid);
         this.format = format;
+    }
+
+    /// <summary>The typed view behind a grid's storage (SSMS's private field, read as add-ins do).</summary>
+    internal static StorageViewBase View(GridControl grid)
+    {
+        object gridStorage = grid.GridStorage;
+        FieldInfo field = gridStorage.GetType().GetField("_currentVisibleView", BindingFlags.Instance | BindingFlags.NonPublic);
+        return (StorageViewBase)field.GetValue(gridStorage);
     }
 
     /// <summary>The table the statements insert into: the grid's result set number.</summary>
     public static string TableName(int index) => "[Result" + index.ToString(CultureInfo.InvariantCulture) + "]";
 
-    public long RowCount => storage.NumRows();
+    public long RowCount => grid.GridStorage.NumRows();
 
     public IList<int> AllColumns => Enumerable.Range(1, storage.NumColumns()).ToList();
+
+    private IEnumerable<BlockOfCells> Blocks => grid.SelectedCells.Cast<BlockOfCells>();
 
     /// <summary>The rows of the grid's selection (all rows when nothing is selected), in order.</summary>
     public IList<long> SelectedRows()
@@ -37,17 +49,17 @@ internal sealed class GridInsertBuilder
         {
             return AllRows();
         }
-        return grid.SelectedCells.SelectMany(b => Range(b.Y, b.LastRow)).Distinct().OrderBy(r => r).ToList();
+        return Blocks.SelectMany(b => Range(b.Y, b.Y + b.Height - 1)).Distinct().OrderBy(r => r).ToList();
     }
 
     /// <summary>The data columns of the grid's selection (all columns when nothing or only row numbers are selected).</summary>
     public IList<int> SelectedColumns()
     {
-        List<int> columns = grid.SelectedCells.SelectMany(b => Enumerable.Range(b.X, b.LastColumn - b.X + 1)).Where(c => c > 0).Distinct().OrderBy(c => c).ToList();
+        List<int> columns = Blocks.SelectMany(b => Enumerable.Range(b.X, b.Width)).Where(c => c > 0).Distinct().OrderBy(c => c).ToList();
         return columns.Count == 0 ? AllColumns : columns;
     }
 
-    public IList<long> AllRows() => Range(0, storage.NumRows() - 1).ToList();
+    public IList<long> AllRows() => Range(0, grid.GridStorage.NumRows() - 1).ToList();
 
     public string ColumnList(IEnumerable<int> columns)
     {
@@ -57,14 +69,13 @@ internal sealed class GridInsertBuilder
     /// <summary>The SQL literal of one cell.</summary>
     public string Value(long row, int column)
     {
-        string text = storage.GetCellDataAsString(row, column);
-        if (text == null || text == "NULL")
+        object value = storage.GetCellData(row, column - 1);
+        if (value == null || value is DBNull)
         {
             return "NULL";
         }
-        string sqlType = storage.GetColumnInfo(column - 1).GetDataTypeName().ToLowerInvariant();
-        Type type = ClrType(sqlType);
-        return format(type, Parse(type, text), false, sqlType);
+        StorageViewBase.ColumnInfo info = storage.GetColumnInfo(column - 1);
+        return format(info.GetFieldType(), value, false, info.GetDataTypeName().ToLowerInvariant());
     }
 
     public string Values(long row, IEnumerable<int> columns) => "(" + string.Join(", ", columns.Select(c => Value(row, c))) + ")";
@@ -98,54 +109,5 @@ internal sealed class GridInsertBuilder
         {
             yield return row;
         }
-    }
-
-    internal static Type ClrType(string sqlType)
-    {
-        switch (sqlType)
-        {
-            case "bit": return typeof(bool);
-            case "tinyint": return typeof(byte);
-            case "smallint": return typeof(short);
-            case "int": return typeof(int);
-            case "bigint": return typeof(long);
-            case "real":
-            case "float": return typeof(double);
-            case "decimal":
-            case "numeric":
-            case "money":
-            case "smallmoney": return typeof(decimal);
-            case "date":
-            case "datetime":
-            case "datetime2":
-            case "smalldatetime": return typeof(DateTime);
-            case "datetimeoffset": return typeof(DateTimeOffset);
-            case "time": return typeof(TimeSpan);
-            case "uniqueidentifier": return typeof(Guid);
-            case "binary":
-            case "varbinary":
-            case "image":
-            case "timestamp":
-            case "rowversion": return typeof(byte[]);
-            default: return typeof(string);
-        }
-    }
-
-    internal static object Parse(Type type, string text)
-    {
-        CultureInfo culture = CultureInfo.InvariantCulture;
-        if (type == typeof(bool)) return text == "1" || string.Equals(text, "true", StringComparison.OrdinalIgnoreCase);
-        if (type == typeof(double)) return double.Parse(text, culture);
-        if (type == typeof(decimal)) return decimal.Parse(text, culture);
-        if (type == typeof(DateTime)) return DateTime.Parse(text, culture);
-        if (type == typeof(DateTimeOffset)) return DateTimeOffset.Parse(text, culture);
-        if (type == typeof(TimeSpan)) return TimeSpan.Parse(text, culture);
-        if (type == typeof(Guid)) return Guid.Parse(text);
-        if (type == typeof(byte[]))
-        {
-            string hex = text.StartsWith("0x", StringComparison.OrdinalIgnoreCase) ? text.Substring(2) : text;
-            return Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
-        }
-        return text;
     }
 }

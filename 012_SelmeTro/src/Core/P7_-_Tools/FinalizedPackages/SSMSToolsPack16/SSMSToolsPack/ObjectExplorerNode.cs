@@ -3,7 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
-partial class ObjectExplorerNode : TreeNode, INodeWithIcon
+partial class ObjectExplorerNode : System.Windows.Forms.TreeNode, INodeWithIcon
 {
     private string validatableName;
 

@@ -13,7 +13,7 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 /// </summary>
 public partial class CustomFoldersForm
 {
-    internal CustomFoldersForm(SelmeTroHost host, string packageName, TreeNode node)
+    internal CustomFoldersForm(SelmeTroHost host, string packageName, System.Windows.Forms.TreeNode node)
     {
         InitializeComponent();
         InitializeConditionGrid();
@@ -25,7 +25,7 @@ public partial class CustomFoldersForm
         }
         ItemGroup group = FolderOptionsPage.FindFolder(node.Text) ?? new ItemGroup(node.Text, "", true);
         rootNode = new NavigableItemNode(node.Text, node as INavigableItem, group);
-        nodes = new List<TreeNode>();
+        nodes = new List<System.Windows.Forms.TreeNode>();
         treeView.Nodes.Add(rootNode);
         checkBoxIsRoot.Checked = group.IsEnabled();
         FolderOptionsPage.CollectNodes(rootNode, nodes, group);
@@ -50,7 +50,7 @@ public partial class CustomFoldersForm
     private void OnTreeDragDrop(object sender, DragEventArgs e)
     {
         DatabaseObjectNode target = treeView.GetNodeAt(treeView.PointToClient(new Point(e.X, e.Y))) as DatabaseObjectNode;
-        TreeNode dragged = e.Data.GetData(typeof(NavigableItemNode)) as TreeNode ?? e.Data.GetData(typeof(DatabaseObjectNode)) as TreeNode;
+        System.Windows.Forms.TreeNode dragged = e.Data.GetData(typeof(NavigableItemNode)) as System.Windows.Forms.TreeNode ?? e.Data.GetData(typeof(DatabaseObjectNode)) as System.Windows.Forms.TreeNode;
         if (target == null || dragged == null || dragged == target)
         {
             return;

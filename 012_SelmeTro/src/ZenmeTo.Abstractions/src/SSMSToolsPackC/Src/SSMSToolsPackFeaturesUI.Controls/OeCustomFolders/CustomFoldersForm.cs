@@ -12,7 +12,7 @@ public partial class CustomFoldersForm : Form
 {
     private NavigableItemNode rootNode;
 
-    private List<TreeNode> nodes;
+    private List<System.Windows.Forms.TreeNode> nodes;
 
     private int conditionTextWidth;
 
