@@ -25,7 +25,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(43, host.Commands.List.Count(c => c.Name.StartsWith(Command)));
+        Assert.Equal(45, host.Commands.List.Count(c => c.Name.StartsWith(Command)));
         HostCommandBar menu = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.First(c => c.Caption == "SSMS Tools Pack").Bar;
         Assert.Contains(menu.ControlsHost.List, c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -39,5 +39,51 @@ public class PartTests012
         Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
         Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nVALUES\n    (1, 'Ann'),\n    (2, 'O''Brien');\n",
             query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
+    }
+
+    [Fact]
+    public void An_executed_query_is_recorded_in_the_SQL_history_file_of_its_server()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        string folder = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath;
+        host.Commands.Run("Query.Execute");
+        string file = System.IO.Path.Combine(folder, System.DateTime.Today.ToString("yyyy-MM-dd"), "SRV1.xml");
+        Assert.Contains("<SqlStatement><![CDATA[SELECT id, name FROM dbo.People;]]></SqlStatement>", System.IO.File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void Excel_export_writes_the_grid_to_a_workbook_in_the_export_folder()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selmetro-xlsx-" + System.Guid.NewGuid().ToString("N"));
+        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance();
+        settings.LastUsedFolder = folder;
+        settings.OpenExportedExcelFiles = false;
+        Assert.True(host.Commands.Run(Command + "ExcelExportCommand_ExecuteExportWithTab0"));
+        string workbook = System.IO.Directory.GetFiles(folder, "ResultsExport_*_01.xlsx").Single();
+        using (var package = System.IO.Packaging.Package.Open(workbook, System.IO.FileMode.Open))
+        using (var sheet = new System.IO.StreamReader(package.GetPart(new System.Uri("/xl/worksheets/sheet1.xml", System.UriKind.Relative)).GetStream()))
+        {
+            string xml = sheet.ReadToEnd();
+            Assert.Contains("<c r=\"A2\"><v>1</v></c><c r=\"B2\" t=\"inlineStr\"><is><t>Ann</t></is></c>", xml);
+        }
+    }
+
+    [Fact]
+    public void Searching_the_results_finds_the_matching_cells_of_the_grid()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        host.Commands.Run(Command + "SearchPageController_ShowSearchDialog");
+        SearchDialog dialog = System.Windows.Forms.Application.OpenForms.OfType<SearchDialog>().Single();
+        dialog.Controls["searchTextBox"].Text = "BRIEN";
+        ((System.Windows.Forms.Button)dialog.Controls["searchButton"]).PerformClick();
+        Assert.Equal("1 of 1 cells", dialog.Controls["resultLabel"].Text);
+        dialog.Close();
     }
 }

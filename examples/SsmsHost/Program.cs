@@ -183,6 +183,10 @@ public static class Program
                 {
                     Console.WriteLine("  click {0}", click);
                     clicked.PerformClick();
+                    if (!form.IsDisposed)
+                    {
+                        PrintControls(form, "    ");
+                    }
                     break;
                 }
             }

@@ -19,7 +19,8 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 
         public List<GridControl> Grids { get; } = new List<GridControl>();
 
-        public StatusStrip StatusStrip { get; } = new StatusStrip();
+        /// <summary>The query window's status strip: the execution status, then the connection.</summary>
+        public StatusStrip StatusStrip { get; } = new StatusStrip { Items = { new ToolStripStatusLabel("Ready") { Name = "status" }, new ToolStripStatusLabel { Name = "connection" } } };
 
         private object IntellisenseParser()
         {

@@ -50,7 +50,7 @@ namespace SSMSToolsPackFeatures.SqlHistory {
         }
         
         [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("1")]
+        [global::System.Configuration.DefaultSettingValueAttribute("0")]
         public int FileSaveInterval {
             get {
                 return ((int)(this["FileSaveInterval"]));

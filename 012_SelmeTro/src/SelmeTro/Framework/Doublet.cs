@@ -6,11 +6,12 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
 /// <summary>
 /// The editor's documents and windows: the text document of a window or document (read under five names), the
-/// owner window for dialogs (<see cref="MainWindow"/>, also <see cref="e"/>) and SSMS's script factory.
+/// owner window for dialogs (SSMS's main shell window, <see cref="MainWindow"/>, also <see cref="e"/>) and SSMS's
+/// script factory.
 /// </summary>
 internal static class Doublet
 {
-    public static IWin32Window MainWindow => new WindowHandle(SelmeTroHost.Current?.Dte.MainWindow.HWnd ?? IntPtr.Zero);
+    public static IWin32Window MainWindow => ServiceCache.MainShellWindow;
 
     public static IWin32Window e => MainWindow;
 
@@ -30,15 +31,5 @@ internal static class Doublet
     public static TextDocument Second(Document document)
     {
         return document?.Object("TextDocument") as TextDocument;
-    }
-
-    private sealed class WindowHandle : IWin32Window
-    {
-        public WindowHandle(IntPtr handle)
-        {
-            Handle = handle;
-        }
-
-        public IntPtr Handle { get; }
     }
 }

@@ -32,6 +32,7 @@ internal static class SelmeTroCommands
         typeof(ScreenCaptureExporter),
         typeof(LicenseGate),
         typeof(SelmeTro.FolderOptionsPage),
+        typeof(SqlHistoryPage),
     };
 
     public static readonly FeatureCommand[] All =
@@ -79,5 +80,7 @@ internal static class SelmeTroCommands
         new FeatureCommand(typeof(LicenseGate), "ShowLicensingForm", "Licensing...", Menu),
         new FeatureCommand(typeof(SelmeTro.FolderOptionsPage), "EditCustomFolders", "Custom Folders...", Explorer),
         new FeatureCommand(typeof(SelmeTro.FolderOptionsPage), "ShowOptionsDialog", "Object Explorer Custom Folders Options...", Menu),
+        new FeatureCommand(typeof(SqlHistoryPage), "ShowHistorySearch", "SQL History...", Menu),
+        new FeatureCommand(typeof(SqlHistoryPage), "SaveTabsNow", "Save Open Tabs to History", Editor),
     };
 }

@@ -34,6 +34,7 @@ public sealed partial class SelmeTroHost : IDTCommandTarget
         {
             feature.Attach();
         }
+
     }
 
     private readonly QueryWindows queryWindows;

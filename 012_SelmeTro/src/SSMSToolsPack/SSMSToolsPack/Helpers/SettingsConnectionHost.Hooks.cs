@@ -1,0 +1,42 @@
+using EnvDTE;
+
+/// <summary>
+/// The third part of <see cref="SettingsConnectionHost"/>: the Editor Plus helpers are made when the add-in
+/// starts and hooked to SSMS's Query.Execute command: before a query runs, the window's connection is noted and
+/// its harmful statements are checked (the run is cancelled unless confirmed); after it ran, the start time is
+/// shown and the tab renamed.
+/// </summary>
+public partial class SettingsConnectionHost
+{
+	private CommandEvents _executeEvents;
+
+	internal override void Attach()
+	{
+		_startTimeToolStripLabelName = "QueryStartTimeLabel";
+		_wildcardCommandHandler = new WildcardCommandHandler();
+		_findInObjectExplorerGate = new FindInObjectExplorerGate();
+		_rowFilters = new RowFilters();
+		_tabManager = new TabManager();
+		Command execute = b.Dte.Commands.Item("Query.Execute");
+		_executeEvents = b.Dte.Events.get_CommandEvents(execute.Guid, execute.ID);
+		_executeEvents.BeforeExecute += OnBeforeExecute;
+		_executeEvents.AfterExecute += OnAfterExecute;
+	}
+
+	private void OnBeforeExecute(string guid, int id, object customIn, object customOut, ref bool cancelDefault)
+	{
+		object hierarchy = null;
+		object view = null;
+		bool defaultHandling = true;
+		InitDatabaseColor(b.Dte.ActiveWindow?.Caption, id, ref hierarchy, ref view, ref defaultHandling);
+		OnBeforeRowFilterCommand(b.Dte.ActiveWindow?.Caption, id, ref hierarchy, ref view, ref defaultHandling);
+		cancelDefault = !defaultHandling;
+	}
+
+	private void OnAfterExecute(string guid, int id, object customIn, object customOut)
+	{
+		object hierarchy = null;
+		object view = null;
+		OnAfterExecuteQuery(b.Dte.ActiveWindow?.Caption, id, ref hierarchy, ref view);
+	}
+}
