@@ -86,4 +86,46 @@ public class PartTests012
         Assert.Equal("1 of 1 cells", dialog.Controls["resultLabel"].Text);
         dialog.Close();
     }
+
+    /// <summary>Runs a command that shows a modal form of type T, acts on the form once it is shown, then closes it.</summary>
+    private static void RunWithDialog<T>(HostDte host, string command, System.Action<T> act) where T : System.Windows.Forms.Form
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            T form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault();
+            if (form != null)
+            {
+                timer.Stop();
+                act(form);
+                form.Close();
+            }
+        };
+        timer.Start();
+        host.Commands.Run(command);
+        timer.Dispose();
+    }
+
+    [Fact]
+    public void Licensing_refuses_a_key_the_licence_server_does_not_accept_and_starts_the_30_day_demo()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        var settings = SSMSToolsPackFeatures.Licensing.LicensingSettings.GetInstance();
+        settings.DemoStarted = 0;
+        string activation = null, demo = null;
+        RunWithDialog<LicensingForm>(host, Command + "LicenseGate_ShowLicensingForm", form =>
+        {
+            form.Controls.Find("txtGuid", true)[0].Text = System.Guid.NewGuid().ToString();
+            ((System.Windows.Forms.Button)form.Controls.Find("btnActivate", true)[0]).PerformClick();
+            activation = form.Controls.Find("txtOutput", true)[0].Text;
+            ((System.Windows.Forms.Button)form.Controls.Find("btnDemoActivate", true)[0]).PerformClick();
+            demo = form.Controls.Find("txtOutput", true)[0].Text;
+        });
+        Assert.StartsWith("Activation failed!", activation);
+        Assert.Contains("The demo period is 30 days.", demo);
+        Assert.NotEqual(0, settings.DemoStarted);
+        settings.DemoStarted = System.DateTime.Now.AddDays(-31).Ticks;
+        Assert.Throws<System.Exception>(() => Silent.ActivateDemo());
+    }
 }

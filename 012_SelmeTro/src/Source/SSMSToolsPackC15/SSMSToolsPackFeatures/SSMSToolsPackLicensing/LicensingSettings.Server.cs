@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.Licensing
     internal sealed partial class LicensingSettings
     {
         [UserScopedSetting]
-        [DefaultSettingValue("http://127.0.0.1:8642/licence")]
+        [DefaultSettingValue("http://localhost:18008/Distribution/PublicServices/checklicensekeyusage.aspx")]
         public string LicenseServerUrl
         {
             get
