@@ -128,4 +128,15 @@ public class PartTests012
         settings.DemoStarted = System.DateTime.Now.AddDays(-31).Ticks;
         Assert.Throws<System.Exception>(() => Silent.ActivateDemo());
     }
+
+    [Fact]
+    public void Format_SQL_cases_the_keywords_and_ends_the_statements_of_the_window()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select id from dbo.People where id = 1\ndelete from dbo.People");
+        Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow"));
+        Assert.Equal("SELECT id FROM dbo.People WHERE id = 1;\nDELETE FROM dbo.People;", query.DocumentHost.TextHost.Text);
+        Assert.Equal("Format Document", host.UndoContextHost.Units.Single());
+    }
 }

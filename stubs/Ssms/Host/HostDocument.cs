@@ -116,6 +116,13 @@ namespace Ssms.StandIn
 
         public void StartOfDocument() => Offset = 0;
 
+        /// <summary>The text of lines start to end - 1 (lines from 1).</summary>
+        public string GetLines(int start, int end)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines, start - 1, Math.Max(0, Math.Min(end, lines.Length + 1) - start));
+        }
+
         public void EndOfDocument() => Offset = document.Text.Length;
 
         public void Insert(string text)
@@ -210,6 +217,18 @@ namespace Ssms.StandIn
         public void Delete(int count = 1)
         {
             Text = "";
+        }
+
+        /// <summary>Puts the caret at a line and column (both from 1), with nothing selected.</summary>
+        public void MoveToLineAndOffset(int line, int offset, bool extend = false)
+        {
+            int position = 0;
+            for (int i = 1; i < line && position >= 0; i++)
+            {
+                position = document.Text.IndexOf('\n', position) + 1;
+            }
+            Start = System.Math.Min(document.Text.Length, System.Math.Max(0, position) + offset - 1);
+            Length = 0;
         }
     }
 }

@@ -60,18 +60,18 @@ public class SnippetImportForm : Form
         dataTable1.Columns["Description"].DefaultValue = "";
         dataTable1.Columns["SqlSnippet"].DefaultValue = "";
         dataTable1.Columns["Shortcut"].DefaultValue = "";
-        IEnumerable<XElement> xelements = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("SqlSnippet");
-        list1 = xelements.Elements("Name").Select(x => x.Value.ToLower()).ToList();
-        list2 = xelements.Elements("Location").Select(x => x.Value).ToList();
-        foreach (XElement xelement1 in XDocument.Load(this.filePathTextBox.Text).Root.Elements("SqlSnippet"))
+        IEnumerable<XElement> xelements = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("ssmsSnippet");
+        list1 = xelements.Elements("ShortCut").Select(x => x.Value.ToLower()).ToList();
+        list2 = xelements.Elements("Text").Select(x => x.Value).ToList();
+        foreach (XElement xelement1 in XDocument.Load(this.filePathTextBox.Text).Root.Elements("ssmsSnippet"))
         {
-            string a1 = xelement1.Element("Name").Value;
-            string s2 = xelement1.Element("Location").Value;
+            string a1 = xelement1.Element("ShortCut").Value;
+            string s2 = xelement1.Element("Text").Value;
             if (s2 == "")
                 s2 = "Other";
-            result1 = bool.Parse(xelement1.Element("Store").Value);
+            result1 = bool.Parse(xelement1.Element("IgnoreCase").Value);
             s1 = "";
-            XElement xelement2 = xelement1.Element("Shortcut");
+            XElement xelement2 = xelement1.Element("Type");
             if (xelement2 != null)
                 s1 = xelement2.Value;
             num2 = list1.IndexOf(a1.ToLower());

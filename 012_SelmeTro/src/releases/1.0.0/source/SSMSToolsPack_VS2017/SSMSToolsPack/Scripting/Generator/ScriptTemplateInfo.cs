@@ -79,13 +79,13 @@ internal sealed class ConfigItem
 		{
 			timeStampStr = GetExpiry().Value.Ticks.ToString();
 		}            
-		System.String rv = string.Format(@"<template>
-						<content>{0}</content>
-						<description>{1}</description>
-						<isLocked>{2}</isLocked>
-						<id>{3}</id>
-                        <lastModifiedDateTime>{4}</lastModifiedDateTime>
-					</template>", System.Security.SecurityElement.Escape(this.GetTitle()), System.Security.SecurityElement.Escape(this.GetCategory()), this.IsEnabled(), System.Security.SecurityElement.Escape(this.GetNote()), timeStampStr);
+		System.String rv = string.Format(@"<ssmsSnippet>
+						<ShortCut>{0}</ShortCut>
+						<Text>{1}</Text>
+						<IgnoreCase>{2}</IgnoreCase>
+						<Type>{3}</Type>
+                        <LastEdit>{4}</LastEdit>
+					</ssmsSnippet>", System.Security.SecurityElement.Escape(this.GetTitle()), System.Security.SecurityElement.Escape(this.GetCategory()), this.IsEnabled(), System.Security.SecurityElement.Escape(this.GetNote()), timeStampStr);
 		return rv;
 	}
 }
