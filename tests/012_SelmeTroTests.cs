@@ -98,7 +98,10 @@ public class PartTests012
             {
                 timer.Stop();
                 act(form);
-                form.Close();
+                if (form.Visible)
+                {
+                    form.Close();
+                }
             }
         };
         timer.Start();
@@ -138,5 +141,49 @@ public class PartTests012
         Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow"));
         Assert.Equal("SELECT id FROM dbo.People WHERE id = 1;\nDELETE FROM dbo.People;", query.DocumentHost.TextHost.Text);
         Assert.Equal("Format Document", host.UndoContextHost.Units.Single());
+    }
+
+    [Fact]
+    public void A_harmful_statement_is_held_for_confirmation_and_the_start_time_shown_after_it_ran()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "TRUNCATE TABLE dbo.People;");
+        query.DocumentHost.TextHost.SelectionHost.SelectAll();
+        query.Server = "SRV9";
+        query.Database = "Sales";
+        string folder = System.IO.Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd"));
+        string file = System.IO.Path.Combine(folder, "SRV9.xml");
+        System.IO.File.Delete(file);
+        string listed = null;
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form =>
+        {
+            var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvFolders", true)[0];
+            listed = grid.Rows[0].Cells[0].Value + "|" + grid.Rows[0].Cells[1].Value;
+            ((System.Windows.Forms.Button)form.Controls.Find("btnCancel", true)[0]).PerformClick();
+        });
+        Assert.Equal("Truncate|TRUNCATE TABLE dbo.People;", listed);
+        Assert.False(System.IO.File.Exists(file));
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((System.Windows.Forms.Button)form.Controls.Find("btnOk", true)[0]).PerformClick());
+        Assert.True(System.IO.File.Exists(file));
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
+        Assert.StartsWith("Query start: ", editor.StatusStrip.Items["QueryStartTimeLabel"].Text);
+    }
+
+    [Fact]
+    public void Adding_the_selection_as_a_SQL_snippet_stores_it_under_its_shortcut()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT TOP 10 * FROM dbo.People;");
+        string shortcut = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
+        {
+            form.Controls["shortcutTextBox"].Text = shortcut;
+            ((System.Windows.Forms.Button)form.Controls["okButton"]).PerformClick();
+        });
+        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+        var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
+        Assert.Equal("SELECT TOP 10 * FROM dbo.People;", ((string)stored.Element("Text")).Trim());
     }
 }

@@ -20,7 +20,7 @@ public static class Program
     public static int Main(string[] args)
     {
         string run = null, menu = null, sql = null, grid = null, server = null, database = null;
-        bool list = false;
+        bool list = false, selectAll = false;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -37,8 +37,9 @@ public static class Program
                     Sets[kv[0]] = kv.Length > 1 ? kv[1] : "";
                     break;
                 case "--click": Clicks.Add(args[++i]); break;
+                case "--select-all": selectAll = true; break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]...");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]...");
                     return 2;
             }
         }
@@ -46,6 +47,10 @@ public static class Program
         // SSMS: the host, with one query window holding the text, its connection and its first results grid.
         HostDte host = new HostDte();
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", sql ?? "");
+        if (selectAll)
+        {
+            query.DocumentHost.TextHost.SelectionHost.SelectAll();
+        }
         query.Server = server;
         query.Database = database;
         if (grid != null)

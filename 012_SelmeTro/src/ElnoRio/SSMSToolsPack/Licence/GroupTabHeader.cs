@@ -10,7 +10,9 @@ internal sealed class GroupTabHeader : UserControl
 
 	private bool noBorder;
 
-	private GroupControlTabItem tabItem;
+	// Kept as object: the WPF tab (GroupControlTabItem) is only touched through the accessors, so this WinForms
+	// control loads where WPF is absent (the Mono host stand-in); the harmful-statement dialog looks for it.
+	private object tabItem;
 
 	private bool selected;
 
@@ -22,7 +24,7 @@ internal sealed class GroupTabHeader : UserControl
 
 	public GroupControlTabItem GetTabItem()
 	{
-		return tabItem;
+		return (GroupControlTabItem)tabItem;
 	}
 
 	public void SetTabItem(GroupControlTabItem a)
