@@ -186,4 +186,17 @@ public class PartTests012
         var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
         Assert.Equal("SELECT TOP 10 * FROM dbo.People;", ((string)stored.Element("Text")).Trim());
     }
+
+    [Fact]
+    public void Window_capture_puts_the_picture_of_the_query_window_on_the_clipboard()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        System.Windows.Forms.Clipboard.SetText("before");
+        Assert.False(System.Windows.Forms.Clipboard.ContainsImage());
+        host.Commands.Run(Command + "ScreenCaptureExporter_CopyCaptureToClipboard");
+        // Mono's clipboard says it holds a picture but does not hand it back in the same process.
+        Assert.True(System.Windows.Forms.Clipboard.ContainsImage());
+    }
 }

@@ -253,7 +253,7 @@ public static class Program
     {
         try
         {
-            return Clipboard.ContainsText() ? Clipboard.GetText() : null;
+            return Clipboard.ContainsText() ? Clipboard.GetText() : Clipboard.ContainsImage() ? "(a picture)" : null;
         }
         catch (Exception)
         {
