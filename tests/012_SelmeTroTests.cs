@@ -199,4 +199,30 @@ public class PartTests012
         // Mono's clipboard says it holds a picture but does not hand it back in the same process.
         Assert.True(System.Windows.Forms.Clipboard.ContainsImage());
     }
+
+    [Fact]
+    public void The_Insert_Statements_options_dialog_saves_its_settings_and_the_next_run_follows_them()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Current();
+        try
+        {
+            RunWithDialog<SettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
+            {
+                ((System.Windows.Forms.CheckBox)form.Controls.Find("UseValuesInsteadOfUnionALL", true)[0]).Checked = false;
+                ((System.Windows.Forms.Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+            });
+            Assert.False(settings.UseValuesInsteadOfUnionALL);
+            Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
+            Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nSELECT 1, 'Ann'\nUNION ALL\nSELECT 2, 'O''Brien';\n",
+                query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
+        }
+        finally
+        {
+            settings.UseValuesInsteadOfUnionALL = true;
+            settings.Save();
+        }
+    }
 }

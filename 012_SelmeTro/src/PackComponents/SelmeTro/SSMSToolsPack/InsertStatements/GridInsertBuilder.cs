@@ -92,14 +92,23 @@ internal sealed class GridInsertBuilder
         return text.ToString();
     }
 
-    /// <summary>One INSERT statement with a VALUES row a grid row.</summary>
+    /// <summary>
+    /// One INSERT statement for all rows: a VALUES row a grid row, or (when the Insert Statements option
+    /// UseValuesInsteadOfUnionALL is off) a SELECT a grid row joined with UNION ALL.
+    /// </summary>
     public string InsertAllRows(string table, IList<long> rows, IList<int> columns)
     {
         if (rows.Count == 0)
         {
             return "";
         }
-        return "INSERT INTO " + table + " (" + ColumnList(columns) + ")" + Environment.NewLine + "VALUES" + Environment.NewLine
+        string head = "INSERT INTO " + table + " (" + ColumnList(columns) + ")" + Environment.NewLine;
+        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+        {
+            return head + string.Join(Environment.NewLine + "UNION ALL" + Environment.NewLine,
+                rows.Select(r => "SELECT " + string.Join(", ", columns.Select(c => Value(r, c))))) + ";" + Environment.NewLine;
+        }
+        return head + "VALUES" + Environment.NewLine
             + string.Join("," + Environment.NewLine, rows.Select(r => "    " + Values(r, columns))) + ";" + Environment.NewLine;
     }
 
