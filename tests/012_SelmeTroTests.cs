@@ -225,4 +225,47 @@ public class PartTests012
             settings.Save();
         }
     }
+
+    [Fact]
+    public void A_named_custom_script_gets_its_command_and_runs_in_a_new_query_window_with_its_tokens_replaced()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        var settings = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.a();
+        string name = "Count " + System.Guid.NewGuid().ToString("N").Substring(0, 6);
+        try
+        {
+            RunWithDialog<SettingsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
+            {
+                form.Controls.Find("nameTextBox", true)[0].Text = name;
+                form.Controls.Find("sqlTextBox", true)[0].Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##";
+                ((System.Windows.Forms.CheckBox)form.Controls.Find("externalCheckBox", true)[0]).Checked = true;
+                ((System.Windows.Forms.Button)form.Controls.Find("saveScriptButton", true)[0]).PerformClick();
+                ((System.Windows.Forms.Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+            });
+            Assert.Contains(name, settings.ScriptNames.Cast<string>());
+            string command = Command + "CustomScriptOptionsPage_RunScript_" + name.Replace(" ", "");
+            Assert.Contains(host.CommandBarsHost.List.First(b => b.Name == "Object Explorer").ControlsHost.List, c => c.Command?.Name == command);
+            int windows = host.WindowList.Count;
+            Assert.True(host.Commands.Run(command));
+            Assert.Equal(windows + 1, host.WindowList.Count);
+            HostWindow script = host.WindowList.Last();
+            Assert.Equal("SELECT COUNT(*) FROM [Sales].dbo.People; -- SRV1", script.DocumentHost.TextHost.Text);
+            Assert.Equal("Query.Execute", host.ExecutedCommands.Last());
+        }
+        finally
+        {
+            int index = settings.ScriptNames.IndexOf(name);
+            if (index >= 0)
+            {
+                foreach (var list in new[] { settings.ScriptNames, settings.ScriptSQL, settings.RunScript, settings.External, settings.ScriptNodes, settings.ScriptPosition })
+                {
+                    list.RemoveAt(index);
+                }
+                settings.ScriptNames = settings.ScriptNames;
+                settings.Save();
+            }
+        }
+    }
 }

@@ -180,11 +180,15 @@ public static class Program
                     c.Text = set.Value;
                 }
             }
-            Button clicked = null;
+            // The buttons named by --click, in order, while the form is open; a modal form still open after them
+            // is closed.
             foreach (string click in Clicks)
             {
-                clicked = Find(form, click) as Button;
-                if (clicked != null)
+                if (form.IsDisposed || !form.Visible)
+                {
+                    break;
+                }
+                if (Find(form, click) is Button clicked)
                 {
                     Console.WriteLine("  click {0}", click);
                     clicked.PerformClick();
@@ -192,10 +196,9 @@ public static class Program
                     {
                         PrintControls(form, "    ");
                     }
-                    break;
                 }
             }
-            if (form.Modal && form.Visible && clicked == null)
+            if (!form.IsDisposed && form.Modal && form.Visible)
             {
                 form.Close();
             }

@@ -14,7 +14,7 @@ internal sealed class FeatureCommand
         Caption = caption;
         Bar = bar;
         Argument = argument;
-        Name = "SelmeTro_" + feature.Name + "_" + method + (argument == null ? "" : "_" + argument.Replace(" ", ""));
+        Name = "SelmeTro_" + feature.Name + "_" + method + (argument == null ? "" : "_" + new string(Array.FindAll(argument.ToCharArray(), ch => char.IsLetterOrDigit(ch) || ch == '_')));
     }
 
     public Type Feature { get; }

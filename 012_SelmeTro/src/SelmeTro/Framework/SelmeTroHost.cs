@@ -77,19 +77,35 @@ public sealed partial class SelmeTroHost : IDTCommandTarget
     private void RegisterCommands()
     {
         CommandBars bars = (CommandBars)Dte.CommandBars;
-        CommandBarPopup menu = (CommandBarPopup)((CommandBarPopup)((CommandBar)bars["MenuBar"]).Controls["Tools"]).Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
+        menu = (CommandBarPopup)((CommandBarPopup)((CommandBar)bars["MenuBar"]).Controls["Tools"]).Controls.Add(MsoControlType.msoControlPopup, Type.Missing, Type.Missing, Type.Missing, true);
         menu.Caption = SelmeTroCommands.Menu;
-        Commands2 dteCommands = (Commands2)Dte.Commands;
         foreach (FeatureCommand command in SelmeTroCommands.All)
         {
-            object[] contexts = new object[0];
-            Command registered = dteCommands.AddNamedCommand2(AddIn, command.Name, command.Caption, command.Caption, true, 59, ref contexts,
-                (int)(vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled), (int)vsCommandStyle.vsCommandStyleText,
-                vsCommandControlType.vsCommandControlTypeButton);
-            CommandBar bar = command.Bar == SelmeTroCommands.Menu ? menu.CommandBar : (CommandBar)bars[command.Bar];
-            registered.AddControl(bar, bar.Controls.Count + 1);
-            commands[AddIn.ProgID + "." + command.Name] = command;
+            Register(command);
         }
+    }
+
+    private CommandBarPopup menu;
+
+    /// <summary>
+    /// Registers one command with SSMS, puts it on its command bar and binds it to its feature method (a command
+    /// already registered under the same name is left as it is).
+    /// </summary>
+    internal void Register(FeatureCommand command)
+    {
+        if (commands.ContainsKey(AddIn.ProgID + "." + command.Name))
+        {
+            return;
+        }
+        CommandBars bars = (CommandBars)Dte.CommandBars;
+        Commands2 dteCommands = (Commands2)Dte.Commands;
+        object[] contexts = new object[0];
+        Command registered = dteCommands.AddNamedCommand2(AddIn, command.Name, command.Caption, command.Caption, true, 59, ref contexts,
+            (int)(vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled), (int)vsCommandStyle.vsCommandStyleText,
+            vsCommandControlType.vsCommandControlTypeButton);
+        CommandBar bar = command.Bar == SelmeTroCommands.Menu ? menu.CommandBar : (CommandBar)bars[command.Bar];
+        registered.AddControl(bar, bar.Controls.Count + 1);
+        commands[AddIn.ProgID + "." + command.Name] = command;
     }
 
     public void QueryStatus(string CmdName, vsCommandStatusTextWanted NeededText, ref vsCommandStatus StatusOption, ref object CommandText)

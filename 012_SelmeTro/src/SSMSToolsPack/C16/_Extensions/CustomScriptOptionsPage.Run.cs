@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SSMSToolsPackFeatures.RunCustomScript;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
@@ -15,15 +16,23 @@ public partial class CustomScriptOptionsPage
         this.a();
     }
 
-    // Builds the token list again.
+    // Builds the token list again, and gives each named script its command (Object Explorer context menu and
+    // Tools > SSMS Tools Pack > Custom Scripts), run as RunScript with the script's name.
     private void a()
     {
+        foreach (string name in RunCustomScriptSettings.a().ScriptNames)
+        {
+            if (!string.IsNullOrEmpty(name))
+            {
+                b.Register(new FeatureCommand(typeof(CustomScriptOptionsPage), "RunScript", name, SelmeTroCommands.Explorer, name));
+            }
+        }
         ScriptEntries = new List<TokenEntry>
         {
-            new TokenEntry("##SERVER##", "Server", () => b.SqlWindows.CurrentConnection?.ServerName),
-            new TokenEntry("##DATABASE##", "Database", () => UIConnectionInfoUtil.GetDatabaseName(b.SqlWindows.CurrentConnection)),
-            new TokenEntry("##USER##", "User", () => b.SqlWindows.CurrentConnection?.UserName),
-            new TokenEntry("##OBJECT##", "Object", () => b.u.n.SelectedNode?.Text)
+            new TokenEntry("##SERVER##", "Server", () => b.SqlWindows.CurrentConnection?.ServerName ?? ""),
+            new TokenEntry("##DATABASE##", "Database", () => UIConnectionInfoUtil.GetDatabaseName(b.SqlWindows.CurrentConnection) ?? ""),
+            new TokenEntry("##USER##", "User", () => b.SqlWindows.CurrentConnection?.UserName ?? ""),
+            new TokenEntry("##OBJECT##", "Object", () => b.u.n.SelectedNode?.Text ?? "")
         };
     }
 
