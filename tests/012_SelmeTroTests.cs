@@ -268,4 +268,54 @@ public class PartTests012
             }
         }
     }
+
+    [Fact]
+    public void Replacement_texts_are_replaced_in_a_custom_script_as_it_is_written()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        var replacements = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetDefault();
+        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.a();
+        try
+        {
+            RunWithDialog<ReplacementTextsForm>(host, Command + "ReplacementTextProvider_ShowEditForm", form =>
+            {
+                form.Controls["keyTextBox"].Text = "##TEAM##";
+                form.Controls["valueTextBox"].Text = "Sales team";
+                ((System.Windows.Forms.Button)form.Controls["addButton"]).PerformClick();
+                ((System.Windows.Forms.Button)form.Controls["okButton"]).PerformClick();
+            });
+            Assert.Contains("##TEAM##", replacements.ReplacementKeys.Cast<string>());
+            RunWithDialog<SettingsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
+            {
+                form.Controls.Find("nameTextBox", true)[0].Text = "Stamp";
+                form.Controls.Find("sqlTextBox", true)[0].Text = "-- ##TEAM## at ##TIMESTAMP## on ##SERVER##";
+                ((System.Windows.Forms.CheckBox)form.Controls.Find("runCheckBox", true)[0]).Checked = false;
+                ((System.Windows.Forms.Button)form.Controls.Find("saveScriptButton", true)[0]).PerformClick();
+                ((System.Windows.Forms.Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+            });
+            query.DocumentHost.TextHost.SelectionHost.EndOfDocument();
+            Assert.True(host.Commands.Run(Command + "CustomScriptOptionsPage_RunScript_Stamp"));
+            Assert.Matches(@"-- Sales team at \d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2} on SRV1$", query.DocumentHost.TextHost.Text);
+        }
+        finally
+        {
+            replacements.ReplacementKeys.Clear();
+            replacements.ReplacementValues.Clear();
+            replacements.ReplacementValueIsSQL.Clear();
+            replacements.ReplacementKeys = replacements.ReplacementKeys;
+            replacements.Save();
+            int index = scripts.ScriptNames.IndexOf("Stamp");
+            if (index >= 0)
+            {
+                foreach (var list in new[] { scripts.ScriptNames, scripts.ScriptSQL, scripts.RunScript, scripts.External, scripts.ScriptNodes, scripts.ScriptPosition })
+                {
+                    list.RemoveAt(index);
+                }
+                scripts.ScriptNames = scripts.ScriptNames;
+                scripts.Save();
+            }
+        }
+    }
 }

@@ -4,7 +4,8 @@ using SSMSToolsPackFeatures.ReplacementTexts;
 
 /// <summary>
 /// Edits the replacement texts: one row a key, its value and whether the value is SQL to run. OK stores them in
-/// the settings and has the provider read them again.
+/// the settings and has the provider read them again. A row can also be typed into the boxes below the grid and
+/// added (or, for a key already there, changed) with Add.
 /// </summary>
 public class ReplacementTextsForm : Form
 {
@@ -27,11 +28,40 @@ public class ReplacementTextsForm : Form
         {
             entriesGrid.Rows.Add(settings.ReplacementKeys[i], settings.ReplacementValues[i], Convert.ToBoolean(settings.ReplacementValueIsSQL[i]));
         }
+        keyTextBox = new TextBox { Name = "keyTextBox", Left = 10, Top = 295, Width = 100 };
+        valueTextBox = new TextBox { Name = "valueTextBox", Left = 115, Top = 295, Width = 120 };
+        sqlCheckBox = new CheckBox { Name = "sqlCheckBox", Text = "SQL", Left = 240, Top = 295, Width = 50 };
+        Button addButton = new Button { Name = "addButton", Text = "Add", Left = 290, Top = 293, Width = 50 };
+        addButton.Click += (s, e) => AddEntry();
+        Controls.AddRange(new Control[] { keyTextBox, valueTextBox, sqlCheckBox, addButton });
         Button okButton = new Button { Name = "okButton", Text = "OK", Left = 350, Top = 305, DialogResult = DialogResult.OK };
         Button cancelButton = new Button { Name = "cancelButton", Text = "Cancel", Left = 435, Top = 305, DialogResult = DialogResult.Cancel };
         Controls.AddRange(new Control[] { entriesGrid, okButton, cancelButton });
         AcceptButton = okButton;
         CancelButton = cancelButton;
+    }
+
+    private readonly TextBox keyTextBox;
+    private readonly TextBox valueTextBox;
+    private readonly CheckBox sqlCheckBox;
+
+    private void AddEntry()
+    {
+        string key = keyTextBox.Text.Trim();
+        if (key.Length == 0)
+        {
+            return;
+        }
+        foreach (DataGridViewRow row in entriesGrid.Rows)
+        {
+            if (!row.IsNewRow && (string)row.Cells[0].Value == key)
+            {
+                row.Cells[1].Value = valueTextBox.Text;
+                row.Cells[2].Value = sqlCheckBox.Checked;
+                return;
+            }
+        }
+        entriesGrid.Rows.Add(key, valueTextBox.Text, sqlCheckBox.Checked);
     }
 
     protected override void OnFormClosed(FormClosedEventArgs e)
@@ -52,6 +82,10 @@ public class ReplacementTextsForm : Form
                 settings.ReplacementValues.Add(row.Cells[1].Value as string ?? "");
                 settings.ReplacementValueIsSQL.Add(Convert.ToBoolean(row.Cells[2].Value).ToString());
             }
+            // Set again, so that saving writes them (Mono saves only values that were set).
+            settings.ReplacementKeys = settings.ReplacementKeys;
+            settings.ReplacementValues = settings.ReplacementValues;
+            settings.ReplacementValueIsSQL = settings.ReplacementValueIsSQL;
             settings.Save();
             provider.Reload();
         }

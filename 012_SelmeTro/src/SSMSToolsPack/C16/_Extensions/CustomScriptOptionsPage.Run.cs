@@ -7,12 +7,13 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 /// The other half of <see cref="CustomScriptOptionsPage"/>: the tokens a custom script may hold (the active
 /// connection's server, database and user, and the object selected in Object Explorer), and running a script:
 /// into a new query window on the active connection (an external script) or into the active window, executed
-/// when the script says so.
+/// when the script says so; the replacement texts are replaced in it as it is written.
 /// </summary>
 public partial class CustomScriptOptionsPage
 {
     internal override void Attach()
     {
+        replacementTextProvider = b.Feature<ReplacementTextProvider>();
         this.a();
     }
 
@@ -48,7 +49,8 @@ public partial class CustomScriptOptionsPage
         {
             return;
         }
-        document.Selection.Insert(script.GetScriptSql());
+        // The replacement texts (##TIMESTAMP##, ##SQLUSER##, the user's own keys) are replaced as the script is written.
+        document.Selection.Insert(replacementTextProvider.ApplyDefaultReplacements(script.GetScriptSql(), b.SqlWindows.CurrentConnection));
         if (script.GetRunScript())
         {
             b.Dte.ExecuteCommand("Query.Execute", "");

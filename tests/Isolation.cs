@@ -1,0 +1,25 @@
+using System;
+using System.IO;
+
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
+/// <summary>
+/// The add-in keeps its settings and files under the user's folders: each test run gets fresh ones, so that runs
+/// neither share nor inherit them.
+/// </summary>
+internal static class Isolation
+{
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void FreshUserFolders()
+    {
+        string root = Path.Combine(Path.GetTempPath(), "ssmstools-tests-" + Guid.NewGuid().ToString("N"));
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Directory.CreateDirectory(Path.Combine(root, "config")).FullName);
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateDirectory(Path.Combine(root, "data")).FullName);
+    }
+}
