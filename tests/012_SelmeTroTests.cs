@@ -318,4 +318,33 @@ public class PartTests012
             }
         }
     }
+
+    [Fact]
+    public void The_SQL_history_search_finds_an_executed_query()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT name FROM dbo.Planets;");
+        query.Server = "SRV3";
+        query.Database = "Space";
+        host.Commands.Run("Query.Execute");
+        string found = null;
+        RunWithDialog<HistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
+        {
+            form.Controls.Find("searchTextBox", true)[0].Text = "planets";
+            var search = (System.Windows.Forms.Button)form.Controls.Find("searchButton", true)[0];
+            search.PerformClick();
+            var until = System.DateTime.Now.AddSeconds(20);
+            while (!search.Enabled && System.DateTime.Now < until)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("queryGrid", true)[0];
+            var table = (System.Data.DataTable)grid.DataSource;
+            // Columns: query, server, duration, database, user, time.
+            found = string.Join("|", table.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "@" + r[1] + "/" + r[3]));
+        });
+        Assert.Equal("SELECT name FROM dbo.Planets;@SRV3/Space", found?.Replace("\r", "").Replace("\n", ""));
+    }
 }

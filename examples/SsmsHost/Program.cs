@@ -15,6 +15,7 @@ public static class Program
     private static readonly Dictionary<string, string> Sets = new Dictionary<string, string>();
     private static readonly List<string> Clicks = new List<string>();
     private static readonly HashSet<Form> SeenForms = new HashSet<Form>();
+    private static int waitAfterClicks;
 
     [STAThread]
     public static int Main(string[] args)
@@ -38,8 +39,9 @@ public static class Program
                     break;
                 case "--click": Clicks.Add(args[++i]); break;
                 case "--select-all": selectAll = true; break;
+                case "--wait": waitAfterClicks = int.Parse(args[++i]); break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]...");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS]");
                     return 2;
             }
         }
@@ -196,6 +198,21 @@ public static class Program
                     {
                         PrintControls(form, "    ");
                     }
+                }
+            }
+            if (waitAfterClicks > 0 && !form.IsDisposed && form.Visible)
+            {
+                // Work the clicks started in the background (a search) finishes while the form stays open.
+                DateTime until = DateTime.Now.AddMilliseconds(waitAfterClicks);
+                while (DateTime.Now < until && !form.IsDisposed)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                if (!form.IsDisposed)
+                {
+                    Console.WriteLine("  after {0} ms", waitAfterClicks);
+                    PrintControls(form, "    ");
                 }
             }
             if (!form.IsDisposed && form.Modal && form.Visible)

@@ -30,11 +30,17 @@ internal sealed partial class ReportBuilder
 				using (XmlReader entry = reader.ReadSubtree())
 				{
 					entry.Read();
-					while (entry.Read())
+					entry.Read();
+					while (!entry.EOF)
 					{
 						if (entry.NodeType == XmlNodeType.Element)
 						{
+							// Reading the content moves to the node after the element.
 							fields[entry.Name] = entry.ReadElementContentAsString();
+						}
+						else
+						{
+							entry.Read();
 						}
 					}
 				}

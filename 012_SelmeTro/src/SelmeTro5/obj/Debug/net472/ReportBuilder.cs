@@ -14,6 +14,11 @@ internal sealed partial class ReportBuilder
 		{
 			return new List<string>();
 		}
+		// The callers hand the files' extension (".xml", ".txt"): as a file pattern it matches the files ending so.
+		if (searchPattern.StartsWith(".", StringComparison.Ordinal))
+		{
+			searchPattern = "*" + searchPattern;
+		}
 
 		string[] directories = Directory.GetDirectories(rootFolder);
 		List<string> result = new List<string>();
