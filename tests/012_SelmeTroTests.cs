@@ -25,7 +25,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(45, host.Commands.List.Count(c => c.Name.StartsWith(Command)));
+        Assert.Equal(46, host.Commands.List.Count(c => c.Name.StartsWith(Command)));
         HostCommandBar menu = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.First(c => c.Caption == "SSMS Tools Pack").Bar;
         Assert.Contains(menu.ControlsHost.List, c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -346,5 +346,15 @@ public class PartTests012
             found = string.Join("|", table.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "@" + r[1] + "/" + r[3]));
         });
         Assert.Equal("SELECT name FROM dbo.Planets;@SRV3/Space", found?.Replace("\r", "").Replace("\n", ""));
+    }
+
+    [Fact]
+    public void The_About_box_shows_the_product_from_the_SSMS_Tools_Pack_menu()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        string product = null;
+        RunWithDialog<AboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = form.Controls.Find("labelProductName", true)[0].Text);
+        Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(AboutForm).Assembly.GetName().Version.ToString(3), product);
     }
 }

@@ -78,6 +78,7 @@ internal static class SelmeTroCommands
         new FeatureCommand(typeof(ScreenCaptureExporter), "SaveCaptureToFile", "Save Window Capture...", Menu),
         new FeatureCommand(typeof(ScreenCaptureExporter), "SaveFullCaptureToFile", "Save Screen Capture...", Menu),
         new FeatureCommand(typeof(LicenseGate), "ShowLicensingForm", "Licensing...", Menu),
+        new FeatureCommand(typeof(LicenseGate), "ShowAbout", "About SSMS Tools Pack...", Menu),
         new FeatureCommand(typeof(SelmeTro.FolderOptionsPage), "EditCustomFolders", "Custom Folders...", Explorer),
         new FeatureCommand(typeof(SelmeTro.FolderOptionsPage), "ShowOptionsDialog", "Object Explorer Custom Folders Options...", Menu),
         new FeatureCommand(typeof(SqlHistoryPage), "ShowHistorySearch", "SQL History...", Menu),

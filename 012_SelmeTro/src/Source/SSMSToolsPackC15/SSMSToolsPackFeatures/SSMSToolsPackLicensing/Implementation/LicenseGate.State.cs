@@ -29,3 +29,16 @@ public partial class LicenseGate
         };
     }
 }
+
+/// <summary>The About box (product, version, copyright, web page), on the SSMS Tools Pack menu next to Licensing.</summary>
+public partial class LicenseGate
+{
+    private bool ShowAbout()
+    {
+        using (AboutForm about = new AboutForm())
+        {
+            about.ShowDialog(Doublet.MainWindow);
+        }
+        return true;
+    }
+}
