@@ -357,4 +357,41 @@ public class PartTests012
         RunWithDialog<AboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = form.Controls.Find("labelProductName", true)[0].Text);
         Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(AboutForm).Assembly.GetName().Version.ToString(3), product);
     }
+
+    [Fact]
+    public void The_history_copy_menu_puts_a_found_query_into_the_active_query_window()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT moon FROM dbo.Moons;");
+        query.Server = "SRV4";
+        host.Commands.Run("Query.Execute");
+        HostWindow target = host.OpenQueryWindow("SQLQuery2.sql", "-- old text");
+        string clipboard = null;
+        RunWithDialog<HistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
+        {
+            form.Controls.Find("searchTextBox", true)[0].Text = "moons";
+            var search = (System.Windows.Forms.Button)form.Controls.Find("searchButton", true)[0];
+            search.PerformClick();
+            var until = System.DateTime.Now.AddSeconds(20);
+            while (!search.Enabled && System.DateTime.Now < until)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("queryGrid", true)[0];
+            grid.CurrentCell = grid[2, 0];
+            var menu = grid.ContextMenuStrip;
+            // A right click opens the menu on the grid; Mono's Show(control, point) does not note the control, so it
+            // is noted here as the right click would.
+            typeof(System.Windows.Forms.ContextMenuStrip).GetField("source_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(menu, grid);
+            menu.Show(grid, new System.Drawing.Point(5, 5));
+            menu.Items["toolStripItemCopyNewWindow"].PerformClick();
+            menu.Show(grid, new System.Drawing.Point(5, 5));
+            menu.Items["toolStripItemCopy"].PerformClick();
+            clipboard = System.Windows.Forms.Clipboard.GetText();
+        });
+        Assert.Equal("SELECT moon FROM dbo.Moons;", target.DocumentHost.TextHost.Text);
+        Assert.Equal("SELECT moon FROM dbo.Moons;", clipboard);
+    }
 }

@@ -8,7 +8,8 @@ using SSMSToolsPackFeatures.SqlHistory;
 
 /// <summary>
 /// The other half of <see cref="HistorySearchForm"/>: the search runs on a background worker; when it ends the
-/// queries, the tab snapshots that hold them and the matching snapshot files are shown.
+/// queries, the tab snapshots that hold them and the matching snapshot files are shown. The query grid and text
+/// boxes carry the copy menu (<see cref="EditorContextMenu"/>).
 /// </summary>
 internal sealed partial class HistorySearchForm
 {
@@ -19,6 +20,10 @@ internal sealed partial class HistorySearchForm
         worker = new Triple(null, null, null);
         worker.DoWork += worker_DoWork;
         worker.RunWorkerCompleted += worker_RunWorkerCompleted;
+        EditorContextMenu copyMenu = new EditorContextMenu();
+        queryGrid.ContextMenuStrip = copyMenu;
+        queryTextBox.ContextMenuStrip = copyMenu;
+        tabTextBox.ContextMenuStrip = copyMenu;
         startDatePicker.Value = DateTime.Today;
         endDatePicker.Value = DateTime.Today.AddDays(1);
     }

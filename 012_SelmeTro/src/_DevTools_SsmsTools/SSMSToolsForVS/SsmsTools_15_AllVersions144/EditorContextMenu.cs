@@ -7,7 +7,7 @@ using EnvDTE;
 /// Context menu that copies the text of the source control, or the selected
 /// grid value, to the clipboard or into the active editor document.
 /// </summary>
-internal sealed class EditorContextMenu : ContextMenuStrip
+internal sealed partial class EditorContextMenu : ContextMenuStrip
 {
 	#region Construction, Destruction, and Designer Generated Code
 
