@@ -394,4 +394,27 @@ public class PartTests012
         Assert.Equal("SELECT moon FROM dbo.Moons;", target.DocumentHost.TextHost.Text);
         Assert.Equal("SELECT moon FROM dbo.Moons;", clipboard);
     }
+
+    [Fact]
+    public void A_CRUD_template_reads_back_what_it_writes()
+    {
+        var template = new Template { TemplateName = "Standard" };
+        template.Select.Prefix = "usp_Get";
+        template.Select.AllDataIfNullInput = true;
+        template.Insert.Suffix = "_Ins";
+        template.Insert.ReturnRow = true;
+        template.Update.Template = "UPDATE ##TABLE## SET ##SET## WHERE ##WHERE##";
+        template.Delete.CreateSproc = true;
+        template.Delete.Prefix = "usp_Del";
+        var copy = new Template();
+        copy.ReadXml(System.Xml.Linq.XElement.Parse(template.ToXml().ToString()));
+        Assert.Equal("Standard", copy.TemplateName);
+        Assert.Equal("usp_Get", copy.Select.Prefix);
+        Assert.True(copy.Select.AllDataIfNullInput);
+        Assert.Equal("_Ins", copy.Insert.Suffix);
+        Assert.True(copy.Insert.ReturnRow);
+        Assert.Equal("UPDATE ##TABLE## SET ##SET## WHERE ##WHERE##", copy.Update.Template);
+        Assert.True(copy.Delete.CreateSproc);
+        Assert.Equal("usp_Del", copy.Delete.Prefix);
+    }
 }

@@ -92,13 +92,20 @@ public class Template
         XElement aNode = new XElement("Template",
             new XAttribute("TemplateName", this.TemplateName),
             new XAttribute("CreatedOn", this.CreatedOn),
-            this.Select.ToXml(),
-            this.Insert.ToXml(),
-            this.Update.ToXml(),
-            this.Delete.ToXElement()
+            Named(this.Select.ToXml(), "SelectQuery"),
+            Named(this.Insert.ToXml(), "InsertQuery"),
+            Named(this.Update.ToXml(), "UpdateQuery"),
+            Named(this.Delete.ToXElement(), "DeleteQuery")
             );
 
         return aNode;
+    }
+
+    // The four settings classes name their elements each in its own way: a template names them as ReadXml reads them.
+    private static XElement Named(XElement element, string name)
+    {
+        element.Name = name;
+        return element;
     }
 
     /// <summary>
