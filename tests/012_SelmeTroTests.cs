@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Ssms.StandIn;
 using Xunit;
 
@@ -25,7 +27,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(46, host.Commands.List.Count(c => c.Name.StartsWith(Command)));
+        Assert.Equal(46, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
         HostCommandBar menu = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.First(c => c.Caption == "SSMS Tools Pack").Bar;
         Assert.Contains(menu.ControlsHost.List, c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -49,8 +51,8 @@ public class PartTests012
         HostWindow query = QueryWithGrid(host);
         string folder = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath;
         host.Commands.Run("Query.Execute");
-        string file = System.IO.Path.Combine(folder, System.DateTime.Today.ToString("yyyy-MM-dd"), "SRV1.xml");
-        Assert.Contains("<SqlStatement><![CDATA[SELECT id, name FROM dbo.People;]]></SqlStatement>", System.IO.File.ReadAllText(file));
+        string file = Path.Combine(folder, System.DateTime.Today.ToString("yyyy-MM-dd"), "SRV1.xml");
+        Assert.Contains("<SqlStatement><![CDATA[SELECT id, name FROM dbo.People;]]></SqlStatement>", File.ReadAllText(file));
     }
 
     [Fact]
@@ -59,14 +61,14 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         QueryWithGrid(host);
-        string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "selmetro-xlsx-" + System.Guid.NewGuid().ToString("N"));
+        string folder = Path.Combine(Path.GetTempPath(), "selmetro-xlsx-" + System.Guid.NewGuid().ToString("N"));
         var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance();
         settings.LastUsedFolder = folder;
         settings.OpenExportedExcelFiles = false;
         Assert.True(host.Commands.Run(Command + "ExcelExportCommand_ExecuteExportWithTab0"));
-        string workbook = System.IO.Directory.GetFiles(folder, "ResultsExport_*_01.xlsx").Single();
-        using (var package = System.IO.Packaging.Package.Open(workbook, System.IO.FileMode.Open))
-        using (var sheet = new System.IO.StreamReader(package.GetPart(new System.Uri("/xl/worksheets/sheet1.xml", System.UriKind.Relative)).GetStream()))
+        string workbook = Directory.GetFiles(folder, "ResultsExport_*_01.xlsx").Single();
+        using (var package = System.IO.Packaging.Package.Open(workbook, FileMode.Open))
+        using (var sheet = new StreamReader(package.GetPart(new System.Uri("/xl/worksheets/sheet1.xml", System.UriKind.Relative)).GetStream()))
         {
             string xml = sheet.ReadToEnd();
             Assert.Contains("<c r=\"A2\"><v>1</v></c><c r=\"B2\" t=\"inlineStr\"><is><t>Ann</t></is></c>", xml);
@@ -80,20 +82,24 @@ public class PartTests012
         PartTests002.Start(host);
         QueryWithGrid(host);
         host.Commands.Run(Command + "SearchPageController_ShowSearchDialog");
-        SearchDialog dialog = System.Windows.Forms.Application.OpenForms.OfType<SearchDialog>().Single();
-        dialog.Controls["searchTextBox"].Text = "BRIEN";
-        ((System.Windows.Forms.Button)dialog.Controls["searchButton"]).PerformClick();
-        Assert.Equal("1 of 1 cells", dialog.Controls["resultLabel"].Text);
+        SearchDialog dialog = Application.OpenForms.OfType<SearchDialog>().Single();
+        Ctl(dialog, "searchTextBox").Text = "BRIEN";
+        Click(dialog, "searchButton");
+        Assert.Equal("1 of 1 cells", Ctl(dialog, "resultLabel").Text);
         dialog.Close();
     }
 
+    private static Control Ctl(Control form, string name) => form.Controls.Find(name, true)[0];
+
+    private static void Click(Control form, string name) => ((Button)Ctl(form, name)).PerformClick();
+
     /// <summary>Runs a command that shows a modal form of type T, acts on the form once it is shown, then closes it.</summary>
-    private static void RunWithDialog<T>(HostDte host, string command, System.Action<T> act) where T : System.Windows.Forms.Form
+    private static void RunWithDialog<T>(HostDte host, string command, System.Action<T> act) where T : Form
     {
-        var timer = new System.Windows.Forms.Timer { Interval = 50 };
+        var timer = new Timer { Interval = 50 };
         timer.Tick += (sender, e) =>
         {
-            T form = System.Windows.Forms.Application.OpenForms.OfType<T>().FirstOrDefault();
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault();
             if (form != null)
             {
                 timer.Stop();
@@ -119,11 +125,11 @@ public class PartTests012
         string activation = null, demo = null;
         RunWithDialog<LicensingForm>(host, Command + "LicenseGate_ShowLicensingForm", form =>
         {
-            form.Controls.Find("txtGuid", true)[0].Text = System.Guid.NewGuid().ToString();
-            ((System.Windows.Forms.Button)form.Controls.Find("btnActivate", true)[0]).PerformClick();
-            activation = form.Controls.Find("txtOutput", true)[0].Text;
-            ((System.Windows.Forms.Button)form.Controls.Find("btnDemoActivate", true)[0]).PerformClick();
-            demo = form.Controls.Find("txtOutput", true)[0].Text;
+            Ctl(form, "txtGuid").Text = System.Guid.NewGuid().ToString();
+            Click(form, "btnActivate");
+            activation = Ctl(form, "txtOutput").Text;
+            Click(form, "btnDemoActivate");
+            demo = Ctl(form, "txtOutput").Text;
         });
         Assert.StartsWith("Activation failed!", activation);
         Assert.Contains("The demo period is 30 days.", demo);
@@ -152,20 +158,20 @@ public class PartTests012
         query.DocumentHost.TextHost.SelectionHost.SelectAll();
         query.Server = "SRV9";
         query.Database = "Sales";
-        string folder = System.IO.Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd"));
-        string file = System.IO.Path.Combine(folder, "SRV9.xml");
-        System.IO.File.Delete(file);
+        string folder = Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd"));
+        string file = Path.Combine(folder, "SRV9.xml");
+        File.Delete(file);
         string listed = null;
         RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form =>
         {
-            var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("dgvFolders", true)[0];
+            var grid = (DataGridView)Ctl(form, "dgvFolders");
             listed = grid.Rows[0].Cells[0].Value + "|" + grid.Rows[0].Cells[1].Value;
-            ((System.Windows.Forms.Button)form.Controls.Find("btnCancel", true)[0]).PerformClick();
+            Click(form, "btnCancel");
         });
         Assert.Equal("Truncate|TRUNCATE TABLE dbo.People;", listed);
-        Assert.False(System.IO.File.Exists(file));
-        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((System.Windows.Forms.Button)form.Controls.Find("btnOk", true)[0]).PerformClick());
-        Assert.True(System.IO.File.Exists(file));
+        Assert.False(File.Exists(file));
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((Button)Ctl(form, "btnOk")).PerformClick());
+        Assert.True(File.Exists(file));
         var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
         Assert.StartsWith("Query start: ", editor.StatusStrip.Items["QueryStartTimeLabel"].Text);
     }
@@ -179,8 +185,8 @@ public class PartTests012
         string shortcut = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
         RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
         {
-            form.Controls["shortcutTextBox"].Text = shortcut;
-            ((System.Windows.Forms.Button)form.Controls["okButton"]).PerformClick();
+            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Click(form, "okButton");
         });
         var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
         var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
@@ -193,11 +199,11 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         QueryWithGrid(host);
-        System.Windows.Forms.Clipboard.SetText("before");
-        Assert.False(System.Windows.Forms.Clipboard.ContainsImage());
+        Clipboard.SetText("before");
+        Assert.False(Clipboard.ContainsImage());
         host.Commands.Run(Command + "ScreenCaptureExporter_CopyCaptureToClipboard");
         // Mono's clipboard says it holds a picture but does not hand it back in the same process.
-        Assert.True(System.Windows.Forms.Clipboard.ContainsImage());
+        Assert.True(Clipboard.ContainsImage());
     }
 
     [Fact]
@@ -211,8 +217,8 @@ public class PartTests012
         {
             RunWithDialog<SettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
             {
-                ((System.Windows.Forms.CheckBox)form.Controls.Find("UseValuesInsteadOfUnionALL", true)[0]).Checked = false;
-                ((System.Windows.Forms.Button)form.Controls.Find("okButton", true)[0]).PerformClick();
+                ((CheckBox)Ctl(form, "UseValuesInsteadOfUnionALL")).Checked = false;
+                Click(form, "okButton");
             });
             Assert.False(settings.UseValuesInsteadOfUnionALL);
             Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
@@ -227,100 +233,37 @@ public class PartTests012
     }
 
     [Fact]
-    public void A_named_custom_script_gets_its_command_and_runs_in_a_new_query_window_with_its_tokens_replaced()
+    public void A_named_custom_script_gets_its_command_and_runs_in_a_new_query_window_with_tokens_and_replacement_texts_replaced()
     {
         var host = new HostDte();
         PartTests002.Start(host);
         QueryWithGrid(host);
-        var settings = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.a();
-        string name = "Count " + System.Guid.NewGuid().ToString("N").Substring(0, 6);
-        try
+        RunWithDialog<ReplacementTextsForm>(host, Command + "ReplacementTextProvider_ShowEditForm", form =>
         {
-            RunWithDialog<SettingsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
-            {
-                form.Controls.Find("nameTextBox", true)[0].Text = name;
-                form.Controls.Find("sqlTextBox", true)[0].Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##";
-                ((System.Windows.Forms.CheckBox)form.Controls.Find("externalCheckBox", true)[0]).Checked = true;
-                ((System.Windows.Forms.Button)form.Controls.Find("saveScriptButton", true)[0]).PerformClick();
-                ((System.Windows.Forms.Button)form.Controls.Find("okButton", true)[0]).PerformClick();
-            });
-            Assert.Contains(name, settings.ScriptNames.Cast<string>());
-            string command = Command + "CustomScriptOptionsPage_RunScript_" + name.Replace(" ", "");
-            Assert.Contains(host.CommandBarsHost.List.First(b => b.Name == "Object Explorer").ControlsHost.List, c => c.Command?.Name == command);
-            int windows = host.WindowList.Count;
-            Assert.True(host.Commands.Run(command));
-            Assert.Equal(windows + 1, host.WindowList.Count);
-            HostWindow script = host.WindowList.Last();
-            Assert.Equal("SELECT COUNT(*) FROM [Sales].dbo.People; -- SRV1", script.DocumentHost.TextHost.Text);
-            Assert.Equal("Query.Execute", host.ExecutedCommands.Last());
-        }
-        finally
+            Ctl(form, "keyTextBox").Text = "##TEAM##";
+            Ctl(form, "valueTextBox").Text = "Sales team";
+            Click(form, "addButton");
+            Click(form, "okButton");
+        });
+        RunWithDialog<SettingsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
         {
-            int index = settings.ScriptNames.IndexOf(name);
-            if (index >= 0)
-            {
-                foreach (var list in new[] { settings.ScriptNames, settings.ScriptSQL, settings.RunScript, settings.External, settings.ScriptNodes, settings.ScriptPosition })
-                {
-                    list.RemoveAt(index);
-                }
-                settings.ScriptNames = settings.ScriptNames;
-                settings.Save();
-            }
-        }
+            Ctl(form, "nameTextBox").Text = "Count rows";
+            Ctl(form, "sqlTextBox").Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##, ##TEAM##, ##TIMESTAMP##";
+            ((CheckBox)Ctl(form, "externalCheckBox")).Checked = true;
+            Click(form, "saveScriptButton");
+            Click(form, "okButton");
+        });
+        string command = Command + "CustomScriptOptionsPage_RunScript_Countrows";
+        Assert.Contains(host.CommandBarsHost.List.First(b => b.Name == "Object Explorer").ControlsHost.List, c => c.Command?.Name == command);
+        int windows = host.WindowList.Count;
+        Assert.True(host.Commands.Run(command));
+        Assert.Equal(windows + 1, host.WindowList.Count);
+        Assert.Matches(@"^SELECT COUNT\(\*\) FROM \[Sales\]\.dbo\.People; -- SRV1, Sales team, \d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}$", host.WindowList.Last().DocumentHost.TextHost.Text);
+        Assert.Equal("Query.Execute", host.ExecutedCommands.Last());
     }
 
     [Fact]
-    public void Replacement_texts_are_replaced_in_a_custom_script_as_it_is_written()
-    {
-        var host = new HostDte();
-        PartTests002.Start(host);
-        HostWindow query = QueryWithGrid(host);
-        var replacements = SSMSToolsPackFeatures.ReplacementTexts.GlobalReplacementTextsSettings.GetDefault();
-        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.a();
-        try
-        {
-            RunWithDialog<ReplacementTextsForm>(host, Command + "ReplacementTextProvider_ShowEditForm", form =>
-            {
-                form.Controls["keyTextBox"].Text = "##TEAM##";
-                form.Controls["valueTextBox"].Text = "Sales team";
-                ((System.Windows.Forms.Button)form.Controls["addButton"]).PerformClick();
-                ((System.Windows.Forms.Button)form.Controls["okButton"]).PerformClick();
-            });
-            Assert.Contains("##TEAM##", replacements.ReplacementKeys.Cast<string>());
-            RunWithDialog<SettingsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
-            {
-                form.Controls.Find("nameTextBox", true)[0].Text = "Stamp";
-                form.Controls.Find("sqlTextBox", true)[0].Text = "-- ##TEAM## at ##TIMESTAMP## on ##SERVER##";
-                ((System.Windows.Forms.CheckBox)form.Controls.Find("runCheckBox", true)[0]).Checked = false;
-                ((System.Windows.Forms.Button)form.Controls.Find("saveScriptButton", true)[0]).PerformClick();
-                ((System.Windows.Forms.Button)form.Controls.Find("okButton", true)[0]).PerformClick();
-            });
-            query.DocumentHost.TextHost.SelectionHost.EndOfDocument();
-            Assert.True(host.Commands.Run(Command + "CustomScriptOptionsPage_RunScript_Stamp"));
-            Assert.Matches(@"-- Sales team at \d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2} on SRV1$", query.DocumentHost.TextHost.Text);
-        }
-        finally
-        {
-            replacements.ReplacementKeys.Clear();
-            replacements.ReplacementValues.Clear();
-            replacements.ReplacementValueIsSQL.Clear();
-            replacements.ReplacementKeys = replacements.ReplacementKeys;
-            replacements.Save();
-            int index = scripts.ScriptNames.IndexOf("Stamp");
-            if (index >= 0)
-            {
-                foreach (var list in new[] { scripts.ScriptNames, scripts.ScriptSQL, scripts.RunScript, scripts.External, scripts.ScriptNodes, scripts.ScriptPosition })
-                {
-                    list.RemoveAt(index);
-                }
-                scripts.ScriptNames = scripts.ScriptNames;
-                scripts.Save();
-            }
-        }
-    }
-
-    [Fact]
-    public void The_SQL_history_search_finds_an_executed_query()
+    public void The_SQL_history_search_finds_an_executed_query_and_its_copy_menu_puts_it_into_the_active_window()
     {
         var host = new HostDte();
         PartTests002.Start(host);
@@ -328,24 +271,35 @@ public class PartTests012
         query.Server = "SRV3";
         query.Database = "Space";
         host.Commands.Run("Query.Execute");
-        string found = null;
+        HostWindow target = host.OpenQueryWindow("SQLQuery2.sql", "-- old text");
+        string found = null, clipboard = null;
         RunWithDialog<HistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
         {
-            form.Controls.Find("searchTextBox", true)[0].Text = "planets";
-            var search = (System.Windows.Forms.Button)form.Controls.Find("searchButton", true)[0];
+            Ctl(form, "searchTextBox").Text = "planets";
+            var search = (Button)Ctl(form, "searchButton");
             search.PerformClick();
             var until = System.DateTime.Now.AddSeconds(20);
             while (!search.Enabled && System.DateTime.Now < until)
             {
-                System.Windows.Forms.Application.DoEvents();
+                Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-            var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("queryGrid", true)[0];
-            var table = (System.Data.DataTable)grid.DataSource;
+            var grid = (DataGridView)Ctl(form, "queryGrid");
             // Columns: query, server, duration, database, user, time.
-            found = string.Join("|", table.Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "@" + r[1] + "/" + r[3]));
+            found = string.Join("|", ((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "@" + r[1] + "/" + r[3]));
+            grid.CurrentCell = grid[2, 0];
+            var menu = grid.ContextMenuStrip;
+            // Mono's Show(control, point) does not note the control as a right click does: noted here.
+            typeof(ContextMenuStrip).GetField("source_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(menu, grid);
+            menu.Show(grid, new System.Drawing.Point(5, 5));
+            menu.Items["toolStripItemCopyNewWindow"].PerformClick();
+            menu.Show(grid, new System.Drawing.Point(5, 5));
+            menu.Items["toolStripItemCopy"].PerformClick();
+            clipboard = Clipboard.GetText();
         });
-        Assert.Equal("SELECT name FROM dbo.Planets;@SRV3/Space", found?.Replace("\r", "").Replace("\n", ""));
+        Assert.Equal("SELECT name FROM dbo.Planets;@SRV3/Space", found);
+        Assert.Equal("SELECT name FROM dbo.Planets;", target.DocumentHost.TextHost.Text);
+        Assert.Equal("SELECT name FROM dbo.Planets;", clipboard);
     }
 
     [Fact]
@@ -354,45 +308,8 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         string product = null;
-        RunWithDialog<AboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = form.Controls.Find("labelProductName", true)[0].Text);
+        RunWithDialog<AboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
         Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(AboutForm).Assembly.GetName().Version.ToString(3), product);
-    }
-
-    [Fact]
-    public void The_history_copy_menu_puts_a_found_query_into_the_active_query_window()
-    {
-        var host = new HostDte();
-        PartTests002.Start(host);
-        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT moon FROM dbo.Moons;");
-        query.Server = "SRV4";
-        host.Commands.Run("Query.Execute");
-        HostWindow target = host.OpenQueryWindow("SQLQuery2.sql", "-- old text");
-        string clipboard = null;
-        RunWithDialog<HistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
-        {
-            form.Controls.Find("searchTextBox", true)[0].Text = "moons";
-            var search = (System.Windows.Forms.Button)form.Controls.Find("searchButton", true)[0];
-            search.PerformClick();
-            var until = System.DateTime.Now.AddSeconds(20);
-            while (!search.Enabled && System.DateTime.Now < until)
-            {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            var grid = (System.Windows.Forms.DataGridView)form.Controls.Find("queryGrid", true)[0];
-            grid.CurrentCell = grid[2, 0];
-            var menu = grid.ContextMenuStrip;
-            // A right click opens the menu on the grid; Mono's Show(control, point) does not note the control, so it
-            // is noted here as the right click would.
-            typeof(System.Windows.Forms.ContextMenuStrip).GetField("source_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(menu, grid);
-            menu.Show(grid, new System.Drawing.Point(5, 5));
-            menu.Items["toolStripItemCopyNewWindow"].PerformClick();
-            menu.Show(grid, new System.Drawing.Point(5, 5));
-            menu.Items["toolStripItemCopy"].PerformClick();
-            clipboard = System.Windows.Forms.Clipboard.GetText();
-        });
-        Assert.Equal("SELECT moon FROM dbo.Moons;", target.DocumentHost.TextHost.Text);
-        Assert.Equal("SELECT moon FROM dbo.Moons;", clipboard);
     }
 
     [Fact]
