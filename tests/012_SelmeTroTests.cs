@@ -27,7 +27,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(46, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
+        Assert.Equal(47, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
         HostCommandBar menu = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.First(c => c.Caption == "SSMS Tools Pack").Bar;
         Assert.Contains(menu.ControlsHost.List, c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -333,5 +333,28 @@ public class PartTests012
         Assert.Equal("UPDATE ##TABLE## SET ##SET## WHERE ##WHERE##", copy.Update.Template);
         Assert.True(copy.Delete.CreateSproc);
         Assert.Equal("usp_Del", copy.Delete.Prefix);
+    }
+
+    [Fact]
+    public void The_switch_connection_panel_lists_the_open_connections_and_switches_the_active_window_or_opens_a_query()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        HostWindow active = host.OpenQueryWindow("SQLQuery2.sql", "");
+        active.Server = "SRV2";
+        active.Database = "Hr";
+        string[] listed = null;
+        RunWithDialog<Form>(host, Command + "SettingsConnectionHost_ShowSwitchConnection", form =>
+        {
+            var entries = form.Controls.Find("ucConnectedTo", true);
+            listed = entries.Select(e => Ctl(e, "txtServer").Text + "/" + Ctl(e, "txtDatabase").Text).ToArray();
+            Click(entries[0], "btnCopyFrom");
+            Click(entries[1], "btnQuery");
+        });
+        Assert.Equal(new[] { "SRV1/Sales", "SRV2/Hr" }, listed);
+        object connection = active.Object.GetType().GetProperty("Connection").GetValue(active.Object);
+        Assert.Equal("SRV1", connection.GetType().GetProperty("ServerName").GetValue(connection));
+        Assert.Equal("USE [Hr];\r\n", host.WindowList.Last().DocumentHost.TextHost.Text);
     }
 }

@@ -8,6 +8,11 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 /// </summary>
 public partial class ServerEntryControl
 {
+    public ServerEntryControl()
+    {
+        InitializeComponent();
+    }
+
     internal void ShowServer(ServerInfo info)
     {
         SetMarkingWidth(pnlMarking.Width);
