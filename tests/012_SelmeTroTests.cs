@@ -357,4 +357,32 @@ public class PartTests012
         Assert.Equal("SRV1", connection.GetType().GetProperty("ServerName").GetValue(connection));
         Assert.Equal("USE [Hr];\r\n", host.WindowList.Last().DocumentHost.TextHost.Text);
     }
+
+    [Fact]
+    public void A_custom_folder_made_for_an_Object_Explorer_node_is_saved_and_shown_when_the_node_expands()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        TreeView explorer = SelmeTroHost.Current.u.n;
+        var tables = new Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.HierarchyTreeNode("Tables");
+        explorer.Nodes.Add(tables);
+        tables.Nodes.Add("dbo.People");
+        explorer.SelectedNode = tables;
+        RunWithDialog<CustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
+        {
+            var tree = (TreeView)Ctl(form, "treeView1");
+            tree.SelectedNode = tree.Nodes[0];
+            Ctl(form, "textBox_Name").Text = "Sales";
+            ((ComboBox)Ctl(form, "comboBox_ConditionType")).SelectedIndex = 0;
+            Ctl(form, "textBox_Cond").Text = "^dbo\\.Sales";
+            Click(form, "button_AddCond");
+            Click(form, "button_Add");
+            Click(form, "button_SaveCustomFolders");
+        });
+        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.a().CustomFolders);
+        Assert.Equal(1, tables.RefreshCount);
+        tables.Nodes.Add("dbo.People");
+        tables.Expand();
+        Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
+    }
 }

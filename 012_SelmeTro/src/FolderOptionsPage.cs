@@ -46,7 +46,7 @@ public partial class FolderOptionsPage : c
 	internal static ItemGroup FindFolder(string name)
 	{
 		ItemGroup result = null;
-		XElement xElement = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Folder").Where((XElement folder) => folder.Attribute("Name")?.Value == name)
+		XElement xElement = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category").Where((XElement folder) => folder.Attribute("Script")?.Value == name)
 			.FirstOrDefault();
 		if (xElement != null)
 		{

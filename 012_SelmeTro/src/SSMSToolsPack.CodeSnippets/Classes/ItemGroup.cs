@@ -108,12 +108,13 @@ internal sealed class ItemGroup
 
 	public string ToXml()
 	{
-		string text = string.Format( "<TypeIdList resource=\"Snippets\">{0}{1}{2}", SecurityElement.Escape( this.GetName() ), SecurityElement.Escape( this.GetDescription() ), this.IsEnabled() );
+		// Written as Parse and the custom folders settings read it: a Category with its Script (name), Label and Existing.
+		string text = string.Format( "<Category Script=\"{0}\" Label=\"{1}\" Existing=\"{2}\">", SecurityElement.Escape( this.GetName() ), SecurityElement.Escape( this.GetDescription() ), this.IsEnabled() );
 		foreach( ExplorerState current in items )
 		{
 			text += current.r();
 		}
-		return text + "</TypeIdList>";
+		return text + "</Category>";
 	}
 
 	public static ItemGroup Parse( string xml )

@@ -23,7 +23,7 @@ public partial class CustomFoldersForm
         {
             treeView.ImageList = new ImageList();
         }
-        ItemGroup group = FolderOptionsPage.FindFolder(node.Text) ?? new ItemGroup(node.Text, "", true);
+        ItemGroup group = FolderOptionsPage.FindFolder(node.Text) ?? new ItemGroup(node.Text, node.Text, true);
         rootNode = new NavigableItemNode(node.Text, node as INavigableItem, group);
         nodes = new List<System.Windows.Forms.TreeNode>();
         treeView.Nodes.Add(rootNode);

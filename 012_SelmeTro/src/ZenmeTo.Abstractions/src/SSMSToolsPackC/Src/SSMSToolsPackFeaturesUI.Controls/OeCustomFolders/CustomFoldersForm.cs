@@ -323,9 +323,9 @@ public partial class CustomFoldersForm : Form
     {
         ItemGroup folder = rootNode.GetParent();
         XDocument document = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders);
-        XElement existing = document.Root.Elements("Folder").Where(delegate(XElement element)
+        XElement existing = document.Root.Elements("Category").Where(delegate(XElement element)
         {
-            XAttribute attribute = element.Attribute("FolderName");
+            XAttribute attribute = element.Attribute("Script");
             string name;
             if (attribute == null)
             {
