@@ -5,10 +5,6 @@ using System.Windows.Forms;
 using Ssms.StandIn;
 using Xunit;
 
-// The host stand-in keeps SSMS's process-wide state in statics (HostDte.Current, ServiceCache): tests that start a
-// host must not run at the same time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class PartTests012
 {
     private const string Command = "SSMSToolsPack.Connect.SelmeTro_";
@@ -49,7 +45,7 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
-        string folder = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath;
+        string folder = SSMSToolsPackFeatures.SqlHistory.HistoryLoggerSettings.a().FileSaveMainPath;
         host.Commands.Run("Query.Execute");
         string file = Path.Combine(folder, System.DateTime.Today.ToString("yyyy-MM-dd"), "SRV1.xml");
         Assert.Contains("<SqlStatement><![CDATA[SELECT id, name FROM dbo.People;]]></SqlStatement>", File.ReadAllText(file));
@@ -62,7 +58,7 @@ public class PartTests012
         PartTests002.Start(host);
         QueryWithGrid(host);
         string folder = Path.Combine(Path.GetTempPath(), "selmetro-xlsx-" + System.Guid.NewGuid().ToString("N"));
-        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance();
+        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance();
         settings.LastUsedFolder = folder;
         settings.OpenExportedExcelFiles = false;
         Assert.True(host.Commands.Run(Command + "ExcelExportCommand_ExecuteExportWithTab0"));
@@ -82,7 +78,7 @@ public class PartTests012
         PartTests002.Start(host);
         QueryWithGrid(host);
         host.Commands.Run(Command + "SearchPageController_ShowSearchDialog");
-        SearchDialog dialog = Application.OpenForms.OfType<SearchDialog>().Single();
+        ResultsSearchDialog dialog = Application.OpenForms.OfType<ResultsSearchDialog>().Single();
         Ctl(dialog, "searchTextBox").Text = "BRIEN";
         Click(dialog, "searchButton");
         Assert.Equal("1 of 1 cells", Ctl(dialog, "resultLabel").Text);
@@ -146,7 +142,7 @@ public class PartTests012
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select id from dbo.People where id = 1\ndelete from dbo.People");
         Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow"));
         Assert.Equal("SELECT id FROM dbo.People WHERE id = 1;\nDELETE FROM dbo.People;", query.DocumentHost.TextHost.Text);
-        Assert.Equal("Format Document", host.UndoContextHost.Units.Single());
+        Assert.Equal("Format Document", host.UndoContextHost.Steps.Single());
     }
 
     [Fact]
@@ -158,7 +154,7 @@ public class PartTests012
         query.DocumentHost.TextHost.SelectionHost.SelectAll();
         query.Server = "SRV9";
         query.Database = "Sales";
-        string folder = Path.Combine(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().FileSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd"));
+        string folder = Path.Combine(SSMSToolsPackFeatures.SqlHistory.HistoryLoggerSettings.a().FileSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd"));
         string file = Path.Combine(folder, "SRV9.xml");
         File.Delete(file);
         string listed = null;
@@ -212,7 +208,7 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
-        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Current();
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
         try
         {
             RunWithDialog<SettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
@@ -245,7 +241,7 @@ public class PartTests012
             Click(form, "addButton");
             Click(form, "okButton");
         });
-        RunWithDialog<SettingsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
+        RunWithDialog<CustomScriptsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
         {
             Ctl(form, "nameTextBox").Text = "Count rows";
             Ctl(form, "sqlTextBox").Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##, ##TEAM##, ##TIMESTAMP##";
@@ -273,7 +269,7 @@ public class PartTests012
         host.Commands.Run("Query.Execute");
         HostWindow target = host.OpenQueryWindow("SQLQuery2.sql", "-- old text");
         string found = null, clipboard = null;
-        RunWithDialog<HistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
+        RunWithDialog<SqlHistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
         {
             Ctl(form, "searchTextBox").Text = "planets";
             var search = (Button)Ctl(form, "searchButton");
@@ -308,8 +304,8 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         string product = null;
-        RunWithDialog<AboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
-        Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(AboutForm).Assembly.GetName().Version.ToString(3), product);
+        RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
+        Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(SelmeTroAboutForm).Assembly.GetName().Version.ToString(3), product);
     }
 
     [Fact]

@@ -33,7 +33,7 @@ public partial class FolderOptionsPage : c
 	private bool ShowOptionsDialog()
 	{
 		bool result = true;
-		using (OptionsDialog2 dialog = new OptionsDialog2())
+		using (CustomFoldersOptionsDialog dialog = new CustomFoldersOptionsDialog())
 		{
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{

@@ -20,7 +20,7 @@ public static class Program
     [STAThread]
     public static int Main(string[] args)
     {
-        string run = null, menu = null, sql = null, grid = null, server = null, database = null;
+        string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null;
         bool list = false, selectAll = false;
         for (int i = 0; i < args.Length; i++)
         {
@@ -40,8 +40,9 @@ public static class Program
                 case "--click": Clicks.Add(args[++i]); break;
                 case "--select-all": selectAll = true; break;
                 case "--wait": waitAfterClicks = int.Parse(args[++i]); break;
+                case "--type": type = args[++i]; break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS]");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT]");
                     return 2;
             }
         }
@@ -64,6 +65,9 @@ public static class Program
         DTE dte = (DTE)host.Dte;
         VsAddIn addInInst = new VsAddIn(dte, typeof(a));
         a addIn = new a();
+        SSMSToolsPack.Connect package = new SSMSToolsPack.Connect();
+        host.OfferServices(package);
+        addIn.ShellPackage = package;
         addInInst.Object = addIn;
         host.AddInList.Add(addInInst);
         Array custom = new object[0];
@@ -94,6 +98,10 @@ public static class Program
 
         try
         {
+            foreach (char c in type ?? "")
+            {
+                query.TextView.TypeChar(c); // keys typed in the query window go through its text view's command filters
+            }
             if (run != null)
             {
                 string name = host.Commands.Find(run) != null ? run : addInInst.ProgID + "." + run;

@@ -68,11 +68,11 @@ internal sealed class SortRowLimitRule : ItemExpander
             }
         }
 
-        if (estimatedSort > EPACustomSettings.GetInstance().MaxRowsForSort)
+        if (estimatedSort > EPACustomSettings.Instance().MaxRowsForSort)
         {
             ClientProfile evidence = new ClientProfile();
             evidence.SetScale(EmbeddedDataReader.GetDouble(17));
-            int maxRowsForSort = EPACustomSettings.GetInstance().MaxRowsForSort;
+            int maxRowsForSort = EPACustomSettings.Instance().MaxRowsForSort;
             evidence.SetLabel(StringLookup.fh(22174) + maxRowsForSort.ToString() + StringLookup.fh(22131));
             evidence.SetHost(StringLookup.fh(22024));
             evidences.Add(evidence);

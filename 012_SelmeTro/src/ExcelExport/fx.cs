@@ -66,7 +66,7 @@ public partial class ExportForm : Form
 			statements.Add(new StatementState(0, serverName, databaseName));
 			UpdatePreview();
 		}
-		textBoxFolder.Text = ExcelExportSettings.GetInstance().LastUsedFolder;
+		textBoxFolder.Text = ExcelExportSettings.Instance().LastUsedFolder;
 	}
 
 	private void textBoxStep_Leave(object sender, EventArgs e)
@@ -140,13 +140,13 @@ public partial class ExportForm : Form
 		FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 		try
 		{
-			folderBrowserDialog.SelectedPath = ExcelExportSettings.GetInstance().LastUsedFolder;
+			folderBrowserDialog.SelectedPath = ExcelExportSettings.Instance().LastUsedFolder;
 			folderBrowserDialog.Description = "Please Select a Folder";
 			folderBrowserDialog.ShowNewFolderButton = true;
 			if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
 			{
-				ExcelExportSettings.GetInstance().LastUsedFolder = folderBrowserDialog.SelectedPath;
-				ExcelExportSettings.GetInstance().Save();
+				ExcelExportSettings.Instance().LastUsedFolder = folderBrowserDialog.SelectedPath;
+				ExcelExportSettings.Instance().Save();
 				textBoxFolder.Text = folderBrowserDialog.SelectedPath;
 				buttonCancel.Enabled = true;
 			}
@@ -193,7 +193,7 @@ public partial class ExportForm : Form
 
 	private void buttonOK_Click(object sender, EventArgs e)
 	{
-		using (InfoDialog infoDialog = new InfoDialog())
+		using (ExcelExportOptionsDialog infoDialog = new ExcelExportOptionsDialog())
 		{
 			infoDialog.ShowDialog();
 		}

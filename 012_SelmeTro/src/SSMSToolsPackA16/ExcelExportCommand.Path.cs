@@ -10,7 +10,7 @@ public partial class ExcelExportCommand
     // The last used folder when it can be written to, else the folder the user picks ("" when cancelled).
     private string getExportPathIfAccesibleElseAskFromUser()
     {
-        string folder = ExcelExportSettings.GetInstance().LastUsedFolder;
+        string folder = ExcelExportSettings.Instance().LastUsedFolder;
         if (!string.IsNullOrEmpty(folder) && IsWritable(folder))
         {
             return folder;
@@ -21,8 +21,8 @@ public partial class ExcelExportCommand
             {
                 return "";
             }
-            ExcelExportSettings.GetInstance().LastUsedFolder = dialog.SelectedPath;
-            ExcelExportSettings.GetInstance().Save();
+            ExcelExportSettings.Instance().LastUsedFolder = dialog.SelectedPath;
+            ExcelExportSettings.Instance().Save();
             return dialog.SelectedPath;
         }
     }

@@ -86,7 +86,7 @@ internal sealed class WindowColorizer
 
 	public static bool ShouldFormatText()
 	{
-		if (TextFormatSettings.GetInstance().Enabled && TextFormatSettings.GetInstance().FormatDatabaseObjects)
+		if (TextFormatSettings.Default().Enabled && TextFormatSettings.Default().FormatDatabaseObjects)
 		{
 			return true;
 		}

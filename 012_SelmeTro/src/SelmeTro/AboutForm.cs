@@ -5,9 +5,9 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 
-internal sealed class AboutForm : Form
+internal sealed class SelmeTroAboutForm : Form
 {
-	public AboutForm()
+	public SelmeTroAboutForm()
 	{
 		InitializeComponent();
 		labelVersion.Text = Copyright();

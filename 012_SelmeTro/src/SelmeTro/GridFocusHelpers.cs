@@ -40,7 +40,7 @@ internal sealed class GridFocusHelpers
     {
         foreach (GridControl other in grids)
         {
-            other.HasFocus = other == grid;
+            other.Focused = other == grid;
         }
         grid.Focus();
     }

@@ -8,11 +8,11 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// </summary>
 public partial class SearchPageController
 {
-    private void OnFindNext(object sender, EventArgs e) => MoveTo(sender as SearchDialog, currentIndex + 1);
+    private void OnFindNext(object sender, EventArgs e) => MoveTo(sender as ResultsSearchDialog, currentIndex + 1);
 
-    private void OnFindPrevious(object sender, EventArgs e) => MoveTo(sender as SearchDialog, currentIndex - 1);
+    private void OnFindPrevious(object sender, EventArgs e) => MoveTo(sender as ResultsSearchDialog, currentIndex - 1);
 
-    private void MoveTo(SearchDialog dialog, int index)
+    private void MoveTo(ResultsSearchDialog dialog, int index)
     {
         if (searchResults == null || index < 0 || index >= searchResults.Count)
         {

@@ -13,14 +13,14 @@ public partial class SearchPageController : Quadruple
 {
     static SearchPageController()
     {
-        SearchTabPageSettings.getDefaultInstance().Context["SearchSettingsKey"] = "SearchSettingsValue";
+        SearchTabPageSettings.a().Context["SearchSettingsKey"] = "SearchSettingsValue";
     }
 
     public override ApplicationSettingsBase Settings
     {
         get
         {
-            return SearchTabPageSettings.getDefaultInstance();
+            return SearchTabPageSettings.a();
         }
     }
 
@@ -36,7 +36,7 @@ public partial class SearchPageController : Quadruple
             return false;
         }
 
-        var fr = new SearchDialog();
+        var fr = new ResultsSearchDialog();
         fr.SubscribeSearch(new EventHandler(this.OnSearch));
         fr.SubscribeFindNext(new EventHandler(this.OnFindNext));
         fr.SubscribeFindPrevious(new EventHandler(this.OnFindPrevious));
@@ -79,7 +79,7 @@ public partial class SearchPageController : Quadruple
 
         Cursor.Current = Cursors.WaitCursor;
 
-        SearchDialog fr = sender as SearchDialog;
+        ResultsSearchDialog fr = sender as ResultsSearchDialog;
         fr.FormClosed += new FormClosedEventHandler(this.OnSearchDialogClosed);
         fr.SetControlsEnabled(false);
 

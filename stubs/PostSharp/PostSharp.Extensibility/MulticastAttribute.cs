@@ -1,9 +1,10 @@
-// Stands in for PostSharp.Extensibility.MulticastAttribute (PostSharp.dll): base of aspects; AttributeExclude
-// takes a member out of an aspect put on its class.
+// Stand-in for PostSharp.Extensibility.MulticastAttribute: the base of aspect attributes (AttributeExclude takes a
+// member out of an aspect put on its class).
 using System;
 
 namespace PostSharp.Extensibility
 {
+    [Serializable]
     [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
     public abstract class MulticastAttribute : Attribute
     {

@@ -1,12 +1,11 @@
-// Stands in for PostSharp.Patterns.Diagnostics.LogAttribute (PostSharp.Patterns.Diagnostics.dll): the logging
-// aspect; here it traces the entry, exit and exception of the woven method.
+// Stand-in for PostSharp.Patterns.Diagnostics.LogAttribute: traces the entry and the exception of a method.
+using System;
 using System.Diagnostics;
 using PostSharp.Aspects;
-using PostSharp.Serialization;
 
 namespace PostSharp.Patterns.Diagnostics
 {
-    [PSerializable]
+    [Serializable]
     public class LogAttribute : OnMethodBoundaryAspect
     {
         public override void OnEntry(MethodExecutionArgs args)
@@ -16,7 +15,7 @@ namespace PostSharp.Patterns.Diagnostics
 
         public override void OnException(MethodExecutionArgs args)
         {
-            Trace.WriteLine("Exception: " + args.Exception);
+            Trace.WriteLine(args.Exception);
         }
     }
 }

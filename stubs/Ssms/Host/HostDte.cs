@@ -30,6 +30,8 @@ namespace Ssms.StandIn
 
         public DTE2 Dte => ComProxy.As<DTE2>(this);
 
+        public object DTE => ComProxy.As<DTE>(this);
+
         public string FullName => Assembly.GetEntryAssembly()?.Location ?? typeof(HostDte).Assembly.Location;
 
         public string Name => "Microsoft SQL Server Management Studio";
@@ -50,6 +52,11 @@ namespace Ssms.StandIn
 
         public HostStatusBar StatusBar { get; }
 
+        /// <summary>The undo context edits are grouped in (one undo step).</summary>
+        public object UndoContext => ComProxy.Wrap(typeof(UndoContext), UndoContextHost);
+
+        public HostUndoContext UndoContextHost { get; } = new HostUndoContext();
+
         public List<object> AddInList { get; } = new List<object>();
 
         public object AddIns => ComProxy.Wrap(typeof(AddIns), new HostCollection<object>(AddInList, typeof(AddIn)));
@@ -62,7 +69,7 @@ namespace Ssms.StandIn
 
         public object ActiveDocument => ActiveWindowHost?.DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), ActiveWindowHost.DocumentHost);
 
-        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(WindowList, typeof(Window)));
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostWindows(this));
 
         public object Documents => ComProxy.Wrap(typeof(Documents), new HostCollection<HostDocument>(WindowList.ConvertAll(w => w.DocumentHost).FindAll(d => d != null), typeof(Document)));
 
@@ -105,9 +112,14 @@ namespace Ssms.StandIn
         /// <summary>Opens a query window with the given text and makes it the active window.</summary>
         public HostWindow OpenQueryWindow(string caption, string text)
         {
-            HostWindow window = new HostWindow(this, caption, new HostDocument(caption, text));
-            window.Object = new Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl();
+            return OpenWindow(new HostWindow(this, caption, new HostDocument(caption, text)));
+        }
+
+        /// <summary>Shows a query window: its editor is set up and it becomes the active window.</summary>
+        public HostWindow OpenWindow(HostWindow window)
+        {
             WindowList.Add(window);
+            InitQueryWindow(window);
             window.Activate();
             return window;
         }

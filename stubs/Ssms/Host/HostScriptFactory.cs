@@ -1,6 +1,8 @@
-// Stand-in: SSMS's script factory (IScriptFactory, reached through ServiceCache.ScriptFactory): opens query
-// windows on a connection and tells the active query window's connection.
+// Stand-in: SSMS's script factory (ServiceCache.ScriptFactory): opens query windows, from a file or blank, with a
+// connection, and tells the connection of the active one.
+using System.IO;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 
 namespace Ssms.StandIn
@@ -20,22 +22,30 @@ namespace Ssms.StandIn
         {
             get
             {
-                UIConnectionInfo connection = (dte.ActiveWindowHost?.Object as SqlScriptEditorControl)?.Connection;
-                return connection == null ? null : new CurrentlyActiveWndConnectionInfo(connection);
+                UIConnectionInfo info = dte.ActiveWindowHost?.Server == null ? null : HostDte.Connection(dte.ActiveWindowHost);
+                return info == null ? null : new CurrentlyActiveWndConnectionInfo(info);
             }
         }
 
         public void CreateNewScript(string fileName, UIConnectionInfo connection, object options)
         {
-            HostWindow window = dte.OpenQueryWindow(System.IO.Path.GetFileName(fileName), System.IO.File.Exists(fileName) ? System.IO.File.ReadAllText(fileName) : "");
-            ((SqlScriptEditorControl)window.Object).Connection = connection;
+            Open(fileName, File.Exists(fileName) ? File.ReadAllText(fileName) : "", connection);
         }
 
         public object CreateNewBlankScript(ScriptType scriptType, UIConnectionInfo connection, object options)
         {
-            HostWindow window = dte.OpenQueryWindow("SQLQuery" + (dte.WindowList.Count + 1) + ".sql", "");
-            ((SqlScriptEditorControl)window.Object).Connection = connection;
-            return window.Object;
+            return Open("SQLQuery" + (dte.WindowList.Count + 1) + ".sql", "", connection);
+        }
+
+        private HostWindow Open(string name, string text, UIConnectionInfo connection)
+        {
+            HostWindow window = new HostWindow(dte, name, new HostDocument(name, text));
+            if (connection != null)
+            {
+                window.Server = connection.ServerName;
+                window.Database = UIConnectionInfoUtil.GetDatabaseName(connection);
+            }
+            return dte.OpenWindow(window);
         }
     }
 }

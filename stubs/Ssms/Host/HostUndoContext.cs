@@ -1,4 +1,6 @@
-// Stand-in: the DTE's undo context (EnvDTE.UndoContext): one named undo unit open at a time.
+// Stand-in: the host's undo context (EnvDTE.UndoContext): edits between Open and Close are one undo step; the
+// names of the steps are kept.
+using System.Collections.Generic;
 using EnvDTE;
 
 namespace Ssms.StandIn
@@ -8,29 +10,21 @@ namespace Ssms.StandIn
     {
         public bool IsOpen { get; private set; }
 
-        public bool IsAborted { get; private set; }
-
-        /// <summary>The names of the undo units closed so far.</summary>
-        public System.Collections.Generic.List<string> Units { get; } = new System.Collections.Generic.List<string>();
-
-        private string name;
+        public List<string> Steps { get; } = new List<string>();
 
         public void Open(string name, bool strict = false)
         {
-            this.name = name;
             IsOpen = true;
-            IsAborted = false;
+            Steps.Add(name);
         }
 
         public void Close()
         {
-            Units.Add(name);
             IsOpen = false;
         }
 
         public void SetAborted()
         {
-            IsAborted = true;
             IsOpen = false;
         }
     }

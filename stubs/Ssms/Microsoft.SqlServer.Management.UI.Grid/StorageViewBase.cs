@@ -1,5 +1,4 @@
-// Stand-in for SSMS's results storage view (QueryExecution's StorageViewBase): typed cell values, column types and
-// column names.
+// Stand-in for SSMS's results storage view (QueryExecution's StorageViewBase): typed cell values and column types.
 using System;
 using System.Collections.Generic;
 
@@ -10,13 +9,21 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         private readonly List<object[]> rows;
         private readonly Type[] types;
 
+        private readonly string[] names;
+
         public StorageViewBase(Type[] columnTypes, List<object[]> rows)
         {
             types = columnTypes;
             this.rows = rows;
         }
 
-        public string[] ColumnNames { get; set; }
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows, string[] columnNames)
+            : this(columnTypes, rows)
+        {
+            names = columnNames;
+        }
+
+        public long RowCount => rows.Count;
 
         public int NumColumns()
         {
@@ -30,23 +37,29 @@ namespace Microsoft.SqlServer.Management.UI.Grid
 
         public ColumnInfo GetColumnInfo(int col)
         {
-            return new ColumnInfo(types[col]) { Name = ColumnNames?[col] };
+            return new ColumnInfo(types[col], names == null ? "Column" + (col + 1) : names[col]);
         }
 
-        public class ColumnInfo
+        public class ColumnInfo : IColumnInfo
         {
             private readonly Type type;
+
+            private readonly string name;
 
             public ColumnInfo(Type type)
             {
                 this.type = type;
             }
 
-            public string Name { get; set; }
+            public ColumnInfo(Type type, string name)
+                : this(type)
+            {
+                this.name = name;
+            }
 
             public string GetName()
             {
-                return Name;
+                return name;
             }
 
             public string GetDataTypeName()

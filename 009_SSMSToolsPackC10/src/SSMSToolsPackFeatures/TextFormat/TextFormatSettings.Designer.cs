@@ -801,5 +801,50 @@ namespace SSMSToolsPackFeatures.TextFormat
                 this["FormatDatabaseObjects"] = value;
             }
         }
+        
+        // 012's keyword formatter: its own switches.
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool AddSemicolonsToStatements {
+            get {
+                return ((bool)(this["AddSemicolonsToStatements"]));
+            }
+            set {
+                this["AddSemicolonsToStatements"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool ShowLongDurationWarning {
+            get {
+                return ((bool)(this["ShowLongDurationWarning"]));
+            }
+            set {
+                this["ShowLongDurationWarning"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool QuoteDbObjects {
+            get {
+                return ((bool)(this["QuoteDbObjects"]));
+            }
+            set {
+                this["QuoteDbObjects"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool FullyQualifyKeywords {
+            get {
+                return ((bool)(this["FullyQualifyKeywords"]));
+            }
+            set {
+                this["FullyQualifyKeywords"] = value;
+            }
+        }
     }
 }

@@ -32,7 +32,7 @@ public partial class SqlKeywordFormatter
                         LoadKeywordIndex ();
                 }
 
-                var settings = TextFormatSettings.GetInstance ();
+                var settings = TextFormatSettings.Default ();
                 var statementEnds = new HashSet<int> ();
                 if (settings.AddSemicolonsToStatements && fragment is TSqlScript script)
                 {
@@ -94,7 +94,7 @@ public partial class SqlKeywordFormatter
                 }
 
                 var words = _tokenDictionary.TryGetValue (char.ToUpper (token.Text[0]), out var list) ? list : null;
-                return TextFormatSettings.GetInstance ().ActiveKeyWords.Count == 0 || (words != null && words.Contains (token.Text.ToUpperInvariant ()));
+                return TextFormatSettings.Default ().ActiveKeyWords.Count == 0 || (words != null && words.Contains (token.Text.ToUpperInvariant ()));
         }
 
         /// <summary>The token indexes of the parts of schema object names.</summary>

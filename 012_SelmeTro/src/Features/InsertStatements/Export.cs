@@ -55,19 +55,19 @@ internal sealed partial class RowExporter : ScriptWriterBase
     /// <returns>Returns false when the work was cancelled, otherwise true.</returns>
     private bool WriteToFile(DbDataReader r, TextWriter sw, TagCollector source, ulong batchSize, ulong batchNumber, Triple worker)
     {
-        if (InsertStatementsSettings.Current().WrapInTransaction)
+        if (InsertStatementsSettings.GetInstance().WrapInTransaction)
         {
             this.WriteLineAndFlush(StringLookup.fh(51139), sw);
         }
         this.WriteLineAndFlush(string.Concat(new string[] { StringLookup.fh(51158), source.GetTitle(), StringLookup.fh(51107), source.GetTagsText(), StringLookup.fh(51109) }), sw);
         ulong affectectRowsTotalCount = batchSize * (batchNumber - 1);
-        if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+        if (InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL)
         {
             this.WriteAndFlush(StringLookup.fh(51111), sw);
         }
         for (ulong i = 0; i < batchSize; i++)
         {
-            if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+            if (InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL)
             {
                 this.WriteAndFlush(StringLookup.fh(51107), sw);
             }
@@ -84,7 +84,7 @@ internal sealed partial class RowExporter : ScriptWriterBase
             }
             if (!r.Read())
             {
-                if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+                if (InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL)
                 {
                     this.WriteLineAndFlush(StringLookup.fh(51109), sw);
                 }
@@ -96,7 +96,7 @@ internal sealed partial class RowExporter : ScriptWriterBase
                 r.Close();
                 break;
             }
-            if (InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+            if (InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL)
             {
                 this.WriteLineAndFlush(i < (batchSize - 1) ? StringLookup.fh(51080) : StringLookup.fh(51109), sw);
             }
@@ -109,16 +109,16 @@ internal sealed partial class RowExporter : ScriptWriterBase
                 return false;
             }
         }
-        if (InsertStatementsSettings.Current().WrapInTransaction)
+        if (InsertStatementsSettings.GetInstance().WrapInTransaction)
         {
             this.WriteLineAndFlush(StringLookup.fh(51094), sw);
         }
-        if (InsertStatementsSettings.Current().NotifyClientAfterBatchEnd)
+        if (InsertStatementsSettings.GetInstance().NotifyClientAfterBatchEnd)
         {
             this.WriteLineAndFlush(string.Concat(new string[] { StringLookup.fh(51102), source.GetTitle(), StringLookup.fh(51052), batchNumber.ToString(), StringLookup.fh(51069) }), sw);
         }
 
-        if (InsertStatementsSettings.Current().AddGO)
+        if (InsertStatementsSettings.GetInstance().AddGO)
         {
             this.WriteLineAndFlush(StringLookup.fh(51038) + Environment.NewLine, sw);
         }

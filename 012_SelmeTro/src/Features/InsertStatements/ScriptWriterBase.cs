@@ -46,23 +46,23 @@ internal class ScriptWriterBase
     protected TextWriter CreateWriter(string path)
     {
         Encoding encoding = Encoding.UTF8;
-        if (InsertStatementsSettings.Current().Encoding == Encoding.ASCII.EncodingName)
+        if (InsertStatementsSettings.GetInstance().Encoding == Encoding.ASCII.EncodingName)
         {
             encoding = Encoding.ASCII;
         }
-        else if (InsertStatementsSettings.Current().Encoding == Encoding.BigEndianUnicode.EncodingName)
+        else if (InsertStatementsSettings.GetInstance().Encoding == Encoding.BigEndianUnicode.EncodingName)
         {
             encoding = Encoding.BigEndianUnicode;
         }
-        else if (InsertStatementsSettings.Current().Encoding == Encoding.Unicode.EncodingName)
+        else if (InsertStatementsSettings.GetInstance().Encoding == Encoding.Unicode.EncodingName)
         {
             encoding = Encoding.Unicode;
         }
-        else if (InsertStatementsSettings.Current().Encoding == Encoding.UTF32.EncodingName)
+        else if (InsertStatementsSettings.GetInstance().Encoding == Encoding.UTF32.EncodingName)
         {
             encoding = Encoding.UTF32;
         }
-        else if (InsertStatementsSettings.Current().Encoding == Encoding.UTF7.EncodingName)
+        else if (InsertStatementsSettings.GetInstance().Encoding == Encoding.UTF7.EncodingName)
         {
             encoding = Encoding.UTF7;
         }

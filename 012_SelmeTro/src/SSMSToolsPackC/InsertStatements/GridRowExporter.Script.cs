@@ -18,7 +18,7 @@ internal sealed partial class GridRowExporter
 
     public override void Mark(int mode)
     {
-        if (!InsertStatementsSettings.Current().Enabled)
+        if (!InsertStatementsSettings.GetInstance().Enabled)
         {
             return;
         }

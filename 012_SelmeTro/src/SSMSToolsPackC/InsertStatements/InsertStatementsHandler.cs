@@ -87,7 +87,7 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
     [Log]
     public override void Mark(int parameter)
     {
-        if (!InsertStatementsSettings.Current().Enabled)
+        if (!InsertStatementsSettings.GetInstance().Enabled)
         {
             _ = MessageBox.Show("Enabled is set to false in Tools > Options > SSMS Tools Pack > Insert Statements settings. Please set to true to continue.", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;

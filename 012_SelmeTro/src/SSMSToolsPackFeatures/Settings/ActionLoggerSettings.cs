@@ -4,15 +4,15 @@ namespace SSMSToolsPackFeatures.SqlHistory {
     /// <summary>
     /// The user settings of the feature (the designer half of its .settings file; the .settings source is absent).
     /// </summary>
-    internal sealed class ActionLoggerSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class HistoryLoggerSettings : global::System.Configuration.ApplicationSettingsBase {
         
-        private static ActionLoggerSettings defaultInstance = ((ActionLoggerSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new ActionLoggerSettings())));
+        private static HistoryLoggerSettings defaultInstance = ((HistoryLoggerSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new HistoryLoggerSettings())));
         
-        public static ActionLoggerSettings GetInstance() {
+        public static HistoryLoggerSettings GetInstance() {
             return defaultInstance;
         }
         
-        public static ActionLoggerSettings a() {
+        public static HistoryLoggerSettings a() {
             return defaultInstance;
         }
         

@@ -8,7 +8,7 @@ namespace SSMSToolsPackFeatures.RunScriptOnMultipleTargets {
         
         private static RunScriptOnMultipleTargetsSettings defaultInstance = ((RunScriptOnMultipleTargetsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new RunScriptOnMultipleTargetsSettings())));
         
-        public static RunScriptOnMultipleTargetsSettings a() {
+        public static RunScriptOnMultipleTargetsSettings Instance() {
             return defaultInstance;
         }
         

@@ -31,7 +31,7 @@ internal sealed partial class ChartPanel : UserControl
         _statementSummary = new Dictionary<long, IList<ClientProfile>>();
         _summaryHeader = new ZoomPreviewControl();
         _summaryHeader.Location = new Point(3, 3);
-        sliderValue = EPACustomSettings.GetInstance().SliderStartingPercentage / 100.0;
+        sliderValue = EPACustomSettings.Instance().SliderStartingPercentage / 100.0;
         _contentWidth = Width;
         base.Dock = DockStyle.Left;
         OverviewButton.AddValueChanged(new EventHandler<SampleEventArgs>(OverviewButtonClick));

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// One SQL history record: an executed statement (<see cref="j"/> false) or a time pulse (<see cref="j"/> true).
 /// </summary>
-public class ActionLogEntry
+public class SqlHistoryEntry
 {
 	// Triggered at.
 	public DateTime a;

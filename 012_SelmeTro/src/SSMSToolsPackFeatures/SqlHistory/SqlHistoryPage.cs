@@ -13,7 +13,7 @@ public class SqlHistoryPage : Quadruple
 {
 	private SqlHistoryRecorder recorder;
 
-	public override ApplicationSettingsBase Settings => ActionLoggerSettings.a();
+	public override ApplicationSettingsBase Settings => HistoryLoggerSettings.a();
 
 	internal override void Attach()
 	{
@@ -22,7 +22,7 @@ public class SqlHistoryPage : Quadruple
 
 	private bool ShowHistorySearch()
 	{
-		using (HistorySearchForm form = new HistorySearchForm())
+		using (SqlHistorySearchForm form = new SqlHistorySearchForm())
 		{
 			form.ShowDialog(Doublet.MainWindow);
 		}
@@ -31,7 +31,7 @@ public class SqlHistoryPage : Quadruple
 
 	private bool SaveTabsNow()
 	{
-		recorder.TabSaver.Save(Path.Combine(ActionLoggerSettings.a().TabContentSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd")));
+		recorder.TabSaver.Save(Path.Combine(HistoryLoggerSettings.a().TabContentSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd")));
 		return true;
 	}
 }

@@ -44,14 +44,14 @@ public partial class CrudGeneratorPage : Quadruple
 
 	static CrudGeneratorPage()
 	{
-		CRUDGeneratorSettings.GetInstance().Context["SettingsKey"] = "SettingsValue";
+		CRUDGeneratorSettings.Instance().Context["SettingsKey"] = "SettingsValue";
 	}
 
 	public override System.Configuration.ApplicationSettingsBase Settings
 	{
 		get
 		{
-			return CRUDGeneratorSettings.GetInstance();
+			return CRUDGeneratorSettings.Instance();
 		}
 	}
 

@@ -10,7 +10,7 @@ public class ActionDialog : SettingsPropertyDialog
     private readonly Action reload;
 
     public ActionDialog(Action reload)
-        : base("SQL Formatting", TextFormatSettings.GetInstance())
+        : base("SQL Formatting", TextFormatSettings.Default())
     {
         this.reload = reload;
     }

@@ -6,7 +6,7 @@ using SSMSToolsPackFeatures.CrudGenerator;
 public class OptionsDialog3 : SettingsPropertyDialog
 {
     public OptionsDialog3(ReplacementTextProvider replacementTextProvider)
-        : base("CRUD Generator", CRUDGeneratorSettings.GetInstance())
+        : base("CRUD Generator", CRUDGeneratorSettings.Instance())
     {
     }
 }

@@ -23,7 +23,7 @@ public class ReplacementTextsForm : Form
         entriesGrid.Columns.Add("Key", "Key");
         entriesGrid.Columns.Add("Value", "Value");
         entriesGrid.Columns.Add(new DataGridViewCheckBoxColumn { Name = "IsSql", HeaderText = "SQL" });
-        var settings = GlobalReplacementTextsSettings.GetDefault();
+        var settings = GlobalReplacementTextsSettings.Instance();
         for (int i = 0; i < settings.ReplacementKeys.Count; i++)
         {
             entriesGrid.Rows.Add(settings.ReplacementKeys[i], settings.ReplacementValues[i], Convert.ToBoolean(settings.ReplacementValueIsSQL[i]));
@@ -68,7 +68,7 @@ public class ReplacementTextsForm : Form
     {
         if (DialogResult == DialogResult.OK)
         {
-            var settings = GlobalReplacementTextsSettings.GetDefault();
+            var settings = GlobalReplacementTextsSettings.Instance();
             settings.ReplacementKeys.Clear();
             settings.ReplacementValues.Clear();
             settings.ReplacementValueIsSQL.Clear();

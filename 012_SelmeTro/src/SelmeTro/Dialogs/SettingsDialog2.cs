@@ -6,7 +6,7 @@ using SSMSToolsPackFeatures.InsertStatements;
 public class SettingsDialog2 : SettingsPropertyDialog
 {
     public SettingsDialog2()
-        : base("Insert Statements", InsertStatementsSettings.Current())
+        : base("Insert Statements", InsertStatementsSettings.GetInstance())
     {
     }
 }

@@ -8,7 +8,7 @@ internal sealed class OperatorCountRule : BatchGrouper
         var warnings = new List<ClientProfile>();
         int operatorCount = executionPlans.Count;
 
-        if (operatorCount > EPACustomSettings.GetInstance().MaxNumberOfPlanOperators)
+        if (operatorCount > EPACustomSettings.Instance().MaxNumberOfPlanOperators)
         {
             var warning = new ClientProfile();
             warning.SetScale(EmbeddedDataReader.GetDouble(11));

@@ -14,7 +14,7 @@ internal sealed class SqlHistoryRecorder
 {
     private readonly SelmeTroHost host;
     private readonly ActionLogWriter2 fileWriter;
-    private readonly ActionLogBatcher databaseWriter;
+    private readonly SqlHistoryBatcher databaseWriter;
     private readonly TabAutoSaver tabSaver;
     private readonly CommandEvents executeEvents;
     private readonly Stopwatch duration = new Stopwatch();
@@ -24,7 +24,7 @@ internal sealed class SqlHistoryRecorder
     public SqlHistoryRecorder(SelmeTroHost host)
     {
         this.host = host;
-        ActionLoggerSettings settings = ActionLoggerSettings.a();
+        HistoryLoggerSettings settings = HistoryLoggerSettings.a();
         string dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack");
         if (string.IsNullOrEmpty(settings.FileSaveMainPath))
         {
@@ -35,7 +35,7 @@ internal sealed class SqlHistoryRecorder
             settings.TabContentSaveMainPath = Path.Combine(dataFolder, "TabHistory");
         }
         fileWriter = new ActionLogWriter2();
-        databaseWriter = new ActionLogBatcher();
+        databaseWriter = new SqlHistoryBatcher();
         tabSaver = new TabAutoSaver();
         Command execute = host.Dte.Commands.Item("Query.Execute");
         executeEvents = host.Dte.Events.get_CommandEvents(execute.Guid, execute.ID);
@@ -62,7 +62,7 @@ internal sealed class SqlHistoryRecorder
             return;
         }
         var connection = host.SqlWindows.CurrentConnection;
-        ActionLogEntry entry = new ActionLogEntry
+        SqlHistoryEntry entry = new SqlHistoryEntry
         {
             a = DateTime.Now,
             c = connection == null ? "" : "Data Source=" + connection.ServerName + ";Initial Catalog=" + UIConnectionInfoUtil.GetDatabaseName(connection),

@@ -7,20 +7,20 @@ using System.Windows.Forms;
 using SSMSToolsPackFeatures.SqlHistory;
 
 /// <summary>
-/// The other half of <see cref="HistorySearchForm"/>: the search runs on a background worker; when it ends the
+/// The other half of <see cref="SqlHistorySearchForm"/>: the search runs on a background worker; when it ends the
 /// queries, the tab snapshots that hold them and the matching snapshot files are shown. The query grid and text
-/// boxes carry the copy menu (<see cref="EditorContextMenu"/>).
+/// boxes carry the copy menu (<see cref="HistoryCopyMenu"/>).
 /// </summary>
-internal sealed partial class HistorySearchForm
+internal sealed partial class SqlHistorySearchForm
 {
-    internal HistorySearchForm()
+    internal SqlHistorySearchForm()
     {
         InitializeComponent();
         reportBuilder = new ReportBuilder();
         worker = new Triple(null, null, null);
         worker.DoWork += worker_DoWork;
         worker.RunWorkerCompleted += worker_RunWorkerCompleted;
-        EditorContextMenu copyMenu = new EditorContextMenu();
+        HistoryCopyMenu copyMenu = new HistoryCopyMenu();
         queryGrid.ContextMenuStrip = copyMenu;
         queryTextBox.ContextMenuStrip = copyMenu;
         tabTextBox.ContextMenuStrip = copyMenu;
@@ -52,7 +52,7 @@ internal sealed partial class HistorySearchForm
     private void SaveFilesForTabContent(SearchArgs args)
     {
         var queries = args.Results.Rows.Cast<DataRow>().Select(row => row[StringLookup.fh(5544)].ToString()).Distinct().ToList();
-        var paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, ActionLoggerSettings.a().TabContentSaveMainPath, ".txt");
+        var paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, HistoryLoggerSettings.a().TabContentSaveMainPath, ".txt");
         args.TabFiles = reportBuilder.CollectMatchingNames(queries, paths, worker);
     }
 

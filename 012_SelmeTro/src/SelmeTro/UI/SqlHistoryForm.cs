@@ -10,7 +10,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-internal sealed partial class HistorySearchForm : Form
+internal sealed partial class SqlHistorySearchForm : Form
 {
     private ReportBuilder reportBuilder;
     private Triple worker;
@@ -59,7 +59,7 @@ internal sealed partial class HistorySearchForm : Form
             StringLookup.fh(24686) + signature,
             StringLookup.fh(24654) + signature,
             StringLookup.fh(24626) + signature,
-            StringLookup.fh(24589) + signature,
+            StringLookup.fh(24590) + signature,
             StringLookup.fh(25585) + signature,
             StringLookup.fh(25560) + signature,
             StringLookup.fh(25535) + signature,
@@ -227,7 +227,7 @@ internal sealed partial class HistorySearchForm : Form
             return;
         }
 
-        IList<string> paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, ActionLoggerSettings.a().FileSaveMainPath, ".xml");
+        IList<string> paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, HistoryLoggerSettings.a().FileSaveMainPath, ".xml");
         if (worker.CancellationPending)
         {
             return;
@@ -244,7 +244,7 @@ internal sealed partial class HistorySearchForm : Form
             return;
         }
 
-        IList<string> paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, ActionLoggerSettings.a().TabContentSaveMainPath, ".txt");
+        IList<string> paths = reportBuilder.FindSnapshotPaths(args.StartDate, args.EndDate, HistoryLoggerSettings.a().TabContentSaveMainPath, ".txt");
         if (worker.CancellationPending)
         {
             return;
@@ -342,7 +342,7 @@ internal sealed partial class HistorySearchForm : Form
     {
         string filterValues = string.Format(StringLookup.fh(27009), columnComboBox.SelectedIndex,
             Convert.ToInt32(durationNumericUpDown.Value), durationUnitComboBox.SelectedIndex);
-        ActionLoggerSettings.a().QueryDurationFilterValues = filterValues;
+        HistoryLoggerSettings.a().QueryDurationFilterValues = filterValues;
         worker.CancelAsync();
     }
 
@@ -812,7 +812,7 @@ internal sealed partial class HistorySearchForm : Form
         waitLabel.Text = StringLookup.fh(27303);
         waitLabel.TextAlign = ContentAlignment.MiddleCenter;
         waitLabel.Visible = false;
-        // HistorySearchForm
+        // SqlHistorySearchForm
         AutoScaleDimensions = new SizeF(EmbeddedDataReader.GetFloat(7), EmbeddedDataReader.GetFloat(8));
         AutoScaleMode = AutoScaleMode.Font;
         ClientSize = new Size(EmbeddedDataReader.GetInt(290), EmbeddedDataReader.GetInt(316));

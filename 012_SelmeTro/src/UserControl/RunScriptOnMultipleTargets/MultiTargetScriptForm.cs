@@ -46,12 +46,12 @@ internal sealed class MultiTargetScriptForm : Form
         systemDatabases = new List<DatabaseListItem>();
         serverName = server.Name;
         InitializeComponent();
-        this.progressTrackingCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.a().AddProgressTracking);
-        this.useDbNameCheckBox.Checked = RunScriptOnMultipleTargetsSettings.a().AddUseDbName;
-        newWindowCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.a().ScriptInNewWindowForEveryDb);
+        this.progressTrackingCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().AddProgressTracking);
+        this.useDbNameCheckBox.Checked = RunScriptOnMultipleTargetsSettings.Instance().AddUseDbName;
+        newWindowCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb);
         this.LoadDatabases(server);
-        showSystemDbsCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.a().ShowSystemDbs);
-        copyRadioButton.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.a().ExecuteScriptOption);
+        showSystemDbsCheckBox.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs);
+        copyRadioButton.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption);
         executeRadioButton.Checked = copyRadioButton.Checked == false;
         this.unavailableListView.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
         this.LoadGroups();
@@ -62,9 +62,9 @@ internal sealed class MultiTargetScriptForm : Form
     {
         groupComboBox.Items.Clear();
         groupComboBox.Items.Add(string.Empty);
-        for (int i = 0; i < RunScriptOnMultipleTargetsSettings.a().DBSaves.Count; i++)
+        for (int i = 0; i < RunScriptOnMultipleTargetsSettings.Instance().DBSaves.Count; i++)
         {
-            var save = RunScriptOnMultipleTargetsSettings.a().DBSaves[i];
+            var save = RunScriptOnMultipleTargetsSettings.Instance().DBSaves[i];
             var parts = save.Split(new[] { "//" }, StringSplitOptions.None).ToList();
 
             if (parts[0] == serverName)
@@ -72,7 +72,7 @@ internal sealed class MultiTargetScriptForm : Form
                 if (parts.Count == 3)
                 {
                     parts.Insert(2, "localhost");
-                    RunScriptOnMultipleTargetsSettings.a().DBSaves[i] = parts[0] + "//" + parts[1] + "//" + parts[2] +
+                    RunScriptOnMultipleTargetsSettings.Instance().DBSaves[i] = parts[0] + "//" + parts[1] + "//" + parts[2] +
                         "//" + parts[3];
                 }
 
@@ -93,7 +93,7 @@ internal sealed class MultiTargetScriptForm : Form
         groupComboBox.SelectedIndex = 0;
         includeAllCheckBox.Checked = false;
         checkAllCheckBox.Checked = false;
-        groupComboBox.Text = RunScriptOnMultipleTargetsSettings.a().LastSelectedGroup;
+        groupComboBox.Text = RunScriptOnMultipleTargetsSettings.Instance().LastSelectedGroup;
     }
 
     private void LoadDatabases(Server server)
@@ -287,8 +287,8 @@ internal sealed class MultiTargetScriptForm : Form
         if (this.GetSelectedGroup().SavedIndex >= 0)
         {
             var removedIndex = this.GetSelectedGroup().SavedIndex;
-            RunScriptOnMultipleTargetsSettings.a().DBSaves.RemoveAt(removedIndex);
-            RunScriptOnMultipleTargetsSettings.a().Save();
+            RunScriptOnMultipleTargetsSettings.Instance().DBSaves.RemoveAt(removedIndex);
+            RunScriptOnMultipleTargetsSettings.Instance().Save();
 
             foreach (var group in groupComboBox.Items.OfType<ScriptGroup>())
             {
@@ -351,21 +351,21 @@ internal sealed class MultiTargetScriptForm : Form
 
             if (group.SavedIndex == -1)
             {
-                RunScriptOnMultipleTargetsSettings.a().DBSaves.Add(save);
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves.Add(save);
             }
             else
             {
-                RunScriptOnMultipleTargetsSettings.a().DBSaves[group.SavedIndex] = save;
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves[group.SavedIndex] = save;
             }
         }
 
-        RunScriptOnMultipleTargetsSettings.a().AddProgressTracking = Convert.ToInt32(this.progressTrackingCheckBox.Checked);
-        RunScriptOnMultipleTargetsSettings.a().ShowSystemDbs = Convert.ToInt32(showSystemDbsCheckBox.Checked);
-        RunScriptOnMultipleTargetsSettings.a().ScriptInNewWindowForEveryDb = Convert.ToInt32(newWindowCheckBox.Checked);
-        RunScriptOnMultipleTargetsSettings.a().LastSelectedGroup = groupComboBox.Text;
-        RunScriptOnMultipleTargetsSettings.a().Save();
-        RunScriptOnMultipleTargetsSettings.a().AddUseDbName = this.useDbNameCheckBox.Checked;
-        RunScriptOnMultipleTargetsSettings.a().ExecuteScriptOption = Convert.ToInt32(copyRadioButton.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().AddProgressTracking = Convert.ToInt32(this.progressTrackingCheckBox.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs = Convert.ToInt32(showSystemDbsCheckBox.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb = Convert.ToInt32(newWindowCheckBox.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().LastSelectedGroup = groupComboBox.Text;
+        RunScriptOnMultipleTargetsSettings.Instance().Save();
+        RunScriptOnMultipleTargetsSettings.Instance().AddUseDbName = this.useDbNameCheckBox.Checked;
+        RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption = Convert.ToInt32(copyRadioButton.Checked);
     }
 
     private void GroupNameTextBox_KeyUp(object sender, KeyEventArgs e)

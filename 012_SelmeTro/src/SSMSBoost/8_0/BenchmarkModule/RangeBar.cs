@@ -158,7 +158,7 @@ public class RangeBar : UserControl
     this.offsetLabel.Name = StringLookup.fh(56369);
     this.offsetLabel.Size = new Size(EmbeddedDataReader.GetInt(93), EmbeddedDataReader.GetInt(31));
     this.offsetLabel.TabIndex = EmbeddedDataReader.GetInt(44);
-    this.offsetLabel.Text = StringLookup.fh(56380);
+    this.offsetLabel.Text = StringLookup.fh(56381);
     this.scaleLabel.AutoSize = EmbeddedDataReader.GetInt(1) != 0;
     this.scaleLabel.ForeColor = Color.FromArgb(EmbeddedDataReader.GetInt(0), EmbeddedDataReader.GetInt(127), EmbeddedDataReader.GetInt(128));
     this.scaleLabel.Location = new Point(EmbeddedDataReader.GetInt(8), EmbeddedDataReader.GetInt(264));

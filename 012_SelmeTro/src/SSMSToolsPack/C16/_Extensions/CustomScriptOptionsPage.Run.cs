@@ -21,7 +21,7 @@ public partial class CustomScriptOptionsPage
     // Tools > SSMS Tools Pack > Custom Scripts), run as RunScript with the script's name.
     private void a()
     {
-        foreach (string name in RunCustomScriptSettings.a().ScriptNames)
+        foreach (string name in RunCustomScriptSettings.Current.ScriptNames)
         {
             if (!string.IsNullOrEmpty(name))
             {

@@ -1,14 +1,14 @@
 using System.Windows.Forms;
 
 /// <summary>
-/// The other half of <see cref="EditorContextMenu"/>: its items, each bound to its handler. The menu goes on the
+/// The other half of <see cref="HistoryCopyMenu"/>: its items, each bound to its handler. The menu goes on the
 /// SQL history window's query grid and text boxes: the text of the box, or the query of the grid's selected row, is
 /// copied to the clipboard, replaces the active query window's text, or is put at the start, the end or the caret
 /// of the active document.
 /// </summary>
-internal sealed partial class EditorContextMenu
+internal sealed partial class HistoryCopyMenu
 {
-	public EditorContextMenu()
+	public HistoryCopyMenu()
 	{
 		InitializeComponent();
 		Name = "editorContextMenu";

@@ -4,16 +4,16 @@ using Microsoft.VisualStudio.TextManager.Interop;
 /// <summary>
 /// The SQL history window's writer: the records of the current session, and the query view they belong to.
 /// </summary>
-internal sealed class ActionLogWriter
+internal sealed class SqlHistoryWriter
 {
-    private readonly List<ActionLogEntry> _entries = new List<ActionLogEntry>();
+    private readonly List<SqlHistoryEntry> _entries = new List<SqlHistoryEntry>();
     private readonly List<IVsTextView> _views = new List<IVsTextView>();
 
-    public IList<ActionLogEntry> Entries => _entries;
+    public IList<SqlHistoryEntry> Entries => _entries;
 
     public IVsTextView ActiveView { get; private set; }
 
-    public void Append(ActionLogEntry record)
+    public void Append(SqlHistoryEntry record)
     {
         _entries.Add(record);
     }

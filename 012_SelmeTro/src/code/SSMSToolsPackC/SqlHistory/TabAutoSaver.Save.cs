@@ -18,9 +18,9 @@ internal sealed partial class TabAutoSaver
         _lockObject = new object();
         _timerLoggingHistory = new System.Timers.Timer { AutoReset = true };
         _timerLoggingHistory.Elapsed += timer_Elapsed;
-        if (ActionLoggerSettings.a().TabContentSaveEnabled && ActionLoggerSettings.a().TabContentSaveInterval > 0)
+        if (HistoryLoggerSettings.a().TabContentSaveEnabled && HistoryLoggerSettings.a().TabContentSaveInterval > 0)
         {
-            _timerLoggingHistory.Interval = ActionLoggerSettings.a().TabContentSaveInterval * 1000;
+            _timerLoggingHistory.Interval = HistoryLoggerSettings.a().TabContentSaveInterval * 1000;
             _timerLoggingHistory.Start();
         }
     }
@@ -28,7 +28,7 @@ internal sealed partial class TabAutoSaver
     // Saves the tabs into today's folder.
     private void e()
     {
-        Save(Path.Combine(ActionLoggerSettings.a().TabContentSaveMainPath, DateTime.Today.ToString("yyyy-MM-dd")));
+        Save(Path.Combine(HistoryLoggerSettings.a().TabContentSaveMainPath, DateTime.Today.ToString("yyyy-MM-dd")));
     }
 
     private DocumentInfo n(TextDocument document)

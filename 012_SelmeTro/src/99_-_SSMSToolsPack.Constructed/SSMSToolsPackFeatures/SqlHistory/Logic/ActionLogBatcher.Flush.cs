@@ -3,10 +3,10 @@ using System.Data.SqlClient;
 using SSMSToolsPackFeatures.SqlHistory;
 
 /// <summary>
-/// The other half of <see cref="ActionLogBatcher"/>: the queued history records are written in one batch to the
+/// The other half of <see cref="SqlHistoryBatcher"/>: the queued history records are written in one batch to the
 /// history table of the history database (table dbo.SqlHistory, made when missing).
 /// </summary>
-internal sealed partial class ActionLogBatcher
+internal sealed partial class SqlHistoryBatcher
 {
 	private const string CreateTable = "IF OBJECT_ID(N'dbo.SqlHistory') IS NULL CREATE TABLE dbo.SqlHistory (Id int IDENTITY PRIMARY KEY, TriggeredAt datetime2 NOT NULL, UserName nvarchar(256) NULL, ConnectionString nvarchar(max) NULL, SqlStatement nvarchar(max) NULL, Description nvarchar(max) NULL)";
 
@@ -14,10 +14,10 @@ internal sealed partial class ActionLogBatcher
 
 	private void FlushQueue()
 	{
-		List<ActionLogEntry> batch;
+		List<SqlHistoryEntry> batch;
 		lock (_syncRoot)
 		{
-			batch = new List<ActionLogEntry>(_backgroundActionQueue);
+			batch = new List<SqlHistoryEntry>(_backgroundActionQueue);
 			_backgroundActionQueue.Clear();
 		}
 		batch.RemoveAll(entry => entry.j);
@@ -25,13 +25,13 @@ internal sealed partial class ActionLogBatcher
 		{
 			return;
 		}
-		using (SqlConnection connection = new SqlConnection(ActionLoggerSettings.GetInstance().DbSaveConnectionString))
+		using (SqlConnection connection = new SqlConnection(HistoryLoggerSettings.a().DbSaveConnectionString))
 		{
 			connection.Open();
 			using (SqlTransaction transaction = connection.BeginTransaction())
 			{
 				new SqlCommand(CreateTable, connection, transaction).ExecuteNonQuery();
-				foreach (ActionLogEntry entry in batch)
+				foreach (SqlHistoryEntry entry in batch)
 				{
 					using (SqlCommand command = new SqlCommand(InsertEntry, connection, transaction))
 					{

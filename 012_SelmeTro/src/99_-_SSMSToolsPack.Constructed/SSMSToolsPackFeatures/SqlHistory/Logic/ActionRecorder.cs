@@ -8,24 +8,24 @@ using SSMSToolsPackFeatures.SqlHistory;
 #endregion
 
 
-internal sealed partial class ActionLogBatcher
+internal sealed partial class SqlHistoryBatcher
 {
 	private System.Timers.Timer _dbSaverEvent;
-	private Queue<ActionLogEntry> _backgroundActionQueue;
+	private Queue<SqlHistoryEntry> _backgroundActionQueue;
 	private object _syncRoot;
 
 	#region Ctor
-	public ActionLogBatcher()
+	public SqlHistoryBatcher()
 	{
 		_syncRoot = new object();
-		_backgroundActionQueue = new Queue<ActionLogEntry>();
+		_backgroundActionQueue = new Queue<SqlHistoryEntry>();
 		_dbSaverEvent = new System.Timers.Timer();
 		_dbSaverEvent.Elapsed += OnSaverElapsed;
 		_dbSaverEvent.AutoReset = true;
 		//if the user has it turned on, kick off the Elapsed event.
-		if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().DbSaveEnabled)
+		if (SSMSToolsPackFeatures.SqlHistory.HistoryLoggerSettings.a().DbSaveEnabled)
 		{
-			_dbSaverEvent.Interval = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.GetInstance().DbSaveInterval * 1000;
+			_dbSaverEvent.Interval = SSMSToolsPackFeatures.SqlHistory.HistoryLoggerSettings.a().DbSaveInterval * 1000;
 			_dbSaverEvent.Start();
 		}
 	}
@@ -34,9 +34,9 @@ internal sealed partial class ActionLogBatcher
 
 	#region Enqueue
 
-	public void Enqueue(ActionLogEntry record)
+	public void Enqueue(SqlHistoryEntry record)
 	{
-		if (!ActionLoggerSettings.GetInstance().DbSaveEnabled)
+		if (!HistoryLoggerSettings.a().DbSaveEnabled)
 		{
 			_dbSaverEvent.Enabled = false;
 			FlushQueue();
@@ -45,9 +45,9 @@ internal sealed partial class ActionLogBatcher
 		{
 			_backgroundActionQueue.Enqueue(record);
 
-			if (_dbSaverEvent.Interval != ActionLoggerSettings.GetInstance().DbSaveInterval * 1000)
+			if (_dbSaverEvent.Interval != HistoryLoggerSettings.a().DbSaveInterval * 1000)
 			{
-				_dbSaverEvent.Interval = ActionLoggerSettings.GetInstance().DbSaveInterval * 1000;
+				_dbSaverEvent.Interval = HistoryLoggerSettings.a().DbSaveInterval * 1000;
 			}
 			_dbSaverEvent.Enabled = true;
 		}
@@ -59,7 +59,7 @@ internal sealed partial class ActionLogBatcher
 	public void Shutdown()
 	{
 		_dbSaverEvent.Enabled = false;
-		if (ActionLoggerSettings.GetInstance().DbSaveEnabled)
+		if (HistoryLoggerSettings.a().DbSaveEnabled)
 			FlushQueue();
 	}
 
@@ -69,7 +69,7 @@ internal sealed partial class ActionLogBatcher
 
 	private void OnSaverElapsed(object sender, ElapsedEventArgs e)
 	{
-		if (ActionLoggerSettings.GetInstance().DbSaveEnabled)
+		if (HistoryLoggerSettings.a().DbSaveEnabled)
 			FlushQueue();
 	}
 

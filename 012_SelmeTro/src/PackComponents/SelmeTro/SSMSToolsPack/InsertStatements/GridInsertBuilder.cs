@@ -103,7 +103,7 @@ internal sealed class GridInsertBuilder
             return "";
         }
         string head = "INSERT INTO " + table + " (" + ColumnList(columns) + ")" + Environment.NewLine;
-        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Current().UseValuesInsteadOfUnionALL)
+        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance().UseValuesInsteadOfUnionALL)
         {
             return head + string.Join(Environment.NewLine + "UNION ALL" + Environment.NewLine,
                 rows.Select(r => "SELECT " + string.Join(", ", columns.Select(c => Value(r, c))))) + ";" + Environment.NewLine;

@@ -113,7 +113,7 @@ internal sealed partial class GridCellInsertHandler : SqlValueFormatter
 
     public void InsertCellValue(int mode, bool option)
     {
-        if (InsertStatementsSettings.Current().Enabled == false)
+        if (InsertStatementsSettings.GetInstance().Enabled == false)
         {
             MessageBox.Show(
                @"The Insert Statements are disabled. Please enable them in the settings under Tools -> SSMSToolsPack -> Features -> Query Results -> Copy Insert Results and enable the options 'Enabled'",
@@ -160,7 +160,7 @@ internal sealed partial class GridRowInsertHandler : SqlValueFormatter
 {
     public override void Mark(int mode)
     {
-        if (InsertStatementsSettings.Current().Enabled == false)
+        if (InsertStatementsSettings.GetInstance().Enabled == false)
         {
             MessageBox.Show(@"The Insert Statements are disabled. Please enable them in the settings under Tools -> SSMSToolsPack -> Features -> Query Results -> Copy Insert Results and enable the options 'Enabled'", @"Copy Insert Results", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;

@@ -8,7 +8,7 @@ using System.Xml;
 
 /// <summary>
 /// The other half of <see cref="ReportBuilder"/>: reads the executed queries of one SQL history file (the
-/// ActionLogEntry records the history writer appends) as result rows (user, time, database, server, duration
+/// SqlHistoryEntry records the history writer appends) as result rows (user, time, database, server, duration
 /// in ms, query), keeping those the search pattern finds (in the filter column: 0 query, 1 server, 2 user; -1 any)
 /// and, with a filter column, lasting at least the limit.
 /// </summary>
@@ -20,7 +20,7 @@ internal sealed partial class ReportBuilder
 		XmlReaderSettings settings = new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment, CheckCharacters = false };
 		using (XmlReader reader = XmlReader.Create(file, settings))
 		{
-			while (!worker.CancellationPending && reader.ReadToFollowing("ActionLogEntry"))
+			while (!worker.CancellationPending && reader.ReadToFollowing("SqlHistoryEntry"))
 			{
 				if (reader.GetAttribute("g") == "p")
 				{

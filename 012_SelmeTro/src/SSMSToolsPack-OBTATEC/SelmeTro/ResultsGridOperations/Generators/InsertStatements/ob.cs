@@ -11,7 +11,7 @@ internal sealed partial class InsertStatementsCommand : SqlValueFormatter
     {
         try
         {
-            var settings = InsertStatementsSettings.Current();
+            var settings = InsertStatementsSettings.GetInstance();
 
             if (settings.Enabled == false)
             {

@@ -35,7 +35,7 @@ public partial class LicenseGate
 {
     private bool ShowAbout()
     {
-        using (AboutForm about = new AboutForm())
+        using (SelmeTroAboutForm about = new SelmeTroAboutForm())
         {
             about.ShowDialog(Doublet.MainWindow);
         }

@@ -1,0 +1,12 @@
+using SSMSToolsPackFeatures.OeCustomFolders;
+
+/// <summary>
+/// The Object Explorer custom folders options.
+/// </summary>
+public class CustomFoldersOptionsDialog : SettingsPropertyDialog
+{
+    public CustomFoldersOptionsDialog()
+        : base("Object Explorer Custom Folders", OeCustomFoldersSettings.a())
+    {
+    }
+}
