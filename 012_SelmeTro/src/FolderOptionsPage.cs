@@ -13,6 +13,8 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 
 namespace SelmeTro;
 
+using TreeNode = System.Windows.Forms.TreeNode;
+
 [ComVisible(false)]
 public partial class FolderOptionsPage : c
 {
@@ -31,7 +33,7 @@ public partial class FolderOptionsPage : c
 	private bool ShowOptionsDialog()
 	{
 		bool result = true;
-		using (OptionsDialog2 dialog = new OptionsDialog2())
+		using (CustomFoldersOptionsDialog dialog = new CustomFoldersOptionsDialog())
 		{
 			if (dialog.ShowDialog() == DialogResult.OK)
 			{
@@ -44,7 +46,7 @@ public partial class FolderOptionsPage : c
 	internal static ItemGroup FindFolder(string name)
 	{
 		ItemGroup result = null;
-		XElement xElement = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Folder").Where((XElement folder) => folder.Attribute("Name")?.Value == name)
+		XElement xElement = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category").Where((XElement folder) => folder.Attribute("Script")?.Value == name)
 			.FirstOrDefault();
 		if (xElement != null)
 		{

@@ -15,20 +15,20 @@ public partial class ExcelExportCommand : Quadruple
 
     static ExcelExportCommand()
     {
-        ExcelExportSettings.GetInstance().Context["SSMSToolsPackFeatures.ExcelExport.ExcelExportSSMSFeature"] = "Excel Export";
+        ExcelExportSettings.Instance().Context["SSMSToolsPackFeatures.ExcelExport.ExcelExportSSMSFeature"] = "Excel Export";
     }
 
     public override ApplicationSettingsBase SettingsObject
     {
         get
         {
-            return ExcelExportSettings.GetInstance();
+            return ExcelExportSettings.Instance();
         }
     }
 
     private bool ShowInfoDialog()
     {
-        using (InfoDialog dialog = new InfoDialog())
+        using (ExcelExportOptionsDialog dialog = new ExcelExportOptionsDialog())
         {
             dialog.ShowDialog();
         }
@@ -37,7 +37,7 @@ public partial class ExcelExportCommand : Quadruple
 
     private bool ExecuteExport(ExportAction vAction, bool vTab0)
     {
-        if (!ExcelExportSettings.GetInstance().Enabled)
+        if (!ExcelExportSettings.Instance().Enabled)
         {
             MessageBox.Show(CSTR.MSG_WARN_EXCEL_EXPORT_FEATURE_DISABLED, CSTR.CAP_EXCEL_EXPORT_FEATURE_DISABLED, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
@@ -51,7 +51,7 @@ public partial class ExcelExportCommand : Quadruple
         {
             Directory.CreateDirectory(exportPathIfAccesibleElseAskFromUser);
         }
-        using (PleaseWaitForm dialog = new PleaseWaitForm(vAction, exportPathIfAccesibleElseAskFromUser, vTab0))
+        using (ExportWaitForm dialog = new ExportWaitForm(vAction, exportPathIfAccesibleElseAskFromUser, vTab0))
         {
             dialog.ShowDialog();
         }
@@ -62,9 +62,9 @@ public partial class ExcelExportCommand : Quadruple
     {
         base.Package.QueryWindow.LoadGrids();
         IList<GridControl> vGrids = base.Package.QueryWindow.ResultsPane.Presenter.Grids;
-        GridExporter customRunner = new GridExporter(path, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
+        GridExporter customRunner = new GridExporter(path, ExcelExportSettings.Instance().MaxRowsPerExcelFile);
         customRunner.ExportGridControls(vGrids, vTab0);
-        if (ExcelExportSettings.GetInstance().OpenExportedExcelFiles)
+        if (ExcelExportSettings.Instance().OpenExportedExcelFiles)
         {
             foreach (string file in customRunner.CreatedFiles2)
             {
@@ -86,9 +86,9 @@ public partial class ExcelExportCommand : Quadruple
             grid.GetCurrentCell(out rowIndex, out columnIndex);
             return rowIndex >= 0 && columnIndex >= 0;
         }).ToList<GridControl>();
-        GridExporter customRunner = new GridExporter(path, ExcelExportSettings.GetInstance().MaxRowsPerExcelFile);
+        GridExporter customRunner = new GridExporter(path, ExcelExportSettings.Instance().MaxRowsPerExcelFile);
         customRunner.ExportSelectedGrids(vGrids, vTab0);
-        if (ExcelExportSettings.GetInstance().OpenExportedExcelFiles)
+        if (ExcelExportSettings.Instance().OpenExportedExcelFiles)
         {
             foreach (string file in customRunner.CreatedFiles2)
             {
@@ -102,7 +102,7 @@ public partial class ExcelExportCommand : Quadruple
 
     private bool openExportedFile(Triple vTask)
     {
-        if (ExcelExportSettings.GetInstance().OpenExportedExcelFiles)
+        if (ExcelExportSettings.Instance().OpenExportedExcelFiles)
         {
             string vFile = (vTask.State as ExportInfo).FilePath;
             if (vFile != "")

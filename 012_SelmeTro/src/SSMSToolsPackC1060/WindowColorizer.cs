@@ -16,7 +16,7 @@ internal sealed class WindowColorizer
 		return StringLookup.fh(9783);
 	}
 
-	public static bool IsConnectionNode(TreeNode node)
+	public static bool IsConnectionNode(System.Windows.Forms.TreeNode node)
 	{
 		return (node is ObjectExplorerNode);
 	}
@@ -86,7 +86,7 @@ internal sealed class WindowColorizer
 
 	public static bool ShouldFormatText()
 	{
-		if (TextFormatSettings.GetInstance().Enabled && TextFormatSettings.GetInstance().FormatDatabaseObjects)
+		if (TextFormatSettings.Default().Enabled && TextFormatSettings.Default().FormatDatabaseObjects)
 		{
 			return true;
 		}

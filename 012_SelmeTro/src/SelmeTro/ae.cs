@@ -16,7 +16,7 @@ public class InsertStatementsPackage : Quadruple {
             MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
             MethodCacheHolder49.f.OnEntry(args);
             try {
-                return InsertStatementsSettings.Current();
+                return InsertStatementsSettings.GetInstance();
             }
             catch (Exception ex) {
                 args.Exception = ex;
@@ -43,7 +43,7 @@ public class InsertStatementsPackage : Quadruple {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder49.b.OnEntry(args);
         try {
-            InsertStatementsSettings.Current().Context[StringLookup.fh(57833)] = StringLookup.fh(57843);
+            InsertStatementsSettings.GetInstance().Context[StringLookup.fh(57833)] = StringLookup.fh(57843);
         }
         catch (Exception ex) {
             args.Exception = ex;

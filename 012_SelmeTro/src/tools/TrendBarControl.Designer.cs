@@ -261,7 +261,7 @@ public class TrendBarControl : UserControl
 		lblGamma.Name = StringLookup.fh(56177);
 		lblGamma.Size = new System.Drawing.Size(89, 31);
 		lblGamma.TabIndex = 40;
-		lblGamma.Text = StringLookup.fh(56130);
+		lblGamma.Text = StringLookup.fh(56131);
 		// 
 		// lblAlpha
 		// 

@@ -39,7 +39,7 @@ public partial class SqlKeywordFormatter : Quadruple
 
         static SqlKeywordFormatter ()
         {
-                TextFormatSettings.GetInstance ().Context["context"] = "Navigation";
+                TextFormatSettings.Default ().Context["context"] = "Navigation";
         }
 
         private void EnsureTokenTypesInitialized ()
@@ -66,7 +66,7 @@ public partial class SqlKeywordFormatter : Quadruple
                 _forTokenType    = (TSqlTokenType) _allTokens["For"];
         }
 
-        public override ApplicationSettingsBase ApplicationSettings => TextFormatSettings.GetInstance ();
+        public override ApplicationSettingsBase ApplicationSettings => TextFormatSettings.Default ();
 
         /// <summary>Execute</summary>
         private bool Execute ()
@@ -92,10 +92,10 @@ public partial class SqlKeywordFormatter : Quadruple
         /// <returns>TRUE: Formatting was run (possibly unsuccessfully). FALSE: No formatting was run.</returns>
         private bool FormatActiveWindow ()
         {
-                if (!TextFormatSettings.GetInstance ().Enabled ||
-                    !(TextFormatSettings.GetInstance ().FormatDatabaseObjects ||
-                      TextFormatSettings.GetInstance ().FormatKeywords ||
-                      TextFormatSettings.GetInstance ().AddSemicolonsToStatements) ||
+                if (!TextFormatSettings.Default ().Enabled ||
+                    !(TextFormatSettings.Default ().FormatDatabaseObjects ||
+                      TextFormatSettings.Default ().FormatKeywords ||
+                      TextFormatSettings.Default ().AddSemicolonsToStatements) ||
                     SettingsManager.QdmpApplicationObject.ActiveDocument == null)
                 {
                         return false;
@@ -127,7 +127,7 @@ public partial class SqlKeywordFormatter : Quadruple
                 }
 
                 // If they've selected a large amount of text, prompt them that it is going to take a while.
-                if (TextFormatSettings.GetInstance ().ShowLongDurationWarning &&
+                if (TextFormatSettings.Default ().ShowLongDurationWarning &&
                     Math.Abs (endPoint.Line - beginPoint.Line) > 500)
                 {
                         if (MessageBox.Show ("WARNING: You are writing a large amount of text." + Environment.NewLine
@@ -231,7 +231,7 @@ public partial class SqlKeywordFormatter : Quadruple
 
         private TSqlParserToken ReplaceTokenIfNeeded (TSqlParserToken token)
         {
-                if (!TextFormatSettings.GetInstance ().FullyQualifyKeywords)
+                if (!TextFormatSettings.Default ().FullyQualifyKeywords)
                 {
                         return token;
                 }
@@ -257,8 +257,8 @@ public partial class SqlKeywordFormatter : Quadruple
         /// <summary>Initializes the token dictionary.</summary>
         internal void LoadKeywordIndex ()
         {
-                _tokenDictionary = new Dictionary<char, List<string>> (TextFormatSettings.GetInstance ().ActiveKeyWords.Count);
-                foreach (var word in TextFormatSettings.GetInstance ().ActiveKeyWords)
+                _tokenDictionary = new Dictionary<char, List<string>> (TextFormatSettings.Default ().ActiveKeyWords.Count);
+                foreach (var word in TextFormatSettings.Default ().ActiveKeyWords)
                 {
                         var key = char.ToUpper (word[0]);
                         if (!_tokenDictionary.ContainsKey (key))

@@ -14,12 +14,12 @@ public partial class ReplacementTextProvider : Quadruple
 
 	static ReplacementTextProvider()
 	{
-		GlobalReplacementTextsSettings.GetDefault().Context["source"] = "ssmstoolspackgui";
+		GlobalReplacementTextsSettings.Instance().Context["source"] = "ssmstoolspackgui";
 	}
 
 	public override System.Configuration.ApplicationSettingsBase CurrentSettings
 	{
-		get { return GlobalReplacementTextsSettings.GetDefault(); }
+		get { return GlobalReplacementTextsSettings.Instance(); }
 	}
 
 	public override void Reload()
@@ -50,13 +50,13 @@ public partial class ReplacementTextProvider : Quadruple
 	public void LoadEntries()
 	{
 		replacementText = new List<ReplacementEntry>();
-		for (int i = 0; i < GlobalReplacementTextsSettings.GetDefault().ReplacementKeys.Count; i++)
+		for (int i = 0; i < GlobalReplacementTextsSettings.Instance().ReplacementKeys.Count; i++)
 		{
 			var item = new ReplacementEntry();
-			item.Key = GlobalReplacementTextsSettings.GetDefault().ReplacementKeys[i];
+			item.Key = GlobalReplacementTextsSettings.Instance().ReplacementKeys[i];
 			replacementText.Add(item);
-			item.Value = GlobalReplacementTextsSettings.GetDefault().ReplacementValues[i];
-			item.IsSql = Convert.ToBoolean(GlobalReplacementTextsSettings.GetDefault().ReplacementValueIsSQL[i]);
+			item.Value = GlobalReplacementTextsSettings.Instance().ReplacementValues[i];
+			item.IsSql = Convert.ToBoolean(GlobalReplacementTextsSettings.Instance().ReplacementValueIsSQL[i]);
 		}
 	}
 
@@ -65,7 +65,7 @@ public partial class ReplacementTextProvider : Quadruple
 	{
 		var output = string.Empty;
 
-		if (!GlobalReplacementTextsSettings.GetDefault().Enabled)
+		if (!GlobalReplacementTextsSettings.Instance().Enabled)
 		{
 			output = input;
 		}

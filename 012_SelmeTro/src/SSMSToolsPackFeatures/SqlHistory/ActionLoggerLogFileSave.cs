@@ -10,7 +10,7 @@ internal sealed class ActionLogWriter2
 	// Private variables.
 	//
 	private object wlaLock;
-	private Queue<ActionLogEntry> wActionLogEntries;
+	private Queue<SqlHistoryEntry> wActionLogEntries;
 	private Timer wTimer;
 
 
@@ -19,7 +19,7 @@ internal sealed class ActionLogWriter2
 	public ActionLogWriter2()
 	{
 		wlaLock = new object();
-		wActionLogEntries = new Queue<ActionLogEntry>(100);
+		wActionLogEntries = new Queue<SqlHistoryEntry>(100);
 
 		// Setup timer.
 		//
@@ -29,10 +29,10 @@ internal sealed class ActionLogWriter2
 
 		// Start timer - if appropriate.
 		//
-		if (ActionLoggerSettings.a().FileSaveEnabled == true &&
-		    ActionLoggerSettings.a().FileSaveInterval > 0)
+		if (HistoryLoggerSettings.a().FileSaveEnabled == true &&
+		    HistoryLoggerSettings.a().FileSaveInterval > 0)
 		{
-			wTimer.Interval = ActionLoggerSettings.a().FileSaveInterval * 3600000;
+			wTimer.Interval = HistoryLoggerSettings.a().FileSaveInterval * 3600000;
 			wTimer.Start();
 		}
 	}
@@ -40,9 +40,9 @@ internal sealed class ActionLogWriter2
 
 	// Queue new entry - inserts into Queue then procs queue.
 	//
-	public void Log(ActionLogEntry entry)
+	public void Log(SqlHistoryEntry entry)
 	{
-		if (ActionLoggerSettings.a().FileSaveEnabled == false)
+		if (HistoryLoggerSettings.a().FileSaveEnabled == false)
 		{
 			// Ensure Timer been disabled - occurs on setting changed.
 			//
@@ -65,7 +65,7 @@ internal sealed class ActionLogWriter2
 			//
 			wActionLogEntries.Enqueue(entry);
 
-			if (ActionLoggerSettings.a().FileSaveInterval <= 0)
+			if (HistoryLoggerSettings.a().FileSaveInterval <= 0)
 			{
 				// Save Interval <= 0 - means : Write items to 'Actual' File immediately.  So write 'Queued' items now.
 				//
@@ -76,9 +76,9 @@ internal sealed class ActionLogWriter2
 			{
 				// Has 'Interval' setting changed ?  If so - change it for 'Timer'.
 				//
-				if (wTimer.Interval != ActionLoggerSettings.a().FileSaveInterval * 3600000)
+				if (wTimer.Interval != HistoryLoggerSettings.a().FileSaveInterval * 3600000)
 				{
-					wTimer.Interval = ActionLoggerSettings.a().FileSaveInterval * 3600000;
+					wTimer.Interval = HistoryLoggerSettings.a().FileSaveInterval * 3600000;
 				}
 
 				wTimer.Enabled = true;
@@ -120,7 +120,7 @@ internal sealed class ActionLogWriter2
 		{
 			// Get oldest item.
 			//
-			ActionLogEntry w = wActionLogEntries.Peek();
+			SqlHistoryEntry w = wActionLogEntries.Peek();
 
 			// Save item.
 			//
@@ -133,9 +133,9 @@ internal sealed class ActionLogWriter2
 	}
 
 
-	// Save ActionLogEntry item to its respective 'Actual' file.
+	// Save SqlHistoryEntry item to its respective 'Actual' file.
 	//
-	private void SaveActionLogEntry(ActionLogEntry entry)
+	private void SaveActionLogEntry(SqlHistoryEntry entry)
 	{
 		string sFilename = "";
 
@@ -143,7 +143,7 @@ internal sealed class ActionLogWriter2
 		{
 			// Create '_FilePath' + Today directory.
 			//
-			string wDirectory = ActionLoggerSettings.a().FileSaveMainPath;
+			string wDirectory = HistoryLoggerSettings.a().FileSaveMainPath;
 			DirectoryInfo wTodayDIR = Directory.CreateDirectory(Path.Combine(wDirectory, DateTime.Today.ToString("yyyy-MM-dd")));
 
 			// File name.
@@ -188,9 +188,9 @@ internal sealed class ActionLogWriter2
 	}
 
 
-	// Do 'Actual' insertion into specified File (using passed in ActionLogEntry).
+	// Do 'Actual' insertion into specified File (using passed in SqlHistoryEntry).
 	//
-	private void SaveActionLogEntry_XmlInsert(string fileName, ActionLogEntry entry)
+	private void SaveActionLogEntry_XmlInsert(string fileName, SqlHistoryEntry entry)
 	{
 		if (entry.j == true)
 		{
@@ -213,7 +213,7 @@ internal sealed class ActionLogWriter2
 		using (StreamWriter wStreamWriter = new StreamWriter(fileName, true))
 		using (XmlWriter wXmlWriter = XmlWriter.Create(wStreamWriter, wXmlWriterSettings))
 		{
-			wXmlWriter.WriteStartElement("ActionLogEntry");
+			wXmlWriter.WriteStartElement("SqlHistoryEntry");
 			if (entry.j == false)
 			{
 				// Username.

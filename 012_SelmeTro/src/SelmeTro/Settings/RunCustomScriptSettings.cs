@@ -22,43 +22,43 @@ internal sealed class ScriptSetting
         _scriptPosition = 0;
 
         this._scriptName = name;
-        var idx = RunCustomScriptSettings.a().ScriptNames.IndexOf(name);
+        var idx = RunCustomScriptSettings.Current.ScriptNames.IndexOf(name);
         this.GetSettings(idx);
     }
 
     private void GetSettings(int index)
     {
         if (index < 0
-            || RunCustomScriptSettings.a().ScriptNames.Count <= index
-            || RunCustomScriptSettings.a().RunScript.Count <= index
-            || RunCustomScriptSettings.a().External.Count <= index
-            || RunCustomScriptSettings.a().ScriptNodes.Count <= index
-            || RunCustomScriptSettings.a().ScriptSQL.Count <= index)
+            || RunCustomScriptSettings.Current.ScriptNames.Count <= index
+            || RunCustomScriptSettings.Current.RunScript.Count <= index
+            || RunCustomScriptSettings.Current.External.Count <= index
+            || RunCustomScriptSettings.Current.ScriptNodes.Count <= index
+            || RunCustomScriptSettings.Current.ScriptSQL.Count <= index)
         {
             return;
         }
 
-        this._scriptName = RunCustomScriptSettings.a().ScriptNames[index];
+        this._scriptName = RunCustomScriptSettings.Current.ScriptNames[index];
 
-        if (!Boolean.TryParse(RunCustomScriptSettings.a().RunScript[index], out this._runScript))
+        if (!Boolean.TryParse(RunCustomScriptSettings.Current.RunScript[index], out this._runScript))
         {
             this._runScript = true;
         }
 
-        if (!Boolean.TryParse(RunCustomScriptSettings.a().External[index], out this._external))
+        if (!Boolean.TryParse(RunCustomScriptSettings.Current.External[index], out this._external))
         {
             this._external = false;
         }
 
-        if (!Int64.TryParse(RunCustomScriptSettings.a().ScriptNodes[index], out this._location))
+        if (!Int64.TryParse(RunCustomScriptSettings.Current.ScriptNodes[index], out this._location))
         {
             this._location = 0;
         }
 
-        this._scriptSQL = RunCustomScriptSettings.a().ScriptSQL[index];
-        if (index >= RunCustomScriptSettings.a().ScriptPosition.Count)
+        this._scriptSQL = RunCustomScriptSettings.Current.ScriptSQL[index];
+        if (index >= RunCustomScriptSettings.Current.ScriptPosition.Count)
         {
-            var max = RunCustomScriptSettings.a().ScriptPosition.OfType<string>()
+            var max = RunCustomScriptSettings.Current.ScriptPosition.OfType<string>()
                 .Select(s => Int32.TryParse(s, out var n) ? n : 0).ToList();
             var m = 0;
 
@@ -67,10 +67,10 @@ internal sealed class ScriptSetting
                 m = max.Max();
             }
 
-            RunCustomScriptSettings.a().ScriptPosition.Add((m + 1).ToString());
+            RunCustomScriptSettings.Current.ScriptPosition.Add((m + 1).ToString());
         }
 
-        if (!Int32.TryParse(RunCustomScriptSettings.a().ScriptPosition[index], out this._scriptPosition))
+        if (!Int32.TryParse(RunCustomScriptSettings.Current.ScriptPosition[index], out this._scriptPosition))
         {
             this._scriptPosition = 1;
         }

@@ -7,9 +7,9 @@ internal sealed class SettingsInitializer {
 }
 internal sealed class ResourceInitializer {
 }
-internal sealed class RowFilters {
+internal sealed partial class RowFilters {
 }
-internal sealed class SelectionDialog : global::System.Windows.Forms.Form {
+internal sealed class StatementCheckDialog : global::System.Windows.Forms.Form {
     private global::System.ComponentModel.IContainer components;
     private global::System.Windows.Forms.Panel pnlContainer;
     private global::System.Windows.Forms.DataGridView dgvFolders;
@@ -24,7 +24,7 @@ internal sealed class SelectionDialog : global::System.Windows.Forms.Form {
     private global::System.Windows.Forms.DataGridViewTextBoxColumn column1;
     private global::System.Windows.Forms.DataGridViewTextBoxColumn column2;
     private global::System.Windows.Forms.DataGridViewTextBoxColumn column3;
-    public SelectionDialog(global::System.Collections.Generic.IList<LoggedEntry> entries, global::System.Windows.Forms.Control owner, string description) {
+    public StatementCheckDialog(global::System.Collections.Generic.IList<LoggedEntry> entries, global::System.Windows.Forms.Control owner, string description) {
         this.InitializeComponent();
         DialogResult = global::System.Windows.Forms.DialogResult.Cancel;
         foreach (LoggedEntry entry in entries) {
@@ -214,10 +214,10 @@ internal sealed class SelectionDialog : global::System.Windows.Forms.Form {
         this.KeyPreview = true;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = "SelectionDialog";
+        this.Name = "StatementCheckDialog";
         this.ShowIcon = false;
         this.StartPosition = global::System.Windows.Forms.FormStartPosition.CenterScreen;
-        this.Text = "SelectionDialog";
+        this.Text = "StatementCheckDialog";
         this.KeyDown += new global::System.Windows.Forms.KeyEventHandler(this.OnFormKeyDown);
         this.pnlContainer.ResumeLayout(false);
         ((global::System.ComponentModel.ISupportInitialize)this.dgvFolders).EndInit();

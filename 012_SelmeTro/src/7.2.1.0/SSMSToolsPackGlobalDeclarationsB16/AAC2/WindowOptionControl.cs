@@ -131,7 +131,7 @@ internal sealed class OperatorPickerPanel : UserControl
 			radioButton.Name = StringLookup.fh(31045) + i.ToString();
 			radioButton.Text = entry.GetTitle();
 			toolTip1.SetToolTip(radioButton, entry.GetValue());
-			if (i == EPACustomSettings.GetInstance().DefaultOperatorComparisonPropertyIndex)
+			if (i == EPACustomSettings.Instance().DefaultOperatorComparisonPropertyIndex)
 			{
 				radioButton.Checked = true;
 				SetSelectedText(radioButton.Text);

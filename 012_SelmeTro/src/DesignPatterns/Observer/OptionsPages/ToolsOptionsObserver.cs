@@ -112,22 +112,22 @@ internal sealed class RegisteredServersTreeHost
             server = s;
         }
 
-        private TreeNode LastNode(TreeNode node)
+        private System.Windows.Forms.TreeNode LastNode(System.Windows.Forms.TreeNode node)
         {
             return node.IsExpanded ? LastNode(node.LastNode) : node;
         }
 
         private void Panel_Paint(object sender, PaintEventArgs e)
         {
-            foreach (TreeNode node in ((TreeView)Parent).Nodes)
+            foreach (System.Windows.Forms.TreeNode node in ((TreeView)Parent).Nodes)
             {
                 Paintit(node, e);
             }
         }
 
-        private void Paintit(TreeNode lv1, PaintEventArgs e)
+        private void Paintit(System.Windows.Forms.TreeNode lv1, PaintEventArgs e)
         {
-            foreach (TreeNode lv2 in lv1.Nodes)
+            foreach (System.Windows.Forms.TreeNode lv2 in lv1.Nodes)
             {
                 string text = lv2.Text.ToUpper();
                 List<ThemeSpec> matches = server.GetRules().Values
@@ -140,7 +140,7 @@ internal sealed class RegisteredServersTreeHost
                     Rectangle rect = new Rectangle(0, lv2.Bounds.Y, Width, lv2.Bounds.Height);
                     if (lv2.IsExpanded)
                     {
-                        TreeNode l = LastNode(lv2);
+                        System.Windows.Forms.TreeNode l = LastNode(lv2);
                         rect.Height += l.Bounds.Bottom - rect.Bottom;
                     }
                     e.Graphics.FillRectangle(new SolidBrush(color), rect);

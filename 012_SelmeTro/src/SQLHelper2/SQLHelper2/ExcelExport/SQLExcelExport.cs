@@ -30,7 +30,7 @@ public partial class GridExporter
     long prgCount;
     long totRows;
     ExportTable headerRow;
-    bool CreateExcelTable = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().CreateExcelTable;
+    bool CreateExcelTable = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable;
 
     static GridExporter()
     {
@@ -273,7 +273,7 @@ public partial class GridExporter
             var name = SecurityElement.Escape(reader.GetName(z));
             col.SqlType = reader.GetDataTypeName(z).ToLower();
             col.ExcelType = GetExcelType(typeof(string));
-            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().CreateExcelTable)
+            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable)
             {
                 //Make sure there aren't duplicates
                 if (duplicateColumnNames.ContainsKey(name))
@@ -309,7 +309,7 @@ public partial class GridExporter
             var name = SecurityElement.Escape(ColumnInfo.GetName());
             col.SqlType = ColumnInfo.GetDataTypeName().ToLower();
             col.ExcelType = GetExcelType(typeof(string));
-            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().CreateExcelTable)
+            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable)
             {
                 //Make sure there aren't duplicates
                 if (duplicateColumnNames.ContainsKey(name))
@@ -349,7 +349,7 @@ public partial class GridExporter
             var name = SecurityElement.Escape(ColumnInfo.GetName());
             col.SqlType = ColumnInfo.GetDataTypeName().ToLower();
             col.ExcelType = GetExcelType(typeof(string));
-            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().CreateExcelTable)
+            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable)
             {
                 //Make sure there aren't duplicates
                 if (duplicateColumnNames.ContainsKey(name))
@@ -441,7 +441,7 @@ public partial class GridExporter
         {
             return "";
         }
-        if (!SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ExportBinaryData)
+        if (!SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().ExportBinaryData)
         {
             return "";
         }
@@ -500,7 +500,7 @@ public partial class GridExporter
     {
         if (value == null || value is DBNull)
         {
-            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().ReplaceNullWithNullText)
+            if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().ReplaceNullWithNullText)
             {
                 col.CellText = StringLookup.fh(68937);
                 col.ExcelType = StringLookup.fh(68942);

@@ -17,13 +17,13 @@ public partial class CustomScriptOptionsPage : Quadruple
     {
         get
         {
-            return RunCustomScriptSettings.a();
+            return RunCustomScriptSettings.Current;
         }
     }
 
     private void RunScript(string scriptName)
     {
-        if (!RunCustomScriptSettings.a().Enabled)
+        if (!RunCustomScriptSettings.Current.Enabled)
         {
             MessageBox.Show(Doublet.e, StringLookup.fh(48170), StringLookup.fh(48151), MessageBoxButtons.OK, MessageBoxIcon.Hand);
             return;
@@ -52,7 +52,7 @@ public partial class CustomScriptOptionsPage : Quadruple
 
     private bool ShowSettings()
     {
-        using (SettingsDialog dialog = new SettingsDialog(this.replacementTextProvider))
+        using (CustomScriptsDialog dialog = new CustomScriptsDialog(this.replacementTextProvider))
         {
             dialog.ShowDialog();
             this.a();

@@ -8,9 +8,9 @@ internal sealed class WindowVisibilityTracker
     private bool _showPending;
     private Window2 _window;
 
-    private ActionLogWriter GetWriter()
+    private SqlHistoryWriter GetWriter()
     {
-        return _writer as ActionLogWriter;
+        return _writer as SqlHistoryWriter;
     }
 
     public bool IsWindowVisible()
@@ -31,14 +31,14 @@ internal sealed class WindowVisibilityTracker
         _window.Visible = visible;
     }
 
-    public void Record(ActionLogEntry record)
+    public void Record(SqlHistoryEntry record)
     {
         GetWriter().Append(record);
     }
 
     public void SaveStartupVisibility()
     {
-        ActionLoggerSettings.GetInstance().CurrentWindowHistoryStartUpVisibility = IsWindowVisible();
+        HistoryLoggerSettings.a().CurrentWindowHistoryStartUpVisibility = IsWindowVisible();
     }
 
     private bool OnQNRWindowCreated(IVsTextView pTextViewCurrent)

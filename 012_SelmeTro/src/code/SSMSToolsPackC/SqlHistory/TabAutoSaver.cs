@@ -22,10 +22,10 @@ internal sealed partial class TabAutoSaver
     //
     private void Process()
     {
-        if(ActionLoggerSettings.a().TabContentSaveEnabled)
+        if(HistoryLoggerSettings.a().TabContentSaveEnabled)
         {
             //update timer with new setting values
-            int newTimerInterval= ActionLoggerSettings.a().TabContentSaveInterval * 1000;
+            int newTimerInterval= HistoryLoggerSettings.a().TabContentSaveInterval * 1000;
             if (_timerLoggingHistory.Interval != newTimerInterval)
                 _timerLoggingHistory.Interval = newTimerInterval;
 

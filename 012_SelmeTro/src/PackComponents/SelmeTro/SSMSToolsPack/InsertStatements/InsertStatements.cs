@@ -113,7 +113,7 @@ internal sealed partial class GridCellInsertHandler : SqlValueFormatter
 
     public void InsertCellValue(int mode, bool option)
     {
-        if (InsertStatementsSettings.Current().Enabled == false)
+        if (InsertStatementsSettings.GetInstance().Enabled == false)
         {
             MessageBox.Show(
                @"The Insert Statements are disabled. Please enable them in the settings under Tools -> SSMSToolsPack -> Features -> Query Results -> Copy Insert Results and enable the options 'Enabled'",
@@ -135,7 +135,7 @@ internal sealed partial class GridCellInsertHandler : SqlValueFormatter
 
     private void WriteOutput(string clipboardData)
     {
-        if (exportMode == 8)
+        if (exportMode == 3)
         {
             try
             {
@@ -147,7 +147,7 @@ internal sealed partial class GridCellInsertHandler : SqlValueFormatter
                 EditorContext.EditorRedrawGuard.SetRedraw(true, false);
             }
         }
-        else if (exportMode == 7)
+        else if (exportMode == 4)
         {
             Clipboard.SetText(clipboardData, TextDataFormat.UnicodeText);
             MessageBox.Show(@"Data transformed and inserts made now in the clipboard...",
@@ -160,7 +160,7 @@ internal sealed partial class GridRowInsertHandler : SqlValueFormatter
 {
     public override void Mark(int mode)
     {
-        if (InsertStatementsSettings.Current().Enabled == false)
+        if (InsertStatementsSettings.GetInstance().Enabled == false)
         {
             MessageBox.Show(@"The Insert Statements are disabled. Please enable them in the settings under Tools -> SSMSToolsPack -> Features -> Query Results -> Copy Insert Results and enable the options 'Enabled'", @"Copy Insert Results", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
@@ -179,7 +179,7 @@ internal sealed partial class GridRowInsertHandler : SqlValueFormatter
 
     private void WriteOutput(string clipboardData)
     {
-        if (exportMode == 8)
+        if (exportMode == 3)
         {
             try
             {
@@ -191,7 +191,7 @@ internal sealed partial class GridRowInsertHandler : SqlValueFormatter
                 EditorContext.EditorRedrawGuard.SetRedraw(true, false);
             }
         }
-        else if (exportMode == 7)
+        else if (exportMode == 4)
         {
             Clipboard.SetText(clipboardData, TextDataFormat.UnicodeText);
             MessageBox.Show(@"Data transformed and inserts made now in the clipboard...",

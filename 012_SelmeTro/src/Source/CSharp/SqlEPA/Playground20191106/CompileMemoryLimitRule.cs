@@ -12,11 +12,11 @@ internal sealed class CompileMemoryLimitRule : ItemExpander
             return results;
         }
 
-        if (Convert.ToInt32(store.GetEntries()[StringLookup.fh(18529)]) > EPACustomSettings.GetInstance().MaxCompileMemory)
+        if (Convert.ToInt32(store.GetEntries()[StringLookup.fh(18529)]) > EPACustomSettings.Instance().MaxCompileMemory)
         {
             var profile = new ClientProfile();
             profile.SetScale(EmbeddedDataReader.GetDouble(16));
-            profile.SetLabel(StringLookup.fh(18543) + EPACustomSettings.GetInstance().MaxCompileMemory.ToString() + StringLookup.fh(18470));
+            profile.SetLabel(StringLookup.fh(18543) + EPACustomSettings.Instance().MaxCompileMemory.ToString() + StringLookup.fh(18470));
             profile.SetHost(StringLookup.fh(18436));
             results.Add(profile);
         }

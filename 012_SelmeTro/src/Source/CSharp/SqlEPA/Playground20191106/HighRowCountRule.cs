@@ -19,7 +19,7 @@ internal sealed class HighRowCountRule : ItemExpander
         {
             if (store.GetEntries().ContainsKey(StringLookup.fh(19347)))
             {
-                if (Convert.ToDouble(store.GetEntries()[StringLookup.fh(19347)], CultureInfo.CurrentCulture) > EPACustomSettings.GetInstance().HighNumberOfRows)
+                if (Convert.ToDouble(store.GetEntries()[StringLookup.fh(19347)], CultureInfo.CurrentCulture) > EPACustomSettings.Instance().HighNumberOfRows)
                 {
                     found = true;
                 }
@@ -38,7 +38,7 @@ internal sealed class HighRowCountRule : ItemExpander
 
             var table = Convert.ToDouble(store.GetEntries()[StringLookup.fh(19358)], CultureInfo.CurrentCulture);
             var forEachLoop = Convert.ToDouble(store.GetEntries()[StringLookup.fh(19307)], CultureInfo.CurrentCulture);
-            if (table * forEachLoop <= EPACustomSettings.GetInstance().HighNumberOfRows)
+            if (table * forEachLoop <= EPACustomSettings.Instance().HighNumberOfRows)
             {
                 continue;
             }
@@ -52,7 +52,7 @@ internal sealed class HighRowCountRule : ItemExpander
             profile.SetScale(EmbeddedDataReader.GetDouble(16));
             profile.SetLabel(
                 StringLookup.fh(19326) +
-                EPACustomSettings.GetInstance().HighNumberOfRows.ToString() + StringLookup.fh(19287));
+                EPACustomSettings.Instance().HighNumberOfRows.ToString() + StringLookup.fh(19287));
             profile.SetHost(StringLookup.fh(19236));
             results.Add(profile);
         }

@@ -5,13 +5,13 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Text.Editor;
 
-internal sealed class InsertStatementsCommand : SqlValueFormatter
+internal sealed partial class InsertStatementsCommand : SqlValueFormatter
 {
     public override void Mark(int mode)
     {
         try
         {
-            var settings = InsertStatementsSettings.Current();
+            var settings = InsertStatementsSettings.GetInstance();
 
             if (settings.Enabled == false)
             {

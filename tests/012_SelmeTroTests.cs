@@ -1,0 +1,384 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Ssms.StandIn;
+using Xunit;
+
+public class PartTests012
+{
+    private const string Command = "SSMSToolsPack.Connect.SelmeTro_";
+
+    private static HostWindow QueryWithGrid(HostDte host)
+    {
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT id, name FROM dbo.People;");
+        query.Server = "SRV1";
+        query.Database = "Sales";
+        query.Grid = new List<string[]> { new[] { "id", "name" }, new[] { "1", "Ann" }, new[] { "2", "O'Brien" } };
+        return query;
+    }
+
+    [Fact]
+    public void SelmeTro_starts_with_the_add_in_and_puts_its_commands_on_the_Tools_menu()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        Assert.Equal(47, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
+        HostCommandBar menu = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.First(c => c.Caption == "SSMS Tools Pack").Bar;
+        Assert.Contains(menu.ControlsHost.List, c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
+    }
+
+    [Fact]
+    public void Generate_insert_statements_writes_the_focused_grid_into_the_editor()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
+        Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nVALUES\n    (1, 'Ann'),\n    (2, 'O''Brien');\n",
+            query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
+    }
+
+    [Fact]
+    public void An_executed_query_is_recorded_in_the_SQL_history_file_of_its_server()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        string folder = SSMSToolsPackFeatures.SqlHistory.HistoryLoggerSettings.a().FileSaveMainPath;
+        host.Commands.Run("Query.Execute");
+        string file = Path.Combine(folder, System.DateTime.Today.ToString("yyyy-MM-dd"), "SRV1.xml");
+        Assert.Contains("<SqlStatement><![CDATA[SELECT id, name FROM dbo.People;]]></SqlStatement>", File.ReadAllText(file));
+    }
+
+    [Fact]
+    public void Excel_export_writes_the_grid_to_a_workbook_in_the_export_folder()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        string folder = Path.Combine(Path.GetTempPath(), "selmetro-xlsx-" + System.Guid.NewGuid().ToString("N"));
+        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance();
+        settings.LastUsedFolder = folder;
+        settings.OpenExportedExcelFiles = false;
+        Assert.True(host.Commands.Run(Command + "ExcelExportCommand_ExecuteExportWithTab0"));
+        string workbook = Directory.GetFiles(folder, "ResultsExport_*_01.xlsx").Single();
+        using (var package = System.IO.Packaging.Package.Open(workbook, FileMode.Open))
+        using (var sheet = new StreamReader(package.GetPart(new System.Uri("/xl/worksheets/sheet1.xml", System.UriKind.Relative)).GetStream()))
+        {
+            string xml = sheet.ReadToEnd();
+            Assert.Contains("<c r=\"A2\"><v>1</v></c><c r=\"B2\" t=\"inlineStr\"><is><t>Ann</t></is></c>", xml);
+        }
+    }
+
+    [Fact]
+    public void Searching_the_results_finds_the_matching_cells_of_the_grid()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        host.Commands.Run(Command + "SearchPageController_ShowSearchDialog");
+        ResultsSearchDialog dialog = Application.OpenForms.OfType<ResultsSearchDialog>().Single();
+        Ctl(dialog, "searchTextBox").Text = "BRIEN";
+        Click(dialog, "searchButton");
+        Assert.Equal("1 of 1 cells", Ctl(dialog, "resultLabel").Text);
+        dialog.Close();
+    }
+
+    private static Control Ctl(Control form, string name) => form.Controls.Find(name, true)[0];
+
+    private static void Click(Control form, string name) => ((Button)Ctl(form, name)).PerformClick();
+
+    /// <summary>Runs a command that shows a modal form of type T, acts on the form once it is shown, then closes it.</summary>
+    private static void RunWithDialog<T>(HostDte host, string command, System.Action<T> act) where T : Form
+    {
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+            if (form != null)
+            {
+                timer.Stop();
+                act(form);
+                if (form.Visible)
+                {
+                    form.Close();
+                }
+            }
+        };
+        timer.Start();
+        host.Commands.Run(command);
+        timer.Dispose();
+    }
+
+    [Fact]
+    public void Licensing_refuses_a_key_the_licence_server_does_not_accept_and_starts_the_30_day_demo()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        var settings = SSMSToolsPackFeatures.Licensing.LicensingSettings.GetInstance();
+        settings.DemoStarted = 0;
+        string activation = null, demo = null;
+        RunWithDialog<LicensingForm>(host, Command + "LicenseGate_ShowLicensingForm", form =>
+        {
+            Ctl(form, "txtGuid").Text = System.Guid.NewGuid().ToString();
+            Click(form, "btnActivate");
+            activation = Ctl(form, "txtOutput").Text;
+            Click(form, "btnDemoActivate");
+            demo = Ctl(form, "txtOutput").Text;
+        });
+        Assert.StartsWith("Activation failed!", activation);
+        Assert.Contains("The demo period is 30 days.", demo);
+        Assert.NotEqual(0, settings.DemoStarted);
+        settings.DemoStarted = System.DateTime.Now.AddDays(-31).Ticks;
+        Assert.Throws<System.Exception>(() => Silent.ActivateDemo());
+    }
+
+    [Fact]
+    public void Format_SQL_cases_the_keywords_and_ends_the_statements_of_the_window()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select id from dbo.People where id = 1\ndelete from dbo.People");
+        Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow"));
+        Assert.Equal("SELECT id FROM dbo.People WHERE id = 1;\nDELETE FROM dbo.People;", query.DocumentHost.TextHost.Text);
+        Assert.Equal("Format Document", host.UndoContextHost.Steps.Single());
+    }
+
+    [Fact]
+    public void A_harmful_statement_is_held_for_confirmation_and_the_start_time_shown_after_it_ran()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "TRUNCATE TABLE dbo.People;");
+        query.DocumentHost.TextHost.SelectionHost.SelectAll();
+        query.Server = "SRV9";
+        query.Database = "Sales";
+        string folder = Path.Combine(SSMSToolsPackFeatures.SqlHistory.HistoryLoggerSettings.a().FileSaveMainPath, System.DateTime.Today.ToString("yyyy-MM-dd"));
+        string file = Path.Combine(folder, "SRV9.xml");
+        File.Delete(file);
+        string listed = null;
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form =>
+        {
+            var grid = (DataGridView)Ctl(form, "dgvFolders");
+            listed = grid.Rows[0].Cells[0].Value + "|" + grid.Rows[0].Cells[1].Value;
+            Click(form, "btnCancel");
+        });
+        Assert.Equal("Truncate|TRUNCATE TABLE dbo.People;", listed);
+        Assert.False(File.Exists(file));
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((Button)Ctl(form, "btnOk")).PerformClick());
+        Assert.True(File.Exists(file));
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
+        Assert.StartsWith("Query start: ", editor.StatusStrip.Items["QueryStartTimeLabel"].Text);
+    }
+
+    [Fact]
+    public void Adding_the_selection_as_a_SQL_snippet_stores_it_under_its_shortcut()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT TOP 10 * FROM dbo.People;");
+        string shortcut = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Click(form, "okButton");
+        });
+        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+        var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
+        Assert.Equal("SELECT TOP 10 * FROM dbo.People;", ((string)stored.Element("Text")).Trim());
+    }
+
+    [Fact]
+    public void Window_capture_puts_the_picture_of_the_query_window_on_the_clipboard()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        Clipboard.SetText("before");
+        Assert.False(Clipboard.ContainsImage());
+        host.Commands.Run(Command + "ScreenCaptureExporter_CopyCaptureToClipboard");
+        // Mono's clipboard says it holds a picture but does not hand it back in the same process.
+        Assert.True(Clipboard.ContainsImage());
+    }
+
+    [Fact]
+    public void The_Insert_Statements_options_dialog_saves_its_settings_and_the_next_run_follows_them()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        try
+        {
+            RunWithDialog<SettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
+            {
+                ((CheckBox)Ctl(form, "UseValuesInsteadOfUnionALL")).Checked = false;
+                Click(form, "okButton");
+            });
+            Assert.False(settings.UseValuesInsteadOfUnionALL);
+            Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
+            Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nSELECT 1, 'Ann'\nUNION ALL\nSELECT 2, 'O''Brien';\n",
+                query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
+        }
+        finally
+        {
+            settings.UseValuesInsteadOfUnionALL = true;
+            settings.Save();
+        }
+    }
+
+    [Fact]
+    public void A_named_custom_script_gets_its_command_and_runs_in_a_new_query_window_with_tokens_and_replacement_texts_replaced()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        RunWithDialog<ReplacementTextsForm>(host, Command + "ReplacementTextProvider_ShowEditForm", form =>
+        {
+            Ctl(form, "keyTextBox").Text = "##TEAM##";
+            Ctl(form, "valueTextBox").Text = "Sales team";
+            Click(form, "addButton");
+            Click(form, "okButton");
+        });
+        RunWithDialog<CustomScriptsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
+        {
+            Ctl(form, "nameTextBox").Text = "Count rows";
+            Ctl(form, "sqlTextBox").Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##, ##TEAM##, ##TIMESTAMP##";
+            ((CheckBox)Ctl(form, "externalCheckBox")).Checked = true;
+            Click(form, "saveScriptButton");
+            Click(form, "okButton");
+        });
+        string command = Command + "CustomScriptOptionsPage_RunScript_Countrows";
+        Assert.Contains(host.CommandBarsHost.List.First(b => b.Name == "Object Explorer").ControlsHost.List, c => c.Command?.Name == command);
+        int windows = host.WindowList.Count;
+        Assert.True(host.Commands.Run(command));
+        Assert.Equal(windows + 1, host.WindowList.Count);
+        Assert.Matches(@"^SELECT COUNT\(\*\) FROM \[Sales\]\.dbo\.People; -- SRV1, Sales team, \d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}$", host.WindowList.Last().DocumentHost.TextHost.Text);
+        Assert.Equal("Query.Execute", host.ExecutedCommands.Last());
+    }
+
+    [Fact]
+    public void The_SQL_history_search_finds_an_executed_query_and_its_copy_menu_puts_it_into_the_active_window()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT name FROM dbo.Planets;");
+        query.Server = "SRV3";
+        query.Database = "Space";
+        host.Commands.Run("Query.Execute");
+        HostWindow target = host.OpenQueryWindow("SQLQuery2.sql", "-- old text");
+        string found = null, clipboard = null;
+        RunWithDialog<SqlHistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
+        {
+            Ctl(form, "searchTextBox").Text = "planets";
+            var search = (Button)Ctl(form, "searchButton");
+            search.PerformClick();
+            var until = System.DateTime.Now.AddSeconds(20);
+            while (!search.Enabled && System.DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            var grid = (DataGridView)Ctl(form, "queryGrid");
+            // Columns: query, server, duration, database, user, time.
+            found = string.Join("|", ((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "@" + r[1] + "/" + r[3]));
+            grid.CurrentCell = grid[2, 0];
+            var menu = grid.ContextMenuStrip;
+            // Mono's Show(control, point) does not note the control as a right click does: noted here.
+            typeof(ContextMenuStrip).GetField("source_control", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.SetValue(menu, grid);
+            menu.Show(grid, new System.Drawing.Point(5, 5));
+            menu.Items["toolStripItemCopyNewWindow"].PerformClick();
+            menu.Show(grid, new System.Drawing.Point(5, 5));
+            menu.Items["toolStripItemCopy"].PerformClick();
+            clipboard = Clipboard.GetText();
+        });
+        Assert.Equal("SELECT name FROM dbo.Planets;@SRV3/Space", found);
+        Assert.Equal("SELECT name FROM dbo.Planets;", target.DocumentHost.TextHost.Text);
+        Assert.Equal("SELECT name FROM dbo.Planets;", clipboard);
+    }
+
+    [Fact]
+    public void The_About_box_shows_the_product_from_the_SSMS_Tools_Pack_menu()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        string product = null;
+        RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
+        Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(SelmeTroAboutForm).Assembly.GetName().Version.ToString(3), product);
+    }
+
+    [Fact]
+    public void A_CRUD_template_reads_back_what_it_writes()
+    {
+        var template = new Template { TemplateName = "Standard" };
+        template.Select.Prefix = "usp_Get";
+        template.Select.AllDataIfNullInput = true;
+        template.Insert.Suffix = "_Ins";
+        template.Insert.ReturnRow = true;
+        template.Update.Template = "UPDATE ##TABLE## SET ##SET## WHERE ##WHERE##";
+        template.Delete.CreateSproc = true;
+        template.Delete.Prefix = "usp_Del";
+        var copy = new Template();
+        copy.ReadXml(System.Xml.Linq.XElement.Parse(template.ToXml().ToString()));
+        Assert.Equal("Standard", copy.TemplateName);
+        Assert.Equal("usp_Get", copy.Select.Prefix);
+        Assert.True(copy.Select.AllDataIfNullInput);
+        Assert.Equal("_Ins", copy.Insert.Suffix);
+        Assert.True(copy.Insert.ReturnRow);
+        Assert.Equal("UPDATE ##TABLE## SET ##SET## WHERE ##WHERE##", copy.Update.Template);
+        Assert.True(copy.Delete.CreateSproc);
+        Assert.Equal("usp_Del", copy.Delete.Prefix);
+    }
+
+    [Fact]
+    public void The_switch_connection_panel_lists_the_open_connections_and_switches_the_active_window_or_opens_a_query()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        HostWindow active = host.OpenQueryWindow("SQLQuery2.sql", "");
+        active.Server = "SRV2";
+        active.Database = "Hr";
+        string[] listed = null;
+        RunWithDialog<Form>(host, Command + "SettingsConnectionHost_ShowSwitchConnection", form =>
+        {
+            var entries = form.Controls.Find("ucConnectedTo", true);
+            listed = entries.Select(e => Ctl(e, "txtServer").Text + "/" + Ctl(e, "txtDatabase").Text).ToArray();
+            Click(entries[0], "btnCopyFrom");
+            Click(entries[1], "btnQuery");
+        });
+        Assert.Equal(new[] { "SRV1/Sales", "SRV2/Hr" }, listed);
+        object connection = active.Object.GetType().GetProperty("Connection").GetValue(active.Object);
+        Assert.Equal("SRV1", connection.GetType().GetProperty("ServerName").GetValue(connection));
+        Assert.Equal("USE [Hr];\r\n", host.WindowList.Last().DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void A_custom_folder_made_for_an_Object_Explorer_node_is_saved_and_shown_when_the_node_expands()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        TreeView explorer = SelmeTroHost.Current.u.n;
+        var tables = new Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.HierarchyTreeNode("Tables");
+        explorer.Nodes.Add(tables);
+        tables.Nodes.Add("dbo.People");
+        explorer.SelectedNode = tables;
+        RunWithDialog<CustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
+        {
+            var tree = (TreeView)Ctl(form, "treeView1");
+            tree.SelectedNode = tree.Nodes[0];
+            Ctl(form, "textBox_Name").Text = "Sales";
+            ((ComboBox)Ctl(form, "comboBox_ConditionType")).SelectedIndex = 0;
+            Ctl(form, "textBox_Cond").Text = "^dbo\\.Sales";
+            Click(form, "button_AddCond");
+            Click(form, "button_Add");
+            Click(form, "button_SaveCustomFolders");
+        });
+        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.a().CustomFolders);
+        Assert.Equal(1, tables.RefreshCount);
+        tables.Nodes.Add("dbo.People");
+        tables.Expand();
+        Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
+    }
+}
