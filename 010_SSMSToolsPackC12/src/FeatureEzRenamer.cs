@@ -19,7 +19,7 @@ using SSMSToolsPackFeatures.EdPlus;
 
 
 [ComVisible(false)]
-public class EdPlusFeatures : Quad
+public partial class EdPlusFeatures : Quad
 {
     private String statusLabelName;
     private EditorCommandHandler editorCommandHandler;

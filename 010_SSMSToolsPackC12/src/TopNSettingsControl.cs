@@ -224,7 +224,7 @@ public class TopNSettingsControl : UserControl
     {
         detailsPanel.Controls.Clear();
         ProgressGauge control = new ProgressGauge();
-        control.a(record);
+        control.ShowProgress(record);
         detailsPanel.Controls.Add(control);
         int heightDifference = control.Height - detailsPanel.Height;
         detailsPanel.Height = control.Height;

@@ -1,3 +1,3 @@
-internal sealed class FilterHost
+internal sealed partial class FilterHost
 {
 }

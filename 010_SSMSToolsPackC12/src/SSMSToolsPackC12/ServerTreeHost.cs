@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.RegisteredServers;
 
-internal sealed class ServerTreeHost
+internal sealed partial class ServerTreeHost
 {
     private ServerTreeHost.ServerTreePanel panel;
     private ServerTreeHost.TreeHandleWindow window;

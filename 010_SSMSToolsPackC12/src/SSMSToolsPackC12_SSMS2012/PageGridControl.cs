@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 [ComVisible(true)]
-public class PageGridControl : UserControl
+public partial class PageGridControl : UserControl
 {
     private object syncRoot;
     private DataTable table;

@@ -6,7 +6,7 @@ using EnvDTE;
 using EnvDTE80;
 using SSMSToolsPackFeatures.SqlHistory;
 
-internal sealed class ToolWindowController
+internal sealed partial class ToolWindowController
 {
 
     private PageGridControl GetGrid()

@@ -13,7 +13,7 @@ using System.Xml.Linq;
 using System.Xml;
 
 [ComVisible(false)]
-public class SqlSnippetSettingsProvider : Quad
+public partial class SqlSnippetSettingsProvider : Quad
 {
 	private Dictionary<string, ProfileOptions> snippets;
 	private ReplacementTextsPage replacementTextsPage;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public abstract class CountTable<TKeyIn> : ResourceBudget
+public abstract partial class CountTable<TKeyIn> : ResourceBudget
 {
     TKeyIn _item;
 

@@ -61,7 +61,7 @@ namespace Ssms.StandIn
 
         public object ActiveDocument => ActiveWindowHost?.DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), ActiveWindowHost.DocumentHost);
 
-        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(WindowList, typeof(Window)));
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostWindows(this));
 
         public object Documents => ComProxy.Wrap(typeof(Documents), new HostCollection<HostDocument>(WindowList.ConvertAll(w => w.DocumentHost).FindAll(d => d != null), typeof(Document)));
 

@@ -137,7 +137,7 @@ public partial class ExcelExportMenu : Quad
 
 		if ( ExcelExportSettings.GetInstance().OpenExportedExcelFiles )
 		{
-			foreach ( var path in p.excelFullPaths )
+			foreach ( var path in p.ExportedFiles )
 			{
 				if ( File.Exists( path ) )
 					Process.Start( path );
@@ -164,7 +164,7 @@ public partial class ExcelExportMenu : Quad
 
 		if ( ExcelExportSettings.GetInstance().OpenExportedExcelFiles )
 		{
-			foreach ( var path in p.excelFullPaths )
+			foreach ( var path in p.ExportedFiles )
 			{
 				if ( File.Exists( path ) )
 					Process.Start( path );

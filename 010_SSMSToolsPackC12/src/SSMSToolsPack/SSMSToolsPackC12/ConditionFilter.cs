@@ -1,5 +1,6 @@
 using System.Security;
 using SSMSToolsPackFeatures;
+using OeCustomFolders = SSMSToolsPackFeatures.OeCustomFolders;
 
 internal sealed class ConditionFilter : FolderRule
 {

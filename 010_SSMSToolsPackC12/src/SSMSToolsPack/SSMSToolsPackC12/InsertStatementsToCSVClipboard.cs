@@ -41,7 +41,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatter
 
     private void WriteResultIntoTextWindow(string insertStatements)
     {
-        if (2 == bufferCount)
+        if (3 == bufferCount)
         {
             try
             {
@@ -53,7 +53,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatter
                 Tracing.ab.d(true, false);
             }
         }
-        else if (1 == bufferCount)
+        else if (4 == bufferCount)
         {
             Clipboard.SetText(insertStatements, TextDataFormat.Text);
 

@@ -33,7 +33,7 @@ internal sealed partial class InsertStatementsOffsetCommand : SqlLiteralFormatte
 
     private void WriteResultIntoTextWindow(string insertStatements)
     {
-        if (2 == bufferCount)
+        if (3 == bufferCount)
         {
             try
             {
@@ -45,7 +45,7 @@ internal sealed partial class InsertStatementsOffsetCommand : SqlLiteralFormatte
                 Tracing.ab.d(true, false);
             }
         }
-        else if (1 == bufferCount)
+        else if (4 == bufferCount)
         {
             Clipboard.SetText(insertStatements, TextDataFormat.Text);
 

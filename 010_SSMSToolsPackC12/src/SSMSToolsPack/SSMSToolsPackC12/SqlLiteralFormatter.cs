@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using Microsoft.SqlServer.Management.UI.Grid;
 
-internal class SqlLiteralFormatter : StatementWriter
+internal partial class SqlLiteralFormatter : StatementWriter
 {
     protected IList<GridControl> GridControls;
 

@@ -39,7 +39,7 @@ internal sealed partial class GridCopyHandler : SqlLiteralFormatter
             return false;
         }
 
-        if (bufferCount == 8)
+        if (bufferCount == 3)
         {
             try
             {
@@ -51,7 +51,7 @@ internal sealed partial class GridCopyHandler : SqlLiteralFormatter
                 Tracing.ab.d(true, false);
             }
         }
-        else if (bufferCount == 7)
+        else if (bufferCount == 4)
         {
             Clipboard.SetText(work.f.ToString(), TextDataFormat.UnicodeText);
             MessageBox.Show(StringTable.fi(50882), StringTable.fi(50826), MessageBoxButtons.OK, MessageBoxIcon.Information);

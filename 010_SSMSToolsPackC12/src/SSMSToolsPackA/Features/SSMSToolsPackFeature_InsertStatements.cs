@@ -46,7 +46,7 @@ internal sealed partial class ResultsCopyCommand : SqlLiteralFormatter
     {
         switch (bufferCount)
         {
-            case 8:
+            case 3:
                 {
                     try
                     {
@@ -60,7 +60,7 @@ internal sealed partial class ResultsCopyCommand : SqlLiteralFormatter
                     break;
                 }
 
-            case 7:
+            case 4:
                 {
                     System.Windows.Forms.Clipboard.SetText(sValue, System.Windows.Forms.TextDataFormat.UnicodeText);
                     MessageBox.Show("Copied to Clipboard", "Copy missing to SQL", MessageBoxButtons.OK, MessageBoxIcon.Information);

@@ -12,7 +12,7 @@ using System.Data;
 using SSMSToolsPackFeatures.InsertStatements;
 
 [ComVisible(false)]
-public class SettingsCommandBarExtender : Quad
+public partial class SettingsCommandBarExtender : Quad
 {
     #region Variables and Constructor
     private CommandBar SSMSToolsPackMenuBar;

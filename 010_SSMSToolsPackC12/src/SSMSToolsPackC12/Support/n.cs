@@ -135,7 +135,7 @@ internal sealed class WindowHelpers
       if (TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects)
         flag = true;
       else if (EdPlusSettings.a().Enabled)
-        flag = EdPlusSettings.a().EnableExpandStar || EdPlusSettings.a().EnableFindInOE;
+        flag = EdPlusSettings.a().EnableExpandStar != 0 || EdPlusSettings.a().EnableFindInOE;
       else
         flag = false;
     }

@@ -174,9 +174,9 @@ public partial class ExcelExporter
         this.ExportedFiles.Add(path);
     }
 
-    private ExportTable BuildSelectionHeader(StorageViewBase view, IEnumerable<TwoValues> cells)
+    private ExportTable BuildSelectionHeader(StorageViewBase view, IEnumerable<TwoValues<long, int>> cells)
     {
-        List<int> columnIndexes = cells.Select(x => x.Second - 1).Distinct().OrderBy(x => x).ToList();
+        List<int> columnIndexes = cells.Select(x => x.Second() - 1).Distinct().OrderBy(x => x).ToList();
         ExportTable header = new ExportTable();
         header.HasTableFormat = true;
         Dictionary<string, int> names = new Dictionary<string, int>();

@@ -12,7 +12,7 @@ using vsCommandControlType = EnvDTE80.vsCommandControlType;
 using vsCommandStyle = EnvDTE80.vsCommandStyle;
 
 [ComVisible(false)]
-public class GridOperationsPanel : Quad
+public partial class GridOperationsPanel : Quad
 {
     private object _objWin;
     private Window2 _aboutPane;
@@ -84,7 +84,7 @@ public class GridOperationsPanel : Quad
                 System.Reflection.Assembly.GetExecutingAssembly().Location,
                 windowType.FullName,
                 "Approximate Numeric",
-                ColumnFilterControl.Caption,
+                windowType.GUID.ToString("B"),
                 ref _objWin);
 
             // Setup grid window
@@ -94,7 +94,7 @@ public class GridOperationsPanel : Quad
                 System.Reflection.Assembly.GetExecutingAssembly().Location,
                 windowType.FullName,
                 "Grid Data",
-                GridSelectionSummary.ResourceText,
+                windowType.GUID.ToString("B"),
                 ref _objWin2);
         }
     }

@@ -56,7 +56,7 @@ public class SnippetBrowserForm : Form
         snippets.Columns[StringTable.fi(2924)].DefaultValue = "";
         snippets.Columns[StringTable.fi(2847)].DefaultValue = "";
 
-        IEnumerable<XElement> existingSnippets = XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets).Root.Elements(StringTable.fi(2878));
+        IEnumerable<XElement> existingSnippets = XDocument.Parse(SqlSnippetSettings.Instance.SqlSnippets).Root.Elements(StringTable.fi(2878));
         List<string> existingNames = existingSnippets.Elements(StringTable.fi(1222)).Select(element => element.Value.ToLower()).ToList();
         List<string> existingTexts = existingSnippets.Elements(StringTable.fi(1238)).Select(element => element.Value).ToList();
 

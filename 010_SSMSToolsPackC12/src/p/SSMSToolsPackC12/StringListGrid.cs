@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-public class StringListGrid : UserControl
+public partial class StringListGrid : UserControl
 {
     private Span span;
     private int preferredHeight;
@@ -40,7 +40,7 @@ public class StringListGrid : UserControl
         preferredHeight = GetRowsHeight(grid) + headerPanel.Height + 2;
         Height = preferredHeight;
         grid.GetType()
-            .GetProperty(";N~A", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .GetProperty("DoubleBuffered", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
             .SetValue(grid, true, null);
     }
 

@@ -11,7 +11,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 public partial class ColumnFilterControl:UserControl {
 	private WeakReference _gridRef;
 	private bool _isChanging;
-	private ILookup<int,TwoValues> _clauseDetailDataSource;
+	private ILookup<int,TwoValues<int, int>> _clauseDetailDataSource;
 	private ToolTip toolTip1;
 	public static string Caption { get {
 		return "Column Filter";

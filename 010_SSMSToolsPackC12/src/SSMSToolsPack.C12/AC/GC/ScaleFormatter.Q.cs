@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ScaleFormatter
+internal sealed partial class ScaleFormatter
 {
 	internal static string ToScaledText(double n)
 	{

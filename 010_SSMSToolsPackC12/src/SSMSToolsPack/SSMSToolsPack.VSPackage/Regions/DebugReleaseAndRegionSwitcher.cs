@@ -11,7 +11,7 @@ using SqlPackageBase;
 using SSMSToolsPackFeatures.Regions;
 
 [ComVisible(false)]
-public class DebugReleaseAndRegionSwitcher : Quad
+public partial class DebugReleaseAndRegionSwitcher : Quad
 {
 	private string debugLineStart = "ENABLE THE FOLLOWING CODE FOR DEBUG";
 	private string debugLineEnd = "END OF DEBUG CODE";

@@ -22,7 +22,7 @@ public partial class SqlHistoryController : Quad
     ToolWindowController myToolWindow;
     WindowCommandSet myWindowCommands;
 
-    private Dictionary<int, DateTime> _timesByHWnd;
+    private Dictionary<IntPtr, DateTime> _timesByHWnd;
 
     static SqlHistoryController()
     {

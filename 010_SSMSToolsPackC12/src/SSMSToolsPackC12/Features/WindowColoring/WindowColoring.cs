@@ -21,7 +21,7 @@ public partial class TabColorizer : Quad
 
     private bool tabColoringReady;
 
-    private TreeViewRefresher controlsServerColoringRegistry;
+    private ServerTreeHost controlsServerColoringRegistry;
 
     private ServerTreeHost controlsServerColoringCustom;
 

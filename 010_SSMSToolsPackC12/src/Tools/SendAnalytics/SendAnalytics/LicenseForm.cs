@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 using SSMSToolsPackFeatures.Licensing;
 
-internal sealed class LicenseForm : Form
+internal sealed partial class LicenseForm : Form
 {
     #region fields
 

@@ -19,6 +19,12 @@ internal class StatementWriter
     {
     }
 
+    /// <summary>Writes the statements for the grids or table of the active query window (mode 3: into the editor, 4: to the clipboard).</summary>
+    public virtual void ProcessValue(int mode)
+    {
+        bufferCount = mode;
+    }
+
     #endregion
 
     #region Methods

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.DatabaseCache;
 [ComVisible(false)]
-public class DatabaseCacheCommand : Quad
+public partial class DatabaseCacheCommand : Quad
 {
 
     static DatabaseCacheCommand()

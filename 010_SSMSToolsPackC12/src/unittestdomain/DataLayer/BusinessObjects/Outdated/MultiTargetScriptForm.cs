@@ -455,7 +455,7 @@ internal sealed class MultiTargetScriptForm : Form
         this.lstSelectedDatabases.Size = new Size(127, 165);
         this.lstSelectedDatabases.TabIndex = 262;
         this.lstSelectedDatabases.UseCompatibleStateImageBehavior = false;
-        this.lstSelectedDatabases.View = View.Details;
+        this.lstSelectedDatabases.View = System.Windows.Forms.View.Details;
         this.lstSelectedDatabases.Visible = false;
 
         this.lstSelectedDatabases.ItemSelectionChanged += this.lstSelectedDatabases_ItemSelectionChanged;

@@ -1,0 +1,14 @@
+using PostSharp.Aspects;
+
+/// <summary>
+/// The aspects PostSharp wove into the methods that name them (one instance each, created once).
+/// </summary>
+internal static class ResultAspects
+{
+    internal static readonly OnMethodBoundaryAspect ResultReadAspect = new OnMethodBoundaryAspect();
+
+    /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
+    internal static void Reset()
+    {
+    }
+}

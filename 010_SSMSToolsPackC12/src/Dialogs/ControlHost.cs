@@ -1,0 +1,10 @@
+/// <summary>
+/// The options of the grid data windows (maximum cells, decimal places, top-N values).
+/// </summary>
+public class ControlHost : SettingsDialog
+{
+    public ControlHost()
+        : base("SSMS Tools Pack - Grid Data Operations Options", SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings.Default())
+    {
+    }
+}

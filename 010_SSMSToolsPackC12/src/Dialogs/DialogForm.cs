@@ -1,0 +1,10 @@
+/// <summary>
+/// The options of the editor enhancements (tab renaming, start time, checks before execute, expand star).
+/// </summary>
+public class DialogForm : SettingsDialog
+{
+    public DialogForm()
+        : base("SSMS Tools Pack - Editor Plus Options", SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default)
+    {
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The Object Explorer custom folders (their XML) and whether they are shown.
+/// </summary>
+public class GridForm2 : SettingsDialog
+{
+    public GridForm2()
+        : base("SSMS Tools Pack - Object Explorer Custom Folders", SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.Default())
+    {
+    }
+}

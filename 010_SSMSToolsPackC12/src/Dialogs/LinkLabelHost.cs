@@ -1,0 +1,10 @@
+/// <summary>
+/// The options of the debug sections and regions.
+/// </summary>
+public class LinkLabelHost : SettingsDialog
+{
+    public LinkLabelHost()
+        : base("SSMS Tools Pack - Debug Sections and Regions", SSMSToolsPackFeatures.Regions.DebugReleaseAndRegionSettings.GetInstance())
+    {
+    }
+}

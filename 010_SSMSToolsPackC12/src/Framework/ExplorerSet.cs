@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
+
+/// <summary>
+/// SSMS's Object Explorer as the packs reach it: its tree, finding and selecting a node by its path, and the
+/// expand event of its nodes.
+/// </summary>
+public class ExplorerSet
+{
+    public ExplorerSet()
+    {
+        Tree = new TreeView();
+    }
+
+    public TreeView Tree { get; set; }
+
+    /// <summary>The node whose path (its Urn-like full path, the nodes' texts joined by '/') is given, or null.</summary>
+    public INodeInformation FindNode(string path)
+    {
+        TreeNode[] found = Tree.Nodes.Find(path, true);
+        return found.Length == 0 ? null : found[0] as INodeInformation;
+    }
+
+    public void SynchronizeTree(INodeInformation node)
+    {
+        Tree.SelectedNode = node as TreeNode;
+    }
+
+    /// <summary>Subscribes a handler to the expansion of Object Explorer's nodes.</summary>
+    public void Expanded(TreeViewEventHandler handler)
+    {
+        Tree.AfterExpand += handler;
+    }
+
+    /// <summary>Takes a handler off the expansion of Object Explorer's nodes.</summary>
+    public void e(Delegate handler)
+    {
+        Tree.AfterExpand -= (TreeViewEventHandler)handler;
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// A plan-analyzer rule over one operator: the warnings it finds in it.
+/// </summary>
+internal interface ISingleItemResolver
+{
+    IList<Item> ResolveOne(PageCache page);
+}

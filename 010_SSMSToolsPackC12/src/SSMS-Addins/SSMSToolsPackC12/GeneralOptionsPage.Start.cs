@@ -1,0 +1,48 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Net;
+using System.Windows.Forms;
+using SSMSToolsPackFeatures.General;
+
+/// <summary>
+/// The general options' start (their Tools-menu commands, and the quiet update check when the options ask for
+/// it), every pack whose settings are exported and imported, and the update service's answer.
+/// </summary>
+public partial class GeneralOptionsPage
+{
+    protected internal override void Start()
+    {
+        AddControlsToForm();
+        if (GeneralSettings.GetInstance().CheckForUpdatesAtStartup)
+        {
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += checkForUpdatesWorker;
+            worker.RunWorkerAsync();
+        }
+    }
+
+    public IList<Quad> TotalPacksCollection
+    {
+        get { return Host.Packs; }
+    }
+
+    /// <summary>The latest version the update service names; "" when it cannot be reached (said unless quiet).</summary>
+    private string RequestRemoteVersion(bool quietMode)
+    {
+        try
+        {
+            using (WebClient client = new WebClient())
+            {
+                return client.DownloadString(WebServiceSettings.Default.UpdateServerUrl).Trim();
+            }
+        }
+        catch (WebException ex)
+        {
+            if (!quietMode)
+            {
+                MessageBox.Show("The update service could not be reached: " + ex.Message, "Update check", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            return "";
+        }
+    }
+}

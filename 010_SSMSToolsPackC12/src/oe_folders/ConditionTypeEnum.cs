@@ -1,0 +1,14 @@
+namespace SSMSToolsPackFeatures.OeCustomFolders
+{
+    /// <summary>
+    /// How a custom folder's name filter compares an object's name with its text.
+    /// </summary>
+    public enum ConditionTypeEnum
+    {
+        Equals,
+        Contains,
+        StartsWith,
+        EndsWith,
+        Like
+    }
+}
