@@ -5,15 +5,15 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class AspectBindingsFive
 {
-    internal static readonly OnMethodBoundaryAspect FiveConstructorAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod1Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod2Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod3Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod4Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod5Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod6Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod7Aspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FiveMethod8Aspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect FiveConstructorAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod1Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod2Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod3Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod4Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod5Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod6Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod7Aspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FiveMethod8Aspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void NoOperation()

@@ -5,10 +5,10 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class DialogInitAspects
 {
-    internal static readonly OnMethodBoundaryAspect CloseAttribute = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect InitAttribute = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ResetAttribute = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ShowAttribute = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect CloseAttribute = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect InitAttribute = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ResetAttribute = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ShowAttribute = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Initialize()

@@ -5,14 +5,14 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class EditorEventAspects
 {
-    internal static readonly OnMethodBoundaryAspect ConnectAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect DisconnectAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReadAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReceiveAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ResumeAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SendAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect StartAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect StopAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect ConnectAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect DisconnectAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReadAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReceiveAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ResumeAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SendAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StartAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StopAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Placeholder()

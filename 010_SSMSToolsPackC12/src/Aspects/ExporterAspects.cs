@@ -5,7 +5,7 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class ExporterAspects
 {
-    internal static readonly OnMethodBoundaryAspect ExporterWriteAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect ExporterWriteAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

@@ -5,20 +5,20 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class FormAspectBindings
 {
-    internal static readonly OnMethodBoundaryAspect CellClickAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ConstructorAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect GeneralEventAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect KeyArgMethodAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect KeyDownAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect KeyPressAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect KeyUpAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ListArgMethodAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect LoadEventAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect MouseMoveAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect NoArgMethodAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ParameterlessMethodAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SecondEventAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect StringArgMethodAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect CellClickAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ConstructorAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect GeneralEventAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect KeyArgMethodAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect KeyDownAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect KeyPressAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect KeyUpAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ListArgMethodAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect LoadEventAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect MouseMoveAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect NoArgMethodAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ParameterlessMethodAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SecondEventAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StringArgMethodAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Preload()

@@ -5,7 +5,7 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class LoggerAspects
 {
-    internal static readonly OnMethodBoundaryAspect LoggerEmitAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect LoggerEmitAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

@@ -5,7 +5,7 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class ParserAspects
 {
-    internal static readonly OnMethodBoundaryAspect ParserParseAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect ParserParseAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

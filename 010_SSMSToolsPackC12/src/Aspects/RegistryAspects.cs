@@ -5,7 +5,7 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class RegistryAspects
 {
-    internal static readonly OnMethodBoundaryAspect RegistryLookupAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect RegistryLookupAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

@@ -5,7 +5,7 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class ResultAspects
 {
-    internal static readonly OnMethodBoundaryAspect ResultReadAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect ResultReadAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

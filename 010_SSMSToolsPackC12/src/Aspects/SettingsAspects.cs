@@ -5,13 +5,13 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class SettingsAspects
 {
-    internal static readonly OnMethodBoundaryAspect SettingsApplyAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SettingsCreateAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SettingsInitAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SettingsLoadAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SettingsReadAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SettingsStoreAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect SettingsValidateAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect SettingsApplyAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SettingsCreateAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SettingsInitAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SettingsLoadAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SettingsReadAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SettingsStoreAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect SettingsValidateAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

@@ -5,12 +5,12 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class SpareTracingTwo
 {
-    internal static readonly OnMethodBoundaryAspect ReservedTrace1 = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReservedTrace2 = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReservedTrace3 = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReservedTrace4 = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReservedTrace5 = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ReservedTrace6 = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect ReservedTrace1 = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReservedTrace2 = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReservedTrace3 = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReservedTrace4 = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReservedTrace5 = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ReservedTrace6 = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Empty()

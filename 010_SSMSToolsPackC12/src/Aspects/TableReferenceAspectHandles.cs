@@ -5,12 +5,12 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class TableReferenceAspectHandles
 {
-    internal static readonly OnMethodBoundaryAspect CtorAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect FunctionTableAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ListBAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect NamedTableAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect ParameterlessAAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect QueryDerivedAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect CtorAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect FunctionTableAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ListBAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect NamedTableAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect ParameterlessAAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect QueryDerivedAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Placeholder()

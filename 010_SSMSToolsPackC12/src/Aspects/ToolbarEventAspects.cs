@@ -5,10 +5,10 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class ToolbarEventAspects
 {
-    internal static readonly OnMethodBoundaryAspect CloseAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect OpenAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect StartAspect = new OnMethodBoundaryAspect();
-    internal static readonly OnMethodBoundaryAspect StopAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect CloseAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect OpenAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StartAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StopAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Placeholder()

@@ -5,7 +5,7 @@ using PostSharp.Aspects;
 /// </summary>
 internal static class ValidatorAspects
 {
-    internal static readonly OnMethodBoundaryAspect ValidatorCheckAspect = new OnMethodBoundaryAspect();
+    internal static readonly OnMethodBoundaryAspect ValidatorCheckAspect = new C12Aspect();
 
     /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
     internal static void Reset()

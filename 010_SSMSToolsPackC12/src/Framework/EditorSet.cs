@@ -63,7 +63,7 @@ public class EditorSet
 
     public UIConnectionInfo ConnectionInfo
     {
-        get { return ActiveEditor == null ? null : ActiveEditor.ConnectionInfo; }
+        get { return ActiveEditor == null ? null : ActiveEditor.Connection; }
     }
 
     /// <summary>The active window's connection (the packs read <c>CurrentlyActiveWndConnectionInfo.UIConnectionInfo</c>).</summary>
@@ -107,7 +107,7 @@ public class EditorSet
     {
         WindowFrame windowFrame = frame as WindowFrame;
         SqlScriptEditorControl editor = windowFrame == null ? null : windowFrame.Editor as SqlScriptEditorControl;
-        return editor == null ? null : editor.ConnectionInfo;
+        return editor == null ? null : editor.Connection;
     }
 
     /// <summary>The document whose query window holds the control.</summary>
@@ -127,7 +127,7 @@ public class EditorSet
     public bool IsQueryWindow(IVsTextView view)
     {
         SqlScriptEditorControl editor = ActiveEditor;
-        return editor != null && editor.TextView == view && editor.ConnectionInfo != null;
+        return editor != null && editor.TextView == view && editor.Connection != null;
     }
 
     public bool IsSqlScriptWindow(IVsTextView view)

@@ -43,7 +43,7 @@ namespace SSMSToolsPackFeatures.Search
                     }
                     for (long row = 0; row < grid.GridStorage.NumRows(); row++)
                     {
-                        if (Matches(grid.GridStorage.GetCellDataAsString(row, column), text, kind))
+                        if (Matches(grid.GridStorage.GetCellDataAsString(row, column + 1), text, kind))
                         {
                             selectedBlocks.Add(new KeyValuePair<IntPtr, BlockOfCells>(key, new BlockOfCells(row, column + 1)));
                         }

@@ -1,4 +1,4 @@
-// Stands in for PostSharp.Aspects.FlowBehavior (PostSharp.dll): what a woven body does after an aspect's handler.
+// Stand-in for PostSharp.Aspects.FlowBehavior: how the method goes on after an aspect's handler.
 namespace PostSharp.Aspects
 {
     public enum FlowBehavior
@@ -7,7 +7,6 @@ namespace PostSharp.Aspects
         Continue,
         RethrowException,
         Return,
-        ThrowException,
-        Yield
+        ThrowException
     }
 }

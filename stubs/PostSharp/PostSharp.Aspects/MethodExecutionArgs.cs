@@ -1,4 +1,4 @@
-// Stands in for PostSharp.Aspects.MethodExecutionArgs (PostSharp.dll): what a woven body hands its aspect.
+// Stand-in for PostSharp.Aspects.MethodExecutionArgs: the intercepted call (arguments, exception, flow).
 using System;
 
 namespace PostSharp.Aspects
@@ -11,14 +11,15 @@ namespace PostSharp.Aspects
             Arguments = arguments;
         }
 
-        public object Instance { get; private set; }
+        public object Instance { get; }
 
-        public Arguments Arguments { get; private set; }
+        public Arguments Arguments { get; }
 
         public Exception Exception { get; set; }
 
         public FlowBehavior FlowBehavior { get; set; }
 
+        /// <summary>The value the method returns when an aspect sets FlowBehavior.Return.</summary>
         public object ReturnValue { get; set; }
     }
 }

@@ -1,11 +1,21 @@
-// Stands in for PostSharp.Aspects.OnMethodBoundaryAspect (PostSharp.dll): the aspect a woven body calls on entry,
-// exit and exception. The base does nothing, so the woven body goes on as written (an exception is rethrown).
+// Stand-in for PostSharp.Aspects.OnMethodBoundaryAspect: an aspect called on a method's entry, exit and exception.
+// No weaver runs here: code that the weaver would wrap calls these methods itself.
 using System;
+using System.Reflection;
 
 namespace PostSharp.Aspects
 {
-    public class OnMethodBoundaryAspect : Attribute
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
+    public abstract class OnMethodBoundaryAspect : PostSharp.Extensibility.MulticastAttribute
     {
+        public virtual void CompileTimeInitialize(MethodBase method, AspectInfo aspectInfo)
+        {
+        }
+
+        public virtual void RuntimeInitialize(MethodBase method)
+        {
+        }
+
         public virtual void OnEntry(MethodExecutionArgs args)
         {
         }

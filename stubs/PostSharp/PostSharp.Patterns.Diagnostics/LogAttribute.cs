@@ -1,11 +1,16 @@
-// Stands in for PostSharp.Patterns.Diagnostics (PostSharp.Patterns.Diagnostics.dll): the code imports the namespace
-// and names none of its types; this one type gives the namespace a member.
+// Stand-in for PostSharp.Patterns.Diagnostics.LogAttribute: traces the entry and exit of a method.
 using System;
+using System.Diagnostics;
+using PostSharp.Aspects;
 
 namespace PostSharp.Patterns.Diagnostics
 {
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class LogAttribute : Attribute
+    [Serializable]
+    public class LogAttribute : OnMethodBoundaryAspect
     {
+        public override void OnException(MethodExecutionArgs args)
+        {
+            Trace.WriteLine(args.Exception);
+        }
     }
 }

@@ -26,7 +26,7 @@ namespace Ssms.StandIn
 
         public object this[object index] => Item(index);
 
-        public object Add(object type, object id, object parameter, object before, object temporary)
+        public object Add(object type, object id = null, object parameter = null, object before = null, object temporary = null)
         {
             int position = before is int b ? b : 0;
             HostCommandBarControl control = AddControl(type is MsoControlType t ? t : MsoControlType.msoControlButton, position);

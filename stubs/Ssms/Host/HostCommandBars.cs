@@ -43,7 +43,7 @@ namespace Ssms.StandIn
             return bar;
         }
 
-        public object Add(object name, object position, object menuBar, object temporary)
+        public object Add(object name, object position = null, object menuBar = null, object temporary = null)
         {
             return ComProxy.Wrap(typeof(CommandBar), Add(Convert.ToString(name), position is MsoBarPosition p ? p : MsoBarPosition.msoBarTop));
         }

@@ -23,7 +23,7 @@ namespace Ssms.StandIn
         {
             this.dte = dte;
             List = list;
-            foreach (string builtIn in new[] { "Query.Execute", "Edit.Find", "File.NewQuery", "Window.NextDocumentWindow" })
+            foreach (string builtIn in new[] { "Query.Execute", "Edit.Find", "File.NewQuery", "Window.NextDocumentWindow", "Edit.ListMembers" })
             {
                 list.Add(new HostCommand(this, builtIn, null, Guid.NewGuid().ToString("B"), list.Count + 1));
             }

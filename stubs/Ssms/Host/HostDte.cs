@@ -22,12 +22,15 @@ namespace Ssms.StandIn
             Events = new HostEvents();
             MainWindow = new HostWindow(this, "Microsoft SQL Server Management Studio", null);
             StatusBar = new HostStatusBar();
+            InitSsms();
         }
 
         /// <summary>The last host created (the one SSMS process of this run).</summary>
         public static HostDte Current { get; private set; }
 
         public DTE2 Dte => ComProxy.As<DTE2>(this);
+
+        public object DTE => ComProxy.As<DTE>(this);
 
         public string FullName => Assembly.GetEntryAssembly()?.Location ?? typeof(HostDte).Assembly.Location;
 
@@ -106,6 +109,7 @@ namespace Ssms.StandIn
         {
             HostWindow window = new HostWindow(this, caption, new HostDocument(caption, text));
             WindowList.Add(window);
+            InitQueryWindow(window);
             window.Activate();
             return window;
         }

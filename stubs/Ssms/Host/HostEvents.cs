@@ -84,11 +84,15 @@ namespace Ssms.StandIn
     [StandsFor(typeof(DocumentEvents), typeof(_dispDocumentEvents_Event))]
     public class HostDocumentEvents
     {
+        public event _dispDocumentEvents_DocumentOpeningEventHandler DocumentOpening;
+
         public event _dispDocumentEvents_DocumentOpenedEventHandler DocumentOpened;
 
         public event _dispDocumentEvents_DocumentClosingEventHandler DocumentClosing;
 
         public event _dispDocumentEvents_DocumentSavedEventHandler DocumentSaved;
+
+        public void RaiseOpening(string path, bool readOnly) => DocumentOpening?.Invoke(path, readOnly);
 
         public void RaiseOpened(Document document) => DocumentOpened?.Invoke(document);
 

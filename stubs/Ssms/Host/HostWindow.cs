@@ -1,5 +1,6 @@
 // Stand-in: a host window (EnvDTE.Window): the main window, a query window holding a document, or a tool window.
 using System;
+using System.Linq;
 using EnvDTE;
 
 namespace Ssms.StandIn
@@ -24,11 +25,46 @@ namespace Ssms.StandIn
 
         public string Caption { get; set; }
 
+        /// <summary>The window's connection (server and database), as SSMS keeps it for a query window.</summary>
+        public string Server { get => server; set { server = value; UpdateEditor(); } }
+
+        public string Database { get => database; set { database = value; UpdateEditor(); } }
+
+        /// <summary>The first results grid of a query window: the first row holds the column names.</summary>
+        public System.Collections.Generic.List<string[]> Grid { get => grid; set { grid = value; UpdateEditor(); } }
+
+        private string server;
+
+        private string database;
+
+        private System.Collections.Generic.List<string[]> grid;
+
+        /// <summary>A query window's editor control shows its first results grid (cells that read as numbers are
+        /// numbers, NULL is a null cell), focused; its connection comes from Server and Database.</summary>
+        private void UpdateEditor()
+        {
+            if (!(Object is Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl editor))
+            {
+                return;
+            }
+            if (grid != null && grid.Count > 0 && editor.Grids.Count == 0)
+            {
+                var rows = grid.Skip(1).Select(r => r.Select(c => c == "NULL" ? null : long.TryParse(c, out long n) ? n : decimal.TryParse(c, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal d) ? d : (object)c).ToArray()).ToList();
+                editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(grid[0], rows) { Focused = true });
+            }
+        }
+
         public HostDocument DocumentHost { get; }
 
         public object Document => DocumentHost == null ? null : ComProxy.Wrap(typeof(Document), DocumentHost);
 
         public object Object { get; set; }
+
+        /// <summary>The text view of a query window.</summary>
+        public HostTextView TextView { get; set; }
+
+        /// <summary>The shell's frame of the window: its document view is the query editor control.</summary>
+        public Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame Frame { get; } = new Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame();
 
         public string Kind => DocumentHost == null ? "Tool" : "Document";
 
@@ -55,6 +91,7 @@ namespace Ssms.StandIn
             Window lost = (Window)dte.ActiveWindow;
             dte.ActiveWindowHost = this;
             dte.Events.WindowEventsHost.RaiseActivated(ComProxy.As<Window>(this), lost);
+            dte.MonitorSelection?.RaiseSelectionChanged();
         }
 
         public void Close(vsSaveChanges saveChanges = vsSaveChanges.vsSaveChangesNo)

@@ -1,5 +1,5 @@
 // Stand-in: the host's windows (EnvDTE.Windows / EnvDTE80.Windows2): the open windows, and the tool windows an
-// add-in creates around a control of its own (CreateToolWindow2 makes the control from its assembly and class).
+// add-in creates to host a control of its own (CreateToolWindow2 creates the control from its assembly).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -19,14 +19,12 @@ namespace Ssms.StandIn
             this.dte = dte;
         }
 
-        public object CreateToolWindow2(AddIn addin, string assemblyLocation, string progID, string caption, string guidPosition, ref object controlObject)
+        public object CreateToolWindow2(AddIn addInInst, string assembly, string className, string caption, string guidPosition, ref object controlObject)
         {
-            Guid guid = new Guid(guidPosition);
-            Type type = Assembly.LoadFrom(assemblyLocation).GetType(progID, true);
-            controlObject = Activator.CreateInstance(type);
-            HostWindow window = new HostWindow(dte, caption, null) { Object = controlObject, ObjectKind = guid.ToString("B") };
+            controlObject = Assembly.LoadFrom(assembly).CreateInstance(className, false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
+            HostWindow window = new HostWindow(dte, caption, null) { Object = controlObject, ObjectKind = guidPosition, Visible = false };
             dte.WindowList.Add(window);
-            return ComProxy.Wrap(typeof(Window2), window);
+            return ComProxy.Wrap(typeof(Window), window);
         }
     }
 }

@@ -1,22 +1,35 @@
-// Stands in for Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SSMS's ShowPlan): one operator as
-// the plan control shows it (a graph node); its original node holds the properties.
-using Microsoft.AnalysisServices.Graphing;
+// Stand-in for SSMS's plan node Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SqlMgmt.dll): a node
+// of the plan graph (a Microsoft.AnalysisServices.Graphing.Node: its id and name), over the plan's node data.
+using System.ComponentModel;
+using System.Drawing;
 
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
-    public class NodeDisplay : Node
+    public class NodeDisplay : Microsoft.AnalysisServices.Graphing.Node
     {
-        private readonly Node original;
-
-        public NodeDisplay()
+        public NodeDisplay(long id, string displayName, Node nodeOriginal, Rectangle boundingRect)
         {
+            ID = id;
+            DisplayName = displayName;
+            NodeOriginal = nodeOriginal;
+            BoundingRect = boundingRect;
+            base.ID = (int)id;
+            base.Name = displayName;
+            if (nodeOriginal != null)
+            {
+                nodeOriginal.ID = (int)id;
+                nodeOriginal.Name = displayName;
+            }
         }
 
-        public NodeDisplay(Node original)
-        {
-            this.original = original;
-        }
+        public new long ID { get; }
 
-        public Node NodeOriginal => original ?? this;
+        public string DisplayName { get; }
+
+        public new string Name => DisplayName;
+
+        public Node NodeOriginal { get; }
+
+        public Rectangle BoundingRect { get; }
     }
 }

@@ -1,15 +1,33 @@
-// Stands in for Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil (SSMS's ConnectionDlg.dll).
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil (ConnectionDlg.dll):
+// the core connection info of a UIConnectionInfo, and its database name (kept in its advanced options).
+using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 namespace Microsoft.SqlServer.Management.UI.ConnectionDlg
 {
     public static class UIConnectionInfoUtil
     {
-        /// <summary>The database a connection opens (its "DATABASE" advanced option), or null.</summary>
-        public static string GetDatabaseName(UIConnectionInfo connection)
+        private const string DatabaseKey = "DATABASE";
+
+        public static SqlOlapConnectionInfoBase GetCoreConnectionInfo(UIConnectionInfo ci, bool includeDatabase)
         {
-            string database = connection == null ? null : connection.AdvancedOptions["DATABASE"];
-            return string.IsNullOrEmpty(database) ? null : database;
+            SqlConnectionInfo info = new SqlConnectionInfo(ci.ServerName, ci.UserName, ci.Password);
+            info.UseIntegratedSecurity = ci.AuthenticationType == 0;
+            if (includeDatabase && !string.IsNullOrEmpty(GetDatabaseName(ci)))
+            {
+                info.DatabaseName = GetDatabaseName(ci);
+            }
+            return info;
+        }
+
+        public static string GetDatabaseName(UIConnectionInfo ci)
+        {
+            return ci.AdvancedOptions[DatabaseKey];
+        }
+
+        public static void SetDatabaseName(UIConnectionInfo ci, string name)
+        {
+            ci.AdvancedOptions[DatabaseKey] = name;
         }
     }
 }

@@ -1,33 +1,26 @@
-// Stands in for Microsoft.SqlServer.Management.UI.Grid.BlockOfCells and BlockOfCellsCollection (SSMS's
-// Microsoft.SqlServer.GridControl.dll): a rectangle of selected cells (X = first UI column, Y = first row).
-using System.Collections.Generic;
-
+// Stand-in for SSMS's Microsoft.SqlServer.Management.UI.Grid.BlockOfCells (GridControl.dll): a block of grid cells.
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class BlockOfCells
     {
-        public BlockOfCells(long row, int column)
+        public BlockOfCells(long nRowIndex, int nColIndex)
         {
-            Y = row;
-            X = column;
-            Right = column;
-            Bottom = row;
+            OriginalY = Y = nRowIndex;
+            OriginalX = X = nColIndex;
+            Width = 1;
+            Height = 1;
         }
 
         public int X { get; set; }
 
         public long Y { get; set; }
 
-        public int Right { get; set; }
+        public int Width { get; set; }
 
-        public long Bottom { get; set; }
+        public long Height { get; set; }
 
-        public int Width => Right - X + 1;
+        public int OriginalX { get; }
 
-        public long Height => Bottom - Y + 1;
-    }
-
-    public class BlockOfCellsCollection : List<BlockOfCells>
-    {
+        public long OriginalY { get; }
     }
 }

@@ -1,56 +1,108 @@
-// Stands in for Microsoft.SqlServer.Management.UI.Grid.GridControl (SSMS's Microsoft.SqlServer.GridControl.dll):
-// a results grid. Its storage holds the rows; UI column 0 is the row-number column, so UI column i shows storage
-// column i - 1. Only the members the program calls.
+// Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
+// its rows (column 0 is the row-number column, as in SSMS) and its selection.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class GridControl : Control
     {
-        private long currentRow;
-        private int currentColumn;
+        private Brush SELECTION_BRUSH_FIELD = SystemBrushes.Highlight;
 
-        public GridControl()
+        public GridControl(string[] columns, List<object[]> rows)
         {
-            GridStorage = new StorageViewBase();
+            GridStorage = new Storage(columns, rows);
+            ColumnsNumber = columns.Length + 1;
+        }
+
+        public BlockOfCellsCollection SelectedCells { get; set; } = new BlockOfCellsCollection();
+
+        public IGridStorage GridStorage { get; }
+
+        public int ColumnsNumber { get; }
+
+        /// <summary>Stands for the focus SSMS gives the grid the user clicked last.</summary>
+        public new bool Focused { get; set; }
+
+        /// <summary>The cell last scrolled into view (row, column).</summary>
+        public Tuple<long, int> VisibleCell { get; private set; }
+
+        public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
+
+        public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
+        {
+            VisibleCell = Tuple.Create(nRowIndex, nColIndex);
+        }
+
+        /// <summary>The typed result set behind the grid (column types and cell values).</summary>
+        public StorageViewBase View => ((Storage)GridStorage).View;
+
+        /// <summary>Raised when the user selects cells.</summary>
+        public event SelectionChangedEventHandler SelectionChanged;
+
+        /// <summary>The cell with the focus: the first cell of the selection (row 0, column 0 when none).</summary>
+        public void GetCurrentCell(out long rowIndex, out int columnIndex)
+        {
+            rowIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].Y;
+            columnIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].X;
+        }
+
+        /// <summary>Selects blocks of cells, as the user does, and raises SelectionChanged.</summary>
+        public void SelectCells(params BlockOfCells[] blocks)
+        {
+            SelectedCells = new BlockOfCellsCollection();
+            foreach (BlockOfCells block in blocks)
+            {
+                SelectedCells.Add(block);
+            }
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(SelectedCells));
+        }
+
+        public int GetStorageColumnIndexByUIIndex(int indexToConvert)
+        {
+            return indexToConvert - 1;
+        }
+
+        private void ResetSelectedArea()
+        {
             SelectedCells = new BlockOfCellsCollection();
         }
 
-        public StorageViewBase GridStorage { get; set; }
-
-        /// <summary>Set when the user has clicked into this grid (the focused grid is the one the commands read).</summary>
-        public bool HasFocus { get; set; }
-
-        public override bool Focused => HasFocus || base.Focused;
-
-        public int ColumnsNumber => GridStorage.NumColumns() + 1;
-
-        public BlockOfCellsCollection SelectedCells { get; private set; }
-
-        public event SelectionChangedEventHandler SelectionChanged;
-
-        public int GetStorageColumnIndexByUIIndex(int uiIndex)
+        private sealed class Storage : IGridStorage
         {
-            return uiIndex - 1;
-        }
+            private readonly List<object[]> rows;
+            private StorageViewBase _currentVisibleView;
 
-        public void GetCurrentCell(out long row, out int column)
-        {
-            row = currentRow;
-            column = currentColumn;
-        }
+            /// <summary>The same result set under the name other SSMS versions keep it.</summary>
+            private StorageViewBase m_dataView;
 
-        /// <summary>Selects blocks of cells (as the user does) and raises SelectionChanged.</summary>
-        public void SelectCells(params BlockOfCells[] blocks)
-        {
-            SelectedCells.Clear();
-            SelectedCells.AddRange(blocks);
-            if (blocks.Length > 0)
+            public Storage(string[] columns, List<object[]> rows)
             {
-                currentRow = blocks[0].Y;
-                currentColumn = blocks[0].X;
+                this.rows = rows;
+                SelectedCells = columns.ToList();
+                Type[] types = columns.Select((c, i) => rows.Select(r => r[i]).FirstOrDefault(v => v != null)?.GetType() ?? typeof(string)).ToArray();
+                _currentVisibleView = new StorageViewBase(types, rows, columns);
+                m_dataView = _currentVisibleView;
             }
-            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(SelectedCells));
+
+            public StorageViewBase View => _currentVisibleView;
+
+            /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
+            public IList SelectedCells { get; }
+
+            public long NumRows()
+            {
+                return rows.Count;
+            }
+
+            public string GetCellDataAsString(long nRowIndex, int nColIndex)
+            {
+                return Convert.ToString(rows[(int)nRowIndex][nColIndex - 1]);
+            }
         }
     }
 }

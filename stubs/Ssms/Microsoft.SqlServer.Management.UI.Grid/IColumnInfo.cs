@@ -1,12 +1,8 @@
-// Stands in for SSMS's results column info (Microsoft.SqlServer.Management.UI.Grid.IColumnInfo).
-using System;
-
+// Stand-in for the column description a results storage gives (name and SQL type name).
 namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public interface IColumnInfo
     {
-        Type FieldType { get; }
-
         string GetName();
 
         string GetDataTypeName();

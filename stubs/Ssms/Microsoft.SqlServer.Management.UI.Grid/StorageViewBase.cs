@@ -1,5 +1,4 @@
-// Stands in for SSMS's results storage view (Microsoft.SqlServer.Management.UI.Grid.StorageViewBase): the columns
-// (name, SQL type, CLR type) and rows of one result set.
+// Stand-in for SSMS's results storage view (QueryExecution's StorageViewBase): typed cell values and column types.
 using System;
 using System.Collections.Generic;
 
@@ -7,62 +6,71 @@ namespace Microsoft.SqlServer.Management.UI.Grid
 {
     public class StorageViewBase
     {
-        private readonly List<ColumnInfo> columns = new List<ColumnInfo>();
-        private readonly List<object[]> rows = new List<object[]>();
+        private readonly List<object[]> rows;
+        private readonly Type[] types;
 
-        public void AddColumn(string name, string dataTypeName, Type fieldType)
+        private readonly string[] names;
+
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows)
         {
-            columns.Add(new ColumnInfo(name, dataTypeName, fieldType));
+            types = columnTypes;
+            this.rows = rows;
         }
 
-        public void AddRow(params object[] values)
+        public StorageViewBase(Type[] columnTypes, List<object[]> rows, string[] columnNames)
+            : this(columnTypes, rows)
         {
-            rows.Add(values);
+            names = columnNames;
         }
+
+        public long RowCount => rows.Count;
 
         public int NumColumns()
         {
-            return columns.Count;
+            return types.Length;
         }
 
-        public long NumRows()
+        public object GetCellData(long row, int col)
         {
-            return rows.Count;
+            return rows[(int)row][col];
         }
 
-        public IColumnInfo GetColumnInfo(int column)
+        public ColumnInfo GetColumnInfo(int col)
         {
-            return columns[column];
+            return new ColumnInfo(types[col], names == null ? "Column" + (col + 1) : names[col]);
         }
 
-        public object GetCellData(long row, int column)
+        public class ColumnInfo : IColumnInfo
         {
-            return rows[(int)row][column];
-        }
+            private readonly Type type;
 
-        public string GetCellDataAsString(long row, int column)
-        {
-            object value = GetCellData(row, column);
-            return value == null || value is DBNull ? "NULL" : Convert.ToString(value);
-        }
-
-        private sealed class ColumnInfo : IColumnInfo
-        {
             private readonly string name;
-            private readonly string dataTypeName;
 
-            public ColumnInfo(string name, string dataTypeName, Type fieldType)
+            public ColumnInfo(Type type)
             {
-                this.name = name;
-                this.dataTypeName = dataTypeName;
-                FieldType = fieldType;
+                this.type = type;
             }
 
-            public Type FieldType { get; private set; }
+            public ColumnInfo(Type type, string name)
+                : this(type)
+            {
+                this.name = name;
+            }
 
-            public string GetName() => name;
+            public string GetName()
+            {
+                return name;
+            }
 
-            public string GetDataTypeName() => dataTypeName;
+            public string GetDataTypeName()
+            {
+                return type.Name;
+            }
+
+            public Type GetFieldType()
+            {
+                return type;
+            }
         }
     }
 }

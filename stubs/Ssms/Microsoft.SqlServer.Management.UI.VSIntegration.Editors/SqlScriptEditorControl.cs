@@ -1,53 +1,157 @@
-// Stands in for SSMS's query-window editor control (SQLEditors.dll, the object of a query window's Window.Object):
-// its connection, text view, frame and title, status strip, and the grids and execution plan of its results pane.
-using System.Collections.Generic;
+// Stand-in for SSMS's query window control Microsoft.SqlServer.Management.UI.VSIntegration.Editors.
+// SqlScriptEditorControl: the document view of a query window (a code window with its text view), its connection,
+// its private IntelliSense parser (events found by reflection), its results pane with the results grids, and the
+// execution plan it shows.
+using System;
 using System.Windows.Forms;
+using Microsoft.SqlServer.Management.QueryExecution;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
+using Microsoft.VisualStudio.TextManager.Interop;
+using System.Collections.Generic;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.VisualStudio.Platform.WindowManagement;
-using Microsoft.VisualStudio.TextManager.Interop;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
-    public class SqlScriptEditorControl : UserControl
+    public class SqlScriptEditorControl : UserControl, IVsCodeWindow
     {
-        public SqlScriptEditorControl()
+        private readonly Parser parser = new Parser();
+
+        private readonly IVsTextView textView;
+
+        public SqlScriptEditorControl(IVsTextView textView)
         {
-            Grids = new List<GridControl>();
-            StatusStrip = new StatusStrip();
-            TitleControl = new Label();
+            this.textView = textView;
             Frame = new WindowFrame { Editor = this };
-            PlanNodes = new List<NodeDisplay>();
-            PlanPanel = new Panel();
-            Controls.Add(StatusStrip);
         }
 
-        public UIConnectionInfo ConnectionInfo { get; set; }
+        /// <summary>The window's text view.</summary>
+        public IVsTextView TextView => textView;
 
-        public IVsTextView TextView { get; set; }
+        /// <summary>The window's frame (its tab).</summary>
+        public WindowFrame Frame { get; }
 
-        public WindowFrame Frame { get; private set; }
+        /// <summary>The status strip at the window's bottom.</summary>
+        public StatusStrip StatusStrip { get; } = new StatusStrip { Name = "StatusStrip" };
 
-        public Control TitleControl { get; private set; }
+        /// <summary>The control that shows the window's title.</summary>
+        public Control TitleControl { get; } = new Label { Name = "TitleControl" };
 
-        public StatusStrip StatusStrip { get; private set; }
+        private UIConnectionInfo connection;
 
-        public List<GridControl> Grids { get; private set; }
+        /// <summary>Where the connection comes from until one is set (the host's window settings).</summary>
+        public Func<UIConnectionInfo> ConnectionSource { get; set; }
 
-        /// <summary>The operators of the execution plan the results pane shows (empty when it shows none).</summary>
-        public List<NodeDisplay> PlanNodes { get; private set; }
-
-        /// <summary>The execution plan's pane, where controls about the plan go.</summary>
-        public Panel PlanPanel { get; private set; }
-
-        /// <summary>Adds a results grid to the results pane.</summary>
-        public GridControl AddGrid(StorageViewBase storage)
+        public UIConnectionInfo Connection
         {
-            GridControl grid = new GridControl { GridStorage = storage };
+            get { return connection ?? ConnectionSource?.Invoke(); }
+            set { connection = value; }
+        }
+
+        public UIConnectionGroupInfo ConnectionInfoList { get; set; }
+
+        /// <summary>The connection changes, as when the user connects the window: the parser tells its listeners.</summary>
+        public void ChangeConnection(UIConnectionInfo connection)
+        {
+            Connection = connection;
+            parser.RaiseConnectionChanged(textView);
+        }
+
+        /// <summary>The results pane: it holds the results grids.</summary>
+        public Control ResultsControl { get; } = new Panel { Name = "ResultsControl", Dock = DockStyle.Bottom };
+
+        public IList<GridControl> Grids { get; } = new List<GridControl>();
+
+        /// <summary>The operators of the execution plan the window shows (empty when it shows none).</summary>
+        public IList<NodeDisplay> PlanNodes { get; } = new List<NodeDisplay>();
+
+        /// <summary>The execution plan tab.</summary>
+        public Control PlanControl { get; } = new Panel { Name = "PlanControl" };
+
+        /// <summary>Adds a results grid, as a query's result set does.</summary>
+        public GridControl AddGrid(GridControl grid)
+        {
             Grids.Add(grid);
-            Controls.Add(grid);
+            ResultsControl.Controls.Add(grid);
             return grid;
+        }
+
+        private object IntellisenseParser()
+        {
+            return parser;
+        }
+
+        int IVsCodeWindow.GetLastActiveView(out IVsTextView ppView)
+        {
+            ppView = textView;
+            return 0;
+        }
+
+        int IVsCodeWindow.GetPrimaryView(out IVsTextView ppView)
+        {
+            ppView = textView;
+            return 0;
+        }
+
+        int IVsCodeWindow.GetSecondaryView(out IVsTextView ppView)
+        {
+            ppView = null;
+            return 0;
+        }
+
+        int IVsCodeWindow.SetBuffer(IVsTextLines pBuffer) => 0;
+
+        int IVsCodeWindow.GetBuffer(out IVsTextLines ppBuffer)
+        {
+            ppBuffer = null;
+            return 0;
+        }
+
+        int IVsCodeWindow.SetViewClassID(ref Guid clsidView) => 0;
+
+        int IVsCodeWindow.GetViewClassID(out Guid pclsidView)
+        {
+            pclsidView = Guid.Empty;
+            return 0;
+        }
+
+        int IVsCodeWindow.SetBaseEditorCaption(string[] pszBaseEditorCaption) => 0;
+
+        int IVsCodeWindow.GetEditorCaption(READONLYSTATUS dwReadOnly, out string pbstrEditorCaption)
+        {
+            pbstrEditorCaption = Text;
+            return 0;
+        }
+
+        int IVsCodeWindow.Close() => 0;
+
+        private sealed class Parser
+        {
+            public event EventHandler parserInvalidated;
+
+            public event EventHandler ConnectionChanged;
+
+            public void RaiseConnectionChanged(IVsTextView view)
+            {
+                ConnectionChanged?.Invoke(new Span(view), EventArgs.Empty);
+                parserInvalidated?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private sealed class Span : ITextSpan
+        {
+            private readonly ITextSpan e;
+
+            private readonly object view;
+
+            public Span(object view)
+            {
+                this.view = view;
+                e = this;
+            }
+
+            public object TextView => view;
         }
     }
 }

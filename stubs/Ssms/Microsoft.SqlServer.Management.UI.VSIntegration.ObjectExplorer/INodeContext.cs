@@ -1,9 +1,12 @@
-// Stands in for Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeContext
-// (SqlWorkbench.Interfaces.dll): a node's context string (its Urn).
+// Stand-in for SSMS's Object Explorer node context (SqlWorkbench.Interfaces): the node's URN and connection.
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
 {
     public interface INodeContext
     {
+        string UrnPath { get; }
+
         string Context { get; }
+
+        object Connection { get; }
     }
 }

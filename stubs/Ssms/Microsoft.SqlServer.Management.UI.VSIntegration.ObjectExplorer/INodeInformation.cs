@@ -1,9 +1,11 @@
-// Stands in for Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation
-// (SqlWorkbench.Interfaces.dll): an Object Explorer node's place: its parent.
+// Stand-in for SSMS's Object Explorer INodeInformation: a node, with its context and services (its menu handler).
+using System;
+
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
 {
-    public interface INodeInformation
+    public interface INodeInformation : INodeContext, IServiceProvider
     {
+        /// <summary>The node's parent (null for a server node).</summary>
         INodeInformation Parent { get; }
     }
 }

@@ -1,55 +1,68 @@
-// Stands in for Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame
-// (Microsoft.VisualStudio.Platform.WindowManagement.dll): a document's frame, its tab view and title.
+// Stand-in for Visual Studio's Microsoft.VisualStudio.Platform.WindowManagement.WindowFrame: a document or tool
+// window frame; its properties (the document view, ...) by VSFPROPID.
 using System;
-using Microsoft.VisualStudio.PlatformUI.Shell;
+using System.Collections.Generic;
 using Microsoft.VisualStudio.Shell.Interop;
 
 namespace Microsoft.VisualStudio.Platform.WindowManagement
 {
     public class WindowFrame : IVsWindowFrame
     {
-        public WindowFrame()
-        {
-            FrameView = new View();
-            Title = new WindowFrameTitle();
-        }
-
         /// <summary>The editor control the frame shows.</summary>
         public object Editor { get; set; }
 
-        public View FrameView { get; private set; }
+        /// <summary>The frame's tab in the shell's layout.</summary>
+        public Microsoft.VisualStudio.PlatformUI.Shell.View FrameView { get; } = new Microsoft.VisualStudio.PlatformUI.Shell.View();
 
-        public WindowFrameTitle Title { get; private set; }
+        /// <summary>The tab's title.</summary>
+        public WindowFrameTitle Title { get; } = new WindowFrameTitle();
+
+        private readonly Dictionary<int, object> properties = new Dictionary<int, object>();
+
+        public int GetProperty(int propid, out object pvar)
+        {
+            return properties.TryGetValue(propid, out pvar) ? 0 : -2147467259;
+        }
+
+        public int SetProperty(int propid, object var)
+        {
+            properties[propid] = var;
+            return 0;
+        }
 
         public int Show() => 0;
+
         public int Hide() => 0;
+
         public int IsVisible() => 0;
+
         public int ShowNoActivate() => 0;
+
         public int CloseFrame(uint grfSaveOptions) => 0;
+
         public int SetFramePos(VSSETFRAMEPOS dwSFP, ref Guid rguidRelativeTo, int x, int y, int cx, int cy) => 0;
+
         public int GetFramePos(VSSETFRAMEPOS[] pdwSFP, out Guid pguidRelativeTo, out int px, out int py, out int pcx, out int pcy)
         {
             pguidRelativeTo = Guid.Empty;
             px = py = pcx = pcy = 0;
             return 0;
         }
-        public int GetProperty(int propid, out object pvar)
-        {
-            pvar = null;
-            return 0;
-        }
-        public int SetProperty(int propid, object var) => 0;
+
         public int GetGuidProperty(int propid, out Guid pguid)
         {
             pguid = Guid.Empty;
             return 0;
         }
+
         public int SetGuidProperty(int propid, ref Guid rguid) => 0;
+
         public int QueryViewInterface(ref Guid riid, out IntPtr ppv)
         {
             ppv = IntPtr.Zero;
-            return unchecked((int)0x80004002);
+            return -2147467262;
         }
+
         public int IsOnScreen(out int pfOnScreen)
         {
             pfOnScreen = 1;

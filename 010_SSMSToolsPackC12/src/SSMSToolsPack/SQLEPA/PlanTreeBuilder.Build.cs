@@ -43,7 +43,7 @@ internal sealed partial class PlanTreeBuilder
     {
         HashSet<long> matching = new HashSet<long>(host.Items
             .Where(node => node.NodeOriginal.Properties.Find(e.GetName(), true) != null)
-            .Select(node => (long)node.NodeOriginal.ID));
+            .Select(node => node.ID));
         foreach (ThumbnailControl thumbnail in thumbnails)
         {
             thumbnail.Visible = string.IsNullOrEmpty(e.GetName()) || matching.Contains(thumbnail.GetPageNumber());

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using Microsoft.AnalysisServices.Graphing;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
+using Node = Microsoft.AnalysisServices.Graphing.Node;
 
 internal sealed partial class PlanTreeBuilder
 {

@@ -16,22 +16,22 @@ internal static class GridRows
 
     public static string Name(GridControl grid, int column)
     {
-        return grid.GridStorage.GetColumnInfo(column).GetName();
+        return grid.View.GetColumnInfo(column).GetName();
     }
 
     public static string SqlType(GridControl grid, int column)
     {
-        return grid.GridStorage.GetColumnInfo(column).GetDataTypeName().ToLowerInvariant();
+        return grid.View.GetColumnInfo(column).GetDataTypeName().ToLowerInvariant();
     }
 
     public static Type ClrType(GridControl grid, int column)
     {
-        return grid.GridStorage.GetColumnInfo(column).FieldType;
+        return grid.View.GetColumnInfo(column).GetFieldType();
     }
 
     public static object Value(GridControl grid, long row, int column)
     {
-        return grid.GridStorage.GetCellData(row, column);
+        return grid.View.GetCellData(row, column);
     }
 
     /// <summary>The rows the selection covers, or every row when nothing is selected.</summary>
@@ -41,7 +41,7 @@ internal static class GridRows
         {
             return Enumerable.Range(0, (int)grid.GridStorage.NumRows()).Select(r => (long)r).ToList();
         }
-        return grid.SelectedCells.SelectMany(b => Enumerable.Range((int)b.Y, (int)b.Height).Select(r => (long)r)).Distinct().OrderBy(r => r).ToList();
+        return grid.SelectedCells.Cast<BlockOfCells>().SelectMany(b => Enumerable.Range((int)b.Y, (int)b.Height).Select(r => (long)r)).Distinct().OrderBy(r => r).ToList();
     }
 
     /// <summary>The storage columns the selection covers (row-number column left out), or every column.</summary>
@@ -52,7 +52,7 @@ internal static class GridRows
         {
             return all;
         }
-        List<int> chosen = grid.SelectedCells.SelectMany(b => Enumerable.Range(b.X, b.Width)).Where(x => x > 0)
+        List<int> chosen = grid.SelectedCells.Cast<BlockOfCells>().SelectMany(b => Enumerable.Range(b.X, b.Width)).Where(x => x > 0)
             .Select(grid.GetStorageColumnIndexByUIIndex).Distinct().OrderBy(c => c).ToList();
         return chosen.Count == 0 ? all : chosen;
     }

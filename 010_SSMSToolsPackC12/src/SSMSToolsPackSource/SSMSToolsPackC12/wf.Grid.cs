@@ -40,7 +40,7 @@ public partial class ExcelExporter
     /// <summary>The grid's rows (every cell, or the selected cells) and, as the header table, its columns.</summary>
     private IEnumerable<ExportTable> f(GridControl grid, bool allCells)
     {
-        StorageViewBase view = grid.GridStorage;
+        StorageViewBase view = grid.View;
         List<TwoValues<long, int>> cells = new List<TwoValues<long, int>>();
         if (allCells)
         {
@@ -50,9 +50,9 @@ public partial class ExcelExporter
         {
             foreach (BlockOfCells block in grid.SelectedCells)
             {
-                for (long row = block.Y; row <= block.Bottom; row++)
+                for (long row = block.Y; row < block.Y + block.Height; row++)
                 {
-                    for (int column = Math.Max(1, block.X); column <= block.Right; column++)
+                    for (int column = Math.Max(1, block.X); column < block.X + block.Width; column++)
                     {
                         cells.Add(new TwoValues<long, int>(row, column));
                     }
@@ -64,7 +64,7 @@ public partial class ExcelExporter
             ? Enumerable.Range(0, view.NumColumns()).ToList()
             : cells.Select(c => c.Second() - 1).Distinct().OrderBy(c => c).ToList();
         IEnumerable<long> rows = allCells
-            ? Enumerable.Range(0, (int)view.NumRows()).Select(r => (long)r)
+            ? Enumerable.Range(0, (int)view.RowCount).Select(r => (long)r)
             : cells.Select(c => c.First()).Distinct().OrderBy(r => r);
         return ReadGridRows(view, rows, columns);
     }
@@ -76,11 +76,11 @@ public partial class ExcelExporter
             ExportTable row = new ExportTable();
             foreach (int columnIndex in columns)
             {
-                IColumnInfo info = view.GetColumnInfo(columnIndex);
+                StorageViewBase.ColumnInfo info = view.GetColumnInfo(columnIndex);
                 ExportColumn column = new ExportColumn();
-                column.CellType = this.GetCellType(info.FieldType);
+                column.CellType = this.GetCellType(info.GetFieldType());
                 column.SqlType = info.GetDataTypeName().ToLower();
-                this.SetCellValue(column, view.GetCellData(rowIndex, columnIndex), info.FieldType);
+                this.SetCellValue(column, view.GetCellData(rowIndex, columnIndex), info.GetFieldType());
                 row.Columns.Add(column);
             }
             this.gridRowCount++;

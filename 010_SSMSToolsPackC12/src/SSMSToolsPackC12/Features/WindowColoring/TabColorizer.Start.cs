@@ -74,7 +74,7 @@ public partial class TabColorizer
             {
                 continue;
             }
-            ToolbarItem rule = FindRule(editor.ConnectionInfo == null ? null : editor.ConnectionInfo.ServerName);
+            ToolbarItem rule = FindRule(editor.Connection == null ? null : editor.Connection.ServerName);
             GroupHeaderControl strip = GetExecutingStyle(editor);
             if (rule == null)
             {

@@ -18,6 +18,6 @@ public partial class SSMSToolsPackPackage
         {
             return null;
         }
-        return new PlanTreeBuilder(new PlanHost(editor.PlanNodes, editor.PlanPanel));
+        return new PlanTreeBuilder(new PlanHost(editor.PlanNodes, editor.PlanControl));
     }
 }

@@ -1,0 +1,81 @@
+// Stand-in: a query window's text view (IVsTextView): the command filters added to it, in a chain that ends at
+// the editor, which takes the commands that pass (typed characters go into the document's text).
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using Microsoft.VisualStudio;
+using Microsoft.VisualStudio.OLE.Interop;
+using Microsoft.VisualStudio.TextManager.Interop;
+
+namespace Ssms.StandIn
+{
+    [StandsFor(typeof(IVsTextView))]
+    public class HostTextView
+    {
+        private IOleCommandTarget first;
+
+        public HostTextView(HostTextDocument document)
+        {
+            Document = document;
+            first = ComProxy.As<IOleCommandTarget>(new Editor(this));
+        }
+
+        public HostTextDocument Document { get; }
+
+        public List<IOleCommandTarget> Filters { get; } = new List<IOleCommandTarget>();
+
+        public int AddCommandFilter(IOleCommandTarget pNewCmdTarg, out IOleCommandTarget ppNextCmdTarg)
+        {
+            ppNextCmdTarg = first;
+            first = pNewCmdTarg;
+            Filters.Add(pNewCmdTarg);
+            return 0;
+        }
+
+        public int RemoveCommandFilter(IOleCommandTarget pCmdTarg)
+        {
+            Filters.Remove(pCmdTarg);
+            return 0;
+        }
+
+        /// <summary>A key typed in the view: it goes down the filter chain as the editor's TYPECHAR command.</summary>
+        public void TypeChar(char c)
+        {
+            Guid group = VSConstants.VSStd2K;
+            IntPtr input = Marshal.AllocCoTaskMem(16);
+            try
+            {
+                Marshal.GetNativeVariantForObject((ushort)c, input);
+                first.Exec(ref group, (uint)VSConstants.VSStd2KCmdID.TYPECHAR, 0, input, IntPtr.Zero);
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(input);
+            }
+        }
+
+        private sealed class Editor
+        {
+            private readonly HostTextView view;
+
+            public Editor(HostTextView view)
+            {
+                this.view = view;
+            }
+
+            public int Exec(ref Guid group, uint id, uint options, IntPtr input, IntPtr output)
+            {
+                if (group == VSConstants.VSStd2K && id == (uint)VSConstants.VSStd2KCmdID.TYPECHAR)
+                {
+                    view.Document.Text += (char)Convert.ToUInt16(Marshal.GetObjectForNativeVariant(input));
+                }
+                return 0;
+            }
+
+            public int QueryStatus(ref Guid group, uint count, OLECMD[] commands, IntPtr text)
+            {
+                return 0;
+            }
+        }
+    }
+}

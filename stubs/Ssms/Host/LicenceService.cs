@@ -1,0 +1,58 @@
+// Stand-in: the vendor's licence web service ("<site>Distribution/PublicServices/checklicensekeyusage.aspx" and
+// "getposts.aspx"), on this machine. It ALWAYS refuses a licence key ("false") and has no news posts. The add-in's
+// site setting (008's StringTable key 12206) points at http://localhost:18008/.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Text;
+using System.Threading;
+
+namespace Ssms.StandIn
+{
+    public sealed class LicenceService : IDisposable
+    {
+        public const string Prefix = "http://localhost:18008/";
+
+        private readonly HttpListener listener = new HttpListener();
+
+        /// <summary>The paths asked for, in order.</summary>
+        public List<string> Requests { get; } = new List<string>();
+
+        public LicenceService()
+        {
+            listener.Prefixes.Add(Prefix);
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        private void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                string path = context.Request.Url.AbsolutePath;
+                lock (Requests)
+                {
+                    Requests.Add(path);
+                }
+                byte[] body = Encoding.UTF8.GetBytes(path.EndsWith("checklicensekeyusage.aspx", StringComparison.OrdinalIgnoreCase) ? "false" : "");
+                context.Response.ContentType = "text/plain";
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Close();
+        }
+    }
+}
