@@ -1,5 +1,9 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using EnvDTE;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Ssms.StandIn;
 using Xunit;
 
@@ -14,6 +18,8 @@ public class PartTests010
         public bool Connected { get; set; } = true;
     }
 
+    private const string Prefix = "SSMSToolsPack.Connect.";
+
     internal static C12Host Start(HostDte host)
     {
         TestAddIn addIn = new TestAddIn();
@@ -22,12 +28,79 @@ public class PartTests010
         return c12;
     }
 
+    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid)
+    {
+        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
+        window.Server = "srv";
+        window.Database = "db";
+        if (grid.Length > 0)
+        {
+            window.Grid = grid.ToList();
+        }
+        return window;
+    }
+
     [Fact]
     public void Every_pack_is_created_and_registers_its_commands()
     {
         HostDte host = new HostDte();
         C12Host c12 = Start(host);
         Assert.Equal(21, c12.Packs.Count);
-        Assert.True(c12.Registered.Count > 40, string.Join(", ", c12.Registered.Keys));
+        Assert.Contains(Prefix + "InsertStatementsToEditor", c12.Registered.Keys);
+        Assert.Contains(Prefix + "Search Multi", c12.Registered.Keys);
+        Assert.True(c12.Registered.Count > 40);
+    }
+
+    [Fact]
+    public void Insert_statements_and_grid_tables_go_into_the_editor()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "-- end", new[] { "id", "name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" });
+        host.Commands.Run(Prefix + "InsertStatementsToEditor");
+        string text = window.DocumentHost.TextHost.Text;
+        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, 'O''Brien')", text);
+        Assert.Contains("VALUES (2, NULL)", text);
+        host.Commands.Run(Prefix + "GridCopyToEditor");
+        Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void The_formatter_upper_cases_keywords()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "select id from t where id = 1");
+        host.Commands.Run(Prefix + "Format SQL");
+        Assert.Equal("SELECT id FROM t WHERE id = 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Executed_queries_are_logged_to_the_history_files()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 42");
+        host.Commands.Run("Query.Execute");
+        c12.Pack<SqlHistoryController>().First();
+        string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
+        Assert.Contains("SELECT 42", logged);
+        Assert.Contains("srv.db", logged);
+    }
+
+    [Fact]
+    public void The_licence_service_stand_in_refuses_activation()
+    {
+        using (new LicenceService())
+        {
+            HostDte host = new HostDte();
+            C12Host c12 = Start(host);
+            LicenseChecker checker = c12.Pack<LicenseChecker>();
+            Exception refused = Assert.Throws<InvalidOperationException>(() => checker.ActivateLicense(Guid.NewGuid().ToString()));
+            Assert.Contains("refused", refused.Message);
+            Assert.False(checker.isActivated);
+        }
     }
 }

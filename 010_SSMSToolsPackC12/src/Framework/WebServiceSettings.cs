@@ -12,7 +12,7 @@ internal sealed class WebServiceSettings : System.Configuration.ApplicationSetti
     }
 
     [System.Configuration.UserScopedSetting]
-    [System.Configuration.DefaultSettingValue("http://localhost:18431/license/")]
+    [System.Configuration.DefaultSettingValue("http://localhost:18008/Distribution/PublicServices/checklicensekeyusage.aspx")]
     public string LicenseServerUrl
     {
         get { return (string)this["LicenseServerUrl"]; }
@@ -20,7 +20,7 @@ internal sealed class WebServiceSettings : System.Configuration.ApplicationSetti
     }
 
     [System.Configuration.UserScopedSetting]
-    [System.Configuration.DefaultSettingValue("http://localhost:18431/version/")]
+    [System.Configuration.DefaultSettingValue("http://localhost:18008/Distribution/PublicServices/version.aspx")]
     public string UpdateServerUrl
     {
         get { return (string)this["UpdateServerUrl"]; }

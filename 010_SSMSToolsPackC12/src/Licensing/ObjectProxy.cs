@@ -49,9 +49,10 @@ internal sealed class ObjectProxy
                 { "product", productCode ?? "" },
                 { "value", value ?? "" }
             };
+            string answer;
             try
             {
-                return Encoding.UTF8.GetString(client.UploadValues(WebServiceSettings.Default.LicenseServerUrl, form));
+                answer = Encoding.UTF8.GetString(client.UploadValues(WebServiceSettings.Default.LicenseServerUrl, form));
             }
             catch (WebException ex)
             {
@@ -66,6 +67,11 @@ internal sealed class ObjectProxy
                 }
                 throw new InvalidOperationException("The licence service refused: " + reason, ex);
             }
+            if (answer.Trim().Length == 0 || string.Equals(answer.Trim(), "false", StringComparison.OrdinalIgnoreCase))
+            {
+                throw new InvalidOperationException("The licence service refused the " + action + " of product " + productCode + ".");
+            }
+            return answer;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in: a query window's document (EnvDTE.Document) and its text (EnvDTE.TextDocument).
 using System;
+using System.Linq;
 using EnvDTE;
 
 namespace Ssms.StandIn
@@ -116,6 +117,13 @@ namespace Ssms.StandIn
 
         public void StartOfDocument() => Offset = 0;
 
+        /// <summary>The text of lines start to end - 1 (1-based), each with its line break.</summary>
+        public string GetLines(int start, int exclusiveEnd)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, exclusiveEnd - start)));
+        }
+
         public void EndOfDocument() => Offset = document.Text.Length;
 
         public void Insert(string text)
@@ -183,6 +191,27 @@ namespace Ssms.StandIn
         public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
 
         public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
+
+        /// <summary>Moves the caret to a line and column (1-based); with extend, the selection reaches there.</summary>
+        public void MoveToLineAndOffset(int line, int offset, bool extend = false)
+        {
+            string[] lines = document.Text.Split('\n');
+            int position = 0;
+            for (int l = 0; l < Math.Min(line - 1, lines.Length); l++)
+            {
+                position += lines[l].Length + 1;
+            }
+            position = Math.Min(document.Text.Length, position + offset - 1);
+            if (extend)
+            {
+                Length = position - Start;
+            }
+            else
+            {
+                Start = position;
+                Length = 0;
+            }
+        }
 
         public void SelectAll()
         {

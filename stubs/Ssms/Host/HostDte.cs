@@ -52,6 +52,10 @@ namespace Ssms.StandIn
 
         public HostStatusBar StatusBar { get; }
 
+        public HostUndoContext UndoContextHost { get; } = new HostUndoContext();
+
+        public object UndoContext => ComProxy.Wrap(typeof(EnvDTE.UndoContext), UndoContextHost);
+
         public List<object> AddInList { get; } = new List<object>();
 
         public object AddIns => ComProxy.Wrap(typeof(AddIns), new HostCollection<object>(AddInList, typeof(AddIn)));

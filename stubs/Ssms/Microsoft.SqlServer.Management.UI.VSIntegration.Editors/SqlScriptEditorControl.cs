@@ -33,7 +33,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public WindowFrame Frame { get; }
 
         /// <summary>The status strip at the window's bottom.</summary>
-        public StatusStrip StatusStrip { get; } = new StatusStrip { Name = "StatusStrip" };
+        public StatusStrip StatusStrip { get; } = new StatusStrip { Name = "StatusStrip", Items = { new ToolStripStatusLabel("Ready") { Name = "Status" }, new ToolStripStatusLabel { Name = "Server" } } };
 
         /// <summary>The control that shows the window's title.</summary>
         public Control TitleControl { get; } = new Label { Name = "TitleControl" };

@@ -56,7 +56,7 @@ public partial class GeneralOptionsPage : Quad
 
             var importSubMenu = FrameBase.AddCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Tools.SSMSToolsPack4.ConfigImport", "Settings Import");
             importSubMenu.AddTo(FrameBase.CommandBar);
-            importSubMenu.AddEventHandler(this.checkForUpdates);
+            importSubMenu.AddEventHandler(this.ImportSettings);
         }
     }
     #endregion

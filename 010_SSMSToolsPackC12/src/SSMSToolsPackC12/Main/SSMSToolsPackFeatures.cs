@@ -175,7 +175,7 @@ public partial class SettingsCommandBarExtender : Quad
     /// <param name="text"></param>
     private void CommandGenerateScript_Handler(string text)
     {
-        new InsertScriptGenerator(Package).ProcessValue(0);
+        new InsertScriptGenerator(Package) { TableName = text }.ProcessValue(0);
     }
 
     private bool CommandGridCopy_Handler()
