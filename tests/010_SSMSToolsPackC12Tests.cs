@@ -103,4 +103,36 @@ public class PartTests010
             Assert.False(checker.isActivated);
         }
     }
+
+    [Fact]
+    public void A_window_on_a_coloured_server_gets_its_strip_after_execute()
+    {
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings rules = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
+        rules.ServerName = new System.Collections.Specialized.StringCollection { "SRV" };
+        rules.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
+        rules.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION" };
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        System.Windows.Forms.Control strip = ((SqlScriptEditorControl)window.Object).Controls.Cast<System.Windows.Forms.Control>().Single(c => c is GroupHeaderControl);
+        Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((GroupHeaderControl)strip).GetCustomColor().ToArgb());
+        Assert.Equal(System.Windows.Forms.DockStyle.Top, strip.Dock);
+        rules.ServerName.Clear();
+    }
+
+    [Fact]
+    public void A_debug_section_wraps_the_selection_and_is_outlined()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1\nSELECT 2");
+        HostTextDocument text = window.DocumentHost.TextHost;
+        text.SelectionHost.Start = 9;
+        text.SelectionHost.Length = 8;
+        host.Commands.Run(Prefix + "AddDebugSection");
+        string nl = Environment.NewLine;
+        Assert.Equal("SELECT 1\nENABLE THE FOLLOWING CODE FOR DEBUG" + nl + nl + "SELECT 2" + nl + "END OF DEBUG CODE", text.Text);
+        Assert.Single(text.Sections);
+    }
 }

@@ -82,10 +82,13 @@ namespace Ssms.StandIn
         {
             return ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(this, point == null ? 0 : ((HostEditPoint)ComProxy.Unwrap(point)).Offset));
         }
+
+        /// <summary>The outlined (collapsible) sections: start and end offsets.</summary>
+        public System.Collections.Generic.List<Tuple<int, int>> Sections { get; } = new System.Collections.Generic.List<Tuple<int, int>>();
     }
 
     /// <summary>A position in a document's text (EditPoint, TextPoint, VirtualPoint).</summary>
-    [StandsFor(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint))]
+    [StandsFor(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint), typeof(EnvDTE80.EditPoint2))]
     public class HostEditPoint
     {
         private readonly HostTextDocument document;
@@ -126,8 +129,24 @@ namespace Ssms.StandIn
 
         public void EndOfDocument() => Offset = document.Text.Length;
 
+        public void InsertNewLine(int count = 1)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Insert(Environment.NewLine);
+            }
+        }
+
+        /// <summary>Makes the text from here to a point (or a count of characters) an outlined section.</summary>
+        public void OutlineSection(object pointOrCount)
+        {
+            int end = pointOrCount is int count ? Offset + count : ((HostEditPoint)ComProxy.Unwrap(pointOrCount)).Offset;
+            document.Sections.Add(Tuple.Create(Math.Min(Offset, end), Math.Max(Offset, end)));
+        }
+
         public void Insert(string text)
         {
+            document.SelectionHost.Shift(Offset, text.Length);
             document.Text = document.Text.Insert(Offset, text);
             Offset += text.Length;
         }
@@ -209,6 +228,35 @@ namespace Ssms.StandIn
             else
             {
                 Start = position;
+                Length = 0;
+            }
+        }
+
+        /// <summary>Text was inserted at an offset: the selection moves with the text after it.</summary>
+        public void Shift(int offset, int count)
+        {
+            if (offset <= Start)
+            {
+                Start += count;
+            }
+            else if (offset < Start + Length)
+            {
+                Length += count;
+            }
+        }
+
+        /// <summary>Moves the caret to the end of its line; with extend, the selection reaches there.</summary>
+        public void EndOfLine(bool extend = false)
+        {
+            int end = document.Text.IndexOf('\n', Start + Length);
+            end = end < 0 ? document.Text.Length : end > 0 && document.Text[end - 1] == '\r' ? end - 1 : end;
+            if (extend)
+            {
+                Length = end - Start;
+            }
+            else
+            {
+                Start = end;
                 Length = 0;
             }
         }

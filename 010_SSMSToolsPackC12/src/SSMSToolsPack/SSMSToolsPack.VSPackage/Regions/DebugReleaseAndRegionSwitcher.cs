@@ -158,7 +158,7 @@ public partial class DebugReleaseAndRegionSwitcher : Quad
 				return false;
 
 			TextDocument textDoc = Link.First(package.dte.ActiveWindow);
-			if (textDoc == null || textDoc.Language.ToUpper() != "TSQL")
+			if (textDoc == null || textDoc.Language.ToUpper() != "SQL")
 				return false;
 
 			var sel = textDoc.Selection;
