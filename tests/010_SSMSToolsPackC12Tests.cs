@@ -135,4 +135,40 @@ public class PartTests010
         Assert.Equal("SELECT 1\nENABLE THE FOLLOWING CODE FOR DEBUG" + nl + nl + "SELECT 2" + nl + "END OF DEBUG CODE", text.Text);
         Assert.Single(text.Sections);
     }
+
+    [Fact]
+    public void Search_multi_steps_through_the_matching_grid_cells()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" }, new[] { "2", "Ann" }, new[] { "3", "bobby" });
+        host.Commands.Run(Prefix + "Search Multi");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+        System.Windows.Forms.Control Find(string name) => form.Controls.Find(name, true)[0];
+        Find("tbSearch").Text = "bob";
+        Find("cmbRunType").Text = "Decent";
+        ((System.Windows.Forms.Button)Find("btnSearch")).PerformClick();
+        Assert.Equal("1 / 2", Find("lblInstruction").Text);
+        ((System.Windows.Forms.Button)Find("btnSearchTables")).PerformClick();
+        Assert.Equal("2 / 2", Find("lblInstruction").Text);
+        Assert.Equal(2, c12.Results.Display.Grids[0].SelectedCells[0].Y);
+        form.Close();
+    }
+
+    [Fact]
+    public void The_plan_analyzer_shows_the_operators_its_rules_warn_about()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        HostWindow window = QueryWindow(host, "SELECT * FROM t ORDER BY a");
+        SqlScriptEditorControl editor = (SqlScriptEditorControl)window.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000 } }, null);
+        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 } }, sort);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(2, "Index Seek", seek, System.Drawing.Rectangle.Empty));
+        host.Commands.Run(Prefix + "SSMSToolsPack.SSMSToolsPackC.SqlEPA.Cmd");
+        BarChartPanel chart = editor.PlanControl.Controls.OfType<BarChartPanel>().Single();
+        ThumbnailControl bar = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).Single();
+        Assert.Equal(1, bar.GetPageNumber());
+    }
 }

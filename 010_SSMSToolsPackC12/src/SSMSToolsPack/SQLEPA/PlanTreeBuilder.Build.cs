@@ -35,7 +35,7 @@ internal sealed partial class PlanTreeBuilder
         BarChartPanel chart = new BarChartPanel(thumbnails);
         host.ContentPanel.Controls.Add(chart);
         InitializeNodeView();
-        chart.SetItemGroups(Warnings.Where(pair => pair.Key >= 0).ToDictionary(pair => pair.Key, pair => pair.Value));
+        chart.SetItemGroups(Warnings);
     }
 
     /// <summary>Shows only the operators that have a property of the name searched for.</summary>

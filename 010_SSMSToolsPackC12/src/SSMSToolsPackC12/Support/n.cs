@@ -29,51 +29,51 @@ namespace SSMSToolsPackFeatures.Properties
       return Resources.resourceMan;
     }
 
-    internal static Bitmap GetBitmap01() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7906), Resources.resourceCulture);
+    internal static Bitmap GetBitmap01() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7906), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap02() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7923), Resources.resourceCulture);
+    internal static Bitmap GetBitmap02() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7923), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap03() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7812), Resources.resourceCulture);
+    internal static Bitmap GetBitmap03() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7812), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap04() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7823), Resources.resourceCulture);
+    internal static Bitmap GetBitmap04() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7823), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap05() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7818), Resources.resourceCulture);
+    internal static Bitmap GetBitmap05() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7818), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap06() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7834), Resources.resourceCulture);
+    internal static Bitmap GetBitmap06() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7834), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap07() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7850), Resources.resourceCulture);
+    internal static Bitmap GetBitmap07() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7850), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap08() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7864), Resources.resourceCulture);
+    internal static Bitmap GetBitmap08() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7864), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap09() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7756), Resources.resourceCulture);
+    internal static Bitmap GetBitmap09() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7756), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap10() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7773), Resources.resourceCulture);
+    internal static Bitmap GetBitmap10() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7773), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap11() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7791), Resources.resourceCulture);
+    internal static Bitmap GetBitmap11() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7791), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap12() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7802), Resources.resourceCulture);
+    internal static Bitmap GetBitmap12() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7802), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap13() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7703), Resources.resourceCulture);
+    internal static Bitmap GetBitmap13() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7703), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap14() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7712), Resources.resourceCulture);
+    internal static Bitmap GetBitmap14() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7712), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap15() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7735), Resources.resourceCulture);
+    internal static Bitmap GetBitmap15() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7735), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap16() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8131), Resources.resourceCulture);
+    internal static Bitmap GetBitmap16() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8131), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap17() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8148), Resources.resourceCulture);
+    internal static Bitmap GetBitmap17() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8148), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap18() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8163), Resources.resourceCulture);
+    internal static Bitmap GetBitmap18() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8163), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap19() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8190), Resources.resourceCulture);
+    internal static Bitmap GetBitmap19() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8190), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap20() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8075), Resources.resourceCulture);
+    internal static Bitmap GetBitmap20() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8075), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap21() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8099), Resources.resourceCulture);
+    internal static Bitmap GetBitmap21() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8099), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap22() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8127), Resources.resourceCulture);
+    internal static Bitmap GetBitmap22() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8127), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap23() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8020), Resources.resourceCulture);
+    internal static Bitmap GetBitmap23() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8020), Resources.resourceCulture) ?? new Bitmap(16, 16);
   }
 }
 
