@@ -171,4 +171,28 @@ public class PartTests010
         ThumbnailControl bar = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).Single();
         Assert.Equal(1, bar.GetPageNumber());
     }
+
+    [Fact]
+    public void Imported_snippets_of_the_old_settings_are_rewritten_in_the_shape_they_are_read_in()
+    {
+        HostDte host = new HostDte();
+        SqlSnippetSettingsProvider snippets = Start(host).Pack<SqlSnippetSettingsProvider>();
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance;
+        settings.SqlSnippets = "<snippets><ss><n>sf</n><lc>SELECT * FROM</lc><ic>true</ic><drag></drag></ss></snippets>";
+        StringWriter text = new StringWriter();
+        using (System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(text))
+        {
+            writer.WriteStartElement("Settings");
+            snippets.SaveSettingsToXml(writer);
+            writer.WriteEndElement();
+        }
+        settings.SqlSnippets = "<snippets />";
+        System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+        document.LoadXml(text.ToString());
+        snippets.LoadSettingsFromXml(document);
+        System.Xml.Linq.XElement root = System.Xml.Linq.XDocument.Parse(settings.SqlSnippets).Root;
+        Assert.NotNull(root.Attribute("version"));
+        Assert.Equal("SELECT * FROM", root.Element("ss").Element("lc").Value);
+        settings.SqlSnippets = "<snippets />";
+    }
 }

@@ -49,6 +49,6 @@ internal sealed class ProfileOptions {
     }
 
     public string ToXml() {
-        return string.Format("<ConnectionEntry><Server>{0}</Server><Database>{1}</Database><Use>{2}</Use><User>{3}</User></ConnectionEntry>", System.Security.SecurityElement.Escape(this.GetName()), System.Security.SecurityElement.Escape(this.GetTitle()), this.IsEnabled(), System.Security.SecurityElement.Escape(this.GetPath()));
+        return string.Format("<ss><n>{0}</n><lc>{1}</lc><ic>{2}</ic><drag>{3}</drag></ss>", System.Security.SecurityElement.Escape(this.GetName()), System.Security.SecurityElement.Escape(this.GetTitle()), this.IsEnabled(), System.Security.SecurityElement.Escape(this.GetPath()));
     }
 }

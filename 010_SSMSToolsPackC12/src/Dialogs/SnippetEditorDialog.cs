@@ -76,7 +76,7 @@ public class SnippetEditorDialog : Form
     {
         if (DialogResult == DialogResult.OK)
         {
-            StringBuilder xml = new StringBuilder("<snippets>");
+            StringBuilder xml = new StringBuilder("<snippets version=\"").Append(DateTime.UtcNow.Ticks).Append("\">");
             foreach (DataGridViewRow row in grid.Rows)
             {
                 string shortcut = Convert.ToString(row.Cells[0].Value);

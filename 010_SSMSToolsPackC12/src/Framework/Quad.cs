@@ -75,8 +75,7 @@ public abstract class Quad
         writer.WriteStartElement(settings.GetType().Name);
         foreach (SettingsProperty property in settings.Properties)
         {
-            object current = settings[property.Name];
-            object serialized = settings.PropertyValues[property.Name].SerializedValue;
+            object serialized = new SettingsPropertyValue(property) { PropertyValue = settings[property.Name] }.SerializedValue;
             writer.WriteElementString(property.Name, serialized == null ? "" : serialized.ToString());
         }
         writer.WriteEndElement();

@@ -165,11 +165,11 @@ public partial class SqlSnippetSettingsProvider : Quad
 
 	public void SaveSnippets()
 	{
-		if (!(SqlSnippetSettings.Instance.SqlSnippets != "") || XDocument.Parse(SqlSnippetSettings.Instance.SqlSnippets).Root.Attribute("ge9e47d2ad88a421c97c1788c8cfe2838") == null)
+		if (!(SqlSnippetSettings.Instance.SqlSnippets != "") || XDocument.Parse(SqlSnippetSettings.Instance.SqlSnippets).Root.Attribute("version") == null)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
 			int count = SqlSnippetSettings.Instance.SqlSnippetShortCut.Count;
-			stringBuilder.Append("gee495959971043c3ae1f6a9052f0f3b9").Append(DateTime.UtcNow.Ticks.ToString()).Append("i");
+			stringBuilder.Append("<snippets version=\"").Append(DateTime.UtcNow.Ticks.ToString()).Append("\">");
 			for (int i = 0; i < count; i++)
 			{
 				string text = SqlSnippetSettings.Instance.SqlSnippetShortCut[i];
@@ -186,7 +186,7 @@ public partial class SqlSnippetSettingsProvider : Quad
 				ProfileOptions options = new ProfileOptions(text, defaultValue, defaultValue2);
 				stringBuilder.Append(options.ToXml());
 			}
-			stringBuilder.Append("m");
+			stringBuilder.Append("</snippets>");
 			SqlSnippetSettings.Instance.SqlSnippets = stringBuilder.ToString();
 			SqlSnippetSettings.Instance.SqlSnippetShortCut.Clear();
 			SqlSnippetSettings.Instance.SqlSnippetIgnoreCase.Clear();
