@@ -195,4 +195,28 @@ public class PartTests010
         Assert.Equal("SELECT * FROM", root.Element("ss").Element("lc").Value);
         settings.SqlSnippets = "<snippets />";
     }
+
+    [Fact]
+    public void Execute_shows_the_start_time_and_asks_before_a_delete_without_where()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        Assert.False(host.Commands.LastCancelled);
+        Assert.StartsWith("Started: ", ((SqlScriptEditorControl)window.Object).StatusStrip.Items["SSMSToolsPackStartTime"].Text);
+        window.DocumentHost.TextHost.Text = "DELETE FROM t";
+        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+        answer.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                form.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No")?.PerformClick();
+            }
+        };
+        answer.Start();
+        host.Commands.Run("Query.Execute");
+        answer.Stop();
+        Assert.True(host.Commands.LastCancelled);
+    }
 }
