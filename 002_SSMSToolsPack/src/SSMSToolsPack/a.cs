@@ -30,6 +30,7 @@ public class a : AddInConnector, IDTCommandTarget
         System.IO.Directory.CreateDirectory(dataFolder);
         Initialize(IsMajorVersion(), dataFolder, false, dataFolder);
         parts.Add(new C10Host(Dte2, AddInInstance2));
+        parts.Add(new C12Host(Dte2, AddInInstance2));
     }
 
     /// <summary>

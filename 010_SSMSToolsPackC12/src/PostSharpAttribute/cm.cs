@@ -58,7 +58,7 @@ namespace SSMSToolsPackFeatures.Search
 				searchForm.AddSearchRequested(new EventHandler(this.OnSearchRequested));
 				searchForm.AddBackRequested(new EventHandler(this.OnBackRequested));
 				searchForm.AddForwardRequested(new EventHandler(this.OnForwardRequested));
-				searchForm.Show(Link.MainWindow);
+				searchForm.Show(C12Link.MainWindow);
 				result = true;
 			}
 			return result;

@@ -7,19 +7,19 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class EstimateDifferenceRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache page)
+    public IList<Item> ResolveOne(C12PageCache page)
     {
         List<Item> itemList = new List<Item>();
         if (!page.GetPages().ContainsKey(StringTable.Get(30996)) || !page.GetPages().ContainsKey(StringTable.Get(31001)))
             return itemList;
         Decimal estimated = Decimal.Parse(page.GetPages()[StringTable.Get(30996)], (NumberStyles) ConstantLookup.GetInt(114), (IFormatProvider) CultureInfo.CurrentCulture);
         Decimal actual = Decimal.Parse(page.GetPages()[StringTable.Get(31001)], (NumberStyles) ConstantLookup.GetInt(114), (IFormatProvider) CultureInfo.CurrentCulture);
-        Decimal difference = Convert.ToDecimal(EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator) / new Decimal(ConstantLookup.GetInt(63));
+        Decimal difference = Convert.ToDecimal(EPACustomSettings.Instance().DiffBetweenActualAndEstimatedForAnyOperator) / new Decimal(ConstantLookup.GetInt(63));
         if (estimated < actual * (Decimal.One - difference) || estimated > actual * (Decimal.One + difference))
         {
             Item item = new Item();
             item.SetScore(ConstantLookup.GetDouble(12));
-            item.SetText(string.Format(StringTable.Get(31020) + EPACustomSettings.GetInstance().DiffBetweenActualAndEstimatedForAnyOperator.ToString(StringTable.Get(31466)) + StringTable.Get(31475), (object) estimated, (object) actual));
+            item.SetText(string.Format(StringTable.Get(31020) + EPACustomSettings.Instance().DiffBetweenActualAndEstimatedForAnyOperator.ToString(StringTable.Get(31466)) + StringTable.Get(31475), (object) estimated, (object) actual));
             item.SetLabel(StringTable.Get(31323) + Environment.NewLine + StringTable.Get(31252));
             itemList.Add(item);
         }

@@ -5,7 +5,7 @@ using PostSharp.Aspects.Internals;
 
 internal sealed class FlagComparisonRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache page)
+    public IList<Item> ResolveOne(C12PageCache page)
     {
         List<Item> itemList = new List<Item>();
         if (!page.GetPages().ContainsKey(StringTable.Get(31273)) || !page.GetPages().ContainsKey(StringTable.Get(31281)))

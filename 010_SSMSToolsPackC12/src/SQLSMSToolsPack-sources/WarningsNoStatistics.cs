@@ -5,7 +5,7 @@ using PostSharp.Aspects.Internals;
 
 internal sealed class SettingPresenceRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache page)
+    public IList<Item> ResolveOne(C12PageCache page)
     {
         List<Item> itemList = new List<Item>();
         if (page.GetPages().ContainsKey(StringTable.Get(31558)) && Convert.ToBoolean(page.GetPages()[StringTable.Get(31558)]))

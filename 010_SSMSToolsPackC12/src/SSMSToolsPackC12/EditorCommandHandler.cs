@@ -102,7 +102,7 @@ internal sealed partial class EditorCommandHandler
 					}
 					CountdownForm countdownForm = new CountdownForm(393);
 					countdownForm.ShowError(message);
-					countdownForm.Show(Link.e);
+					countdownForm.Show(C12Link.e);
 					handled = false;
 				}
 				else
@@ -196,7 +196,7 @@ internal sealed partial class EditorCommandHandler
 			});
 			CountdownForm countdownForm = new CountdownForm(584);
 			countdownForm.ShowMessage(text, Color.Black);
-			countdownForm.Show(Link.e);
+			countdownForm.Show(C12Link.e);
 		}
 	}
 

@@ -141,7 +141,7 @@ public partial class GridSelectionSummary : UserControl
         if ((int)column.c == ConstantLookup.GetInt(495))
         {
             List<string> texts = values.Select(value => value.ToString()).ToList();
-            return new TextStatistics().Analyze(texts, limit);
+            return new C12TextStatistics().Analyze(texts, limit);
         }
         return null;
     }

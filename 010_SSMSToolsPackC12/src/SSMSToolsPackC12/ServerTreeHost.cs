@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.RegisteredServers;
 
-internal sealed class ServerTreeHost
+internal sealed partial class ServerTreeHost
 {
     private ServerTreeHost.ServerTreePanel panel;
     private ServerTreeHost.TreeHandleWindow window;
@@ -130,7 +130,7 @@ internal sealed class ServerTreeHost
             this.Dock = (DockStyle)ConstantLookup.GetInt(8);
         }
 
-        private TreeNode GetLastVisibleNode(TreeNode node)
+        private System.Windows.Forms.TreeNode GetLastVisibleNode(System.Windows.Forms.TreeNode node)
         {
             if (!node.IsExpanded)
             {
@@ -141,15 +141,15 @@ internal sealed class ServerTreeHost
 
         private void OnPaint(object sender, PaintEventArgs e)
         {
-            foreach (TreeNode node in (this.Parent as TreeView).Nodes)
+            foreach (System.Windows.Forms.TreeNode node in (this.Parent as TreeView).Nodes)
             {
                 this.PaintNode(node, e);
             }
         }
 
-        private void PaintNode(TreeNode node, PaintEventArgs e)
+        private void PaintNode(System.Windows.Forms.TreeNode node, PaintEventArgs e)
         {
-            foreach (TreeNode child in node.Nodes)
+            foreach (System.Windows.Forms.TreeNode child in node.Nodes)
             {
                 string text = child.Text.ToUpper();
                 List<ToolbarItem> rules = colorizer.GetRules().Values
@@ -162,7 +162,7 @@ internal sealed class ServerTreeHost
                     Rectangle bounds = new Rectangle(ConstantLookup.GetInt(0), child.Bounds.Y, this.Width, child.Bounds.Height);
                     if (child.IsExpanded)
                     {
-                        TreeNode lastNode = this.GetLastVisibleNode(child);
+                        System.Windows.Forms.TreeNode lastNode = this.GetLastVisibleNode(child);
                         bounds.Height += lastNode.Bounds.Bottom - bounds.Bottom;
                     }
                     e.Graphics.FillRectangle(new SolidBrush(color), bounds);

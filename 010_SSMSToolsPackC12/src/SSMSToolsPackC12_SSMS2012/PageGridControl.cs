@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 [ComVisible(true)]
-public class PageGridControl : UserControl
+public partial class PageGridControl : UserControl
 {
     private object syncRoot;
     private DataTable table;
@@ -42,7 +42,7 @@ public class PageGridControl : UserControl
             }
             else
             {
-                this.table.Rows.Add(new object[] { entry.Path, (entry.Path.Length > 220) ? (entry.Path.Substring(0, Math.Min(220, entry.Path.Length)) + Environment.NewLine + StringTable.fi(11933)) : entry.Path, entry.Created.ToString(StringTable.fi(12018)), null, entry.Tint.ToArgb().ToString() + StringTable.fi(11929) + entry.Name, this.pageNumber });
+                this.table.Rows.Add(new object[] { entry.Path, (entry.Path.Length > 220) ? (entry.Path.Substring(0, Math.Min(220, entry.Path.Length)) + Environment.NewLine + StringTable.fi(11933)) : entry.Path, entry.Created.ToString(StringTable.fi(12018)), null, entry.Tint.ToArgb().ToString() + StringTable.fi(911929) + entry.Name, this.pageNumber });
             }
             this.grid.Columns[StringTable.fi(11930)].Visible = false;
             if (this.grid.Rows.Count > 0)
@@ -99,7 +99,7 @@ public class PageGridControl : UserControl
             return;
         }
         filterText = SqlHistoryController.QuoteIdentifier(filterText);
-        this.e().RowFilter = this.d() + StringTable.fi(11975) + filterText + StringTable.fi(11999) + filterText + StringTable.fi(12022);
+        this.e().RowFilter = this.d() + StringTable.fi(11975) + filterText + StringTable.fi(11999) + filterText + StringTable.fi(912022);
         this.countLabel.Text = StringTable.fi(11573) + this.e().Count.ToString();
     }
 

@@ -156,7 +156,7 @@ public partial class ExcelExportForm : Form
 
 	private void Cancel_Click(object sender, EventArgs e)
 	{
-		using (InfoDialog infoDialog = new InfoDialog())
+		using (C12InfoDialog infoDialog = new C12InfoDialog())
 		{
 			infoDialog.ShowDialog();
 		}

@@ -82,10 +82,13 @@ namespace Ssms.StandIn
         {
             return ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(this, point == null ? 0 : ((HostEditPoint)ComProxy.Unwrap(point)).Offset));
         }
+
+        /// <summary>The outlined (collapsible) sections: start and end offsets.</summary>
+        public System.Collections.Generic.List<Tuple<int, int>> Sections { get; } = new System.Collections.Generic.List<Tuple<int, int>>();
     }
 
     /// <summary>A position in a document's text (EditPoint, TextPoint, VirtualPoint).</summary>
-    [StandsFor(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint))]
+    [StandsFor(typeof(EditPoint), typeof(TextPoint), typeof(VirtualPoint), typeof(EnvDTE80.EditPoint2))]
     public class HostEditPoint
     {
         private readonly HostTextDocument document;
@@ -117,10 +120,33 @@ namespace Ssms.StandIn
 
         public void StartOfDocument() => Offset = 0;
 
+        /// <summary>The text of lines start to end - 1 (1-based), each with its line break.</summary>
+        public string GetLines(int start, int exclusiveEnd)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, exclusiveEnd - start)));
+        }
+
         public void EndOfDocument() => Offset = document.Text.Length;
+
+        public void InsertNewLine(int count = 1)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                Insert(Environment.NewLine);
+            }
+        }
+
+        /// <summary>Makes the text from here to a point (or a count of characters) an outlined section.</summary>
+        public void OutlineSection(object pointOrCount)
+        {
+            int end = pointOrCount is int count ? Offset + count : ((HostEditPoint)ComProxy.Unwrap(pointOrCount)).Offset;
+            document.Sections.Add(Tuple.Create(Math.Min(Offset, end), Math.Max(Offset, end)));
+        }
 
         public void Insert(string text)
         {
+            document.SelectionHost.Shift(Offset, text.Length);
             document.Text = document.Text.Insert(Offset, text);
             Offset += text.Length;
         }
@@ -146,13 +172,6 @@ namespace Ssms.StandIn
         {
             Delete(pointOrCount);
             Insert(text);
-        }
-
-        /// <summary>The text of lines start (1-based) up to, not including, line end.</summary>
-        public string GetLines(int start, int end)
-        {
-            string[] lines = document.Text.Split('\n');
-            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, end - start)));
         }
     }
 
@@ -191,6 +210,56 @@ namespace Ssms.StandIn
         public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
 
         public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
+
+        /// <summary>Moves the caret to a line and column (1-based); with extend, the selection reaches there.</summary>
+        public void MoveToLineAndOffset(int line, int offset, bool extend = false)
+        {
+            string[] lines = document.Text.Split('\n');
+            int position = 0;
+            for (int l = 0; l < Math.Min(line - 1, lines.Length); l++)
+            {
+                position += lines[l].Length + 1;
+            }
+            position = Math.Min(document.Text.Length, position + offset - 1);
+            if (extend)
+            {
+                Length = position - Start;
+            }
+            else
+            {
+                Start = position;
+                Length = 0;
+            }
+        }
+
+        /// <summary>Text was inserted at an offset: the selection moves with the text after it.</summary>
+        public void Shift(int offset, int count)
+        {
+            if (offset <= Start)
+            {
+                Start += count;
+            }
+            else if (offset < Start + Length)
+            {
+                Length += count;
+            }
+        }
+
+        /// <summary>Moves the caret to the end of its line; with extend, the selection reaches there.</summary>
+        public void EndOfLine(bool extend = false)
+        {
+            int end = document.Text.IndexOf('\n', Start + Length);
+            end = end < 0 ? document.Text.Length : end > 0 && document.Text[end - 1] == '\r' ? end - 1 : end;
+            if (extend)
+            {
+                Length = end - Start;
+            }
+            else
+            {
+                Start = end;
+                Length = 0;
+            }
+        }
 
         public void SelectAll()
         {

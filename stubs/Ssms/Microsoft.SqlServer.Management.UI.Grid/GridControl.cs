@@ -38,6 +38,30 @@ namespace Microsoft.SqlServer.Management.UI.Grid
             VisibleCell = Tuple.Create(nRowIndex, nColIndex);
         }
 
+        /// <summary>The typed result set behind the grid (column types and cell values).</summary>
+        public StorageViewBase View => ((Storage)GridStorage).View;
+
+        /// <summary>Raised when the user selects cells.</summary>
+        public event SelectionChangedEventHandler SelectionChanged;
+
+        /// <summary>The cell with the focus: the first cell of the selection (row 0, column 0 when none).</summary>
+        public void GetCurrentCell(out long rowIndex, out int columnIndex)
+        {
+            rowIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].Y;
+            columnIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].X;
+        }
+
+        /// <summary>Selects blocks of cells, as the user does, and raises SelectionChanged.</summary>
+        public void SelectCells(params BlockOfCells[] blocks)
+        {
+            SelectedCells = new BlockOfCellsCollection();
+            foreach (BlockOfCells block in blocks)
+            {
+                SelectedCells.Add(block);
+            }
+            SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(SelectedCells));
+        }
+
         public int GetStorageColumnIndexByUIIndex(int indexToConvert)
         {
             return indexToConvert - 1;
@@ -64,6 +88,8 @@ namespace Microsoft.SqlServer.Management.UI.Grid
                 _currentVisibleView = new StorageViewBase(types, rows, columns);
                 m_dataView = _currentVisibleView;
             }
+
+            public StorageViewBase View => _currentVisibleView;
 
             /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
             public IList SelectedCells { get; }

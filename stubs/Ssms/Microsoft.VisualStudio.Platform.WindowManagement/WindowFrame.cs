@@ -8,6 +8,15 @@ namespace Microsoft.VisualStudio.Platform.WindowManagement
 {
     public class WindowFrame : IVsWindowFrame
     {
+        /// <summary>The editor control the frame shows (its document view).</summary>
+        public object Editor => GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out object view) == 0 ? view : null;
+
+        /// <summary>The frame's tab in the shell's layout.</summary>
+        public Microsoft.VisualStudio.PlatformUI.Shell.View FrameView { get; } = new Microsoft.VisualStudio.PlatformUI.Shell.View();
+
+        /// <summary>The tab's title.</summary>
+        public WindowFrameTitle Title { get; } = new WindowFrameTitle();
+
         private readonly Dictionary<int, object> properties = new Dictionary<int, object>();
 
         public int GetProperty(int propid, out object pvar)

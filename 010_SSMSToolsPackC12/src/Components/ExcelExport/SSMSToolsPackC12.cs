@@ -92,7 +92,7 @@ public partial class ExcelExportMenu : Quad
 
 	private bool ShowInfoDialog()
 	{
-		using ( InfoDialog window = new InfoDialog() )
+		using ( C12InfoDialog window = new C12InfoDialog() )
 			window.ShowDialog();
 		return true;
 	}
@@ -119,7 +119,7 @@ public partial class ExcelExportMenu : Quad
 		if ( Directory.Exists( filePrefix ) == false )
 			Directory.CreateDirectory( filePrefix );
 
-		using ( PleaseWaitForm progress = new PleaseWaitForm( callback, filePrefix, toActiveCell ) )
+		using ( C12PleaseWaitForm progress = new C12PleaseWaitForm( callback, filePrefix, toActiveCell ) )
 			progress.ShowDialog();
 
 		return true;
@@ -137,7 +137,7 @@ public partial class ExcelExportMenu : Quad
 
 		if ( ExcelExportSettings.GetInstance().OpenExportedExcelFiles )
 		{
-			foreach ( var path in p.excelFullPaths )
+			foreach ( var path in p.ExportedFiles )
 			{
 				if ( File.Exists( path ) )
 					Process.Start( path );
@@ -164,7 +164,7 @@ public partial class ExcelExportMenu : Quad
 
 		if ( ExcelExportSettings.GetInstance().OpenExportedExcelFiles )
 		{
-			foreach ( var path in p.excelFullPaths )
+			foreach ( var path in p.ExportedFiles )
 			{
 				if ( File.Exists( path ) )
 					Process.Start( path );

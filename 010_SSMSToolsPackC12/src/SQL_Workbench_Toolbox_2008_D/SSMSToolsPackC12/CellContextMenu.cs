@@ -28,7 +28,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
     private void OnInsertAtTopClick(object sender, EventArgs e)
     {
-        TextDocument document = Link.Second(ApplicationHost.p.ActiveDocument);
+        TextDocument document = C12Link.Second(ApplicationHost.p.ActiveDocument);
         if (document != null)
         {
             string str = this.GetSelectedText();
@@ -38,7 +38,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
     private void OnAppendAtBottomClick(object sender, EventArgs e)
     {
-        TextDocument document = Link.Second(ApplicationHost.p.ActiveDocument);
+        TextDocument document = C12Link.Second(ApplicationHost.p.ActiveDocument);
         if (document != null)
         {
             string str = this.GetSelectedText();
@@ -48,7 +48,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
 
     private void OnInsertAtCursorClick(object sender, EventArgs e)
     {
-        TextDocument document = Link.Second(ApplicationHost.p.ActiveDocument);
+        TextDocument document = C12Link.Second(ApplicationHost.p.ActiveDocument);
         if (document != null)
         {
             string str = this.GetSelectedText();
@@ -68,7 +68,7 @@ internal sealed class CellContextMenu : ContextMenuStrip
     {
         if (target != null)
         {
-            TextDocument document = Link.Second(target);
+            TextDocument document = C12Link.Second(target);
             if (document != null)
             {
                 document.StartPoint.CreateEditPoint().ReplaceText(document.EndPoint, text, 0);

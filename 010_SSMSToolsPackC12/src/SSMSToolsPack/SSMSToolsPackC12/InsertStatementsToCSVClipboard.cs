@@ -10,7 +10,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatter
 
     public override void ProcessValue(int ScriptType)
     {
-        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance().Enabled)
+        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance.Enabled)
         {
             MessageBox.Show("Insert Statemets to CSV Clipboard feature is disabled by user.", "Insert Statemets to CSV Clipboard",
                 MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -41,7 +41,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatter
 
     private void WriteResultIntoTextWindow(string insertStatements)
     {
-        if (2 == bufferCount)
+        if (3 == bufferCount)
         {
             try
             {
@@ -53,7 +53,7 @@ internal sealed partial class InsertStatementsCommand : SqlLiteralFormatter
                 Tracing.ab.d(true, false);
             }
         }
-        else if (1 == bufferCount)
+        else if (4 == bufferCount)
         {
             Clipboard.SetText(insertStatements, TextDataFormat.Text);
 

@@ -1,7 +1,7 @@
 using System;
 
 [System.Reflection.DefaultMember("Item")]
-sealed class IntList
+sealed class C12IntList
 {
     private int[] items;
 
@@ -17,7 +17,7 @@ sealed class IntList
         return items[index];  
     }
 
-    public IntList()
+    public C12IntList()
     {
         items = new int[16];  
     }

@@ -28,7 +28,7 @@ internal sealed partial class TabManager
 		using (var lookupForm = new LookupForm(windows.Select(w => w.Caption).ToList(), captionToReveal))
 		{
 			lookupForm.Location = new Point(Cursor.Position.X - lookupForm.Width / 2, Cursor.Position.Y - lookupForm.Height / 2);
-			if (lookupForm.ShowDialog(Link.MainWindow) != DialogResult.OK)
+			if (lookupForm.ShowDialog(C12Link.MainWindow) != DialogResult.OK)
 			{
 				return false;
 			}
@@ -67,7 +67,7 @@ internal sealed partial class TabManager
 		using (var formRenameTab = new WordCheckDialog(activeWindowCaption, windowCaptions))
 		{
 			formRenameTab.Location = new Point(Cursor.Position.X - formRenameTab.Width / 2, Cursor.Position.Y - formRenameTab.Height / 2);
-			if (formRenameTab.ShowDialog(Link.MainWindow) != DialogResult.OK)
+			if (formRenameTab.ShowDialog(C12Link.MainWindow) != DialogResult.OK)
 			{
 				return false;
 			}
@@ -104,7 +104,7 @@ internal sealed partial class TabManager
 		foreach (Window item in Enumerable.OfType<Window>(Host.Package.DTE.Windows)
 			.Where(w => w.Kind.Equals(LiteralKind.Document, StringComparison.CurrentCultureIgnoreCase)).ToList())
 		{
-			TextDocument textDocument = Link.GetTextDocument(item);
+			TextDocument textDocument = C12Link.GetTextDocument(item);
 			if (textDocument == null)
 			{
 				continue;

@@ -2,7 +2,7 @@ namespace SSMSToolsPackFeatures.Search
 {
 
 	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute, global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-	internal sealed class SearchTabPageSettings : global::System.Configuration.ApplicationSettingsBase
+	internal sealed partial class SearchTabPageSettings : global::System.Configuration.ApplicationSettingsBase
 	{
 		private static SearchTabPageSettings defaultInstance = ((SearchTabPageSettings)(global::System.Configuration.SettingsBase.Synchronized(new SearchTabPageSettings())));
 

@@ -2,7 +2,7 @@ namespace SSMSToolsPackFeatures.WindowColoring
 {
 
 	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute, global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-	internal sealed class WindowColoringSettings : global::System.Configuration.ApplicationSettingsBase
+	internal sealed partial class WindowColoringSettings : global::System.Configuration.ApplicationSettingsBase
 	{
 		private static WindowColoringSettings defaultInstance = ((WindowColoringSettings)(global::System.Configuration.SettingsBase.Synchronized(new WindowColoringSettings())));
 

@@ -11,7 +11,7 @@ using SqlPackageBase;
 using SSMSToolsPackFeatures.Regions;
 
 [ComVisible(false)]
-public class DebugReleaseAndRegionSwitcher : Quad
+public partial class DebugReleaseAndRegionSwitcher : Quad
 {
 	private string debugLineStart = "ENABLE THE FOLLOWING CODE FOR DEBUG";
 	private string debugLineEnd = "END OF DEBUG CODE";
@@ -89,7 +89,7 @@ public class DebugReleaseAndRegionSwitcher : Quad
 	{
 		try
 		{
-			TextDocument textDoc = Link.Second(doc);
+			TextDocument textDoc = C12Link.Second(doc);
 			if (textDoc == null)
 				return false;
 
@@ -157,8 +157,8 @@ public class DebugReleaseAndRegionSwitcher : Quad
 			if (!DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled)
 				return false;
 
-			TextDocument textDoc = Link.First(package.dte.ActiveWindow);
-			if (textDoc == null || textDoc.Language.ToUpper() != "TSQL")
+			TextDocument textDoc = C12Link.First(package.dte.ActiveWindow);
+			if (textDoc == null || textDoc.Language.ToUpper() != "SQL")
 				return false;
 
 			var sel = textDoc.Selection;

@@ -22,7 +22,7 @@ public partial class SqlHistoryController : Quad
     ToolWindowController myToolWindow;
     WindowCommandSet myWindowCommands;
 
-    private Dictionary<int, DateTime> _timesByHWnd;
+    private Dictionary<IntPtr, DateTime> _timesByHWnd;
 
     static SqlHistoryController()
     {
@@ -44,7 +44,7 @@ public partial class SqlHistoryController : Quad
             }
             if (current == ConstantLookup.GetInt(226))
             {
-                name = name.Insert(i, StringTable.Get(10310));
+                name = name.Insert(i, StringTable.Get(910310));
             }
         }
         return name;
@@ -98,7 +98,7 @@ public partial class SqlHistoryController : Quad
 
     private void RegisterToolbarCommand()
     {
-        Match2 command = _applicationObject.Menus.CommandFactory.AddToolbarCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.Get(10536), StringTable.Get(10554), StringTable.Get(10961), ConstantLookup.GetInt(227), "", vsCommandStyle.vsCommandStylePict);
+        Match2 command = _applicationObject.Menus.CommandFactory.AddToolbarCommand(vsCommandControlType.vsCommandControlTypeButton, StringTable.Get(910536), StringTable.Get(10554), StringTable.Get(10961), ConstantLookup.GetInt(227), "", vsCommandStyle.vsCommandStylePict);
         command.AddClickHandler(new Match2.ClickHandler(myWindowCommands.ShowWindow));
         command.AddToToolbar(_applicationObject.Menus.Toolbar, 1, true);
     }
@@ -133,7 +133,7 @@ public partial class SqlHistoryController : Quad
 
         var historyForm = new SqlHistoryForm(_applicationObject, x => myWindowCommands.LoadMetadata(x));
 
-        historyForm.Show(Link.OwnerWindow);
+        historyForm.Show(C12Link.OwnerWindow);
 
         retval = true;
         return retval;
@@ -145,7 +145,7 @@ public partial class SqlHistoryController : Quad
 
         var tabSessionsForm = new MainForm(_applicationObject, x => myWindowCommands.LoadMetadata(x));
 
-        tabSessionsForm.Show(Link.OwnerWindow);
+        tabSessionsForm.Show(C12Link.OwnerWindow);
 
         retval = true;
         return retval;
@@ -163,7 +163,7 @@ public partial class SqlHistoryController : Quad
 
         if (myWindowCommands.PurgeAll())
         {
-            MessageBox.Show(StringTable.Get(10996), StringTable.Get(10894), MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show(StringTable.Get(10996), StringTable.Get(910894), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         retval = true; 

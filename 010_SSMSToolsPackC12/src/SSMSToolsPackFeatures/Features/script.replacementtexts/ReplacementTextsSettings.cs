@@ -16,14 +16,14 @@ public partial class ReplacementTextsPage : Quad
 
     static ReplacementTextsPage()
     {
-        GlobalReplacementTextsSettings.GetInstance().Context["ContextKey"] = "ContextValue";
+        GlobalReplacementTextsSettings.Instance().Context["ContextKey"] = "ContextValue";
     }
 
     public override System.Configuration.ApplicationSettingsBase CurrentSettings
     {
         get
         {
-            return GlobalReplacementTextsSettings.GetInstance();
+            return GlobalReplacementTextsSettings.Instance();
         }
     }
 
@@ -58,12 +58,12 @@ public partial class ReplacementTextsPage : Quad
     public void LoadEntries()
     {
         _savedReplacements = new List<ReplacementEntry>();
-        for (int i = 0; i < GlobalReplacementTextsSettings.GetInstance().ReplacementKeys.Count; i++)
+        for (int i = 0; i < GlobalReplacementTextsSettings.Instance().ReplacementKeys.Count; i++)
         {
             ReplacementEntry rp = new ReplacementEntry();
-            rp.IsSql = Convert.ToBoolean(GlobalReplacementTextsSettings.GetInstance().ReplacementValueIsSQL[i]);
-            rp.Value = GlobalReplacementTextsSettings.GetInstance().ReplacementValues[i];
-            rp.Key = GlobalReplacementTextsSettings.GetInstance().ReplacementKeys[i];
+            rp.IsSql = Convert.ToBoolean(GlobalReplacementTextsSettings.Instance().ReplacementValueIsSQL[i]);
+            rp.Value = GlobalReplacementTextsSettings.Instance().ReplacementValues[i];
+            rp.Key = GlobalReplacementTextsSettings.Instance().ReplacementKeys[i];
 
             _savedReplacements.Add(rp);
         }
@@ -71,7 +71,7 @@ public partial class ReplacementTextsPage : Quad
 
     internal string ReplaceTokens(string textToReplace, UIConnectionInfo connectionInfo, Dictionary<string, string> placeholders)
     {
-        if (!GlobalReplacementTextsSettings.GetInstance().Enabled)
+        if (!GlobalReplacementTextsSettings.Instance().Enabled)
         {
             return textToReplace;
         }
@@ -134,9 +134,9 @@ public partial class ReplacementTextsPage : Quad
 
     internal string GetConnectionUserName()
     {
-        if (Link.d.CurrentlyActiveWndConnectionInfo != null && Link.d.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null)
+        if (C12Link.d.CurrentlyActiveWndConnectionInfo != null && C12Link.d.CurrentlyActiveWndConnectionInfo.UIConnectionInfo != null)
         {
-            return Link.d.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName;
+            return C12Link.d.CurrentlyActiveWndConnectionInfo.UIConnectionInfo.UserName;
         }
         return "";
     }

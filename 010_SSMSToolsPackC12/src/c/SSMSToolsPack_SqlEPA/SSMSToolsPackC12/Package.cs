@@ -10,7 +10,7 @@ public partial class SSMSToolsPackPackage : Quad
 {
     static SSMSToolsPackPackage()
     {
-        EPACustomSettings.GetInstance().Context[StringTable.Get(18531)] = StringTable.Get(18549);
+        EPACustomSettings.Instance().Context[StringTable.Get(18531)] = StringTable.Get(18549);
     }
 
     private void CreateCommands()
@@ -31,7 +31,7 @@ public partial class SSMSToolsPackPackage : Quad
 
     public override ApplicationSettingsBase Settings
     {
-        get { return EPACustomSettings.GetInstance(); }
+        get { return EPACustomSettings.Instance(); }
     }
 
     private bool ShowSettingsDialog()
@@ -45,9 +45,9 @@ public partial class SSMSToolsPackPackage : Quad
 
     private bool RunAnalysis()
     {
-        if (!EPACustomSettings.GetInstance().Enabled)
+        if (!EPACustomSettings.Instance().Enabled)
         {
-            MessageBox.Show(Link.MainWindow, "EPA Not enabled", "SSMSToolsPack - Query execution plan analyzer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(C12Link.MainWindow, "EPA Not enabled", "SSMSToolsPack - Query execution plan analyzer", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return false;
         }
 

@@ -19,6 +19,12 @@ internal class StatementWriter
     {
     }
 
+    /// <summary>Writes the statements for the grids or table of the active query window (mode 3: into the editor, 4: to the clipboard).</summary>
+    public virtual void ProcessValue(int mode)
+    {
+        bufferCount = mode;
+    }
+
     #endregion
 
     #region Methods
@@ -28,7 +34,7 @@ internal class StatementWriter
         Window window = Tracing.Current.GetDTEWindow();
         if (window != null)
         {
-            TextDocument document = Link.GetTextDocument(window);
+            TextDocument document = C12Link.GetTextDocument(window);
 
             if (document != null)
             {
@@ -54,23 +60,23 @@ internal class StatementWriter
         TextWriter result = null;
         System.Text.Encoding encoding = System.Text.Encoding.UTF8;
 
-        if (InsertStatementsSettings.Instance().Encoding == System.Text.Encoding.ASCII.EncodingName)
+        if (InsertStatementsSettings.Instance.Encoding == System.Text.Encoding.ASCII.EncodingName)
         {
             encoding = System.Text.Encoding.ASCII;
         }
-        else if (InsertStatementsSettings.Instance().Encoding == System.Text.Encoding.BigEndianUnicode.EncodingName)
+        else if (InsertStatementsSettings.Instance.Encoding == System.Text.Encoding.BigEndianUnicode.EncodingName)
         {
             encoding = System.Text.Encoding.BigEndianUnicode;
         }
-        else if (InsertStatementsSettings.Instance().Encoding == System.Text.Encoding.Unicode.EncodingName)
+        else if (InsertStatementsSettings.Instance.Encoding == System.Text.Encoding.Unicode.EncodingName)
         {
             encoding = System.Text.Encoding.Unicode;
         }
-        else if (InsertStatementsSettings.Instance().Encoding == System.Text.Encoding.UTF32.EncodingName)
+        else if (InsertStatementsSettings.Instance.Encoding == System.Text.Encoding.UTF32.EncodingName)
         {
             encoding = System.Text.Encoding.UTF32;
         }
-        else if (InsertStatementsSettings.Instance().Encoding == System.Text.Encoding.UTF7.EncodingName)
+        else if (InsertStatementsSettings.Instance.Encoding == System.Text.Encoding.UTF7.EncodingName)
         {
             encoding = System.Text.Encoding.UTF7;
         }

@@ -71,16 +71,16 @@ public class WhatsNewForm : System.Windows.Forms.Form {
 	private void Panel_MouseDown(object sender, MouseEventArgs e)
 	{
 		if ((int)e.Button == ConstantLookup.GetInt(211)) {
-			Twin.e();
-			Twin.c(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
+			C12Twin.e();
+			C12Twin.c(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
 		}
 	}
 
 	private void BtnOK_Click(object sender, EventArgs e)
 	{
 		if (!this.chkDontShow.Checked) {
-			GeneralSettings.GetInstance().WhatsNewLastShownVersion = this.GetType().Assembly.GetName().Version.ToString();
-			GeneralSettings.GetInstance().Save();
+			GeneralSettings.Default().WhatsNewLastShownVersion = this.GetType().Assembly.GetName().Version.ToString();
+			GeneralSettings.Default().Save();
 		}
 		this.Close();
 	}

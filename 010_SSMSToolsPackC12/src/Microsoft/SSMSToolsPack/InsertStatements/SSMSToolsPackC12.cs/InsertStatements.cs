@@ -63,19 +63,19 @@ internal sealed partial class InsertScriptGenerator : StatementWriter
 
     private bool GenerateInserts(DbDataReader dataReader, TextWriter outWriter, NameBuffer names, ulong batchSize, ulong batchNumber, Triple worker)
     {
-        if (InsertStatementsSettings.Instance().WrapInTransaction)
+        if (InsertStatementsSettings.Instance.WrapInTransaction)
             WriteLine("BEGIN TRANSACTION", outWriter);
 
         WriteLine("INSERT INTO " + names.GetLabel() + "(" + names.JoinNames() + ")", outWriter);
 
         ulong insertRecordsCount = batchSize * (batchNumber - 1);
 
-        if (InsertStatementsSettings.Instance().UseValuesInsteadOfUnionALL)
+        if (InsertStatementsSettings.Instance.UseValuesInsteadOfUnionALL)
             WriteText("VALUES ", outWriter);
 
         for (ulong currentLen = 0; currentLen < batchSize; currentLen++)
         {
-            if (InsertStatementsSettings.Instance().UseValuesInsteadOfUnionALL)
+            if (InsertStatementsSettings.Instance.UseValuesInsteadOfUnionALL)
                 WriteText("(", outWriter);
             else
                 WriteText("SELECT ", outWriter);
@@ -93,7 +93,7 @@ internal sealed partial class InsertScriptGenerator : StatementWriter
 
             if (!dataReader.Read())
             {
-                if (InsertStatementsSettings.Instance().UseValuesInsteadOfUnionALL)
+                if (InsertStatementsSettings.Instance.UseValuesInsteadOfUnionALL)
                     WriteLine(")", outWriter);
                 else
                     WriteLine("", outWriter);
@@ -101,7 +101,7 @@ internal sealed partial class InsertScriptGenerator : StatementWriter
                 dataReader.Close();
                 break;
             }
-            if (InsertStatementsSettings.Instance().UseValuesInsteadOfUnionALL)
+            if (InsertStatementsSettings.Instance.UseValuesInsteadOfUnionALL)
                 WriteLine(currentLen < batchSize - 1 ? ")," : ")", outWriter);
             else
                 WriteLine(currentLen < batchSize - 1 ? " UNION ALL" : "", outWriter);
@@ -112,13 +112,13 @@ internal sealed partial class InsertScriptGenerator : StatementWriter
 
         } //end for
 
-        if (InsertStatementsSettings.Instance().WrapInTransaction)
+        if (InsertStatementsSettings.Instance.WrapInTransaction)
             WriteLine("COMMIT TRANSACTION", outWriter);
 
-        if (InsertStatementsSettings.Instance().NotifyClientAfterBatchEnd)
+        if (InsertStatementsSettings.Instance.NotifyClientAfterBatchEnd)
             WriteLine("PRINT '<<" + names.GetLabel() + ">> inserting data, wait for > COMPLETE! - " + batchNumber.ToString() + " << messages, data inserted.'", outWriter);
 
-        if (InsertStatementsSettings.Instance().AddGO)
+        if (InsertStatementsSettings.Instance.AddGO)
             WriteLine("GO" + Environment.NewLine, outWriter);
 
         //if command is cancelled, return

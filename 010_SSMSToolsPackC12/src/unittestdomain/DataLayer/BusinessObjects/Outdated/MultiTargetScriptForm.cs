@@ -455,7 +455,7 @@ internal sealed class MultiTargetScriptForm : Form
         this.lstSelectedDatabases.Size = new Size(127, 165);
         this.lstSelectedDatabases.TabIndex = 262;
         this.lstSelectedDatabases.UseCompatibleStateImageBehavior = false;
-        this.lstSelectedDatabases.View = View.Details;
+        this.lstSelectedDatabases.View = System.Windows.Forms.View.Details;
         this.lstSelectedDatabases.Visible = false;
 
         this.lstSelectedDatabases.ItemSelectionChanged += this.lstSelectedDatabases_ItemSelectionChanged;
@@ -519,10 +519,10 @@ internal sealed class MultiTargetScriptForm : Form
         this.lblGoToDialogHint.Text = this.serverName;
         this.LoadDatabases(server);
         this.LoadDatabaseSaves();
-        this.chkAddExecutionSummary.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Default().AddProgressTracking);
-        this.chkShowSystemDbsInSelection.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Default().ShowSystemDbs);
-        this.chkAddProgressTracking.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Default().ScriptInNewWindowForEveryDb);
-        this.rdbOpenNewConnections.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Default().ExecuteScriptOption);
+        this.chkAddExecutionSummary.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().AddProgressTracking);
+        this.chkShowSystemDbsInSelection.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs);
+        this.chkAddProgressTracking.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb);
+        this.rdbOpenNewConnections.Checked = Convert.ToBoolean(RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption);
         this.rdbActiveCon.Checked = !this.rdbOpenNewConnections.Checked;
         this.lstSelectedDatabases.AutoResizeColumns(ColumnHeaderAutoResizeStyle.ColumnContent);
     }
@@ -531,15 +531,15 @@ internal sealed class MultiTargetScriptForm : Form
     {
         dbSavesCombobox.Items.Clear();
         dbSavesCombobox.Items.Add("(none)");
-        for (int i = 0; i < RunScriptOnMultipleTargetsSettings.Default().DBSaves.Count; i++)
+        for (int i = 0; i < RunScriptOnMultipleTargetsSettings.Instance().DBSaves.Count; i++)
         {
-            List<string> list = RunScriptOnMultipleTargetsSettings.Default().DBSaves[i].Split(new[] { "::" }, StringSplitOptions.None).ToList<string>();
+            List<string> list = RunScriptOnMultipleTargetsSettings.Instance().DBSaves[i].Split(new[] { "::" }, StringSplitOptions.None).ToList<string>();
             if (list[0] == this.serverName)
             {
                 if (list.Count == 3)
                 {
                     list.Insert(2, "False");
-                    RunScriptOnMultipleTargetsSettings.Default().DBSaves[i] = list[0] + "::" + list[1] + "::" + list[2] + "::" + list[3];
+                    RunScriptOnMultipleTargetsSettings.Instance().DBSaves[i] = list[0] + "::" + list[1] + "::" + list[2] + "::" + list[3];
                 }
                 ScriptSet lse = new ScriptSet
                              {
@@ -732,7 +732,7 @@ internal sealed class MultiTargetScriptForm : Form
             ScriptSet removed = this.GetSelectedSet();
             if (removed.SavedIndex >= 0)
             {
-                RunScriptOnMultipleTargetsSettings.Default().DBSaves.RemoveAt(removed.SavedIndex);
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves.RemoveAt(removed.SavedIndex);
                 foreach (ScriptSet other in this.dbSavesCombobox.Items.OfType<ScriptSet>())
                 {
                     if (other.SavedIndex > removed.SavedIndex)
@@ -743,7 +743,7 @@ internal sealed class MultiTargetScriptForm : Form
             }
             this.dbSavesCombobox.Items.Remove(removed);
             this.dbSavesCombobox.SelectedIndex = 0;
-            RunScriptOnMultipleTargetsSettings.Default().Save();
+            RunScriptOnMultipleTargetsSettings.Instance().Save();
         }
     }
 
@@ -795,18 +795,18 @@ internal sealed class MultiTargetScriptForm : Form
             }
             if (lse.SavedIndex == -1)
             {
-                RunScriptOnMultipleTargetsSettings.Default().DBSaves.Add(str2);
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves.Add(str2);
             }
             else
             {
-                RunScriptOnMultipleTargetsSettings.Default().DBSaves[lse.SavedIndex] = str2;
+                RunScriptOnMultipleTargetsSettings.Instance().DBSaves[lse.SavedIndex] = str2;
             }
         }
-        RunScriptOnMultipleTargetsSettings.Default().AddProgressTracking = Convert.ToInt32(chkAddExecutionSummary.Checked);
-        RunScriptOnMultipleTargetsSettings.Default().ShowSystemDbs = Convert.ToInt32(chkShowSystemDbsInSelection.Checked);
-        RunScriptOnMultipleTargetsSettings.Default().ScriptInNewWindowForEveryDb = Convert.ToInt32(chkAddProgressTracking.Checked);
-        RunScriptOnMultipleTargetsSettings.Default().ExecuteScriptOption = Convert.ToInt32(rdbOpenNewConnections.Checked);
-        RunScriptOnMultipleTargetsSettings.Default().Save();
+        RunScriptOnMultipleTargetsSettings.Instance().AddProgressTracking = Convert.ToInt32(chkAddExecutionSummary.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs = Convert.ToInt32(chkShowSystemDbsInSelection.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb = Convert.ToInt32(chkAddProgressTracking.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption = Convert.ToInt32(rdbOpenNewConnections.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().Save();
     }
 
     private void tbEditScriptName_KeyUp(object sender, KeyEventArgs e)

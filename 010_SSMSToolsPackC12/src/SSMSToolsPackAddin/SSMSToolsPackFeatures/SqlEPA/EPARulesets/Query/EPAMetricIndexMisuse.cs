@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class EstimatedRowsRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache pageCache)
+    public IList<Item> ResolveOne(C12PageCache pageCache)
     {
         var returnWarnings = new List<Item>();
 
@@ -19,7 +19,7 @@ internal sealed class EstimatedRowsRule : ISingleItemResolver
 
         if (pageCache.GetPages().ContainsKey(StringTable.fi(30348)))
         {
-            if (Convert.ToDouble(pageCache.GetPages()[StringTable.fi(30348)], CultureInfo.CurrentCulture) > EPACustomSettings.GetInstance().HighNumberOfRows)
+            if (Convert.ToDouble(pageCache.GetPages()[StringTable.fi(30348)], CultureInfo.CurrentCulture) > EPACustomSettings.Instance().HighNumberOfRows)
             {
                 tooManyRows = ConstantLookup.GetInt(1) != 0;
             }
@@ -28,7 +28,7 @@ internal sealed class EstimatedRowsRule : ISingleItemResolver
         {
             double outerRows = Convert.ToDouble(pageCache.GetPages()[StringTable.fi(30353)], CultureInfo.CurrentCulture);
             double innerRows = Convert.ToDouble(pageCache.GetPages()[StringTable.fi(30372)], CultureInfo.CurrentCulture);
-            if (outerRows * innerRows > EPACustomSettings.GetInstance().HighNumberOfRows)
+            if (outerRows * innerRows > EPACustomSettings.Instance().HighNumberOfRows)
             {
                 tooManyRows = ConstantLookup.GetInt(1) != 0;
             }
@@ -38,7 +38,7 @@ internal sealed class EstimatedRowsRule : ISingleItemResolver
         {
             var warning = new Item();
             warning.SetScore(ConstantLookup.GetDouble(16));
-            warning.SetText(StringTable.fi(30385) + EPACustomSettings.GetInstance().HighNumberOfRows.ToString() + StringTable.fi(30280));
+            warning.SetText(StringTable.fi(30385) + EPACustomSettings.Instance().HighNumberOfRows.ToString() + StringTable.fi(30280));
             warning.SetLabel(StringTable.fi(30303));
             returnWarnings.Add(warning);
         }

@@ -4,7 +4,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class CompileMemoryRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache pageCache)
+    public IList<Item> ResolveOne(C12PageCache pageCache)
     {
         var returnWarnings = new List<Item>();
 
@@ -14,11 +14,11 @@ internal sealed class CompileMemoryRule : ISingleItemResolver
             return returnWarnings;
         }
 
-        if (Convert.ToInt32(pageCache.GetPages()[StringTable.fi(30098)]) > EPACustomSettings.GetInstance().MaxCompileMemory)
+        if (Convert.ToInt32(pageCache.GetPages()[StringTable.fi(30098)]) > EPACustomSettings.Instance().MaxCompileMemory)
         {
             var warning = new Item();
             warning.SetScore(ConstantLookup.GetDouble(16));
-            warning.SetText(StringTable.fi(30112) + EPACustomSettings.GetInstance().MaxCompileMemory.ToString() + StringTable.fi(30041));
+            warning.SetText(StringTable.fi(30112) + EPACustomSettings.Instance().MaxCompileMemory.ToString() + StringTable.fi(30041));
             warning.SetLabel(StringTable.fi(30079));
             returnWarnings.Add(warning);
         }

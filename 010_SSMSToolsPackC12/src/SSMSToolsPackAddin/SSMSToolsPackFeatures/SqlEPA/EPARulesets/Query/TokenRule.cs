@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 
 internal sealed class TokenRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache pageCache)
+    public IList<Item> ResolveOne(C12PageCache pageCache)
     {
         var returnWarnings = new List<Item>();
 

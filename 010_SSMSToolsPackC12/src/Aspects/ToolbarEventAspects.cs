@@ -1,0 +1,17 @@
+using PostSharp.Aspects;
+
+/// <summary>
+/// The aspects PostSharp wove into the methods that name them (one instance each, created once).
+/// </summary>
+internal static class ToolbarEventAspects
+{
+    internal static readonly OnMethodBoundaryAspect CloseAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect OpenAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StartAspect = new C12Aspect();
+    internal static readonly OnMethodBoundaryAspect StopAspect = new C12Aspect();
+
+    /// <summary>Touches the class so its aspects exist before the first woven call.</summary>
+    internal static void Placeholder()
+    {
+    }
+}

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EnvDTE;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Ssms.StandIn;
+using Xunit;
+
+public class PartTests010
+{
+    [StandsFor(typeof(AddIn))]
+    public class TestAddIn
+    {
+        public string ProgID => "SSMSToolsPack.Connect";
+        public string Name => "SSMS Tools Pack";
+        public object Object { get; set; }
+        public bool Connected { get; set; } = true;
+    }
+
+    private const string Prefix = "SSMSToolsPack.Connect.";
+
+    internal static C12Host Start(HostDte host)
+    {
+        TestAddIn addIn = new TestAddIn();
+        C12Host c12 = new C12Host(host.Dte, ComProxy.As<AddIn>(addIn));
+        addIn.Object = c12;
+        return c12;
+    }
+
+    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid)
+    {
+        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
+        window.Server = "srv";
+        window.Database = "db";
+        if (grid.Length > 0)
+        {
+            window.Grid = grid.ToList();
+        }
+        return window;
+    }
+
+    [Fact]
+    public void Every_pack_is_created_and_registers_its_commands()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        Assert.Equal(21, c12.Packs.Count);
+        Assert.Contains(Prefix + "InsertStatementsToEditor", c12.Registered.Keys);
+        Assert.Contains(Prefix + "Search Multi", c12.Registered.Keys);
+        Assert.True(c12.Registered.Count > 40);
+    }
+
+    [Fact]
+    public void Insert_statements_and_grid_tables_go_into_the_editor()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "-- end", new[] { "id", "name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" });
+        host.Commands.Run(Prefix + "InsertStatementsToEditor");
+        string text = window.DocumentHost.TextHost.Text;
+        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, 'O''Brien')", text);
+        Assert.Contains("VALUES (2, NULL)", text);
+        host.Commands.Run(Prefix + "GridCopyToEditor");
+        Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void The_formatter_upper_cases_keywords()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "select id from t where id = 1");
+        host.Commands.Run(Prefix + "Format SQL");
+        Assert.Equal("SELECT id FROM t WHERE id = 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Executed_queries_are_logged_to_the_history_files()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 42");
+        host.Commands.Run("Query.Execute");
+        c12.Pack<SqlHistoryController>().First();
+        string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
+        Assert.Contains("SELECT 42", logged);
+        Assert.Contains("srv.db", logged);
+    }
+
+    [Fact]
+    public void The_licence_service_stand_in_refuses_activation()
+    {
+        using (new LicenceService())
+        {
+            HostDte host = new HostDte();
+            C12Host c12 = Start(host);
+            LicenseChecker checker = c12.Pack<LicenseChecker>();
+            Exception refused = Assert.Throws<InvalidOperationException>(() => checker.ActivateLicense(Guid.NewGuid().ToString()));
+            Assert.Contains("refused", refused.Message);
+            Assert.False(checker.isActivated);
+        }
+    }
+
+    [Fact]
+    public void A_window_on_a_coloured_server_gets_its_strip_after_execute()
+    {
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings rules = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
+        rules.ServerName = new System.Collections.Specialized.StringCollection { "SRV" };
+        rules.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
+        rules.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION" };
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        System.Windows.Forms.Control strip = ((SqlScriptEditorControl)window.Object).Controls.Cast<System.Windows.Forms.Control>().Single(c => c is GroupHeaderControl);
+        Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((GroupHeaderControl)strip).GetCustomColor().ToArgb());
+        Assert.Equal(System.Windows.Forms.DockStyle.Top, strip.Dock);
+        rules.ServerName.Clear();
+    }
+
+    [Fact]
+    public void A_debug_section_wraps_the_selection_and_is_outlined()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1\nSELECT 2");
+        HostTextDocument text = window.DocumentHost.TextHost;
+        text.SelectionHost.Start = 9;
+        text.SelectionHost.Length = 8;
+        host.Commands.Run(Prefix + "AddDebugSection");
+        string nl = Environment.NewLine;
+        Assert.Equal("SELECT 1\nENABLE THE FOLLOWING CODE FOR DEBUG" + nl + nl + "SELECT 2" + nl + "END OF DEBUG CODE", text.Text);
+        Assert.Single(text.Sections);
+    }
+
+    [Fact]
+    public void Search_multi_steps_through_the_matching_grid_cells()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" }, new[] { "2", "Ann" }, new[] { "3", "bobby" });
+        host.Commands.Run(Prefix + "Search Multi");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+        System.Windows.Forms.Control Find(string name) => form.Controls.Find(name, true)[0];
+        Find("tbSearch").Text = "bob";
+        Find("cmbRunType").Text = "Decent";
+        ((System.Windows.Forms.Button)Find("btnSearch")).PerformClick();
+        Assert.Equal("1 / 2", Find("lblInstruction").Text);
+        ((System.Windows.Forms.Button)Find("btnSearchTables")).PerformClick();
+        Assert.Equal("2 / 2", Find("lblInstruction").Text);
+        Assert.Equal(2, c12.Results.Display.Grids[0].SelectedCells[0].Y);
+        form.Close();
+    }
+
+    [Fact]
+    public void The_plan_analyzer_shows_the_operators_its_rules_warn_about()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        HostWindow window = QueryWindow(host, "SELECT * FROM t ORDER BY a");
+        SqlScriptEditorControl editor = (SqlScriptEditorControl)window.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000 } }, null);
+        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 } }, sort);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(2, "Index Seek", seek, System.Drawing.Rectangle.Empty));
+        host.Commands.Run(Prefix + "SSMSToolsPack.SSMSToolsPackC.SqlEPA.Cmd");
+        BarChartPanel chart = editor.PlanControl.Controls.OfType<BarChartPanel>().Single();
+        ThumbnailControl bar = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).Single();
+        Assert.Equal(1, bar.GetPageNumber());
+    }
+
+    [Fact]
+    public void Imported_snippets_of_the_old_settings_are_rewritten_in_the_shape_they_are_read_in()
+    {
+        HostDte host = new HostDte();
+        SqlSnippetSettingsProvider snippets = Start(host).Pack<SqlSnippetSettingsProvider>();
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance();
+        settings.SqlSnippets = "<snippets><ss><n>sf</n><lc>SELECT * FROM</lc><ic>true</ic><drag></drag></ss></snippets>";
+        StringWriter text = new StringWriter();
+        using (System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(text))
+        {
+            writer.WriteStartElement("Settings");
+            snippets.SaveSettingsToXml(writer);
+            writer.WriteEndElement();
+        }
+        settings.SqlSnippets = "<snippets />";
+        System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+        document.LoadXml(text.ToString());
+        snippets.LoadSettingsFromXml(document);
+        System.Xml.Linq.XElement root = System.Xml.Linq.XDocument.Parse(settings.SqlSnippets).Root;
+        Assert.NotNull(root.Attribute("version"));
+        Assert.Equal("SELECT * FROM", root.Element("ss").Element("lc").Value);
+        settings.SqlSnippets = "<snippets />";
+    }
+
+    [Fact]
+    public void Execute_shows_the_start_time_and_asks_before_a_delete_without_where()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        Assert.False(host.Commands.LastCancelled);
+        Assert.StartsWith("Started: ", ((SqlScriptEditorControl)window.Object).StatusStrip.Items["SSMSToolsPackStartTime"].Text);
+        window.DocumentHost.TextHost.Text = "DELETE FROM t";
+        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
+        answer.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                form.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No")?.PerformClick();
+            }
+        };
+        answer.Start();
+        host.Commands.Run("Query.Execute");
+        answer.Stop();
+        Assert.True(host.Commands.LastCancelled);
+    }
+}
