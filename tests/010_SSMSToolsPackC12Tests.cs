@@ -20,6 +20,27 @@ public class PartTests010
 
     private const string Prefix = "SSMSToolsPack.Connect.";
 
+    /// <summary>The text of a zip file's deflated entries (reads each entry's data up to the end of its deflate stream).</summary>
+    private static string Unzip(byte[] zip)
+    {
+        System.Text.StringBuilder text = new System.Text.StringBuilder();
+        for (int i = 0; i + 30 < zip.Length; i++)
+        {
+            if (BitConverter.ToInt32(zip, i) == 0x04034b50 && BitConverter.ToUInt16(zip, i + 8) == 8)
+            {
+                int start = i + 30 + BitConverter.ToUInt16(zip, i + 26) + BitConverter.ToUInt16(zip, i + 28);
+                using (StreamReader reader = new StreamReader(new System.IO.Compression.DeflateStream(new MemoryStream(zip, start, zip.Length - start), System.IO.Compression.CompressionMode.Decompress)))
+                {
+                    text.Append(reader.ReadToEnd());
+                }
+            }
+        }
+        return text.ToString();
+    }
+
+    private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
+        parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
     internal static C12Host Start(HostDte host)
     {
         TestAddIn addIn = new TestAddIn();
@@ -218,5 +239,32 @@ public class PartTests010
         host.Commands.Run("Query.Execute");
         answer.Stop();
         Assert.True(host.Commands.LastCancelled);
+    }
+
+    [Fact]
+    public void The_grid_is_exported_to_an_excel_file_in_the_chosen_folder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder = folder;
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().OpenExportedExcelFiles = false;
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" });
+        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 300 };
+        ok.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
+            }
+        };
+        ok.Start();
+        host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+        ok.Stop();
+        string file = Directory.GetFiles(folder).Single();
+        Assert.EndsWith(".xlsx", file);
+        Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
+        Directory.Delete(folder, true);
     }
 }
