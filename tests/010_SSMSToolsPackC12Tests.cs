@@ -267,4 +267,20 @@ public class PartTests010
         Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
         Directory.Delete(folder, true);
     }
+
+    [Fact]
+    public void The_grid_data_window_counts_the_cells_selected_in_a_shown_grid()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        HostWindow pane = host.WindowList.Single(w => w.Object is GridSelectionSummary);
+        pane.Visible = false;
+        QueryWindow(host, "SELECT 1", new[] { "id", "price" }, new[] { "1", "2.5" }, new[] { "2", "4" });
+        host.Commands.Run(Prefix + "GridDataWindow");
+        Assert.True(pane.Visible);
+        host.Commands.Run("Query.Execute");
+        var grid = c12.Editor.ActiveEditor.Grids[0];
+        grid.SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 2 });
+        Assert.Equal("Cells selected: 4", All((GridSelectionSummary)pane.Object).Single(c => c.Text.StartsWith("Cells selected")).Text);
+    }
 }

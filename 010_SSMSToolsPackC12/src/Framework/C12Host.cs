@@ -47,6 +47,7 @@ public class C12Host : IDTCommandTarget
         {
             pack.Start();
         }
+        Results.WatchExecutions();
     }
 
     /// <summary>The feature set of the add-in running now (the static host helpers read it).</summary>

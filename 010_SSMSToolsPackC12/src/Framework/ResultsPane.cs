@@ -9,10 +9,33 @@ public class ResultsPane
 {
     private readonly C12Host host;
     private SqlScriptEditorControl attached;
+    private readonly HashSet<GridControl> shown = new HashSet<GridControl>();
+    private EnvDTE.CommandEvents executeEvents;
 
     public ResultsPane(C12Host host)
     {
         this.host = host;
+    }
+
+    /// <summary>After each execution, the new grids of the active query window are announced as shown.</summary>
+    public void WatchExecutions()
+    {
+        executeEvents = host.QueryExecuteEvents();
+        executeEvents.AfterExecute += (guid, id, customIn, customOut) =>
+        {
+            SqlScriptEditorControl editor = host.Editor.ActiveEditor;
+            if (editor == null)
+            {
+                return;
+            }
+            foreach (GridControl grid in new List<GridControl>(editor.Grids))
+            {
+                if (shown.Add(grid))
+                {
+                    OnGridShown(grid);
+                }
+            }
+        };
     }
 
     /// <summary>Raised with the grid when a results grid is shown in a query window.</summary>

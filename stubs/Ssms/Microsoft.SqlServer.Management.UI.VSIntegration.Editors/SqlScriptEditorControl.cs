@@ -24,6 +24,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         {
             this.textView = textView;
             Frame = new WindowFrame { Editor = this };
+            Controls.Add(ResultsControl);
         }
 
         /// <summary>The window's text view.</summary>

@@ -73,7 +73,7 @@ public class TraceRecord
 	{
 		get
 		{
-			return this.budget.Capacity;
+			return this.budget.Used;
 		}
 	}
 
