@@ -283,4 +283,22 @@ public class PartTests010
         grid.SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 2 });
         Assert.Equal("Cells selected: 4", All((GridSelectionSummary)pane.Object).Single(c => c.Text.StartsWith("Cells selected")).Text);
     }
+
+    [Fact]
+    public void A_custom_script_goes_into_the_query_window_with_the_current_database()
+    {
+        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Settings;
+        System.Collections.Specialized.StringCollection One(string value) => new System.Collections.Specialized.StringCollection { value };
+        scripts.ScriptNames = One("Use it");
+        scripts.RunScript = One("false");
+        scripts.External = One("false");
+        scripts.ScriptNodes = One("0");
+        scripts.ScriptSQL = One("USE [$(CurrentDatabase)]");
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "-- old");
+        host.Commands.Run(Prefix + "RunCustomScript0");
+        Assert.Equal("USE [db]", window.DocumentHost.TextHost.Text);
+        scripts.ScriptNames.Clear();
+    }
 }
