@@ -97,7 +97,7 @@ public class PartTests010
     }
 
     [Fact]
-    public void Executed_queries_are_logged_to_the_history_files()
+    public void Executed_queries_are_logged_and_found_in_the_history_window()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
         SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
@@ -109,6 +109,17 @@ public class PartTests010
         string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
         Assert.Contains("SELECT 42", logged);
         Assert.Contains("srv.db", logged);
+        host.Commands.Run(Prefix + "ShowLoggingHistory");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Name == "SqlHistoryForm");
+        form.Controls.Find("searchTextBox", true)[0].Text = "42";
+        ((System.Windows.Forms.Button)form.Controls.Find("ButtonSqlExport", true)[0]).PerformClick();
+        System.Windows.Forms.Control query = form.Controls.Find("queryTextBox", true)[0];
+        for (DateTime end = DateTime.Now.AddSeconds(10); query.Text == "" && DateTime.Now < end;)
+        {
+            System.Windows.Forms.Application.DoEvents();
+        }
+        Assert.Equal("SELECT 42", query.Text);
+        form.Close();
     }
 
     [Fact]

@@ -30,7 +30,7 @@ internal sealed partial class SqlHistoryForm
         {
             if (e.RowIndex >= 0)
             {
-                this.openQuery(Convert.ToString(resultsGridView[0, e.RowIndex].Value));
+                this.openQuery(Convert.ToString(resultsGridView[SSMSToolsPackB12.Source.StringConsts.ColumnNameFile, e.RowIndex].Value));
             }
         };
     }
@@ -66,10 +66,7 @@ internal sealed partial class SqlHistoryForm
             tabFilesGridView.Rows.Add(path);
         }
         searchResultsControl.Items.Add(request.Results.Rows.Count + " queries, " + request.FilePaths.Count + " tab sessions found.");
-        if (request.Results.Rows.Count > 0)
-        {
-            queryTextBox.Text = Convert.ToString(request.Results.Rows[0][0]);
-        }
+        queryTextBox.DataBindings.Add("Text", request.Results, SSMSToolsPackB12.Source.StringConsts.ColumnNameFile);
     }
 
     private void infoLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

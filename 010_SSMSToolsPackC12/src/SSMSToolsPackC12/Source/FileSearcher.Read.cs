@@ -34,11 +34,16 @@ internal sealed partial class FileSearcher
                 using (XmlReader record = reader.ReadSubtree())
                 {
                     record.Read();
-                    while (record.Read())
+                    record.Read();
+                    while (!record.EOF)
                     {
                         if (record.NodeType == XmlNodeType.Element)
                         {
                             values[record.Name] = record.ReadElementContentAsString();
+                        }
+                        else
+                        {
+                            record.Read();
                         }
                     }
                 }
