@@ -312,4 +312,22 @@ public class PartTests010
         Assert.Equal("USE [db]", window.DocumentHost.TextHost.Text);
         scripts.ScriptNames.Clear();
     }
+
+    [Fact]
+    public void The_startup_update_check_asks_the_update_service_stand_in()
+    {
+        using (MakerSite site = new MakerSite(MakerSite.FreePort()))
+        {
+            site.Message = "0.0.0.1";
+            WebServiceSettings.Default.UpdateServerUrl = site.SiteUrl + "/version.aspx";
+            SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().CheckForUpdatesAtStartup = true;
+            Start(new HostDte());
+            SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().CheckForUpdatesAtStartup = false;
+            for (DateTime end = DateTime.Now.AddSeconds(10); site.Received.Count == 0 && DateTime.Now < end;)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal("/version.aspx: ", site.Received.Single());
+        }
+    }
 }
