@@ -41,8 +41,9 @@ public class PartTests010
     private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
         parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
-    internal static C12Host Start(HostDte host)
+    internal static C12Host Start(HostDte host, bool seenWhatsNew = true)
     {
+        SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().WhatsNewLastShownVersion = seenWhatsNew ? typeof(C12Host).Assembly.GetName().Version.ToString() : "";
         TestAddIn addIn = new TestAddIn();
         C12Host c12 = new C12Host(host.Dte, ComProxy.As<AddIn>(addIn));
         addIn.Object = c12;
@@ -329,5 +330,29 @@ public class PartTests010
             }
             Assert.Equal("/version.aspx: ", site.Received.Single());
         }
+    }
+
+    [Fact]
+    public void Whats_new_shows_once_a_version_and_about_shows_the_version()
+    {
+        HostDte host = new HostDte();
+        Start(host, false);
+        System.Windows.Forms.Form whatsNew = System.Windows.Forms.Application.OpenForms.OfType<WhatsNewForm>().Single();
+        All(whatsNew).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+        Assert.Equal(typeof(C12Host).Assembly.GetName().Version.ToString(), SSMSToolsPackFeatures.General.GeneralSettings.GetInstance().WhatsNewLastShownVersion);
+        string shown = null;
+        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
+        read.Tick += (s, e) =>
+        {
+            foreach (AboutDialog about in System.Windows.Forms.Application.OpenForms.OfType<AboutDialog>().ToList())
+            {
+                shown = about.Controls.Find("lblVersion", true)[0].Text;
+                about.Close();
+            }
+        };
+        read.Start();
+        host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.About");
+        read.Stop();
+        Assert.EndsWith(typeof(C12Host).Assembly.GetName().Version.ToString(3), shown);
     }
 }

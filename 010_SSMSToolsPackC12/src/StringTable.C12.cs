@@ -926,7 +926,7 @@ internal static partial class StringTable
         { 82082, "lblTitle" },
         { 82099, "Title" },
         { 82112, "lblVersion" },
-        { 82135, "Version" },
+        { 82135, "Version " },
         { 82145, "Segoe UI" },
         { 82172, "lblCompany" },
         { 83760, "pnlMain" },

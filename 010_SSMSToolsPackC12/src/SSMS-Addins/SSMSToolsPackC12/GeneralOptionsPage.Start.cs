@@ -5,20 +5,40 @@ using System.Windows.Forms;
 using SSMSToolsPackFeatures.General;
 
 /// <summary>
-/// The general options' start (their Tools-menu commands, and the quiet update check when the options ask for
-/// it), every pack whose settings are exported and imported, and the update service's answer.
+/// The general options' start (their Tools-menu commands with the About dialog, What's New once a version, and
+/// the quiet update check when the options ask for it), every pack whose settings are exported and imported, and
+/// the update service's answer.
 /// </summary>
 public partial class GeneralOptionsPage
 {
     protected internal override void Start()
     {
         AddControlsToForm();
+        if (FrameBase.CommandBar != null)
+        {
+            var about = FrameBase.AddCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Tools.SSMSToolsPack4.About", "About");
+            about.AddTo(FrameBase.CommandBar);
+            about.AddEventHandler(ShowAbout);
+        }
+        if (GeneralSettings.GetInstance().WhatsNewLastShownVersion != typeof(WhatsNewForm).Assembly.GetName().Version.ToString())
+        {
+            new WhatsNewForm().Show(Link.OwnerWindow);
+        }
         if (GeneralSettings.GetInstance().CheckForUpdatesAtStartup)
         {
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += checkForUpdatesWorker;
             worker.RunWorkerAsync();
         }
+    }
+
+    private bool ShowAbout()
+    {
+        using (AboutDialog dialog = new AboutDialog())
+        {
+            dialog.ShowDialog(Link.OwnerWindow);
+        }
+        return true;
     }
 
     public IList<Quad> TotalPacksCollection
