@@ -7,7 +7,8 @@ using SSMSToolsPackFeatures.SqlHistory;
 
 /// <summary>
 /// The SQL history window: it searches the logged queries and tab sessions of a date range on a background worker
-/// and shows them; a double-click opens a logged query in a new query window.
+/// and shows them; a double-click opens a logged query in a new query window; the query box and the found rows
+/// have the query context menu.
 /// </summary>
 internal sealed partial class SqlHistoryForm
 {
@@ -26,6 +27,8 @@ internal sealed partial class SqlHistoryForm
         _regexHighlight = new System.Text.RegularExpressions.Regex("");
         dateStart.Value = DateTime.Today.AddDays(-7);
         dateEnd.Value = DateTime.Today.AddDays(1);
+        queryTextBox.ContextMenuStrip = new CellContextMenu();
+        resultsGridView.ContextMenuStrip = new CellContextMenu();
         resultsGridView.CellDoubleClick += (sender, e) =>
         {
             if (e.RowIndex >= 0)

@@ -2,7 +2,7 @@ using EnvDTE;
 using System;
 using System.Windows.Forms;
 
-internal sealed class CellContextMenu : ContextMenuStrip
+internal sealed partial class CellContextMenu : ContextMenuStrip
 {
     private ToolStripMenuItem copyMenuItem;
     private ToolStripMenuItem newWindowMenuItem;
