@@ -355,4 +355,18 @@ public class PartTests010
         read.Stop();
         Assert.EndsWith(typeof(C12Host).Assembly.GetName().Version.ToString(3), shown);
     }
+
+    [Fact]
+    public void The_statement_at_the_cursor_is_selected_and_run()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1\n\nSELECT 2\nFROM t\n\nSELECT 3");
+        HostTextSelection selection = window.DocumentHost.TextHost.SelectionHost;
+        selection.Start = 12;
+        host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunCursor");
+        Assert.Equal("SELECT 2\nFROM t", selection.Text);
+        host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunUpToCursor");
+        Assert.Equal("SELECT 1\n\nSELECT 2\nFROM t", selection.Text);
+    }
 }

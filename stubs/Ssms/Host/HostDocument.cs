@@ -129,6 +129,43 @@ namespace Ssms.StandIn
 
         public void EndOfDocument() => Offset = document.Text.Length;
 
+        private int LineStart(int offset) => offset == 0 ? 0 : document.Text.LastIndexOf('\n', offset - 1) + 1;
+
+        private int LineEnd(int offset)
+        {
+            int end = document.Text.IndexOf('\n', offset);
+            end = end < 0 ? document.Text.Length : end;
+            return end > 0 && document.Text[end - 1] == '\r' ? end - 1 : end;
+        }
+
+        public int LineLength => LineEnd(Offset) - LineStart(Offset);
+
+        public void StartOfLine() => Offset = LineStart(Offset);
+
+        public void EndOfLine() => Offset = LineEnd(Offset);
+
+        /// <summary>Moves up lines, keeping the column where the line is long enough.</summary>
+        public void LineUp(int count = 1)
+        {
+            for (int i = 0; i < count && LineStart(Offset) > 0; i++)
+            {
+                int column = Offset - LineStart(Offset);
+                int previous = LineStart(LineStart(Offset) - 1);
+                Offset = Math.Min(previous + column, LineEnd(previous));
+            }
+        }
+
+        /// <summary>Moves down lines, keeping the column where the line is long enough.</summary>
+        public void LineDown(int count = 1)
+        {
+            for (int i = 0; i < count && document.Text.IndexOf('\n', Offset) >= 0; i++)
+            {
+                int column = Offset - LineStart(Offset);
+                int next = document.Text.IndexOf('\n', Offset) + 1;
+                Offset = Math.Min(next + column, LineEnd(next));
+            }
+        }
+
         public void InsertNewLine(int count = 1)
         {
             for (int i = 0; i < count; i++)
@@ -242,6 +279,20 @@ namespace Ssms.StandIn
             else if (offset < Start + Length)
             {
                 Length += count;
+            }
+        }
+
+        /// <summary>Moves the caret to a 1-based character offset; with extend, the selection reaches there.</summary>
+        public void MoveToAbsoluteOffset(int offset, bool extend = false)
+        {
+            if (extend)
+            {
+                Length = offset - 1 - Start;
+            }
+            else
+            {
+                Start = offset - 1;
+                Length = 0;
             }
         }
 
