@@ -48,6 +48,7 @@ public class C12Host : IDTCommandTarget
             pack.Start();
         }
         Results.WatchExecutions();
+        new TextViewWatcher(this).Start();
     }
 
     /// <summary>The feature set of the add-in running now (the static host helpers read it).</summary>
