@@ -369,4 +369,17 @@ public class PartTests010
         host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunUpToCursor");
         Assert.Equal("SELECT 1\n\nSELECT 2\nFROM t", selection.Text);
     }
+
+    [Fact]
+    public void A_snippet_shortcut_and_tab_put_in_the_snippet_with_its_tokens_replaced()
+    {
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance.SqlSnippets = "<snippets version=\"1\"><ss><n>sf</n><lc>SELECT * FROM t -- {{DATE}}</lc><ic>true</ic><drag></drag></ss></snippets>";
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "  SF");
+        window.DocumentHost.TextHost.SelectionHost.Start = 4;
+        window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("  SELECT * FROM t -- " + DateTime.Now.ToString("yyyy-MM-dd"), window.DocumentHost.TextHost.Text);
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance.SqlSnippets = "<snippets />";
+    }
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The SQL snippets' start: the replacement texts they use, the snippets read from the settings, the commands, and
-/// the hooks on text views (the expansion of a snippet's shortcut).
+/// the hooks on text views and keys (the expansion of a snippet's shortcut).
 /// </summary>
 public partial class SqlSnippetSettingsProvider
 {
@@ -15,6 +15,7 @@ public partial class SqlSnippetSettingsProvider
         RegisterCommands();
         Host.Editor.ViewActivated.Add(BeforeActivate);
         Host.Editor.ViewActivated.Add(AfterActivate);
+        Host.Editor.KeyFilters.Add(ExpandSnippet);
     }
 
     /// <summary>The snippets read at start, by upper-cased shortcut.</summary>

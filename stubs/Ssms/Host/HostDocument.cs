@@ -142,6 +142,8 @@ namespace Ssms.StandIn
 
         public void StartOfLine() => Offset = LineStart(Offset);
 
+        public void CharLeft(int count = 1) => Offset = Math.Max(0, Offset - count);
+
         public void EndOfLine() => Offset = LineEnd(Offset);
 
         /// <summary>Moves up lines, keeping the column where the line is long enough.</summary>

@@ -54,6 +54,29 @@ namespace Ssms.StandIn
             }
         }
 
+        /// <summary>The caret (the selection's active end): line and column, 0-based.</summary>
+        public int GetCaretPos(out int piLine, out int piColumn)
+        {
+            int caret = Document.SelectionHost.Start + Document.SelectionHost.Length;
+            int lineStart = caret == 0 ? 0 : Document.Text.LastIndexOf('\n', caret - 1) + 1;
+            piLine = Document.Text.Substring(0, lineStart).Split('\n').Length - 1;
+            piColumn = caret - lineStart;
+            return 0;
+        }
+
+        public int GetBuffer(out IVsTextLines ppBuffer)
+        {
+            ppBuffer = ComProxy.As<IVsTextLines>(new HostTextLines(Document));
+            return 0;
+        }
+
+        /// <summary>An editor key with no character (TAB, RETURN, ...): its command goes down the filter chain.</summary>
+        public void Key(VSConstants.VSStd2KCmdID command)
+        {
+            Guid group = VSConstants.VSStd2K;
+            first.Exec(ref group, (uint)command, 0, IntPtr.Zero, IntPtr.Zero);
+        }
+
         private sealed class Editor
         {
             private readonly HostTextView view;
@@ -68,6 +91,10 @@ namespace Ssms.StandIn
                 if (group == VSConstants.VSStd2K && id == (uint)VSConstants.VSStd2KCmdID.TYPECHAR)
                 {
                     view.Document.Text += (char)Convert.ToUInt16(Marshal.GetObjectForNativeVariant(input));
+                }
+                else if (group == VSConstants.VSStd2K && id == (uint)VSConstants.VSStd2KCmdID.TAB)
+                {
+                    view.Document.Text += "\t";
                 }
                 return 0;
             }
