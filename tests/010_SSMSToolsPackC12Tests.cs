@@ -382,4 +382,13 @@ public class PartTests010
         Assert.Equal("  SELECT * FROM t -- " + DateTime.Now.ToString("yyyy-MM-dd"), window.DocumentHost.TextHost.Text);
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance.SqlSnippets = "<snippets />";
     }
+
+    [Fact]
+    public void A_script_for_many_databases_switches_to_each_database()
+    {
+        string nl = Environment.NewLine;
+        string text = new ConnectionTarget("srv", "db1").BuildSummary("SELECT 1", true);
+        Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
+        Assert.EndsWith("GO" + nl + nl, text);
+    }
 }

@@ -4,7 +4,8 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
 /// <summary>
 /// The start of "Run Script On Multiple Targets" (its Tools command) and the command: the window for the server
-/// of the active query window.
+/// of the active query window picks the databases; the query window's script (or its selection), once for each
+/// database, goes into a new query window (one window a database when the window asks so).
 /// </summary>
 public partial class RunScriptPackage
 {
@@ -21,8 +22,42 @@ public partial class RunScriptPackage
             MessageBox.Show(Link.MainWindow, "Open a query window connected to the server first.", "Run Script On Multiple Targets", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return false;
         }
-        MultiTargetScriptForm form = new MultiTargetScriptForm(new Server(connection.ServerName));
-        form.Show(Link.MainWindow);
+        EnvDTE.TextDocument document = Link.GetTextDocument(Host.Dte.ActiveWindow);
+        string script = document == null ? "" : document.Selection.IsEmpty
+            ? document.StartPoint.CreateEditPoint().GetText(document.EndPoint)
+            : document.Selection.Text;
+        using (MultiTargetScriptForm form = new MultiTargetScriptForm(new Server(connection.ServerName)))
+        {
+            if (form.ShowDialog(Link.MainWindow) != DialogResult.OK)
+            {
+                return false;
+            }
+            string all = "";
+            foreach (ConnectionTarget target in form.GetCheckedDatabases())
+            {
+                if (form.IsAllSelected())
+                {
+                    PutIntoNewWindow(target.BuildSummary(script, true));
+                }
+                else
+                {
+                    all += target.BuildSummary(script, true);
+                }
+            }
+            if (all != "")
+            {
+                PutIntoNewWindow(all);
+            }
+        }
         return true;
+    }
+
+    private void PutIntoNewWindow(string text)
+    {
+        EnvDTE.TextDocument document = Link.GetTextDocument(Host.Windows.m());
+        if (document != null)
+        {
+            document.StartPoint.CreateEditPoint().Insert(text);
+        }
     }
 }
