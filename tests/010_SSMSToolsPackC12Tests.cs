@@ -20,8 +20,30 @@ public class PartTests010
 
     private const string Prefix = "SSMSToolsPack.Connect.";
 
-    internal static C12Host Start(HostDte host)
+    /// <summary>The text of a zip file's deflated entries (reads each entry's data up to the end of its deflate stream).</summary>
+    private static string Unzip(byte[] zip)
     {
+        System.Text.StringBuilder text = new System.Text.StringBuilder();
+        for (int i = 0; i + 30 < zip.Length; i++)
+        {
+            if (BitConverter.ToInt32(zip, i) == 0x04034b50 && BitConverter.ToUInt16(zip, i + 8) == 8)
+            {
+                int start = i + 30 + BitConverter.ToUInt16(zip, i + 26) + BitConverter.ToUInt16(zip, i + 28);
+                using (StreamReader reader = new StreamReader(new System.IO.Compression.DeflateStream(new MemoryStream(zip, start, zip.Length - start), System.IO.Compression.CompressionMode.Decompress)))
+                {
+                    text.Append(reader.ReadToEnd());
+                }
+            }
+        }
+        return text.ToString();
+    }
+
+    private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
+        parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+    internal static C12Host Start(HostDte host, bool seenWhatsNew = true)
+    {
+        SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion = seenWhatsNew ? typeof(C12Host).Assembly.GetName().Version.ToString() : "";
         TestAddIn addIn = new TestAddIn();
         C12Host c12 = new C12Host(host.Dte, ComProxy.As<AddIn>(addIn));
         addIn.Object = c12;
@@ -76,7 +98,7 @@ public class PartTests010
     }
 
     [Fact]
-    public void Executed_queries_are_logged_to_the_history_files()
+    public void Executed_queries_are_logged_and_found_in_the_history_window()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
         SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
@@ -88,6 +110,17 @@ public class PartTests010
         string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
         Assert.Contains("SELECT 42", logged);
         Assert.Contains("srv.db", logged);
+        host.Commands.Run(Prefix + "ShowLoggingHistory");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Name == "SqlHistoryForm");
+        form.Controls.Find("searchTextBox", true)[0].Text = "42";
+        ((System.Windows.Forms.Button)form.Controls.Find("ButtonSqlExport", true)[0]).PerformClick();
+        System.Windows.Forms.Control query = form.Controls.Find("queryTextBox", true)[0];
+        for (DateTime end = DateTime.Now.AddSeconds(10); query.Text == "" && DateTime.Now < end;)
+        {
+            System.Windows.Forms.Application.DoEvents();
+        }
+        Assert.Equal("SELECT 42", query.Text);
+        form.Close();
     }
 
     [Fact]
@@ -218,5 +251,144 @@ public class PartTests010
         host.Commands.Run("Query.Execute");
         answer.Stop();
         Assert.True(host.Commands.LastCancelled);
+    }
+
+    [Fact]
+    public void The_grid_is_exported_to_an_excel_file_in_the_chosen_folder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder = folder;
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().OpenExportedExcelFiles = false;
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" });
+        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 300 };
+        ok.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
+            }
+        };
+        ok.Start();
+        host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+        ok.Stop();
+        string file = Directory.GetFiles(folder).Single();
+        Assert.EndsWith(".xlsx", file);
+        Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void The_grid_data_window_counts_the_cells_selected_in_a_shown_grid()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        HostWindow pane = host.WindowList.Single(w => w.Object is GridSelectionSummary);
+        pane.Visible = false;
+        QueryWindow(host, "SELECT 1", new[] { "id", "price" }, new[] { "1", "2.5" }, new[] { "2", "4" });
+        host.Commands.Run(Prefix + "GridDataWindow");
+        Assert.True(pane.Visible);
+        host.Commands.Run("Query.Execute");
+        var grid = c12.Editor.ActiveEditor.Grids[0];
+        grid.SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 2 });
+        Assert.Equal("Cells selected: 4", All((GridSelectionSummary)pane.Object).Single(c => c.Text.StartsWith("Cells selected")).Text);
+    }
+
+    [Fact]
+    public void A_custom_script_goes_into_the_query_window_with_the_current_database()
+    {
+        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Settings;
+        System.Collections.Specialized.StringCollection One(string value) => new System.Collections.Specialized.StringCollection { value };
+        scripts.ScriptNames = One("Use it");
+        scripts.RunScript = One("false");
+        scripts.External = One("false");
+        scripts.ScriptNodes = One("0");
+        scripts.ScriptSQL = One("USE [$(CurrentDatabase)]");
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "-- old");
+        host.Commands.Run(Prefix + "RunCustomScript0");
+        Assert.Equal("USE [db]", window.DocumentHost.TextHost.Text);
+        scripts.ScriptNames.Clear();
+    }
+
+    [Fact]
+    public void The_startup_update_check_asks_the_update_service_stand_in()
+    {
+        using (MakerSite site = new MakerSite(MakerSite.FreePort()))
+        {
+            site.Message = "0.0.0.1";
+            WebServiceSettings.Default.UpdateServerUrl = site.SiteUrl + "/version.aspx";
+            SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup = true;
+            Start(new HostDte());
+            SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup = false;
+            for (DateTime end = DateTime.Now.AddSeconds(10); site.Received.Count == 0 && DateTime.Now < end;)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            Assert.Equal("/version.aspx: ", site.Received.Single());
+        }
+    }
+
+    [Fact]
+    public void Whats_new_shows_once_a_version_and_about_shows_the_version()
+    {
+        HostDte host = new HostDte();
+        Start(host, false);
+        System.Windows.Forms.Form whatsNew = System.Windows.Forms.Application.OpenForms.OfType<WhatsNewForm>().Single();
+        All(whatsNew).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+        Assert.Equal(typeof(C12Host).Assembly.GetName().Version.ToString(), SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion);
+        string shown = null;
+        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
+        read.Tick += (s, e) =>
+        {
+            foreach (AboutDialog about in System.Windows.Forms.Application.OpenForms.OfType<AboutDialog>().ToList())
+            {
+                shown = about.Controls.Find("lblVersion", true)[0].Text;
+                about.Close();
+            }
+        };
+        read.Start();
+        host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.About");
+        read.Stop();
+        Assert.EndsWith(typeof(C12Host).Assembly.GetName().Version.ToString(3), shown);
+    }
+
+    [Fact]
+    public void The_statement_at_the_cursor_is_selected_and_run()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1\n\nSELECT 2\nFROM t\n\nSELECT 3");
+        HostTextSelection selection = window.DocumentHost.TextHost.SelectionHost;
+        selection.Start = 12;
+        host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunCursor");
+        Assert.Equal("SELECT 2\nFROM t", selection.Text);
+        host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunUpToCursor");
+        Assert.Equal("SELECT 1\n\nSELECT 2\nFROM t", selection.Text);
+    }
+
+    [Fact]
+    public void A_snippet_shortcut_and_tab_put_in_the_snippet_with_its_tokens_replaced()
+    {
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets version=\"1\"><ss><n>sf</n><lc>SELECT * FROM t -- {{DATE}}</lc><ic>true</ic><drag></drag></ss></snippets>";
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "  SF");
+        window.DocumentHost.TextHost.SelectionHost.Start = 4;
+        window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("  SELECT * FROM t -- " + DateTime.Now.ToString("yyyy-MM-dd"), window.DocumentHost.TextHost.Text);
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+    }
+
+    [Fact]
+    public void A_script_for_many_databases_switches_to_each_database()
+    {
+        string nl = Environment.NewLine;
+        string text = new ConnectionTarget("srv", "db1").BuildSummary("SELECT 1", true);
+        Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
+        Assert.EndsWith("GO" + nl + nl, text);
     }
 }

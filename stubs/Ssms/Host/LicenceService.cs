@@ -13,19 +13,31 @@ namespace Ssms.StandIn
     {
         public const string Prefix = "http://localhost:18008/";
 
-        private readonly HttpListener listener = new HttpListener();
+        // One listener on the fixed port, shared by the instances alive at one time (tests run side by side).
+        private static readonly object gate = new object();
+        private static readonly List<LicenceService> live = new List<LicenceService>();
+        private static HttpListener listener;
 
         /// <summary>The paths asked for, in order.</summary>
         public List<string> Requests { get; } = new List<string>();
 
         public LicenceService()
         {
-            listener.Prefixes.Add(Prefix);
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            lock (gate)
+            {
+                live.Add(this);
+                if (listener == null)
+                {
+                    listener = new HttpListener();
+                    listener.Prefixes.Add(Prefix);
+                    listener.Start();
+                    HttpListener started = listener;
+                    new Thread(() => Serve(started)) { IsBackground = true }.Start();
+                }
+            }
         }
 
-        private void Serve()
+        private static void Serve(HttpListener listener)
         {
             while (listener.IsListening)
             {
@@ -39,9 +51,12 @@ namespace Ssms.StandIn
                     return;
                 }
                 string path = context.Request.Url.AbsolutePath;
-                lock (Requests)
+                lock (gate)
                 {
-                    Requests.Add(path);
+                    foreach (LicenceService service in live)
+                    {
+                        service.Requests.Add(path);
+                    }
                 }
                 byte[] body = Encoding.UTF8.GetBytes(path.EndsWith("checklicensekeyusage.aspx", StringComparison.OrdinalIgnoreCase) ? "false" : "");
                 context.Response.ContentType = "text/plain";
@@ -52,7 +67,15 @@ namespace Ssms.StandIn
 
         public void Dispose()
         {
-            listener.Close();
+            lock (gate)
+            {
+                live.Remove(this);
+                if (live.Count == 0 && listener != null)
+                {
+                    listener.Close();
+                    listener = null;
+                }
+            }
         }
     }
 }

@@ -23,6 +23,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public SqlScriptEditorControl(IVsTextView textView)
         {
             this.textView = textView;
+            Controls.Add(ResultsControl);
         }
 
         /// <summary>The window's text view.</summary>

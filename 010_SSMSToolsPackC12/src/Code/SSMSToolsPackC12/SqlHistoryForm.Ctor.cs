@@ -7,7 +7,8 @@ using SSMSToolsPackFeatures.SqlHistory;
 
 /// <summary>
 /// The SQL history window: it searches the logged queries and tab sessions of a date range on a background worker
-/// and shows them; a double-click opens a logged query in a new query window.
+/// and shows them; a double-click opens a logged query in a new query window; the query box and the found rows
+/// have the query context menu.
 /// </summary>
 internal sealed partial class SqlHistoryForm
 {
@@ -26,11 +27,13 @@ internal sealed partial class SqlHistoryForm
         _regexHighlight = new System.Text.RegularExpressions.Regex("");
         dateStart.Value = DateTime.Today.AddDays(-7);
         dateEnd.Value = DateTime.Today.AddDays(1);
+        queryTextBox.ContextMenuStrip = new CellContextMenu();
+        resultsGridView.ContextMenuStrip = new CellContextMenu();
         resultsGridView.CellDoubleClick += (sender, e) =>
         {
             if (e.RowIndex >= 0)
             {
-                this.openQuery(Convert.ToString(resultsGridView[0, e.RowIndex].Value));
+                this.openQuery(Convert.ToString(resultsGridView[SSMSToolsPackB12.Source.StringConsts.ColumnNameFile, e.RowIndex].Value));
             }
         };
     }
@@ -66,10 +69,7 @@ internal sealed partial class SqlHistoryForm
             tabFilesGridView.Rows.Add(path);
         }
         searchResultsControl.Items.Add(request.Results.Rows.Count + " queries, " + request.FilePaths.Count + " tab sessions found.");
-        if (request.Results.Rows.Count > 0)
-        {
-            queryTextBox.Text = Convert.ToString(request.Results.Rows[0][0]);
-        }
+        queryTextBox.DataBindings.Add("Text", request.Results, SSMSToolsPackB12.Source.StringConsts.ColumnNameFile);
     }
 
     private void infoLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
