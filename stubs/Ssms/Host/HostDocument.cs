@@ -32,6 +32,9 @@ namespace Ssms.StandIn
 
         public object ActiveWindow => Window == null ? null : ComProxy.Wrap(typeof(Window), Window);
 
+        /// <summary>The windows showing the document (its query window).</summary>
+        public object Windows => ComProxy.Wrap(typeof(EnvDTE.Windows), new HostCollection<HostWindow>(Window == null ? new System.Collections.Generic.List<HostWindow>() : new System.Collections.Generic.List<HostWindow> { Window }, typeof(Window)));
+
         public HostTextDocument TextHost { get; }
 
         public object Selection => TextHost.Selection;
@@ -212,6 +215,25 @@ namespace Ssms.StandIn
             Delete(pointOrCount);
             Insert(text);
         }
+
+        public bool EqualTo(object point)
+        {
+            return ((HostEditPoint)ComProxy.Unwrap(point)).Offset == Offset;
+        }
+
+        /// <summary>Moves to a 1-based character offset.</summary>
+        public void MoveToAbsoluteOffset(int offset)
+        {
+            Offset = Math.Min(document.Text.Length, offset - 1);
+        }
+
+        /// <summary>Moves to a line and a character of it (both 1-based).</summary>
+        public void MoveToLineAndOffset(int line, int offset)
+        {
+            string[] lines = document.Text.Split('\n');
+            Offset = Math.Min(document.Text.Length, lines.Take(line - 1).Sum(l => l.Length + 1) + offset - 1);
+        }
+
     }
 
     /// <summary>The selection of a query window (EnvDTE.TextSelection): the whole text when nothing is selected.</summary>
@@ -248,6 +270,27 @@ namespace Ssms.StandIn
 
         public object TopPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start));
 
+        public object AnchorPoint => ComProxy.Wrap(typeof(VirtualPoint), new HostEditPoint(document, Start));
+
+        public void MoveToPoint(object point, bool extend = false)
+        {
+            MoveToAbsoluteOffset(((HostEditPoint)ComProxy.Unwrap(point)).Offset + 1, extend);
+        }
+
+        /// <summary>Moves the caret to a 1-based character offset, extending the selection from its start when asked.</summary>
+        public void MoveToAbsoluteOffset(int offset, bool extend = false)
+        {
+            if (extend)
+            {
+                Length = Math.Max(0, offset - 1 - Start);
+            }
+            else
+            {
+                Start = Math.Min(document.Text.Length, offset - 1);
+                Length = 0;
+            }
+        }
+
         public object BottomPoint => ComProxy.Wrap(typeof(TextPoint), new HostEditPoint(document, Start + Length));
 
         /// <summary>Moves the caret to a line and column (1-based); with extend, the selection reaches there.</summary>
@@ -281,20 +324,6 @@ namespace Ssms.StandIn
             else if (offset < Start + Length)
             {
                 Length += count;
-            }
-        }
-
-        /// <summary>Moves the caret to a 1-based character offset; with extend, the selection reaches there.</summary>
-        public void MoveToAbsoluteOffset(int offset, bool extend = false)
-        {
-            if (extend)
-            {
-                Length = offset - 1 - Start;
-            }
-            else
-            {
-                Start = offset - 1;
-                Length = 0;
             }
         }
 

@@ -52,9 +52,10 @@ namespace Ssms.StandIn
 
         public HostStatusBar StatusBar { get; }
 
-        public HostUndoContext UndoContextHost { get; } = new HostUndoContext();
+        /// <summary>The undo context edits are grouped in (one undo step).</summary>
+        public object UndoContext => ComProxy.Wrap(typeof(UndoContext), UndoContextHost);
 
-        public object UndoContext => ComProxy.Wrap(typeof(EnvDTE.UndoContext), UndoContextHost);
+        public HostUndoContext UndoContextHost { get; } = new HostUndoContext();
 
         public List<object> AddInList { get; } = new List<object>();
 

@@ -1,4 +1,6 @@
-// Stand-in: the host's undo context (EnvDTE.UndoContext): an edit made between Open and Close is undone as one.
+// Stand-in: the host's undo context (EnvDTE.UndoContext): edits between Open and Close are one undo step; the
+// names of the steps are kept (opened: Steps; closed: Closed).
+using System.Collections.Generic;
 using EnvDTE;
 
 namespace Ssms.StandIn
@@ -10,18 +12,26 @@ namespace Ssms.StandIn
 
         public string Name { get; private set; }
 
+        public List<string> Steps { get; } = new List<string>();
+
         /// <summary>The names of the undo units closed so far, in order.</summary>
-        public System.Collections.Generic.List<string> Closed { get; } = new System.Collections.Generic.List<string>();
+        public List<string> Closed { get; } = new List<string>();
 
         public void Open(string name, bool strict = false)
         {
             Name = name;
             IsOpen = true;
+            Steps.Add(name);
         }
 
         public void Close()
         {
             Closed.Add(Name);
+            IsOpen = false;
+        }
+
+        public void SetAborted()
+        {
             IsOpen = false;
         }
     }

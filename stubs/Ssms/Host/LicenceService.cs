@@ -13,7 +13,8 @@ namespace Ssms.StandIn
     {
         public const string Prefix = "http://localhost:18008/";
 
-        // One listener on the fixed port, shared by the instances alive at one time (tests run side by side).
+        // One listener on the fixed port, started by the first instance and kept for the process (tests run side by
+        // side, and a listener closed and opened again at once on Mono refuses connections for a while).
         private static readonly object gate = new object();
         private static readonly List<LicenceService> live = new List<LicenceService>();
         private static HttpListener listener;
@@ -70,11 +71,6 @@ namespace Ssms.StandIn
             lock (gate)
             {
                 live.Remove(this);
-                if (live.Count == 0 && listener != null)
-                {
-                    listener.Close();
-                    listener = null;
-                }
             }
         }
     }
