@@ -319,7 +319,8 @@ public class PartTests010
     {
         using (MakerSite site = new MakerSite(MakerSite.FreePort()))
         {
-            site.Message = "0.0.0.1";
+            site.Message = "0.0.0.0"; // no newer version than the add-in's (0.0.0.0 here): no message box on the worker
+            string updateServer = WebServiceSettings.Default.UpdateServerUrl;
             WebServiceSettings.Default.UpdateServerUrl = site.SiteUrl + "/version.aspx";
             SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup = true;
             Start(new HostDte());
@@ -328,6 +329,8 @@ public class PartTests010
             {
                 System.Threading.Thread.Sleep(50);
             }
+            // The setting goes back: a later test's site on the same free port would answer every start's check.
+            WebServiceSettings.Default.UpdateServerUrl = updateServer;
             Assert.Equal("/version.aspx: ", site.Received.Single());
         }
     }

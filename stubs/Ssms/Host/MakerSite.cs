@@ -1,7 +1,8 @@
-// Stand-in for the maker's web site the add-in posts to (usage counts, feedback, error reports, the latest version:
-// 007 UpdateChecker `<site>/Forms/Statistics/...`, 003 ServiceClient `<site>/Free/QueryCountService.svc/...`), on this
-// machine; RegistryReader.KeyName (the maker's site) points at it. A form post is answered "true" (the services'
-// "accepted"), a GET with Message. Everything received is kept in Received, in order.
+// Stand-in for the maker's web site the add-in posts to (007 UpdateChecker `<site>Forms/Statistics/...`: usage
+// statistics and error reports, rejections, the latest version; 009's update check; 003 ServiceClient
+// `<site>/Free/QueryCountService.svc/...`), on this machine: at the site RegistryReader.KeyName names (its Forms/ paths;
+// LicenceService takes the rest of that site), or on a port of its own that a setting is pointed at. A form post is
+// answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in Received, in order.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,6 +20,15 @@ namespace Ssms.StandIn
         {
             SiteUrl = "http://localhost:" + port;
             listener.Prefixes.Add(SiteUrl + "/");
+            listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        /// <summary>The Forms/ paths of the site <paramref name="siteUrl"/> (ending in '/').</summary>
+        public MakerSite(string siteUrl)
+        {
+            SiteUrl = siteUrl;
+            listener.Prefixes.Add(siteUrl + "Forms/");
             listener.Start();
             new Thread(Serve) { IsBackground = true }.Start();
         }
