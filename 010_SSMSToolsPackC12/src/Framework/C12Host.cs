@@ -25,7 +25,7 @@ public class C12Host : IDTCommandTarget
         Menus = new MenuSet(this);
         Editor = new EditorSet(this);
         Results = new ResultsPane(this);
-        Explorer = new ExplorerSet();
+        Explorer = new ExplorerSet(this);
         Windows = new WindowSet(this);
         Shortcuts = new ShortcutSet();
         Search = new SearchSet();

@@ -8,12 +8,34 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 /// </summary>
 public class ExplorerSet
 {
-    public ExplorerSet()
+    private readonly C12Host host;
+    private TreeView tree;
+
+    public ExplorerSet(C12Host host)
     {
-        Tree = new TreeView();
+        this.host = host;
     }
 
-    public TreeView Tree { get; set; }
+    /// <summary>The tree of SSMS's Object Explorer tool window (an empty tree while there is none).</summary>
+    public TreeView Tree
+    {
+        get
+        {
+            if (tree == null)
+            {
+                foreach (EnvDTE.Window window in host.Dte.Windows)
+                {
+                    ObjectExplorerToolWindow explorer = window.Object as ObjectExplorerToolWindow;
+                    if (explorer != null && explorer.Window is TreeView)
+                    {
+                        tree = (TreeView)explorer.Window;
+                    }
+                }
+            }
+            return tree ?? (tree = new TreeView());
+        }
+        set { tree = value; }
+    }
 
     /// <summary>The node whose path (its Urn-like full path, the nodes' texts joined by '/') is given, or null.</summary>
     public INodeInformation FindNode(string path)
