@@ -81,7 +81,7 @@ public class PartTests010
         HostWindow window = QueryWindow(host, "-- end", new[] { "id", "name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" });
         host.Commands.Run(Prefix + "InsertStatementsToEditor");
         string text = window.DocumentHost.TextHost.Text;
-        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, 'O''Brien')", text);
+        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, N'O''Brien')", text);
         Assert.Contains("VALUES (2, NULL)", text);
         host.Commands.Run(Prefix + "GridCopyToEditor");
         Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);

@@ -29,6 +29,12 @@ internal sealed partial class GridCopyHandler
         }
     }
 
+    /// <summary>The column's type for the table: variable-length types as (max), so no value is cut.</summary>
+    private static string ColumnType(string sqlType)
+    {
+        return sqlType == "nvarchar" || sqlType == "varchar" || sqlType == "varbinary" ? sqlType + "(max)" : sqlType;
+    }
+
     private void AppendGridStatements(GridControl grid, int gridNumber, StringBuilder result, Triple work, long rowsDone, long totalRows)
     {
         List<int> columns = GridRows.Columns(grid);
@@ -37,7 +43,7 @@ internal sealed partial class GridCopyHandler
         for (int i = 0; i < columns.Count; i++)
         {
             result.Append("    ").Append(GridRows.Quote(GridRows.Name(grid, columns[i]))).Append(' ')
-                  .Append(GridRows.SqlType(grid, columns[i])).AppendLine(i < columns.Count - 1 ? "," : "");
+                  .Append(ColumnType(GridRows.SqlType(grid, columns[i]))).AppendLine(i < columns.Count - 1 ? "," : "");
         }
         result.AppendLine(")");
         long rows = grid.GridStorage.NumRows();
