@@ -38,6 +38,21 @@ public class PartTests010
         return text.ToString();
     }
 
+    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them).</summary>
+    private static System.Windows.Forms.Timer Answer(string button)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button)?.PerformClick();
+            }
+        };
+        timer.Start();
+        return timer;
+    }
+
     private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
         parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
@@ -98,7 +113,7 @@ public class PartTests010
     }
 
     [Fact]
-    public void Executed_queries_are_logged_and_found_in_the_history_window()
+    public void Executed_queries_are_logged_found_in_the_history_window_and_purged()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
         SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
@@ -121,6 +136,11 @@ public class PartTests010
         }
         Assert.Equal("SELECT 42", query.Text);
         form.Close();
+        using (Answer("OK"))
+        {
+            host.Commands.Run(Prefix + "HistoryPurgeAll");
+        }
+        Assert.Empty(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
     }
 
     [Fact]
@@ -239,17 +259,10 @@ public class PartTests010
         Assert.False(host.Commands.LastCancelled);
         Assert.StartsWith("Started: ", ((SqlScriptEditorControl)window.Object).StatusStrip.Items["SSMSToolsPackStartTime"].Text);
         window.DocumentHost.TextHost.Text = "DELETE FROM t";
-        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
-        answer.Tick += (s, e) =>
+        using (Answer("No"))
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
-            {
-                form.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No")?.PerformClick();
-            }
-        };
-        answer.Start();
-        host.Commands.Run("Query.Execute");
-        answer.Stop();
+            host.Commands.Run("Query.Execute");
+        }
         Assert.True(host.Commands.LastCancelled);
     }
 
@@ -263,17 +276,10 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host);
         QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" });
-        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 300 };
-        ok.Tick += (s, e) =>
+        using (Answer("OK"))
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
-            {
-                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
-            }
-        };
-        ok.Start();
-        host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
-        ok.Stop();
+            host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+        }
         string file = Directory.GetFiles(folder).Single();
         Assert.EndsWith(".xlsx", file);
         Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
