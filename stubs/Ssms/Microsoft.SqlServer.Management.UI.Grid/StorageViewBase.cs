@@ -62,19 +62,10 @@ namespace Microsoft.SqlServer.Management.UI.Grid
                 return name;
             }
 
-            /// <summary>The column's SQL Server type name, as SSMS's result set reports it.</summary>
             public string GetDataTypeName()
             {
-                return SqlTypeNames.TryGetValue(type, out string sqlType) ? sqlType : "sql_variant";
+                return type.Name;
             }
-
-            private static readonly Dictionary<Type, string> SqlTypeNames = new Dictionary<Type, string>
-            {
-                { typeof(long), "bigint" }, { typeof(int), "int" }, { typeof(short), "smallint" }, { typeof(byte), "tinyint" },
-                { typeof(bool), "bit" }, { typeof(decimal), "decimal" }, { typeof(double), "float" }, { typeof(float), "real" },
-                { typeof(string), "nvarchar" }, { typeof(DateTime), "datetime" }, { typeof(DateTimeOffset), "datetimeoffset" },
-                { typeof(TimeSpan), "time" }, { typeof(Guid), "uniqueidentifier" }, { typeof(byte[]), "varbinary" },
-            };
 
             public Type GetFieldType()
             {

@@ -19,10 +19,20 @@ internal static class GridRows
         return grid.View.GetColumnInfo(column).GetName();
     }
 
+    /// <summary>The column's SQL type (the result set names it by its SQL or by its .NET type).</summary>
     public static string SqlType(GridControl grid, int column)
     {
-        return grid.View.GetColumnInfo(column).GetDataTypeName().ToLowerInvariant();
+        string type = grid.View.GetColumnInfo(column).GetDataTypeName();
+        string sqlType;
+        return ClrTypeNames.TryGetValue(type, out sqlType) ? sqlType : type.ToLowerInvariant();
     }
+
+    private static readonly Dictionary<string, string> ClrTypeNames = new Dictionary<string, string>
+    {
+        { "Int64", "bigint" }, { "Int32", "int" }, { "Int16", "smallint" }, { "Byte", "tinyint" }, { "Boolean", "bit" },
+        { "Decimal", "decimal" }, { "Double", "float" }, { "Single", "real" }, { "String", "nvarchar" }, { "DateTime", "datetime" },
+        { "DateTimeOffset", "datetimeoffset" }, { "TimeSpan", "time" }, { "Guid", "uniqueidentifier" }, { "Byte[]", "varbinary" },
+    };
 
     public static Type ClrType(GridControl grid, int column)
     {
