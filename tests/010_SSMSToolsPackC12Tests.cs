@@ -397,4 +397,29 @@ public class PartTests010
         Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
         Assert.EndsWith("GO" + nl + nl, text);
     }
+
+    [Fact]
+    public void The_results_image_is_saved_as_a_jpeg_file()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "c12image" + Guid.NewGuid().ToString("N") + ".jpg");
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id" }, new[] { "1" });
+        c12.Editor.ActiveEditor.Grids[0].Size = new System.Drawing.Size(120, 40);
+        // The save dialog gets the file's name typed in, and Save.
+        System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
+        save.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "Select a file to save your image").ToList())
+            {
+                All(form).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text = file;
+                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
+            }
+        };
+        save.Start();
+        host.Commands.Run(Prefix + "SSMSToolsPackxSave");
+        save.Stop();
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
+        File.Delete(file);
+    }
 }
