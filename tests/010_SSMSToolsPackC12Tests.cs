@@ -38,6 +38,21 @@ public class PartTests010
         return text.ToString();
     }
 
+    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them).</summary>
+    private static System.Windows.Forms.Timer Answer(string button)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button)?.PerformClick();
+            }
+        };
+        timer.Start();
+        return timer;
+    }
+
     private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
         parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
@@ -81,7 +96,7 @@ public class PartTests010
         HostWindow window = QueryWindow(host, "-- end", new[] { "id", "name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" });
         host.Commands.Run(Prefix + "InsertStatementsToEditor");
         string text = window.DocumentHost.TextHost.Text;
-        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, 'O''Brien')", text);
+        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, N'O''Brien')", text);
         Assert.Contains("VALUES (2, NULL)", text);
         host.Commands.Run(Prefix + "GridCopyToEditor");
         Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);
@@ -98,7 +113,7 @@ public class PartTests010
     }
 
     [Fact]
-    public void Executed_queries_are_logged_and_found_in_the_history_window()
+    public void Executed_queries_are_logged_found_in_the_history_window_and_purged()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
         SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
@@ -121,6 +136,11 @@ public class PartTests010
         }
         Assert.Equal("SELECT 42", query.Text);
         form.Close();
+        using (Answer("OK"))
+        {
+            host.Commands.Run(Prefix + "HistoryPurgeAll");
+        }
+        Assert.Empty(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
     }
 
     [Fact]
@@ -239,17 +259,10 @@ public class PartTests010
         Assert.False(host.Commands.LastCancelled);
         Assert.StartsWith("Started: ", ((SqlScriptEditorControl)window.Object).StatusStrip.Items["SSMSToolsPackStartTime"].Text);
         window.DocumentHost.TextHost.Text = "DELETE FROM t";
-        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 200 };
-        answer.Tick += (s, e) =>
+        using (Answer("No"))
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
-            {
-                form.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "No")?.PerformClick();
-            }
-        };
-        answer.Start();
-        host.Commands.Run("Query.Execute");
-        answer.Stop();
+            host.Commands.Run("Query.Execute");
+        }
         Assert.True(host.Commands.LastCancelled);
     }
 
@@ -263,17 +276,10 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host);
         QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" });
-        System.Windows.Forms.Timer ok = new System.Windows.Forms.Timer { Interval = 300 };
-        ok.Tick += (s, e) =>
+        using (Answer("OK"))
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
-            {
-                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick();
-            }
-        };
-        ok.Start();
-        host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
-        ok.Stop();
+            host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+        }
         string file = Directory.GetFiles(folder).Single();
         Assert.EndsWith(".xlsx", file);
         Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
@@ -393,5 +399,30 @@ public class PartTests010
         string text = new ConnectionTarget("srv", "db1").BuildSummary("SELECT 1", true);
         Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
         Assert.EndsWith("GO" + nl + nl, text);
+    }
+
+    [Fact]
+    public void The_results_image_is_saved_as_a_jpeg_file()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "c12image" + Guid.NewGuid().ToString("N") + ".jpg");
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id" }, new[] { "1" });
+        c12.Editor.ActiveEditor.Grids[0].Size = new System.Drawing.Size(120, 40);
+        // The save dialog gets the file's name typed in, and Save.
+        System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
+        save.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "Select a file to save your image").ToList())
+            {
+                All(form).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text = file;
+                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
+            }
+        };
+        save.Start();
+        host.Commands.Run(Prefix + "SSMSToolsPackxSave");
+        save.Stop();
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
+        File.Delete(file);
     }
 }
