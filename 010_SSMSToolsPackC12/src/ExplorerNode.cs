@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
-internal class ExplorerNode : TreeNode, INodeWithIcon
+internal class ExplorerNode : System.Windows.Forms.TreeNode, INodeWithIcon
 {
     public ExplorerNode()
     {

@@ -110,11 +110,11 @@ public partial class CustomFolderOptions : FeatureBase
 		}
 	}
 	
-	private void PopulateFolder(TreeNode parent, string key)
+	private void PopulateFolder(System.Windows.Forms.TreeNode parent, string key)
 	{
 		if (folders.ContainsKey(key)) {
 			PageCache2 p = folders[key];
-			AddFolderNodes(base.Package.ObjectExplorer, parent, System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<TreeNode>(pendingNodes.Value)), p);
+			AddFolderNodes(base.Package.ObjectExplorer, parent, System.Linq.Enumerable.ToList(System.Linq.Enumerable.OfType<System.Windows.Forms.TreeNode>(pendingNodes.Value)), p);
 		}
 	}
 
@@ -137,21 +137,21 @@ public partial class CustomFolderOptions : FeatureBase
 
 		internal void AddToParent()
 		{
-			owner.PopulateFolder(((TreeNode)this.ParentNode).Parent, this.FolderKey);
+			owner.PopulateFolder(((System.Windows.Forms.TreeNode)this.ParentNode).Parent, this.FolderKey);
 		}
 	}
 
 	private sealed class FolderItemFactory
 	{
 		public PageCache2 Folder;
-		public TreeNode ParentTreeNode;
+		public System.Windows.Forms.TreeNode ParentTreeNode;
 
-		internal Triple<Couple<INavigableItem, TreeNode>, bool, ItemGroup> CreateFilter(Couple<INavigableItem, TreeNode> pair)
+		internal Triple<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, ItemGroup> CreateFilter(Couple<INavigableItem, System.Windows.Forms.TreeNode> pair)
 		{
-			return new Triple<Couple<INavigableItem, TreeNode>, bool, ItemGroup>(pair, CustomFolderOptions.IsSameContext(pair.First()), Folder.FindNode(pair.First()));
+			return new Triple<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, ItemGroup>(pair, CustomFolderOptions.IsSameContext(pair.First()), Folder.FindNode(pair.First()));
 		}
 
-		internal void AddChildNode(TreeNode node)
+		internal void AddChildNode(System.Windows.Forms.TreeNode node)
 		{
 			ParentTreeNode.Nodes.Add(node);
 		}
@@ -159,7 +159,7 @@ public partial class CustomFolderOptions : FeatureBase
 
 	private sealed class MenuItemTextFilter
 	{
-		public Quad<Couple<INavigableItem, TreeNode>, bool, string, ItemGroup> Context;
+		public Quad<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, string, ItemGroup> Context;
 
 		internal bool MatchesItemText(ExplorerNode node)
 		{
@@ -174,7 +174,7 @@ public partial class CustomFolderOptions : FeatureBase
 
 	private sealed class MenuItemPredicateFilter
 	{
-		public Triple<Couple<INavigableItem, TreeNode>, bool, ItemGroup> Predicate;
+		public Triple<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, ItemGroup> Predicate;
 
 		internal bool MatchesPredicateText(ExplorerNode node)
 		{
@@ -186,19 +186,19 @@ public partial class CustomFolderOptions : FeatureBase
 	private sealed class FolderPredicateCache
 	{
 		public static readonly CustomFolderOptions.FolderPredicateCache Instance = new CustomFolderOptions.FolderPredicateCache();
-		public static Func<TreeNode, Couple<INavigableItem, TreeNode>> SelectNodeWrapper;
-		public static Func<Quad<Couple<INavigableItem, TreeNode>, bool, string, ItemGroup>, ItemGroup> SelectFolderWrapper;
+		public static Func<System.Windows.Forms.TreeNode, Couple<INavigableItem, System.Windows.Forms.TreeNode>> SelectNodeWrapper;
+		public static Func<Quad<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, string, ItemGroup>, ItemGroup> SelectFolderWrapper;
 		public static Func<ExplorerNode, string> TextSelector;
-		public static Func<Triple<Couple<INavigableItem, TreeNode>, bool, ItemGroup>, ItemGroup> SelectResultWrapper;
+		public static Func<Triple<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, ItemGroup>, ItemGroup> SelectResultWrapper;
 		public static Func<ExplorerNode, string> TextOfItem;
 		public static Func<ExplorerNode, bool> ItemFilter;
 
-		internal Couple<INavigableItem, TreeNode> CreateNavigableNode(TreeNode node)
+		internal Couple<INavigableItem, System.Windows.Forms.TreeNode> CreateNavigableNode(System.Windows.Forms.TreeNode node)
 		{
-			return new Couple<INavigableItem, TreeNode>(CustomFolderOptions.GetNavigableItem(node), node);
+			return new Couple<INavigableItem, System.Windows.Forms.TreeNode>(CustomFolderOptions.GetNavigableItem(node), node);
 		}
 
-		internal ItemGroup GetFolderResult(Quad<Couple<INavigableItem, TreeNode>, bool, string, ItemGroup> quad)
+		internal ItemGroup GetFolderResult(Quad<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, string, ItemGroup> quad)
 		{
 			return quad.Fourth();
 		}
@@ -208,7 +208,7 @@ public partial class CustomFolderOptions : FeatureBase
 			return node.Text;
 		}
 
-		internal ItemGroup GetPredicateResult(Triple<Couple<INavigableItem, TreeNode>, bool, ItemGroup> triple)
+		internal ItemGroup GetPredicateResult(Triple<Couple<INavigableItem, System.Windows.Forms.TreeNode>, bool, ItemGroup> triple)
 		{
 			return triple.Third();
 		}

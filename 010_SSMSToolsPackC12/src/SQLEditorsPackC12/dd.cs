@@ -273,10 +273,10 @@ internal sealed partial class ExplorerMenuCommands
         bool flag = false;
         try
         {
-            information = Link.c.FindNode(path);
+            information = C12Link.c.FindNode(path);
             if (information != null)
             {
-                Link.c.SynchronizeTree(information);
+                C12Link.c.SynchronizeTree(information);
                 flag = true;
             }
             else

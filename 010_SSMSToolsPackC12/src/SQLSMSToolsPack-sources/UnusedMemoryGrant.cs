@@ -6,11 +6,11 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class OperatorCountRule : IItemResolver
 {
-    public IList<Item> Resolve(IList<PageCache> pages)
+    public IList<Item> Resolve(IList<C12PageCache> pages)
     {
         List<Item> itemList = new List<Item>();
         int count = pages.Count;
-        if (count > EPACustomSettings.GetInstance().MaxNumberOfPlanOperators)
+        if (count > EPACustomSettings.Instance().MaxNumberOfPlanOperators)
         {
             Item item = new Item();
             item.SetScore(ConstantLookup.GetDouble(11));

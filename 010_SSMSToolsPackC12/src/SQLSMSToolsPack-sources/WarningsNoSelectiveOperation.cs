@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 
-internal sealed class ContainsTextRule : ISingleItemResolver
+internal sealed class C12ContainsTextRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache page)
+    public IList<Item> ResolveOne(C12PageCache page)
     {
         List<Item> itemList = new List<Item>();
         if (page.GetPages().ContainsKey(StringTable.Get(29913)) && page.GetPages()[StringTable.Get(29913)].Contains(StringTable.Get(29923)))
@@ -19,7 +19,7 @@ internal sealed class ContainsTextRule : ISingleItemResolver
         return itemList;
     }
 
-    public ContainsTextRule()
+    public C12ContainsTextRule()
     {
         MethodExecutionArgs executionArgs = new MethodExecutionArgs(null, Arguments.Empty);
         LoggerAspects.LoggerEmitAspect.OnEntry(executionArgs);
@@ -49,5 +49,5 @@ internal sealed class ContainsTextRule : ISingleItemResolver
     }
 
     [DebuggerAspectGeneratedCode]
-    static ContainsTextRule() => LoggerAspects.Reset();
+    static C12ContainsTextRule() => LoggerAspects.Reset();
 }

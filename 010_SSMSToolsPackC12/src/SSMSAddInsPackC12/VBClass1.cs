@@ -57,7 +57,7 @@ internal sealed class ProviderRegistry : IBucketMapper
         }
     }
 
-    public IDictionary<long, IList<Item>> MapToBuckets(IList<PageCache> pages)
+    public IDictionary<long, IList<Item>> MapToBuckets(IList<C12PageCache> pages)
     {
         Dictionary<long, IList<Item>> buckets = new Dictionary<long, IList<Item>>();
         buckets[-1L] = new List<Item>();
@@ -69,7 +69,7 @@ internal sealed class ProviderRegistry : IBucketMapper
                 ((List<Item>)buckets[-1L]).AddRange(items);
         }
 
-        foreach (PageCache page in pages)
+        foreach (C12PageCache page in pages)
         {
             IList<Item> items = ResolveSingle(page);
             if (items.Count > 0)
@@ -79,7 +79,7 @@ internal sealed class ProviderRegistry : IBucketMapper
         return buckets;
     }
 
-    private IList<Item> ResolveSingle(PageCache page)
+    private IList<Item> ResolveSingle(C12PageCache page)
     {
         List<Item> items = new List<Item>();
         foreach (ISingleItemResolver resolver in singleResolvers)

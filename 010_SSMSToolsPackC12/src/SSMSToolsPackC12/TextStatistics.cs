@@ -1,6 +1,6 @@
 using System.Linq;
 
-public class TextStatistics
+public class C12TextStatistics
 {
     public ResourceBudget Analyze(System.Collections.Generic.IList<string> lines, long capacity)
     {

@@ -13,21 +13,21 @@ using System.Xml.Linq;
 using System.Xml;
 
 [ComVisible(false)]
-public class SqlSnippetSettingsProvider : Quad
+public partial class SqlSnippetSettingsProvider : Quad
 {
 	private Dictionary<string, ProfileOptions> snippets;
 	private ReplacementTextsPage replacementTextsPage;
 
 	static SqlSnippetSettingsProvider()
 	{
-		SqlSnippetSettings.Instance.Context[StringTable.Get(1589)] = StringTable.Get(1599);
+		SqlSnippetSettings.Instance().Context[StringTable.Get(1589)] = StringTable.Get(1599);
 	}
 
 	private void LoadSnippets()
 	{
 		snippets = new Dictionary<string, ProfileOptions>();
 		int num = 0;
-		XDocument xDocument = XDocument.Parse(SqlSnippetSettings.Instance.SqlSnippets);
+		XDocument xDocument = XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets);
 		foreach (XElement item in xDocument.Root.Elements("ss"))
 		{
 			string text = item.Element("n").Value;
@@ -72,7 +72,7 @@ public class SqlSnippetSettingsProvider : Quad
 	{
 		get
 		{
-			return SqlSnippetSettings.Instance;
+			return SqlSnippetSettings.Instance();
 		}
 	}
 
@@ -110,7 +110,7 @@ public class SqlSnippetSettingsProvider : Quad
 
 	private bool ShowEditorForSelection()
 	{
-		TextDocument textDocument = Link.GetTextDocument(base.Host.Dte.ActiveWindow);
+		TextDocument textDocument = C12Link.GetTextDocument(base.Host.Dte.ActiveWindow);
 		if (textDocument != null && !string.IsNullOrWhiteSpace(textDocument.Selection.Text))
 		{
 			using (SnippetEditorDialog dialog = new SnippetEditorDialog(base.Host, replacementTextsPage))
@@ -132,7 +132,7 @@ public class SqlSnippetSettingsProvider : Quad
 
 	private bool ShowEditorForDocument()
 	{
-		TextDocument textDocument = Link.GetTextDocument(base.Host.Dte.ActiveWindow);
+		TextDocument textDocument = C12Link.GetTextDocument(base.Host.Dte.ActiveWindow);
 		if (textDocument == null)
 		{
 			return false;
@@ -165,61 +165,61 @@ public class SqlSnippetSettingsProvider : Quad
 
 	public void SaveSnippets()
 	{
-		if (!(SqlSnippetSettings.Instance.SqlSnippets != "") || XDocument.Parse(SqlSnippetSettings.Instance.SqlSnippets).Root.Attribute("ge9e47d2ad88a421c97c1788c8cfe2838") == null)
+		if (!(SqlSnippetSettings.Instance().SqlSnippets != "") || XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets).Root.Attribute("version") == null)
 		{
 			StringBuilder stringBuilder = new StringBuilder();
-			int count = SqlSnippetSettings.Instance.SqlSnippetShortCut.Count;
-			stringBuilder.Append("gee495959971043c3ae1f6a9052f0f3b9").Append(DateTime.UtcNow.Ticks.ToString()).Append("i");
+			int count = SqlSnippetSettings.Instance().SqlSnippetShortCut.Count;
+			stringBuilder.Append("<snippets version=\"").Append(DateTime.UtcNow.Ticks.ToString()).Append("\">");
 			for (int i = 0; i < count; i++)
 			{
-				string text = SqlSnippetSettings.Instance.SqlSnippetShortCut[i];
+				string text = SqlSnippetSettings.Instance().SqlSnippetShortCut[i];
 				string defaultValue = "";
-				if (SqlSnippetSettings.Instance.SqlSnippetText.Count > i)
+				if (SqlSnippetSettings.Instance().SqlSnippetText.Count > i)
 				{
-					defaultValue = SqlSnippetSettings.Instance.SqlSnippetText[i];
+					defaultValue = SqlSnippetSettings.Instance().SqlSnippetText[i];
 				}
 				bool defaultValue2 = true;
-				if (SqlSnippetSettings.Instance.SqlSnippetIgnoreCase.Count > i)
+				if (SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Count > i)
 				{
-					bool.TryParse(SqlSnippetSettings.Instance.SqlSnippetIgnoreCase[i], out defaultValue2);
+					bool.TryParse(SqlSnippetSettings.Instance().SqlSnippetIgnoreCase[i], out defaultValue2);
 				}
 				ProfileOptions options = new ProfileOptions(text, defaultValue, defaultValue2);
 				stringBuilder.Append(options.ToXml());
 			}
-			stringBuilder.Append("m");
-			SqlSnippetSettings.Instance.SqlSnippets = stringBuilder.ToString();
-			SqlSnippetSettings.Instance.SqlSnippetShortCut.Clear();
-			SqlSnippetSettings.Instance.SqlSnippetIgnoreCase.Clear();
-			SqlSnippetSettings.Instance.SqlSnippetText.Clear();
-			SqlSnippetSettings.Instance.Save();
+			stringBuilder.Append("</snippets>");
+			SqlSnippetSettings.Instance().SqlSnippets = stringBuilder.ToString();
+			SqlSnippetSettings.Instance().SqlSnippetShortCut.Clear();
+			SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Clear();
+			SqlSnippetSettings.Instance().SqlSnippetText.Clear();
+			SqlSnippetSettings.Instance().Save();
 		}
 	}
 
 	public override void LoadSettingsFromXml(XmlDocument document)
 	{
-		SqlSnippetSettings.Instance.SqlSnippets = "";
+		SqlSnippetSettings.Instance().SqlSnippets = "";
 		base.LoadSettingsFromXml(document);
 		SaveSnippets();
 	}
 
 	public override void SaveSettingsToXml(XmlTextWriter writer)
 	{
-		SqlSnippetSettings.Instance.SqlSnippetShortCut.Clear();
-		SqlSnippetSettings.Instance.SqlSnippetText.Clear();
-		SqlSnippetSettings.Instance.SqlSnippetIgnoreCase.Clear();
-		XDocument xDocument = XDocument.Parse(SqlSnippetSettings.Instance.SqlSnippets);
+		SqlSnippetSettings.Instance().SqlSnippetShortCut.Clear();
+		SqlSnippetSettings.Instance().SqlSnippetText.Clear();
+		SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Clear();
+		XDocument xDocument = XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets);
 		foreach (XElement item in xDocument.Root.Elements("ss"))
 		{
 			string value = item.Element("lc").Value;
 			string value2 = item.Element("n").Value;
 			bool value3 = bool.Parse(item.Element("ic").Value);
-			SqlSnippetSettings.Instance.SqlSnippetShortCut.Add(value2);
-			SqlSnippetSettings.Instance.SqlSnippetText.Add(value);
-			SqlSnippetSettings.Instance.SqlSnippetIgnoreCase.Add(value3.ToString());
+			SqlSnippetSettings.Instance().SqlSnippetShortCut.Add(value2);
+			SqlSnippetSettings.Instance().SqlSnippetText.Add(value);
+			SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Add(value3.ToString());
 		}
 		base.SaveSettingsToXml(writer);
-		SqlSnippetSettings.Instance.SqlSnippetShortCut.Clear();
-		SqlSnippetSettings.Instance.SqlSnippetIgnoreCase.Clear();
-		SqlSnippetSettings.Instance.SqlSnippetText.Clear();
+		SqlSnippetSettings.Instance().SqlSnippetShortCut.Clear();
+		SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Clear();
+		SqlSnippetSettings.Instance().SqlSnippetText.Clear();
 	}
 }

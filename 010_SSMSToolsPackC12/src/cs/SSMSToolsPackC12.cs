@@ -451,7 +451,7 @@ internal sealed partial class SearchForm : System.Windows.Forms.Form
 		}
 		if (message != "")
 		{
-			System.Windows.Forms.MessageBox.Show(Link.e, message, "Saved search", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+			System.Windows.Forms.MessageBox.Show(C12Link.e, message, "Saved search", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 			return;
 		}
 		searchTextBox.Text = searchText;
@@ -511,7 +511,7 @@ internal sealed partial class SearchForm : System.Windows.Forms.Form
 				}
 			}
 		}
-		System.Windows.Forms.MessageBox.Show(Link.e, "The saved search was loaded.", "Saved search", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+		System.Windows.Forms.MessageBox.Show(C12Link.e, "The saved search was loaded.", "Saved search", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
 	}
 
 	private void OnFormLoad(object sender, System.EventArgs e)

@@ -210,8 +210,8 @@ internal sealed class LookupForm : Form
         {
             if (e.Button == MouseButtons.Left)
             {
-                Twin.ReleaseCapture();
-                Twin.SendMessage(Handle, 0xa1, 2, 0);
+                C12Twin.ReleaseCapture();
+                C12Twin.SendMessage(Handle, 0xa1, 2, 0);
             }
         }
         catch (Exception exception)

@@ -18,7 +18,7 @@ public partial class GeneralOptionsPage : Quad
 {
     static GeneralOptionsPage()
     {
-        GeneralSettings.GetInstance().Context["ContextKey"] = "ContextValue";
+        GeneralSettings.Default().Context["ContextKey"] = "ContextValue";
     }
 
     #region Implementation of IPackClass
@@ -28,7 +28,7 @@ public partial class GeneralOptionsPage : Quad
     /// </summary>
     public override System.Configuration.ApplicationSettingsBase CurrentSettings
     {
-        get { return GeneralSettings.GetInstance(); }
+        get { return GeneralSettings.Default(); }
     }
 
     #endregion
@@ -56,7 +56,7 @@ public partial class GeneralOptionsPage : Quad
 
             var importSubMenu = FrameBase.AddCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "Tools.SSMSToolsPack4.ConfigImport", "Settings Import");
             importSubMenu.AddTo(FrameBase.CommandBar);
-            importSubMenu.AddEventHandler(this.checkForUpdates);
+            importSubMenu.AddEventHandler(this.ImportSettings);
         }
     }
     #endregion
@@ -243,7 +243,7 @@ public partial class GeneralOptionsPage : Quad
     /// </summary>
     public static bool MenuOnTop
     {
-        get { return GeneralSettings.GetInstance().IsMenuOnTop; }
+        get { return GeneralSettings.Default().IsMenuOnTop; }
     }
 
     /// <summary>
@@ -252,7 +252,7 @@ public partial class GeneralOptionsPage : Quad
     /// <returns>value of the setting</returns>
     public static bool ToolbarVisible
     {
-        get { return GeneralSettings.GetInstance().ToolbarVisible; }
+        get { return GeneralSettings.Default().ToolbarVisible; }
     }
 
     /// <summary>
@@ -261,7 +261,7 @@ public partial class GeneralOptionsPage : Quad
     /// <returns>bool true - logging enabled</returns>
     public static bool LoggingEnabled
     {
-        get { return GeneralSettings.GetInstance().LoggingEnabled; }
+        get { return GeneralSettings.Default().LoggingEnabled; }
     }
 
     /// <summary>
@@ -270,7 +270,7 @@ public partial class GeneralOptionsPage : Quad
     /// <returns>the user email if supplied or an empty string</returns>
     public static string UserEmail
     {
-        get { return GeneralSettings.GetInstance().UserEmail; }
+        get { return GeneralSettings.Default().UserEmail; }
     }
 
     /// <summary>
@@ -281,16 +281,16 @@ public partial class GeneralOptionsPage : Quad
     {
         get
         {
-            if (GeneralSettings.GetInstance().LogDirectory == "")
+            if (GeneralSettings.Default().LogDirectory == "")
             {
-                GeneralSettings.GetInstance().LogDirectory = GetDefaultLogFileDir();
-                GeneralSettings.GetInstance().Save();
+                GeneralSettings.Default().LogDirectory = GetDefaultLogFileDir();
+                GeneralSettings.Default().Save();
             }
-            else if (!Directory.Exists(GeneralSettings.GetInstance().LogDirectory))
+            else if (!Directory.Exists(GeneralSettings.Default().LogDirectory))
             {
-                Directory.CreateDirectory(GeneralSettings.GetInstance().LogDirectory);
+                Directory.CreateDirectory(GeneralSettings.Default().LogDirectory);
             }
-            return GeneralSettings.GetInstance().LogDirectory;
+            return GeneralSettings.Default().LogDirectory;
         }
     }
 

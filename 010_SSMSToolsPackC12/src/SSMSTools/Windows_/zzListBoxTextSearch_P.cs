@@ -77,7 +77,7 @@ internal sealed partial class TreeViewRefresher
             this.Paint += treePanel_paint;
         }
 
-        private TreeNode LastVisibleNode(TreeNode node)
+        private System.Windows.Forms.TreeNode LastVisibleNode(System.Windows.Forms.TreeNode node)
         {
             if (node.IsExpanded)
                 return LastVisibleNode(node.LastNode);

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using Microsoft.AnalysisServices.Graphing;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
+using Node = Microsoft.AnalysisServices.Graphing.Node;
 
 internal sealed partial class PlanTreeBuilder
 {
@@ -36,9 +37,9 @@ internal sealed partial class PlanTreeBuilder
         this.GetNodeView().AddSearchRequested(new EventHandler<NamedValueEventArgs>(this.OnSearchRequested));
     }
 
-    private PageCache BuildNodeInfo(NodeDisplay a)
+    private C12PageCache BuildNodeInfo(NodeDisplay a)
     {
-        PageCache info = new PageCache();
+        C12PageCache info = new C12PageCache();
         int index = ConstantLookup.GetInt(0);
         info.SetLabel(((Node) a).Name);
         info.SetPages(new Dictionary<string, string>(a.NodeOriginal.Properties.Count));
@@ -96,14 +97,14 @@ internal sealed partial class PlanTreeBuilder
         public NamedValueEventArgs expectedFilter;
         public PlanTreeBuilder owner;
         public Func<SettingEntry, bool> predicate;
-        public Func<NodeDisplay, PageCache> converter;
+        public Func<NodeDisplay, C12PageCache> converter;
 
         internal bool MatchesFilter(SettingEntry a)
         {
             return (a.GetValue() == this.expectedFilter.GetName());
         }
 
-        internal PageCache CreateNodeInfo(NodeDisplay a)
+        internal C12PageCache CreateNodeInfo(NodeDisplay a)
         {
             return this.owner.BuildNodeInfo(a);
         }

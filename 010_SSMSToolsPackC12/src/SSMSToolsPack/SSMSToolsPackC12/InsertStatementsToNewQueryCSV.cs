@@ -6,7 +6,7 @@ internal sealed partial class InsertStatementsOffsetCommand : SqlLiteralFormatte
 {
     public override void ProcessValue(int ScriptType)
     {
-        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance().Enabled)
+        if (!SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance.Enabled)
         {
             MessageBox.Show("Insert Statemets to CSV Clipboard feature is disabled by user.", "Insert Statemets to CSV Clipboard", MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
@@ -33,7 +33,7 @@ internal sealed partial class InsertStatementsOffsetCommand : SqlLiteralFormatte
 
     private void WriteResultIntoTextWindow(string insertStatements)
     {
-        if (2 == bufferCount)
+        if (3 == bufferCount)
         {
             try
             {
@@ -45,7 +45,7 @@ internal sealed partial class InsertStatementsOffsetCommand : SqlLiteralFormatte
                 Tracing.ab.d(true, false);
             }
         }
-        else if (1 == bufferCount)
+        else if (4 == bufferCount)
         {
             Clipboard.SetText(insertStatements, TextDataFormat.Text);
 

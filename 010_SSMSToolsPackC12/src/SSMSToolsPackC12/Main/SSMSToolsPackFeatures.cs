@@ -12,14 +12,14 @@ using System.Data;
 using SSMSToolsPackFeatures.InsertStatements;
 
 [ComVisible(false)]
-public class SettingsCommandBarExtender : Quad
+public partial class SettingsCommandBarExtender : Quad
 {
     #region Variables and Constructor
     private CommandBar SSMSToolsPackMenuBar;
 
     static SettingsCommandBarExtender()
     {
-        InsertStatementsSettings.Instance().Context["SSMSToolsPackVersionToCheckFor"] = "5.0.4.0";
+        InsertStatementsSettings.Instance.Context["SSMSToolsPackVersionToCheckFor"] = "5.0.4.0";
     }
     #endregion
 
@@ -27,7 +27,7 @@ public class SettingsCommandBarExtender : Quad
     #region Settings
     public override ApplicationSettingsBase Settings
     {
-        get { return InsertStatementsSettings.Instance(); }
+        get { return InsertStatementsSettings.Instance; }
     }
     #endregion
 
@@ -175,7 +175,7 @@ public class SettingsCommandBarExtender : Quad
     /// <param name="text"></param>
     private void CommandGenerateScript_Handler(string text)
     {
-        new InsertScriptGenerator(Package).ProcessValue(0);
+        new InsertScriptGenerator(Package) { TableName = text }.ProcessValue(0);
     }
 
     private bool CommandGridCopy_Handler()

@@ -7,10 +7,10 @@ public partial class RunScriptPackage : Quad
 {
     static RunScriptPackage()
     {
-        RunScriptOnMultipleTargetsSettings.Default().Context[StringTable.fi(36057)] = StringTable.fi(36067);
+        RunScriptOnMultipleTargetsSettings.Instance().Context[StringTable.fi(36057)] = StringTable.fi(36067);
     }
 
-    public override ApplicationSettingsBase Settings { get { return RunScriptOnMultipleTargetsSettings.Default(); } }
+    public override ApplicationSettingsBase Settings { get { return RunScriptOnMultipleTargetsSettings.Instance(); } }
 
     private void Initialize()
     {

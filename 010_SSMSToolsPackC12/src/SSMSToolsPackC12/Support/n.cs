@@ -12,68 +12,54 @@ using SSMSToolsPackFeatures.TextFormat;
 
 namespace SSMSToolsPackFeatures.Properties
 {
-  [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
-  internal sealed class Resources
+  internal sealed partial class Resources
   {
-    private static ResourceManager resourceMan;
-    private static CultureInfo resourceCulture;
 
-    internal Resources()
-    {
-    }
+    internal static Bitmap GetBitmap01() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7906), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static ResourceManager GetResourceManager()
-    {
-      if (Resources.resourceMan == null)
-        Resources.resourceMan = new ResourceManager(StringTable.GetString(7481), typeof (Resources).Assembly);
-      return Resources.resourceMan;
-    }
+    internal static Bitmap GetBitmap02() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7923), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap01() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7906), Resources.resourceCulture);
+    internal static Bitmap GetBitmap03() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7812), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap02() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7923), Resources.resourceCulture);
+    internal static Bitmap GetBitmap04() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7823), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap03() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7812), Resources.resourceCulture);
+    internal static Bitmap GetBitmap05() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7818), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap04() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7823), Resources.resourceCulture);
+    internal static Bitmap GetBitmap06() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7834), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap05() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7818), Resources.resourceCulture);
+    internal static Bitmap GetBitmap07() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7850), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap06() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7834), Resources.resourceCulture);
+    internal static Bitmap GetBitmap08() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7864), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap07() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7850), Resources.resourceCulture);
+    internal static Bitmap GetBitmap09() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7756), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap08() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7864), Resources.resourceCulture);
+    internal static Bitmap GetBitmap10() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7773), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap09() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7756), Resources.resourceCulture);
+    internal static Bitmap GetBitmap11() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7791), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap10() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7773), Resources.resourceCulture);
+    internal static Bitmap GetBitmap12() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7802), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap11() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7791), Resources.resourceCulture);
+    internal static Bitmap GetBitmap13() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7703), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap12() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7802), Resources.resourceCulture);
+    internal static Bitmap GetBitmap14() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7712), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap13() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7703), Resources.resourceCulture);
+    internal static Bitmap GetBitmap15() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7735), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap14() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7712), Resources.resourceCulture);
+    internal static Bitmap GetBitmap16() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8131), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap15() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(7735), Resources.resourceCulture);
+    internal static Bitmap GetBitmap17() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8148), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap16() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8131), Resources.resourceCulture);
+    internal static Bitmap GetBitmap18() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8163), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap17() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8148), Resources.resourceCulture);
+    internal static Bitmap GetBitmap19() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8190), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap18() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8163), Resources.resourceCulture);
+    internal static Bitmap GetBitmap20() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8075), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap19() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8190), Resources.resourceCulture);
+    internal static Bitmap GetBitmap21() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8099), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap20() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8075), Resources.resourceCulture);
+    internal static Bitmap GetBitmap22() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8127), Resources.resourceCulture) ?? new Bitmap(16, 16);
 
-    internal static Bitmap GetBitmap21() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8099), Resources.resourceCulture);
-
-    internal static Bitmap GetBitmap22() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8127), Resources.resourceCulture);
-
-    internal static Bitmap GetBitmap23() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8020), Resources.resourceCulture);
+    internal static Bitmap GetBitmap23() => (Bitmap) Resources.GetResourceManager().GetObject(StringTable.GetString(8020), Resources.resourceCulture) ?? new Bitmap(16, 16);
   }
 }
 
@@ -135,7 +121,7 @@ internal sealed class WindowHelpers
       if (TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects)
         flag = true;
       else if (EdPlusSettings.a().Enabled)
-        flag = EdPlusSettings.a().EnableExpandStar || EdPlusSettings.a().EnableFindInOE;
+        flag = EdPlusSettings.a().EnableExpandStar != 0 || EdPlusSettings.a().EnableFindInOE;
       else
         flag = false;
     }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 
-internal sealed class PageCache
+internal sealed class C12PageCache
 {
     private Dictionary<string, string> pages;
 
@@ -212,7 +212,7 @@ internal sealed class PageCache
         }
     }
 
-    public PageCache()
+    public C12PageCache()
     {
         MethodExecutionArgs _args = new MethodExecutionArgs(null, Arguments.Empty);
         SettingsAspects.SettingsCreateAspect.OnEntry(_args);
@@ -241,7 +241,7 @@ internal sealed class PageCache
         }
     }
 
-    static PageCache()
+    static C12PageCache()
     {
         SettingsAspects.Reset();
     }

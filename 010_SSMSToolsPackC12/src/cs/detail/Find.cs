@@ -19,7 +19,7 @@ internal sealed partial class TabManager
 
 		if (Host.Editor.TitleControl.Tag != null) return;
 
-		var doc = Link.GetTextDocument(Host.Application.ActiveWindow);
+		var doc = C12Link.GetTextDocument(Host.Application.ActiveWindow);
 		if (doc == null)
 		{
 			return;
@@ -95,7 +95,7 @@ internal sealed partial class TabManager
 
 		if (Host.Editor.TitleControl.Tag != null) return;
 
-		var doc = Link.GetTextDocument(Host.Application.ActiveWindow);
+		var doc = C12Link.GetTextDocument(Host.Application.ActiveWindow);
 		if (doc == null)
 		{
 			return;

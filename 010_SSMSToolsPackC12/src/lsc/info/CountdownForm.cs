@@ -34,8 +34,8 @@ public class CountdownForm : Form
     {
         if ((int) e.Button == ConstantLookup.GetInt(211))
         {
-            Twin.ReleaseCapture();
-            Twin.SendMessage(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
+            C12Twin.ReleaseCapture();
+            C12Twin.SendMessage(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
         }
     }
 

@@ -24,7 +24,7 @@ public partial class CustomScriptCommands : Quad
     {
         if (!RunCustomScriptSettings.Default.Enabled)
         {
-            MessageBox.Show(Link.OwnerWindow,
+            MessageBox.Show(C12Link.OwnerWindow,
                     Constans.RunCustomScriptFeatureNotEnabled,
                     Constans.CustomScriptTitile,
                     MessageBoxButtons.OK,

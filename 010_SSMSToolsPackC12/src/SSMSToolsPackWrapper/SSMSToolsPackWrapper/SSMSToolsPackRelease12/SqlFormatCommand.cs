@@ -159,7 +159,7 @@ public partial class SqlFormatCommand : Quad
             return false;
         }
 
-        TextDocument docWindow = Link.First(Third.Application.ActiveWindow);
+        TextDocument docWindow = C12Link.First(Third.Application.ActiveWindow);
 
         if (docWindow == null)
         {

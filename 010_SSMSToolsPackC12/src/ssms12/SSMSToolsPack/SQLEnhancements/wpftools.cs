@@ -50,7 +50,7 @@ internal sealed partial class BarChartPanel : UserControl
         _costByIdAndMetricDictionary = new Dictionary<long, IList<Item>>();
         _barGraphSummaryControl = new StatusBadge();
         _barGraphSummaryControl.Location = new Point(3, 3);
-        _startingPercent = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.GetInstance().SliderStartingPercentage /
+        _startingPercent = SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().SliderStartingPercentage /
                            ConstantLookup.GetDouble(8);
         _controlsWidth = Width;
         Dock = DockStyle.Left;

@@ -47,7 +47,7 @@ public partial class CrudGeneratorCommand : Quad
         {
             return false;
         }
-        doc = Link.a(window);
+        doc = C12Link.a(window);
         if ((doc == null))
         {
             return false;

@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed class SortRowsRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache pageCache)
+    public IList<Item> ResolveOne(C12PageCache pageCache)
     {
         var returnWarnings = new List<Item>();
 
@@ -39,11 +39,11 @@ internal sealed class SortRowsRule : ISingleItemResolver
         }
 
         // Evaluate warning
-        if (estimatedRows > EPACustomSettings.GetInstance().MaxRowsForSort)
+        if (estimatedRows > EPACustomSettings.Instance().MaxRowsForSort)
         {
             var warning = new Item();
             warning.SetScore(ConstantLookup.GetDouble(17));
-            warning.SetText(StringTable.fi(29585) + EPACustomSettings.GetInstance().MaxRowsForSort.ToString() + StringTable.fi(29612));
+            warning.SetText(StringTable.fi(29585) + EPACustomSettings.Instance().MaxRowsForSort.ToString() + StringTable.fi(29612));
             warning.SetLabel(StringTable.fi(29563));
             returnWarnings.Add(warning);
         }

@@ -4,7 +4,7 @@ using System.Globalization;
 
 internal sealed class RatioRule : ISingleItemResolver
 {
-    public IList<Item> ResolveOne(PageCache pageCache)
+    public IList<Item> ResolveOne(C12PageCache pageCache)
     {
         var returnWarnings = new List<Item>();
 

@@ -97,7 +97,7 @@ internal sealed class RadioOptionPanel : UserControl
             toolTip1.SetToolTip(btn, entry.GetText());
             Controls.Add(btn);
 
-            if (i == EPACustomSettings.GetInstance().DefaultOperatorComparisonPropertyIndex)
+            if (i == EPACustomSettings.Instance().DefaultOperatorComparisonPropertyIndex)
             {
                 SetMenuItemSelected(btn.Text);
             }

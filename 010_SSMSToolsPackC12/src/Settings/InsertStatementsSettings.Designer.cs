@@ -1,0 +1,6 @@
+namespace SSMSToolsPackFeatures.InsertStatements {
+
+    internal sealed partial class InsertStatementsSettings : global::System.Configuration.ApplicationSettingsBase {
+
+    }
+}

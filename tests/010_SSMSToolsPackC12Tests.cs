@@ -1,0 +1,428 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using EnvDTE;
+using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
+using Ssms.StandIn;
+using Xunit;
+
+public class PartTests010
+{
+    [StandsFor(typeof(AddIn))]
+    public class TestAddIn
+    {
+        public string ProgID => "SSMSToolsPack.Connect";
+        public string Name => "SSMS Tools Pack";
+        public object Object { get; set; }
+        public bool Connected { get; set; } = true;
+    }
+
+    private const string Prefix = "SSMSToolsPack.Connect.";
+
+    /// <summary>The text of a zip file's deflated entries (reads each entry's data up to the end of its deflate stream).</summary>
+    private static string Unzip(byte[] zip)
+    {
+        System.Text.StringBuilder text = new System.Text.StringBuilder();
+        for (int i = 0; i + 30 < zip.Length; i++)
+        {
+            if (BitConverter.ToInt32(zip, i) == 0x04034b50 && BitConverter.ToUInt16(zip, i + 8) == 8)
+            {
+                int start = i + 30 + BitConverter.ToUInt16(zip, i + 26) + BitConverter.ToUInt16(zip, i + 28);
+                using (StreamReader reader = new StreamReader(new System.IO.Compression.DeflateStream(new MemoryStream(zip, start, zip.Length - start), System.IO.Compression.CompressionMode.Decompress)))
+                {
+                    text.Append(reader.ReadToEnd());
+                }
+            }
+        }
+        return text.ToString();
+    }
+
+    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them).</summary>
+    private static System.Windows.Forms.Timer Answer(string button)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            {
+                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button)?.PerformClick();
+            }
+        };
+        timer.Start();
+        return timer;
+    }
+
+    private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
+        parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+    internal static C12Host Start(HostDte host, bool seenWhatsNew = true)
+    {
+        SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion = seenWhatsNew ? typeof(C12Host).Assembly.GetName().Version.ToString() : "";
+        TestAddIn addIn = new TestAddIn();
+        C12Host c12 = new C12Host(host.Dte, ComProxy.As<AddIn>(addIn));
+        addIn.Object = c12;
+        return c12;
+    }
+
+    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid)
+    {
+        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
+        window.Server = "srv";
+        window.Database = "db";
+        if (grid.Length > 0)
+        {
+            window.Grid = grid.ToList();
+        }
+        return window;
+    }
+
+    [Fact]
+    public void Every_pack_is_created_and_registers_its_commands()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        Assert.Equal(21, c12.Packs.Count);
+        Assert.Contains(Prefix + "InsertStatementsToEditor", c12.Registered.Keys);
+        Assert.Contains(Prefix + "Search Multi", c12.Registered.Keys);
+        Assert.True(c12.Registered.Count > 40);
+    }
+
+    [Fact]
+    public void Insert_statements_and_grid_tables_go_into_the_editor()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "-- end", new[] { "id", "name" }, new[] { "1", "O'Brien" }, new[] { "2", "NULL" });
+        host.Commands.Run(Prefix + "InsertStatementsToEditor");
+        string text = window.DocumentHost.TextHost.Text;
+        Assert.StartsWith("INSERT INTO [TableName] ([id], [name]) VALUES (1, N'O''Brien')", text);
+        Assert.Contains("VALUES (2, NULL)", text);
+        host.Commands.Run(Prefix + "GridCopyToEditor");
+        Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void The_formatter_upper_cases_keywords()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "select id from t where id = 1");
+        host.Commands.Run(Prefix + "Format SQL");
+        Assert.Equal("SELECT id FROM t WHERE id = 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Executed_queries_are_logged_found_in_the_history_window_and_purged()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12history" + Guid.NewGuid().ToString("N"));
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().FileSaveMainPath = folder;
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 42");
+        host.Commands.Run("Query.Execute");
+        c12.Pack<SqlHistoryController>().First();
+        string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
+        Assert.Contains("SELECT 42", logged);
+        Assert.Contains("srv.db", logged);
+        host.Commands.Run(Prefix + "ShowLoggingHistory");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Name == "SqlHistoryForm");
+        form.Controls.Find("searchTextBox", true)[0].Text = "42";
+        ((System.Windows.Forms.Button)form.Controls.Find("ButtonSqlExport", true)[0]).PerformClick();
+        System.Windows.Forms.Control query = form.Controls.Find("queryTextBox", true)[0];
+        for (DateTime end = DateTime.Now.AddSeconds(10); query.Text == "" && DateTime.Now < end;)
+        {
+            System.Windows.Forms.Application.DoEvents();
+        }
+        Assert.Equal("SELECT 42", query.Text);
+        form.Close();
+        using (Answer("OK"))
+        {
+            host.Commands.Run(Prefix + "HistoryPurgeAll");
+        }
+        Assert.Empty(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
+    }
+
+    [Fact]
+    public void The_licence_service_stand_in_refuses_activation()
+    {
+        using (new LicenceService())
+        {
+            HostDte host = new HostDte();
+            C12Host c12 = Start(host);
+            LicenseChecker checker = c12.Pack<LicenseChecker>();
+            Exception refused = Assert.Throws<InvalidOperationException>(() => checker.ActivateLicense(Guid.NewGuid().ToString()));
+            Assert.Contains("refused", refused.Message);
+            Assert.False(checker.isActivated);
+        }
+    }
+
+    [Fact]
+    public void A_window_on_a_coloured_server_gets_its_strip_after_execute()
+    {
+        SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings rules = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
+        rules.ServerName = new System.Collections.Specialized.StringCollection { "SRV" };
+        rules.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
+        rules.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION" };
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        System.Windows.Forms.Control strip = ((SqlScriptEditorControl)window.Object).Controls.Cast<System.Windows.Forms.Control>().Single(c => c is GroupHeaderControl);
+        Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((GroupHeaderControl)strip).GetCustomColor().ToArgb());
+        Assert.Equal(System.Windows.Forms.DockStyle.Top, strip.Dock);
+        rules.ServerName.Clear();
+    }
+
+    [Fact]
+    public void A_debug_section_wraps_the_selection_and_is_outlined()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1\nSELECT 2");
+        HostTextDocument text = window.DocumentHost.TextHost;
+        text.SelectionHost.Start = 9;
+        text.SelectionHost.Length = 8;
+        host.Commands.Run(Prefix + "AddDebugSection");
+        string nl = Environment.NewLine;
+        Assert.Equal("SELECT 1\nENABLE THE FOLLOWING CODE FOR DEBUG" + nl + nl + "SELECT 2" + nl + "END OF DEBUG CODE", text.Text);
+        Assert.Single(text.Sections);
+    }
+
+    [Fact]
+    public void Search_multi_steps_through_the_matching_grid_cells()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" }, new[] { "2", "Ann" }, new[] { "3", "bobby" });
+        host.Commands.Run(Prefix + "Search Multi");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Last();
+        System.Windows.Forms.Control Find(string name) => form.Controls.Find(name, true)[0];
+        Find("tbSearch").Text = "bob";
+        Find("cmbRunType").Text = "Decent";
+        ((System.Windows.Forms.Button)Find("btnSearch")).PerformClick();
+        Assert.Equal("1 / 2", Find("lblInstruction").Text);
+        ((System.Windows.Forms.Button)Find("btnSearchTables")).PerformClick();
+        Assert.Equal("2 / 2", Find("lblInstruction").Text);
+        Assert.Equal(2, c12.Results.Display.Grids[0].SelectedCells[0].Y);
+        form.Close();
+    }
+
+    [Fact]
+    public void The_plan_analyzer_shows_the_operators_its_rules_warn_about()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        HostWindow window = QueryWindow(host, "SELECT * FROM t ORDER BY a");
+        SqlScriptEditorControl editor = (SqlScriptEditorControl)window.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000 } }, null);
+        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 } }, sort);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(2, "Index Seek", seek, System.Drawing.Rectangle.Empty));
+        host.Commands.Run(Prefix + "SSMSToolsPack.SSMSToolsPackC.SqlEPA.Cmd");
+        BarChartPanel chart = editor.PlanControl.Controls.OfType<BarChartPanel>().Single();
+        ThumbnailControl bar = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).Single();
+        Assert.Equal(1, bar.GetPageNumber());
+    }
+
+    [Fact]
+    public void Imported_snippets_of_the_old_settings_are_rewritten_in_the_shape_they_are_read_in()
+    {
+        HostDte host = new HostDte();
+        SqlSnippetSettingsProvider snippets = Start(host).Pack<SqlSnippetSettingsProvider>();
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance();
+        settings.SqlSnippets = "<snippets><ss><n>sf</n><lc>SELECT * FROM</lc><ic>true</ic><drag></drag></ss></snippets>";
+        StringWriter text = new StringWriter();
+        using (System.Xml.XmlTextWriter writer = new System.Xml.XmlTextWriter(text))
+        {
+            writer.WriteStartElement("Settings");
+            snippets.SaveSettingsToXml(writer);
+            writer.WriteEndElement();
+        }
+        settings.SqlSnippets = "<snippets />";
+        System.Xml.XmlDocument document = new System.Xml.XmlDocument();
+        document.LoadXml(text.ToString());
+        snippets.LoadSettingsFromXml(document);
+        System.Xml.Linq.XElement root = System.Xml.Linq.XDocument.Parse(settings.SqlSnippets).Root;
+        Assert.NotNull(root.Attribute("version"));
+        Assert.Equal("SELECT * FROM", root.Element("ss").Element("lc").Value);
+        settings.SqlSnippets = "<snippets />";
+    }
+
+    [Fact]
+    public void Execute_shows_the_start_time_and_asks_before_a_delete_without_where()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        host.Commands.Run("Query.Execute");
+        Assert.False(host.Commands.LastCancelled);
+        Assert.StartsWith("Started: ", ((SqlScriptEditorControl)window.Object).StatusStrip.Items["SSMSToolsPackStartTime"].Text);
+        window.DocumentHost.TextHost.Text = "DELETE FROM t";
+        using (Answer("No"))
+        {
+            host.Commands.Run("Query.Execute");
+        }
+        Assert.True(host.Commands.LastCancelled);
+    }
+
+    [Fact]
+    public void The_grid_is_exported_to_an_excel_file_in_the_chosen_folder()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().LastUsedFolder = folder;
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.GetInstance().OpenExportedExcelFiles = false;
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "name" }, new[] { "1", "Bob" });
+        using (Answer("OK"))
+        {
+            host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+        }
+        string file = Directory.GetFiles(folder).Single();
+        Assert.EndsWith(".xlsx", file);
+        Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void The_grid_data_window_counts_the_cells_selected_in_a_shown_grid()
+    {
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        HostWindow pane = host.WindowList.Single(w => w.Object is GridSelectionSummary);
+        pane.Visible = false;
+        QueryWindow(host, "SELECT 1", new[] { "id", "price" }, new[] { "1", "2.5" }, new[] { "2", "4" });
+        host.Commands.Run(Prefix + "GridDataWindow");
+        Assert.True(pane.Visible);
+        host.Commands.Run("Query.Execute");
+        var grid = c12.Editor.ActiveEditor.Grids[0];
+        grid.SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 2 });
+        Assert.Equal("Cells selected: 4", All((GridSelectionSummary)pane.Object).Single(c => c.Text.StartsWith("Cells selected")).Text);
+    }
+
+    [Fact]
+    public void A_custom_script_goes_into_the_query_window_with_the_current_database()
+    {
+        var scripts = SSMSToolsPackFeatures.RunCustomScript.RunCustomScriptSettings.Settings;
+        System.Collections.Specialized.StringCollection One(string value) => new System.Collections.Specialized.StringCollection { value };
+        scripts.ScriptNames = One("Use it");
+        scripts.RunScript = One("false");
+        scripts.External = One("false");
+        scripts.ScriptNodes = One("0");
+        scripts.ScriptSQL = One("USE [$(CurrentDatabase)]");
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "-- old");
+        host.Commands.Run(Prefix + "RunCustomScript0");
+        Assert.Equal("USE [db]", window.DocumentHost.TextHost.Text);
+        scripts.ScriptNames.Clear();
+    }
+
+    [Fact]
+    public void The_startup_update_check_asks_the_update_service_stand_in()
+    {
+        using (MakerSite site = new MakerSite(MakerSite.FreePort()))
+        {
+            site.Message = "0.0.0.0"; // no newer version than the add-in's (0.0.0.0 here): no message box on the worker
+            string updateServer = WebServiceSettings.Default.UpdateServerUrl;
+            WebServiceSettings.Default.UpdateServerUrl = site.SiteUrl + "/version.aspx";
+            SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup = true;
+            Start(new HostDte());
+            SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup = false;
+            for (DateTime end = DateTime.Now.AddSeconds(10); site.Received.Count == 0 && DateTime.Now < end;)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+            // The setting goes back: a later test's site on the same free port would answer every start's check.
+            WebServiceSettings.Default.UpdateServerUrl = updateServer;
+            Assert.Equal("/version.aspx: ", site.Received.Single());
+        }
+    }
+
+    [Fact]
+    public void Whats_new_shows_once_a_version_and_about_shows_the_version()
+    {
+        HostDte host = new HostDte();
+        Start(host, false);
+        System.Windows.Forms.Form whatsNew = System.Windows.Forms.Application.OpenForms.OfType<WhatsNewForm>().Single();
+        All(whatsNew).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
+        Assert.Equal(typeof(C12Host).Assembly.GetName().Version.ToString(), SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion);
+        string shown = null;
+        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
+        read.Tick += (s, e) =>
+        {
+            foreach (AboutDialog about in System.Windows.Forms.Application.OpenForms.OfType<AboutDialog>().ToList())
+            {
+                shown = about.Controls.Find("lblVersion", true)[0].Text;
+                about.Close();
+            }
+        };
+        read.Start();
+        host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.About");
+        read.Stop();
+        Assert.EndsWith(typeof(C12Host).Assembly.GetName().Version.ToString(3), shown);
+    }
+
+    [Fact]
+    public void The_statement_at_the_cursor_is_selected_and_run()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT 1\n\nSELECT 2\nFROM t\n\nSELECT 3");
+        HostTextSelection selection = window.DocumentHost.TextHost.SelectionHost;
+        selection.Start = 12;
+        host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunCursor");
+        Assert.Equal("SELECT 2\nFROM t", selection.Text);
+        host.Commands.Run(Prefix + "SsmsToolsPack_DbCompareCommandRunUpToCursor");
+        Assert.Equal("SELECT 1\n\nSELECT 2\nFROM t", selection.Text);
+    }
+
+    [Fact]
+    public void A_snippet_shortcut_and_tab_put_in_the_snippet_with_its_tokens_replaced()
+    {
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets version=\"1\"><ss><n>sf</n><lc>SELECT * FROM t -- {{DATE}}</lc><ic>true</ic><drag></drag></ss></snippets>";
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "  SF");
+        window.DocumentHost.TextHost.SelectionHost.Start = 4;
+        window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("  SELECT * FROM t -- " + DateTime.Now.ToString("yyyy-MM-dd"), window.DocumentHost.TextHost.Text);
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+    }
+
+    [Fact]
+    public void A_script_for_many_databases_switches_to_each_database()
+    {
+        string nl = Environment.NewLine;
+        string text = new ConnectionTarget("srv", "db1").BuildSummary("SELECT 1", true);
+        Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
+        Assert.EndsWith("GO" + nl + nl, text);
+    }
+
+    [Fact]
+    public void The_results_image_is_saved_as_a_jpeg_file()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "c12image" + Guid.NewGuid().ToString("N") + ".jpg");
+        HostDte host = new HostDte();
+        C12Host c12 = Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id" }, new[] { "1" });
+        c12.Editor.ActiveEditor.Grids[0].Size = new System.Drawing.Size(120, 40);
+        // The save dialog gets the file's name typed in, and Save.
+        System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
+        save.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "Select a file to save your image").ToList())
+            {
+                All(form).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text = file;
+                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
+            }
+        };
+        save.Start();
+        host.Commands.Run(Prefix + "SSMSToolsPackxSave");
+        save.Stop();
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
+        File.Delete(file);
+    }
+}
