@@ -115,6 +115,7 @@ public class PartTests006
         public object Connection { get; set; }
         public Node() { Menu.Parent = this; }
         public HierarchyObject Menu { get; } = new HierarchyObject();
+        public INodeInformation Parent => null;
         public object GetService(Type serviceType) => serviceType == typeof(IMenuHandler) ? Menu : null;
     }
 

@@ -150,7 +150,7 @@ public class PartTests010
         {
             HostDte host = new HostDte();
             C12Host c12 = Start(host);
-            LicenseChecker checker = c12.Pack<LicenseChecker>();
+            C12LicenseChecker checker = c12.Pack<C12LicenseChecker>();
             Exception refused = Assert.Throws<InvalidOperationException>(() => checker.ActivateLicense(Guid.NewGuid().ToString()));
             Assert.Contains("refused", refused.Message);
             Assert.False(checker.isActivated);
@@ -168,8 +168,8 @@ public class PartTests010
         Start(host);
         HostWindow window = QueryWindow(host, "SELECT 1");
         host.Commands.Run("Query.Execute");
-        System.Windows.Forms.Control strip = ((SqlScriptEditorControl)window.Object).Controls.Cast<System.Windows.Forms.Control>().Single(c => c is GroupHeaderControl);
-        Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((GroupHeaderControl)strip).GetCustomColor().ToArgb());
+        System.Windows.Forms.Control strip = ((SqlScriptEditorControl)window.Object).Controls.Cast<System.Windows.Forms.Control>().Single(c => c is C12GroupHeaderControl);
+        Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((C12GroupHeaderControl)strip).GetCustomColor().ToArgb());
         Assert.Equal(System.Windows.Forms.DockStyle.Top, strip.Dock);
         rules.ServerName.Clear();
     }

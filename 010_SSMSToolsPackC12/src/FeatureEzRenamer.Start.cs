@@ -19,7 +19,7 @@ public partial class EdPlusFeatures
         editorCommandHandler = new EditorCommandHandler(Host);
         explorerMenuCommands = new ExplorerMenuCommands(Host);
         shortcutRegistrar = new ShortcutRegistrar(Host);
-        tabManager = new TabManager(Host);
+        tabManager = new C12TabManager(Host);
         addOptionsCommand();
         executeEvents = Host.QueryExecuteEvents();
         executeEvents.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancel) =>

@@ -26,7 +26,7 @@ public partial class EdPlusFeatures : Quad
     private ExplorerMenuCommands explorerMenuCommands;
     private FilterHost filterHost;
     private ShortcutRegistrar shortcutRegistrar;
-    private TabManager tabManager;
+    private C12TabManager tabManager;
     private ConnectionContext lastConnection;
 
     #region Auxiliary types
@@ -41,7 +41,7 @@ public partial class EdPlusFeatures : Quad
 
     static EdPlusFeatures()
     {
-        EdPlusSettings.Default.Context[StringTable.Get(67390)] = StringTable.Get(65728);
+        C12EdPlusSettings.Default.Context[StringTable.Get(67390)] = StringTable.Get(65728);
     }
 
     #region Auxiliary members
@@ -57,13 +57,13 @@ public partial class EdPlusFeatures : Quad
     {
         get
         {
-            return EdPlusSettings.Default;
+            return C12EdPlusSettings.Default;
         }
     }
 
     private void rememberConnection(String guid, Int32 id, ref Object customIn, ref Object customOut, ref Boolean cancelDefault)
     {
-        if (!EdPlusSettings.Default.Enabled || !EdPlusSettings.Default.SwitchDbAutomatically)
+        if (!C12EdPlusSettings.Default.Enabled || !C12EdPlusSettings.Default.SwitchDbAutomatically)
             return;
 
         lastConnection = null;
@@ -108,14 +108,14 @@ public partial class EdPlusFeatures : Quad
 
     private void onBeforeExecute(String guid, Int32 id, ref Object customIn, ref Object customOut, ref Boolean cancelDefault)
     {
-        if (EdPlusSettings.Default.Enabled)
+        if (C12EdPlusSettings.Default.Enabled)
             cancelDefault = filterHost.ShouldCancel();
     }
 
     private void onAfterExecute(String guid, Int32 id, ref Object customIn, ref Object customOut)
     {
         updateStartTime();
-        if (EdPlusSettings.Default.AutoRenameTabsChoice == 0)
+        if (C12EdPlusSettings.Default.AutoRenameTabsChoice == 0)
             tabManager.AutoRenameTabsFromScript();
         else
             tabManager.AutoRenameTabsFromRegex();
@@ -123,7 +123,7 @@ public partial class EdPlusFeatures : Quad
 
     private void updateStartTime()
     {
-        if (!EdPlusSettings.Default.Enabled)
+        if (!C12EdPlusSettings.Default.Enabled)
             return;
 
         StatusStrip statusStrip = Package.QueryWindow.StatusStrip;
@@ -131,14 +131,14 @@ public partial class EdPlusFeatures : Quad
             return;
 
         String text = StringTable.Get(66008);
-        if (EdPlusSettings.Default.ShowStartTime == 0)
+        if (C12EdPlusSettings.Default.ShowStartTime == 0)
         {
             if (statusStrip.Items.ContainsKey(statusLabelName))
                 statusStrip.Items.RemoveByKey(statusLabelName);
             return;
         }
 
-        if (EdPlusSettings.Default.ShowStartTime == ConstantLookup.GetInt(1))
+        if (C12EdPlusSettings.Default.ShowStartTime == ConstantLookup.GetInt(1))
             text = String.Concat(text, DateTime.Now.ToString(StringTable.Get(66019)));
         else
             text = String.Concat(text, DateTime.Now.ToString());

@@ -62,7 +62,7 @@ public class TopNSettingsControl : UserControl
         copyButton.Visible = false;
         toolTip.SetToolTip(copyButton, StringTable.fi(49395));
 
-        GridDataOperationsSettings settings = GridDataOperationsSettings.Default();
+        C12GridDataOperationsSettings settings = C12GridDataOperationsSettings.Default();
 
         topValuesRadioButton.Text = string.Format(StringTable.fi(49350), settings.TopNValues);
         topValuesRadioButton.Tag = 0;
@@ -268,7 +268,7 @@ public class TopNSettingsControl : UserControl
             return;
         }
 
-        int topNValues = GridDataOperationsSettings.Default().TopNValues;
+        int topNValues = C12GridDataOperationsSettings.Default().TopNValues;
         int barWidth = ConstantLookup.GetInt(42);
         int spacerWidth = 2;
         topFirstValue = values.First().Value;

@@ -3,7 +3,7 @@ using PostSharp.Aspects;
 /// <summary>
 /// The aspects PostSharp wove into the methods that name them (one instance each, created once).
 /// </summary>
-internal static class FormAspectBindings
+internal static class C12FormAspectBindings
 {
     internal static readonly OnMethodBoundaryAspect CellClickAspect = new C12Aspect();
     internal static readonly OnMethodBoundaryAspect ConstructorAspect = new C12Aspect();

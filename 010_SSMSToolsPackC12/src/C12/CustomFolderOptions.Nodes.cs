@@ -22,7 +22,7 @@ public partial class CustomFolderOptions
     /// <summary>A node was expanded: its children are sorted into the custom folder of its name, if there is one.</summary>
     private void OnExplorerNodeExpanded(object sender, TreeViewEventArgs e)
     {
-        if (!OeCustomFoldersSettings.Default().Enabled || e.Node is ITrackable)
+        if (!C12OeCustomFoldersSettings.Default().Enabled || e.Node is ITrackable)
         {
             return;
         }

@@ -17,12 +17,12 @@ public partial class CustomFolderOptions : FeatureBase
 
 	static CustomFolderOptions()
 	{
-		OeCustomFoldersSettings.Default().Context[""] = "";
+		C12OeCustomFoldersSettings.Default().Context[""] = "";
 	}
 
 	public override System.Configuration.ApplicationSettingsBase CurrentSettings
 	{
-		get	{ return OeCustomFoldersSettings.Default(); }
+		get	{ return C12OeCustomFoldersSettings.Default(); }
 	}
 	
 	private void RegisterCommand()
@@ -54,7 +54,7 @@ public partial class CustomFolderOptions : FeatureBase
 		var filter = new FolderNameFilter();
 		filter.FolderName = folderId;
 
-		XElement p = System.Linq.Enumerable.FirstOrDefault(XDocument.Parse(OeCustomFoldersSettings.Default().CustomFolders).Root.Elements("folder").Where(filter.MatchesName));
+		XElement p = System.Linq.Enumerable.FirstOrDefault(XDocument.Parse(C12OeCustomFoldersSettings.Default().CustomFolders).Root.Elements("folder").Where(filter.MatchesName));
 
 		if (p != null)
 			return PageCache2.FromXml(p.ToString());
@@ -66,7 +66,7 @@ public partial class CustomFolderOptions : FeatureBase
 	{
 		folders = new Dictionary<string, PageCache2>();
 
-		foreach (XElement p in XDocument.Parse(OeCustomFoldersSettings.Default().CustomFolders).Root.Elements("entry")) {
+		foreach (XElement p in XDocument.Parse(C12OeCustomFoldersSettings.Default().CustomFolders).Root.Elements("entry")) {
 			var x = PageCache2.FromXml(p.ToString());
 
 			if (x != null) {
@@ -87,7 +87,7 @@ public partial class CustomFolderOptions : FeatureBase
 	
 	private void AddFolder(string name)
 	{
-		if (!OeCustomFoldersSettings.Default().Enabled) {
+		if (!C12OeCustomFoldersSettings.Default().Enabled) {
 			MessageBox.Show("Custom folders are currently disabled.  Update the OE Custom Folder settings under Tools|Options to use custom folders", "SSMSToolsPack", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return;
 		}
@@ -97,7 +97,7 @@ public partial class CustomFolderOptions : FeatureBase
 		if (tree.SelectedNode == null)
 			return;
 
-		using (var p = new CustomFoldersForm(base.Package, "New Custom Folder", tree.SelectedNode)) {
+		using (var p = new C12CustomFoldersForm(base.Package, "New Custom Folder", tree.SelectedNode)) {
 			if (p.ShowDialog() == DialogResult.OK) {
 				folders[p.FilterText] = p.GetSettings();
 

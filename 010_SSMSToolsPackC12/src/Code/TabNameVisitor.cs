@@ -33,7 +33,7 @@ internal sealed class TabNameVisitor : FragmentVisitorBase
 	    {
             if (GetTabName() == null)
             {
-                if (EdPlusSettings.Instance().TabRenameShowOnlyObjectName)
+                if (C12EdPlusSettings.Instance().TabRenameShowOnlyObjectName)
                 {
                     SetName(string.Concat(_tSqlStatement.ScriptTokenStream[_tSqlStatement.FirstTokenIndex].Text, @" \ ",
 					                      FragmentHost.GetFragmentText(node.BaseIdentifier)));

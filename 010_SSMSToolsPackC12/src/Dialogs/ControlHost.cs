@@ -4,7 +4,7 @@
 public class ControlHost : C12SettingsDialog
 {
     public ControlHost()
-        : base("SSMS Tools Pack - Grid Data Operations Options", SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings.Default())
+        : base("SSMS Tools Pack - Grid Data Operations Options", SSMSToolsPackFeatures.GridDataOperations.C12GridDataOperationsSettings.Default())
     {
     }
 }

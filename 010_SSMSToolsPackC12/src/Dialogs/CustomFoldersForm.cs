@@ -5,12 +5,12 @@ using System.Windows.Forms;
 /// Asks for a new custom folder under the selected Object Explorer node: its name (the filter it groups by) and
 /// its description.
 /// </summary>
-internal class CustomFoldersForm : Form
+internal class C12CustomFoldersForm : Form
 {
     private readonly TextBox nameBox;
     private readonly TextBox descriptionBox;
 
-    public CustomFoldersForm(C12Host host, string title, System.Windows.Forms.TreeNode parent)
+    public C12CustomFoldersForm(C12Host host, string title, System.Windows.Forms.TreeNode parent)
     {
         Text = title;
         ClientSize = new Size(360, 120);

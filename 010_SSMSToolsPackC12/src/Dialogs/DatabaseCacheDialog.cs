@@ -4,7 +4,7 @@
 public class DatabaseCacheDialog : C12SettingsDialog
 {
     public DatabaseCacheDialog(C12Host host)
-        : base("SSMS Tools Pack - Database Cache Options", SSMSToolsPackFeatures.DatabaseCache.DbCacheSettings.Default)
+        : base("SSMS Tools Pack - Database Cache Options", SSMSToolsPackFeatures.DatabaseCache.C12DbCacheSettings.Default)
     {
     }
 }

@@ -4,7 +4,7 @@
 public class DialogForm : C12SettingsDialog
 {
     public DialogForm()
-        : base("SSMS Tools Pack - Editor Plus Options", SSMSToolsPackFeatures.EdPlus.EdPlusSettings.Default)
+        : base("SSMS Tools Pack - Editor Plus Options", SSMSToolsPackFeatures.EdPlus.C12EdPlusSettings.Default)
     {
     }
 }

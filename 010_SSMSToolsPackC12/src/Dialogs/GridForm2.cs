@@ -4,7 +4,7 @@
 public class GridForm2 : C12SettingsDialog
 {
     public GridForm2()
-        : base("SSMS Tools Pack - Object Explorer Custom Folders", SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.Default())
+        : base("SSMS Tools Pack - Object Explorer Custom Folders", SSMSToolsPackFeatures.OeCustomFolders.C12OeCustomFoldersSettings.Default())
     {
     }
 }

@@ -4,7 +4,7 @@
 public class LinkLabelHost : C12SettingsDialog
 {
     public LinkLabelHost()
-        : base("SSMS Tools Pack - Debug Sections and Regions", SSMSToolsPackFeatures.Regions.DebugReleaseAndRegionSettings.GetInstance())
+        : base("SSMS Tools Pack - Debug Sections and Regions", SSMSToolsPackFeatures.Regions.C12DebugReleaseAndRegionSettings.GetInstance())
     {
     }
 }

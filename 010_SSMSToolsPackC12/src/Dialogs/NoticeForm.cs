@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// </summary>
 public class NoticeForm : Form
 {
-    public NoticeForm(int runningMajorVersion, int licensedMajorVersion, int daysLeft, LicenseChecker checker)
+    public NoticeForm(int runningMajorVersion, int licensedMajorVersion, int daysLeft, C12LicenseChecker checker)
     {
         Text = "SSMS Tools Pack - Licence";
         ClientSize = new Size(420, 130);

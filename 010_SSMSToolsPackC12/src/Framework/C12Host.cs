@@ -32,7 +32,7 @@ public class C12Host : IDTCommandTarget
         Environment = new PackEnvironment(this);
         foreach (Quad pack in new Quad[]
         {
-            new GeneralOptionsPage(), new LicenseChecker(), new SettingsCommandBarExtender(), new SSMSToolsPackPackage(),
+            new GeneralOptionsPage(), new C12LicenseChecker(), new SettingsCommandBarExtender(), new SSMSToolsPackPackage(),
             new RunScriptPackage(), new SqlHistoryController(), new ClipboardExportAddIn(), new ExcelExportMenu(),
             new EdPlusFeatures(), new CustomScriptCommands(), new DebugReleaseAndRegionSwitcher(), new ReplacementTextsPage(),
             new TabColorizer(), new TableExporter(), new SqlFormatCommand(), new CrudGeneratorCommand(),
@@ -48,7 +48,7 @@ public class C12Host : IDTCommandTarget
             pack.Start();
         }
         Results.WatchExecutions();
-        new TextViewWatcher(this).Start();
+        new C12TextViewWatcher(this).Start();
     }
 
     /// <summary>The feature set of the add-in running now (the static host helpers read it).</summary>

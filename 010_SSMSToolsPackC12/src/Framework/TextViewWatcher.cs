@@ -13,12 +13,12 @@ using Microsoft.VisualStudio.TextManager.Interop;
 /// registers gets a command filter that asks the key filters first; a view unregistered goes to the closed-view
 /// handlers; a query window activated hands its view to the activation handlers.
 /// </summary>
-internal sealed class TextViewWatcher : IVsTextManagerEvents
+internal sealed class C12TextViewWatcher : IVsTextManagerEvents
 {
     private readonly C12Host host;
     private WindowEvents windowEvents;
 
-    public TextViewWatcher(C12Host host)
+    public C12TextViewWatcher(C12Host host)
     {
         this.host = host;
     }

@@ -13,16 +13,16 @@ using Microsoft.VisualStudio.CommandBars;
 /// This class that is derived from Quad is used to store the add-in's license data
 /// </summary>
 [System.Runtime.InteropServices.ComVisible(false)]
-public partial class LicenseChecker : Quad
+public partial class C12LicenseChecker : Quad
 {
     private IDictionary<string, string> customerInfoLabelValues;
     internal bool forceRefresh;
     internal bool isActivated;
     internal Version licensedVersion;
 
-    static LicenseChecker()
+    static C12LicenseChecker()
     {
-        LicensingSettings.GetInstance().Context[StringTable.fi(44966)] = StringTable.fi(44968);
+        C12LicensingSettings.GetInstance().Context[StringTable.fi(44966)] = StringTable.fi(44968);
     }
 
     private string latestVersionNum;
@@ -34,7 +34,7 @@ public partial class LicenseChecker : Quad
 
     public override ApplicationSettingsBase Settings
     {
-        get { return LicensingSettings.GetInstance(); }
+        get { return C12LicensingSettings.GetInstance(); }
     }
 
     internal void First()
@@ -176,7 +176,7 @@ public partial class LicenseChecker : Quad
         DateTime t_myDateTime = DateTime.UtcNow;
         TimeSpan timeDifference = lastCheckTime - t_myDateTime;
         int daysLeft = timeDifference.Days;
-        timeDifference = lastCheckTime - new DateTime(LicensingSettings.GetInstance().LicenseExpiredLastShown);
+        timeDifference = lastCheckTime - new DateTime(C12LicensingSettings.GetInstance().LicenseExpiredLastShown);
         int daysFromLastShown = timeDifference.Days;
 
         bool isClose = false;
@@ -192,8 +192,8 @@ public partial class LicenseChecker : Quad
 
         using (var window = new NoticeForm(runningMajorVersion, licensedVersion.Major, daysLeft, this))
         {
-            LicensingSettings.GetInstance().LicenseExpiredLastShown = t_myDateTime.Ticks;
-            LicensingSettings.GetInstance().Save();
+            C12LicensingSettings.GetInstance().LicenseExpiredLastShown = t_myDateTime.Ticks;
+            C12LicensingSettings.GetInstance().Save();
             window.ShowDialog();
         }
     }

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 /// the date it runs to) is read at start; without one the add-in is not activated. A licence file only comes from
 /// the service (activation or reload); nothing here makes one.
 /// </summary>
-public partial class LicenseChecker
+public partial class C12LicenseChecker
 {
     internal const string ProductCode = "SSMSToolsPackC12";
 

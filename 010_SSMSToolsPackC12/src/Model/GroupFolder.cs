@@ -9,7 +9,7 @@ public class GroupFolder
 {
     public GroupFolder()
     {
-        Entries = new List<ServerEntry>();
+        Entries = new List<C12ServerEntry>();
         Settings = new GroupFolderSettings();
     }
 
@@ -21,7 +21,7 @@ public class GroupFolder
 
     public UIConnectionInfo ConnectionInfo { get; set; }
 
-    public List<ServerEntry> Entries { get; private set; }
+    public List<C12ServerEntry> Entries { get; private set; }
 
     public GroupFolderSettings Settings { get; set; }
 }

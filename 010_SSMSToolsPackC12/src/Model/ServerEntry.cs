@@ -3,7 +3,7 @@ using System.Data;
 /// <summary>
 /// One server (or database) a database search runs on: its name, its group, the query and the results it gave.
 /// </summary>
-public class ServerEntry
+public class C12ServerEntry
 {
     public string EntryName { get; set; }
 

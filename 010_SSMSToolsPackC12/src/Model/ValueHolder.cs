@@ -1,9 +1,9 @@
 /// <summary>
 /// One row of the Excel export form's list: its index, the item's name and its text.
 /// </summary>
-public class ValueHolder
+public class C12ValueHolder
 {
-    public ValueHolder(int index, string name, string text)
+    public C12ValueHolder(int index, string name, string text)
     {
         Index = index;
         Name = name;

@@ -18,7 +18,7 @@ internal sealed partial class ExplorerMenuCommands
         SpareTracingOne.ReservedTrace2.OnEntry(arg);
         try
         {
-            string str = EdPlusSettings.a().FindInOEShortCut.Trim();
+            string str = C12EdPlusSettings.a().FindInOEShortCut.Trim();
             if (str != "")
             {
                 str = IntegrationHost.aa.d + str;
@@ -90,7 +90,7 @@ internal sealed partial class ExplorerMenuCommands
         bool flag = false;
         try
         {
-            if (!EdPlusSettings.a().Enabled || !EdPlusSettings.a().EnableFindInOE)
+            if (!C12EdPlusSettings.a().Enabled || !C12EdPlusSettings.a().EnableFindInOE)
             {
                 flag = false;
             }
@@ -133,7 +133,7 @@ internal sealed partial class ExplorerMenuCommands
         bool flag = false;
         try
         {
-            if (!EdPlusSettings.a().Enabled || !EdPlusSettings.a().EnableFindInOE)
+            if (!C12EdPlusSettings.a().Enabled || !C12EdPlusSettings.a().EnableFindInOE)
             {
                 flag = false;
             }

@@ -38,7 +38,7 @@ internal sealed partial class EditorCommandHandler
 	private bool ExpandStar(VSConstants.VSStd2KCmdID commandId, IVsTextView textView, System.IntPtr variantIn)
 	{
 		bool handled = false;
-		if (!EdPlusSettings.a().Enabled || EdPlusSettings.a().EnableExpandStar == 0 || (EdPlusSettings.a().EnableExpandStar == 1 && commandId != VSConstants.VSStd2KCmdID.TAB) || (EdPlusSettings.a().EnableExpandStar == 2 && commandId != VSConstants.VSStd2KCmdID.RETURN))
+		if (!C12EdPlusSettings.a().Enabled || C12EdPlusSettings.a().EnableExpandStar == 0 || (C12EdPlusSettings.a().EnableExpandStar == 1 && commandId != VSConstants.VSStd2KCmdID.TAB) || (C12EdPlusSettings.a().EnableExpandStar == 2 && commandId != VSConstants.VSStd2KCmdID.RETURN))
 		{
 			handled = false;
 		}
@@ -100,7 +100,7 @@ internal sealed partial class EditorCommandHandler
 							Environment.NewLine
 						});
 					}
-					CountdownForm countdownForm = new CountdownForm(393);
+					C12CountdownForm countdownForm = new C12CountdownForm(393);
 					countdownForm.ShowError(message);
 					countdownForm.Show(C12Link.e);
 					handled = false;
@@ -115,7 +115,7 @@ internal sealed partial class EditorCommandHandler
 					}
 					else
 					{
-						FromClauseVisitor fromVisitor = new FromClauseVisitor(line, column);
+						C12FromClauseVisitor fromVisitor = new C12FromClauseVisitor(line, column);
 						FromClause fromClause = queryVisitor.GetFromClause();
 						if (fromClause == null)
 						{
@@ -194,7 +194,7 @@ internal sealed partial class EditorCommandHandler
 				Environment.NewLine,
 				StringTable.fi(75407)
 			});
-			CountdownForm countdownForm = new CountdownForm(584);
+			C12CountdownForm countdownForm = new C12CountdownForm(584);
 			countdownForm.ShowMessage(text, Color.Black);
 			countdownForm.Show(C12Link.e);
 		}
@@ -245,7 +245,7 @@ internal sealed partial class EditorCommandHandler
 
 		internal bool IsResultWindow(Form form)
 		{
-			return form is CountdownForm;
+			return form is C12CountdownForm;
 		}
 
 		internal bool IsIdentifierChar(char c)

@@ -16,7 +16,7 @@ public partial class GridSelectionSummary
         {
             return groups;
         }
-        long limit = SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings.Default().TopNValues;
+        long limit = SSMSToolsPackFeatures.GridDataOperations.C12GridDataOperationsSettings.Default().TopNValues;
         List<long> rows = GridRows.SelectedRows(grid);
         foreach (int column in GridRows.SelectedColumns(grid))
         {

@@ -94,7 +94,7 @@ public partial class GridSelectionSummary : UserControl
             childIndex += ConstantLookup.GetInt(1);
         }
 
-        if (totalCells >= SSMSToolsPackFeatures.GridDataOperations.GridDataOperationsSettings.Default().MaxCells)
+        if (totalCells >= SSMSToolsPackFeatures.GridDataOperations.C12GridDataOperationsSettings.Default().MaxCells)
         {
             totalLabel.Font = new Font(defaultFont, (FontStyle)ConstantLookup.GetInt(1));
             totalLabel.Text = string.Concat(StringTable.fi(64132), totalCells.ToString(), StringTable.fi(64158));

@@ -7,11 +7,11 @@ using SSMSToolsPackFeatures.SqlHistory;
 /// The tab sessions window: the saved tab sessions of the current server, newest first; choosing one opens its
 /// content in a new query window.
 /// </summary>
-internal sealed partial class MainForm
+internal sealed partial class C12MainForm
 {
     private readonly Action<string> openQuery;
 
-    public MainForm(C12Host host, Action<string> openQuery)
+    public C12MainForm(C12Host host, Action<string> openQuery)
     {
         this.openQuery = openQuery;
         InitializeComponent();

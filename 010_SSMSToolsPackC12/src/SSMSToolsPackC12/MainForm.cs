@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed partial class MainForm : Form
+internal sealed partial class C12MainForm : Form
 {
 	private IContainer components;
 

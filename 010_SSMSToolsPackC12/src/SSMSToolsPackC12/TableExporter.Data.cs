@@ -27,7 +27,7 @@ public partial class TableExporter
         {
             return false;
         }
-        new SearchForm(this, Host.Editor.ConnectionInfo).Show(C12Link.MainWindow);
+        new C12SearchForm(this, Host.Editor.ConnectionInfo).Show(C12Link.MainWindow);
         return true;
     }
 
@@ -169,7 +169,7 @@ public partial class TableExporter
     }
 
     /// <summary>Counts the text in the table's columns (the script BuildScript makes) and unpivots the counts found.</summary>
-    private DataTable GetChanges(ServerEntry entry, DataRow table, Triple worker, int index, int total)
+    private DataTable GetChanges(C12ServerEntry entry, DataRow table, Triple worker, int index, int total)
     {
         string objectName = "[" + table[1] + "].[" + table[2] + "]";
         IList<DataRow> columns = table.GetChildRows(StringTable.Get(28204));

@@ -23,7 +23,7 @@ public partial class TableExporter : Quad
         {
             foreach (string name in GetServerNames(folder.Parent.ConnectionInfo))
             {
-                var newEntry = new ServerEntry { EntryName = name, Group = folder.Parent };
+                var newEntry = new C12ServerEntry { EntryName = name, Group = folder.Parent };
                 folder.Parent.Entries.Add(newEntry);
             }
         }
@@ -31,7 +31,7 @@ public partial class TableExporter : Quad
         int index = 1;
         bool anyChanges = false;
 
-        foreach (ServerEntry entry in folder.Parent.Entries)
+        foreach (C12ServerEntry entry in folder.Parent.Entries)
         {
             int entryCount = entry.Group.Entries.Count;
             int progress = 100 * (index - 1) / entryCount;
@@ -99,7 +99,7 @@ public partial class TableExporter : Quad
         return true;
     }
 
-    private void FilterByChangeType(ServerEntry entry)
+    private void FilterByChangeType(C12ServerEntry entry)
     {
         DataTable parents = entry.Results.Tables[StringTable.Get(28172)];
         DataTable children = entry.Results.Tables[StringTable.Get(28181)];
@@ -147,7 +147,7 @@ public partial class TableExporter : Quad
         entry.Results.AcceptChanges();
     }
 
-    private void FilterUnchanged(ServerEntry entry)
+    private void FilterUnchanged(C12ServerEntry entry)
     {
         DataTable parents = entry.Results.Tables[StringTable.Get(28620)];
         DataTable children = entry.Results.Tables[StringTable.Get(28629)];
@@ -187,7 +187,7 @@ public partial class TableExporter : Quad
         entry.Results.AcceptChanges();
     }
 
-    private void LoadEntry(ServerEntry entry, Triple worker)
+    private void LoadEntry(C12ServerEntry entry, Triple worker)
     {
         if (((BackgroundWorker)worker).CancellationPending)
         {
@@ -213,7 +213,7 @@ public partial class TableExporter : Quad
         FilterUnchanged(entry);
     }
 
-    private bool ProcessEntry(ServerEntry entry, StringBuilder output, Triple worker, int baseProgress)
+    private bool ProcessEntry(C12ServerEntry entry, StringBuilder output, Triple worker, int baseProgress)
     {
         if (((BackgroundWorker)worker).CancellationPending)
         {
@@ -351,7 +351,7 @@ public partial class TableExporter : Quad
         return result;
     }
 
-    private bool AppendChanges(ServerEntry entry, DataTable changes, StringBuilder output)
+    private bool AppendChanges(C12ServerEntry entry, DataTable changes, StringBuilder output)
     {
         string objectName = entry.Group.Settings.Name;
         string description = entry.Group.Settings.Description;

@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-internal sealed class TableReferenceCollector : FragmentVisitorBase
+internal sealed class C12TableReferenceCollector : FragmentVisitorBase
 {
 	private List<DerivedTableInfo> tableReferences;
 
@@ -74,7 +74,7 @@ internal sealed class TableReferenceCollector : FragmentVisitorBase
 		}
 	}
 
-	public TableReferenceCollector(int firstIndex, int lastIndex) : base(firstIndex, lastIndex)
+	public C12TableReferenceCollector(int firstIndex, int lastIndex) : base(firstIndex, lastIndex)
 	{
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, new Arguments<int, int> { Arg0 = firstIndex, Arg1 = lastIndex });
 		TableReferenceAspectHandles.CtorAspect.OnEntry(methodExecutionArgs);
@@ -271,7 +271,7 @@ internal sealed class TableReferenceCollector : FragmentVisitorBase
 	}
 
 	[DebuggerAspectGeneratedCode]
-	static TableReferenceCollector()
+	static C12TableReferenceCollector()
 	{
 		TableReferenceAspectHandles.Placeholder();
 	}

@@ -10,15 +10,5 @@ namespace SSMSToolsPackFeatures.SqlHistory {
             return defaultInstance;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
-        public string QueryDurationFilterValues {
-            get {
-                return ((string)(this["QueryDurationFilterValues"]));
-            }
-            set {
-                this["QueryDurationFilterValues"] = value;
-            }
-        }
     }
 }

@@ -1,24 +1,24 @@
 namespace SSMSToolsPackFeatures.EdPlus {
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class EdPlusSettings : global::System.Configuration.ApplicationSettingsBase {
-        private static EdPlusSettings defaultInstance = ((EdPlusSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new EdPlusSettings())));
+    internal sealed partial class C12EdPlusSettings : global::System.Configuration.ApplicationSettingsBase {
+        private static C12EdPlusSettings defaultInstance = ((C12EdPlusSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new C12EdPlusSettings())));
 
-        public static EdPlusSettings Default {
+        public static C12EdPlusSettings Default {
             get {
                 return defaultInstance;
             }
         }
 
-        public static EdPlusSettings Instance() {
+        public static C12EdPlusSettings Instance() {
             return defaultInstance;
         }
 
-        public static EdPlusSettings GetInstance() {
+        public static C12EdPlusSettings GetInstance() {
             return defaultInstance;
         }
 
-        public static EdPlusSettings a() {
+        public static C12EdPlusSettings a() {
             return defaultInstance;
         }
 

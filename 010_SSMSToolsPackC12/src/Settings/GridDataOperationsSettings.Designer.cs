@@ -1,10 +1,10 @@
 namespace SSMSToolsPackFeatures.GridDataOperations {
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class GridDataOperationsSettings : global::System.Configuration.ApplicationSettingsBase {
-        private static GridDataOperationsSettings defaultInstance = ((GridDataOperationsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new GridDataOperationsSettings())));
+    internal sealed partial class C12GridDataOperationsSettings : global::System.Configuration.ApplicationSettingsBase {
+        private static C12GridDataOperationsSettings defaultInstance = ((C12GridDataOperationsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new C12GridDataOperationsSettings())));
 
-        public static GridDataOperationsSettings Default() {
+        public static C12GridDataOperationsSettings Default() {
             return defaultInstance;
         }
 

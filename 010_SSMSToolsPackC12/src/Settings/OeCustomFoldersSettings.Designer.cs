@@ -1,10 +1,10 @@
 namespace SSMSToolsPackFeatures.OeCustomFolders {
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class OeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase {
-        private static OeCustomFoldersSettings defaultInstance = ((OeCustomFoldersSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new OeCustomFoldersSettings())));
+    internal sealed partial class C12OeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase {
+        private static C12OeCustomFoldersSettings defaultInstance = ((C12OeCustomFoldersSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new C12OeCustomFoldersSettings())));
 
-        public static OeCustomFoldersSettings Default() {
+        public static C12OeCustomFoldersSettings Default() {
             return defaultInstance;
         }
 

@@ -10,38 +10,5 @@ namespace SSMSToolsPackFeatures.TextFormat {
             return defaultInstance;
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
-        public bool AddSemicolonsToStatements {
-            get {
-                return ((bool)(this["AddSemicolonsToStatements"]));
-            }
-            set {
-                this["AddSemicolonsToStatements"] = value;
-            }
-        }
-
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("False")]
-        public bool FullyQualifyKeywords {
-            get {
-                return ((bool)(this["FullyQualifyKeywords"]));
-            }
-            set {
-                this["FullyQualifyKeywords"] = value;
-            }
-        }
-
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("True")]
-        public bool ShowLongDurationWarning {
-            get {
-                return ((bool)(this["ShowLongDurationWarning"]));
-            }
-            set {
-                this["ShowLongDurationWarning"] = value;
-            }
-        }
-
     }
 }

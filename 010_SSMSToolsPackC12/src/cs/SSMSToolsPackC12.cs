@@ -1,4 +1,4 @@
-internal sealed partial class SearchForm : System.Windows.Forms.Form
+internal sealed partial class C12SearchForm : System.Windows.Forms.Form
 {
 	private TableExporter exporter;
 	private Triple worker;
@@ -946,7 +946,7 @@ internal sealed partial class SearchForm : System.Windows.Forms.Form
 		Controls.Add(optionsPanel);
 		KeyPreview = true;
 		MinimumSize = new System.Drawing.Size(356, 282);
-		Name = "SearchForm";
+		Name = "C12SearchForm";
 		ShowIcon = false;
 		StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 		Text = "Search";

@@ -8,11 +8,11 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 /// The database search form: it lists the server's databases, searches the chosen ones for objects whose name
 /// (or definition) holds the text, filters the objects found by kind, and keeps saved searches.
 /// </summary>
-internal sealed partial class SearchForm
+internal sealed partial class C12SearchForm
 {
     private readonly UIConnectionInfo connection;
 
-    public SearchForm(TableExporter exporter, UIConnectionInfo connection)
+    public C12SearchForm(TableExporter exporter, UIConnectionInfo connection)
     {
         this.exporter = exporter;
         this.connection = connection;

@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.OeCustomFolders
     /// <summary>
     /// How a custom folder's name filter compares an object's name with its text.
     /// </summary>
-    public enum ConditionTypeEnum
+    public enum C12ConditionTypeEnum
     {
         Equals,
         Contains,

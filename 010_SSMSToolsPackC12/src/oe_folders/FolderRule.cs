@@ -47,11 +47,11 @@ internal abstract class FolderRule
         {
             // Parse value of IsTrue property:
             Object boolEnumPropertyValue =
-                Enum.Parse(typeof(ConditionTypeEnum),
+                Enum.Parse(typeof(C12ConditionTypeEnum),
                 conditionEl.Attribute("conditionIfTrue").Value);
             String filter = conditionEl.Attribute("objectNameFilter").Value;
 
-            cond = new ConditionFilter((ConditionTypeEnum)boolEnumPropertyValue, filter);
+            cond = new ConditionFilter((C12ConditionTypeEnum)boolEnumPropertyValue, filter);
 
             // Done!
         }

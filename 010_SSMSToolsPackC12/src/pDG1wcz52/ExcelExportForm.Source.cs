@@ -7,11 +7,11 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 /// Where the Excel export form's items come from: the user tables of the active window's database, or the
 /// active window's query (its caption and text).
 /// </summary>
-public partial class ExcelExportForm
+public partial class C12ExcelExportForm
 {
     private readonly C12Host host;
 
-    public ExcelExportForm(C12Host host, bool showUserTables)
+    public C12ExcelExportForm(C12Host host, bool showUserTables)
     {
         this.host = host;
         this.showUserTables = showUserTables;
@@ -19,12 +19,12 @@ public partial class ExcelExportForm
         InitializeState();
     }
 
-    private ExcelExportForm bix
+    private C12ExcelExportForm bix
     {
         get { return this; }
     }
 
-    private ExcelExportForm t
+    private C12ExcelExportForm t
     {
         get { return this; }
     }
@@ -56,7 +56,7 @@ public partial class ExcelExportForm
             int index = 0;
             while (reader.Read())
             {
-                tablesListBox.Items.Add(new ValueHolder(index++, reader.GetString(0), reader.GetString(1)));
+                tablesListBox.Items.Add(new C12ValueHolder(index++, reader.GetString(0), reader.GetString(1)));
             }
         }
     }

@@ -5,11 +5,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public partial class ExcelExportForm : Form
+public partial class C12ExcelExportForm : Form
 {
 	private void InitializeState()
 	{
-		this.items = new List<ValueHolder>();
+		this.items = new List<C12ValueHolder>();
 		if (this.showUserTables)
 		{
 			this.userTablesPanel.Visible = this.showUserTables;
@@ -21,7 +21,7 @@ public partial class ExcelExportForm : Form
 		{
 			string first = this.bix.t.s();
 			string second = this.bix.t.u();
-			this.items.Add(new ValueHolder(0, first, second));
+			this.items.Add(new C12ValueHolder(0, first, second));
 			this.UpdateSummary();
 		}
 		this.folderTextBox.Text = ExcelExportSettings.GetInstance().LastUsedFolder;
@@ -63,7 +63,7 @@ public partial class ExcelExportForm : Form
 			}
 			foreach (object obj in this.tablesListBox.CheckedItems)
 			{
-				this.items.Add(obj as ValueHolder);
+				this.items.Add(obj as C12ValueHolder);
 			}
 			base.DialogResult = DialogResult.OK;
 			this.Close();
@@ -103,7 +103,7 @@ public partial class ExcelExportForm : Form
 		}
 	}
 
-	internal List<ValueHolder> GetSelectedItems()
+	internal List<C12ValueHolder> GetSelectedItems()
 	{
 		return this.items;
 	}
@@ -414,7 +414,7 @@ public partial class ExcelExportForm : Form
 
 	private bool showUserTables;
 
-	private List<ValueHolder> items;
+	private List<C12ValueHolder> items;
 
 	private IContainer components;
 

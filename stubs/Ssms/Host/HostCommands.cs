@@ -68,6 +68,9 @@ namespace Ssms.StandIn
             return List.FirstOrDefault(c => c.Name == name);
         }
 
+        /// <summary>Whether a BeforeExecute listener cancelled the last command run (its default action did not run).</summary>
+        public bool LastCancelled { get; private set; }
+
         /// <summary>Runs a command as SSMS does when it is chosen: BeforeExecute, the owner's Exec, AfterExecute.</summary>
         public bool Run(string name)
         {
@@ -78,6 +81,7 @@ namespace Ssms.StandIn
             }
             bool cancel = false;
             dte.Events.RaiseBeforeExecute(command.Guid, command.ID, ref cancel);
+            LastCancelled = cancel;
             bool handled = false;
             if (!cancel && command.Owner?.Object is IDTCommandTarget target)
             {

@@ -88,6 +88,9 @@ namespace Ssms.StandIn
         {
             return ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(this, point == null ? 0 : ((HostEditPoint)ComProxy.Unwrap(point)).Offset));
         }
+
+        /// <summary>The outlined (collapsible) sections: start and end offsets.</summary>
+        public System.Collections.Generic.List<Tuple<int, int>> Sections { get; } = new System.Collections.Generic.List<Tuple<int, int>>();
     }
 
     /// <summary>A position in a document's text (EditPoint, TextPoint, VirtualPoint).</summary>
@@ -123,7 +126,24 @@ namespace Ssms.StandIn
 
         public void StartOfDocument() => Offset = 0;
 
+        /// <summary>The text of lines start to end - 1 (1-based), each with its line break.</summary>
+        public string GetLines(int start, int exclusiveEnd)
+        {
+            string[] lines = document.Text.Split('\n');
+            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, exclusiveEnd - start)));
+        }
+
         public void EndOfDocument() => Offset = document.Text.Length;
+
+        public void CharLeft(int count = 1) => Offset = Math.Max(0, Offset - count);
+
+        /// <summary>Moves to the end of the point's line (before its line break).</summary>
+        public void EndOfLine()
+        {
+            int end = document.Text.IndexOf('\n', Offset);
+            end = end < 0 ? document.Text.Length : end;
+            Offset = end > 0 && document.Text[end - 1] == '\r' ? end - 1 : end;
+        }
 
         /// <summary>The length of the point's line (its line break not counted).</summary>
         public int LineLength => document.Text.Split('\n')[Line - 1].TrimEnd('\r').Length;
@@ -186,9 +206,10 @@ namespace Ssms.StandIn
         }
 
         /// <summary>Makes the text from here to the point a collapsed outlining section.</summary>
-        public void OutlineSection(object point)
+        public void OutlineSection(object pointOrCount)
         {
-            int end = ((HostEditPoint)ComProxy.Unwrap(point)).Offset;
+            int end = pointOrCount is int count ? Offset + count : ((HostEditPoint)ComProxy.Unwrap(pointOrCount)).Offset;
+            document.Sections.Add(Tuple.Create(Math.Min(Offset, end), Math.Max(Offset, end)));
             document.OutlinedSections.Add(document.Text.Substring(Math.Min(Offset, end), Math.Abs(end - Offset)));
         }
 
@@ -219,13 +240,6 @@ namespace Ssms.StandIn
         public void MoveToAbsoluteOffset(int offset)
         {
             Offset = Math.Min(document.Text.Length, offset - 1);
-        }
-
-        /// <summary>The text of lines start (1-based) up to, not including, line end.</summary>
-        public string GetLines(int start, int end)
-        {
-            string[] lines = document.Text.Split('\n');
-            return string.Join("\n", lines.Skip(start - 1).Take(Math.Max(0, end - start)));
         }
     }
 

@@ -37,7 +37,7 @@ namespace Ssms.StandIn
         {
             HostTextView textView = new HostTextView(window.DocumentHost.TextHost);
             IVsTextView view = ComProxy.As<IVsTextView>(textView);
-            SqlScriptEditorControl editor = new SqlScriptEditorControl(view) { ConnectionSource = () => Connection(window) };
+            SqlScriptEditorControl editor = new SqlScriptEditorControl(view) { ConnectionSource = () => Connection(window), Frame = window.Frame };
             window.Frame.SetProperty((int)__VSFPROPID.VSFPROPID_DocView, editor);
             window.Object = editor;
             window.TextView = textView;

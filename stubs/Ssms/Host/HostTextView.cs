@@ -77,6 +77,13 @@ namespace Ssms.StandIn
             }
         }
 
+        /// <summary>An editor key with no character (TAB, RETURN, ...): its command goes down the filter chain.</summary>
+        public void Key(VSConstants.VSStd2KCmdID command)
+        {
+            Guid group = VSConstants.VSStd2K;
+            first.Exec(ref group, (uint)command, 0, IntPtr.Zero, IntPtr.Zero);
+        }
+
         private sealed class Editor
         {
             private readonly HostTextView view;
@@ -91,6 +98,10 @@ namespace Ssms.StandIn
                 if (group == VSConstants.VSStd2K && id == (uint)VSConstants.VSStd2KCmdID.TYPECHAR)
                 {
                     view.Document.Text += (char)Convert.ToUInt16(Marshal.GetObjectForNativeVariant(input));
+                }
+                else if (group == VSConstants.VSStd2K && id == (uint)VSConstants.VSStd2KCmdID.TAB)
+                {
+                    view.Document.Text += "\t";
                 }
                 return 0;
             }

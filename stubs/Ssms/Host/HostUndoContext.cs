@@ -10,16 +10,23 @@ namespace Ssms.StandIn
     {
         public bool IsOpen { get; private set; }
 
+        public string Name { get; private set; }
+
         public List<string> Steps { get; } = new List<string>();
+
+        /// <summary>The names of the undo units closed so far, in order.</summary>
+        public List<string> Closed { get; } = new List<string>();
 
         public void Open(string name, bool strict = false)
         {
+            Name = name;
             IsOpen = true;
             Steps.Add(name);
         }
 
         public void Close()
         {
+            Closed.Add(Name);
             IsOpen = false;
         }
 

@@ -40,7 +40,7 @@ namespace Ssms.StandIn
         private System.Collections.Generic.List<string[]> grid;
 
         /// <summary>A query window's editor control shows its first results grid (cells that read as numbers are
-        /// numbers, NULL is a null cell), focused, its first cell current; its connection comes from Server and Database.</summary>
+        /// numbers, NULL is a null cell), focused, nothing selected; its connection comes from Server and Database.</summary>
         private void UpdateEditor()
         {
             if (!(Object is Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl editor))
@@ -50,8 +50,7 @@ namespace Ssms.StandIn
             if (grid != null && grid.Count > 0 && editor.Grids.Count == 0)
             {
                 var rows = grid.Skip(1).Select(r => r.Select(c => c == "NULL" ? null : long.TryParse(c, out long n) ? n : decimal.TryParse(c, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal d) ? d : (object)c).ToArray()).ToList();
-                var results = editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(grid[0], rows) { Focused = true });
-                results.SelectedCells.Add(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1));
+                editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(grid[0], rows) { Focused = true });
             }
         }
 

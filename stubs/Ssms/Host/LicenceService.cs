@@ -13,19 +13,32 @@ namespace Ssms.StandIn
     {
         public const string Prefix = "http://localhost:18008/";
 
-        private readonly HttpListener listener = new HttpListener();
+        // One listener on the fixed port, started by the first instance and kept for the process (tests run side by
+        // side, and a listener closed and opened again at once on Mono refuses connections for a while).
+        private static readonly object gate = new object();
+        private static readonly List<LicenceService> live = new List<LicenceService>();
+        private static HttpListener listener;
 
         /// <summary>The paths asked for, in order.</summary>
         public List<string> Requests { get; } = new List<string>();
 
         public LicenceService()
         {
-            listener.Prefixes.Add(Prefix);
-            listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
+            lock (gate)
+            {
+                live.Add(this);
+                if (listener == null)
+                {
+                    listener = new HttpListener();
+                    listener.Prefixes.Add(Prefix);
+                    listener.Start();
+                    HttpListener started = listener;
+                    new Thread(() => Serve(started)) { IsBackground = true }.Start();
+                }
+            }
         }
 
-        private void Serve()
+        private static void Serve(HttpListener listener)
         {
             while (listener.IsListening)
             {
@@ -39,9 +52,12 @@ namespace Ssms.StandIn
                     return;
                 }
                 string path = context.Request.Url.AbsolutePath;
-                lock (Requests)
+                lock (gate)
                 {
-                    Requests.Add(path);
+                    foreach (LicenceService service in live)
+                    {
+                        service.Requests.Add(path);
+                    }
                 }
                 byte[] body = Encoding.UTF8.GetBytes(path.EndsWith("checklicensekeyusage.aspx", StringComparison.OrdinalIgnoreCase) ? "false" : "");
                 context.Response.ContentType = "text/plain";
@@ -52,7 +68,10 @@ namespace Ssms.StandIn
 
         public void Dispose()
         {
-            listener.Close();
+            lock (gate)
+            {
+                live.Remove(this);
+            }
         }
     }
 }

@@ -1,8 +1,8 @@
 // Stand-in for the maker's web site the add-in posts to (007 UpdateChecker `<site>Forms/Statistics/...`: usage
-// statistics and error reports, rejections, the latest version; 009's update check), on this machine: at the site
-// RegistryReader.KeyName names (its Forms/ paths; LicenceService takes the rest of that site), or on a port of its own
-// that a setting is pointed at. A form post is answered "true" (the services' "accepted"), a GET with Message.
-// Everything received is kept in Received, in order.
+// statistics and error reports, rejections, the latest version; 009's update check; 003 ServiceClient
+// `<site>/Free/QueryCountService.svc/...`), on this machine: at the site RegistryReader.KeyName names (its Forms/ paths;
+// LicenceService takes the rest of that site), or on a port of its own that a setting is pointed at. A form post is
+// answered "true" (the services' "accepted"), a GET with Message. Everything received is kept in Received, in order.
 using System;
 using System.Collections.Generic;
 using System.IO;

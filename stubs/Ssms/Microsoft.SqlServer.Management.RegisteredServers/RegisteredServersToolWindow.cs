@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Microsoft.SqlServer.Management.RegisteredServers
 {
     [Guid("E4DB3FD2-E8CC-4F8C-8D1F-6E2E2F7E3A11")]
-    public class RegisteredServersToolWindow
+    public class RegisteredServersToolWindow : System.Windows.Forms.UserControl
     {
     }
 }

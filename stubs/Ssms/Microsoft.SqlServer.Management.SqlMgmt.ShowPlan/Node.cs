@@ -5,7 +5,7 @@ using System.ComponentModel;
 
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
-    public class Node
+    public class Node : Microsoft.AnalysisServices.Graphing.Node
     {
         private readonly Dictionary<string, object> values;
 

@@ -1,10 +1,11 @@
-// Stand-in for SSMS's plan node Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SqlMgmt.dll).
+// Stand-in for SSMS's plan node Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay (SqlMgmt.dll): a node
+// of the plan graph (a Microsoft.AnalysisServices.Graphing.Node: its id and name), over the plan's node data.
 using System.ComponentModel;
 using System.Drawing;
 
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
-    public class NodeDisplay
+    public class NodeDisplay : Microsoft.AnalysisServices.Graphing.Node
     {
         public NodeDisplay(long id, string displayName, Node nodeOriginal, Rectangle boundingRect)
         {
@@ -12,13 +13,20 @@ namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
             DisplayName = displayName;
             NodeOriginal = nodeOriginal;
             BoundingRect = boundingRect;
+            base.ID = (int)id;
+            base.Name = displayName;
+            if (nodeOriginal != null)
+            {
+                nodeOriginal.ID = (int)id;
+                nodeOriginal.Name = displayName;
+            }
         }
 
-        public long ID { get; }
+        public new long ID { get; }
 
         public string DisplayName { get; }
 
-        public string Name => DisplayName;
+        public new string Name => DisplayName;
 
         public Node NodeOriginal { get; }
 

@@ -51,6 +51,16 @@ namespace Microsoft.SqlServer.Management.UI.Grid
             VisibleCell = Tuple.Create(nRowIndex, nColIndex);
         }
 
+        /// <summary>The typed result set behind the grid (column types and cell values).</summary>
+        public StorageViewBase View => ((Storage)GridStorage).View;
+
+        /// <summary>The cell with the focus: the first cell of the selection (row 0, column 0 when none).</summary>
+        public void GetCurrentCell(out long rowIndex, out int columnIndex)
+        {
+            rowIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].Y;
+            columnIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].X;
+        }
+
         public int GetStorageColumnIndexByUIIndex(int indexToConvert)
         {
             return indexToConvert - 1;
@@ -77,6 +87,8 @@ namespace Microsoft.SqlServer.Management.UI.Grid
                 _currentVisibleView = new StorageViewBase(types, rows, columns);
                 m_dataView = _currentVisibleView;
             }
+
+            public StorageViewBase View => _currentVisibleView;
 
             /// <summary>The column names (SSMS's grid storage shows them under this name).</summary>
             public IList SelectedCells { get; }

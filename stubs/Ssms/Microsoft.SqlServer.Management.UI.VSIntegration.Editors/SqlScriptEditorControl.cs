@@ -10,6 +10,7 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using System.Collections.Generic;
 using Microsoft.SqlServer.Management.SqlMgmt.ShowPlan;
 using Microsoft.SqlServer.Management.UI.Grid;
+using Microsoft.VisualStudio.Platform.WindowManagement;
 
 namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
 {
@@ -22,7 +23,20 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public SqlScriptEditorControl(IVsTextView textView)
         {
             this.textView = textView;
+            Controls.Add(ResultsControl);
         }
+
+        /// <summary>The window's text view.</summary>
+        public IVsTextView TextView => textView;
+
+        /// <summary>The window's frame (its tab; the host's query window sets it, the frame's document view is this control).</summary>
+        public WindowFrame Frame { get; set; }
+
+        /// <summary>The status strip at the window's bottom.</summary>
+        public StatusStrip StatusStrip { get; } = new StatusStrip { Name = "StatusStrip", Items = { new ToolStripStatusLabel("Ready") { Name = "Status" }, new ToolStripStatusLabel { Name = "Server" } } };
+
+        /// <summary>The control that shows the window's title.</summary>
+        public Control TitleControl { get; } = new Label { Name = "TitleControl" };
 
         private UIConnectionInfo connection;
 

@@ -28,7 +28,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
     {
         public event EventHandler EndAsynchronousUpdate;
 
-        internal void RaiseEndAsynchronousUpdate(object sender)
+        public void RaiseEndAsynchronousUpdate(object sender)
         {
             EndAsynchronousUpdate?.Invoke(sender, EventArgs.Empty);
         }

@@ -5,5 +5,7 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
 {
     public interface INodeInformation : INodeContext, IServiceProvider
     {
+        /// <summary>The node's parent (null for a server node).</summary>
+        INodeInformation Parent { get; }
     }
 }

@@ -8,6 +8,9 @@ namespace Microsoft.VisualStudio.Platform.WindowManagement
 {
     public class WindowFrame : IVsWindowFrame
     {
+        /// <summary>The editor control the frame shows (its document view).</summary>
+        public object Editor => GetProperty((int)__VSFPROPID.VSFPROPID_DocView, out object view) == 0 ? view : null;
+
         private readonly Dictionary<int, object> properties = new Dictionary<int, object>();
 
         /// <summary>The frame's view in the document well (its tab: title and content).</summary>

@@ -3,7 +3,7 @@ namespace Microsoft.VisualStudio.PlatformUI.Shell
 {
     public static class DockOperations
     {
-        public static void MoveTab(ViewElement tab, int position, bool activate)
+        public static void MoveTab(ViewElement tab, int position, bool activate = false)
         {
             ViewGroup group = tab.Parent;
             group.Children.Remove(tab);

@@ -22,7 +22,7 @@ public partial class ExcelExportMenu : Quad
 		public ulong Sequence;
 		public string SheetName = "";
 		public string FileNameTemplate = "";
-		public List< ValueHolder > Rows;
+		public List< C12ValueHolder > Rows;
 		public string FilePath = "";
 	}
 

@@ -23,7 +23,7 @@ internal sealed class LookupForm : Form
 
     static LookupForm()
     {
-        FormAspectBindings.Preload();
+        C12FormAspectBindings.Preload();
     }
 
     /// <summary>Initializes the <see cref="LookupForm" /> class.</summary>
@@ -33,7 +33,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<IList<string>, string> arguments = new Arguments<IList<string>, string> { Arg0 = apis, Arg1 = selectedApi };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.ConstructorAspect.OnEntry(args);
+        C12FormAspectBindings.ConstructorAspect.OnEntry(args);
         try
         {
             apiList = apis;
@@ -57,7 +57,7 @@ internal sealed class LookupForm : Form
         catch (Exception e)
         {
             args.Exception = e;
-            FormAspectBindings.ConstructorAspect.OnException(args);
+            C12FormAspectBindings.ConstructorAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -72,7 +72,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.ConstructorAspect.OnExit(args);
+            C12FormAspectBindings.ConstructorAspect.OnExit(args);
         }
     }
 
@@ -82,7 +82,7 @@ internal sealed class LookupForm : Form
     {
         string selectedApi = default(string);
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
-        FormAspectBindings.NoArgMethodAspect.OnEntry(args);
+        C12FormAspectBindings.NoArgMethodAspect.OnEntry(args);
         try
         {
             selectedApi = chosenApi;
@@ -90,7 +90,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.NoArgMethodAspect.OnException(args);
+            C12FormAspectBindings.NoArgMethodAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -108,7 +108,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.NoArgMethodAspect.OnExit(args);
+            C12FormAspectBindings.NoArgMethodAspect.OnExit(args);
         }
         return selectedApi;
     }
@@ -119,7 +119,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<string> arguments = new Arguments<string> { Arg0 = value };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.StringArgMethodAspect.OnEntry(args);
+        C12FormAspectBindings.StringArgMethodAspect.OnEntry(args);
         try
         {
             chosenApi = value;
@@ -127,7 +127,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception_2)
         {
             args.Exception = exception_2;
-            FormAspectBindings.StringArgMethodAspect.OnException(args);
+            C12FormAspectBindings.StringArgMethodAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -142,7 +142,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.StringArgMethodAspect.OnExit(args);
+            C12FormAspectBindings.StringArgMethodAspect.OnExit(args);
         }
     }
 
@@ -153,7 +153,7 @@ internal sealed class LookupForm : Form
         DataGridViewCell item;
         Arguments<IList<string>> arguments = new Arguments<IList<string>> { Arg0 = apisCollection };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.ListArgMethodAspect.OnEntry(args);
+        C12FormAspectBindings.ListArgMethodAspect.OnEntry(args);
         try
         {
             this.apisCollection.Rows.Clear();
@@ -179,7 +179,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.ListArgMethodAspect.OnException(args);
+            C12FormAspectBindings.ListArgMethodAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -194,7 +194,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.ListArgMethodAspect.OnExit(args);
+            C12FormAspectBindings.ListArgMethodAspect.OnExit(args);
         }
     }
 
@@ -205,7 +205,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, MouseEventArgs> arguments = new Arguments<object, MouseEventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.MouseMoveAspect.OnEntry(args);
+        C12FormAspectBindings.MouseMoveAspect.OnEntry(args);
         try
         {
             if (e.Button == MouseButtons.Left)
@@ -217,7 +217,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.MouseMoveAspect.OnException(args);
+            C12FormAspectBindings.MouseMoveAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -232,7 +232,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.MouseMoveAspect.OnExit(args);
+            C12FormAspectBindings.MouseMoveAspect.OnExit(args);
         }
     }
 
@@ -245,7 +245,7 @@ internal sealed class LookupForm : Form
         List<string> list;
         Arguments<object, EventArgs> arguments = new Arguments<object, EventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.GeneralEventAspect.OnEntry(args);
+        C12FormAspectBindings.GeneralEventAspect.OnEntry(args);
         try
         {
             string filterString = (sender as TextBox).Text.ToLower();
@@ -255,7 +255,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.GeneralEventAspect.OnException(args);
+            C12FormAspectBindings.GeneralEventAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -270,7 +270,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.GeneralEventAspect.OnExit(args);
+            C12FormAspectBindings.GeneralEventAspect.OnExit(args);
         }
     }
 
@@ -282,7 +282,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, KeyEventArgs> arguments = new Arguments<object, KeyEventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.KeyPressAspect.OnEntry(args);
+        C12FormAspectBindings.KeyPressAspect.OnEntry(args);
         try
         {
             if ((e.KeyCode == Keys.Down) || (e.KeyCode == Keys.Up) || (e.KeyCode == Keys.PageDown) || (e.KeyCode == Keys.PageUp))
@@ -321,7 +321,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.KeyPressAspect.OnException(args);
+            C12FormAspectBindings.KeyPressAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -336,7 +336,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.KeyPressAspect.OnExit(args);
+            C12FormAspectBindings.KeyPressAspect.OnExit(args);
         }
     }
 
@@ -347,7 +347,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<KeyEventArgs> arguments = new Arguments<KeyEventArgs> { Arg0 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.KeyArgMethodAspect.OnEntry(args);
+        C12FormAspectBindings.KeyArgMethodAspect.OnEntry(args);
         try
         {
             if (apisCollection.SelectedRows.Count == 1)
@@ -363,7 +363,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.KeyArgMethodAspect.OnException(args);
+            C12FormAspectBindings.KeyArgMethodAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -378,7 +378,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.KeyArgMethodAspect.OnExit(args);
+            C12FormAspectBindings.KeyArgMethodAspect.OnExit(args);
         }
     }
 
@@ -390,7 +390,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, EventArgs> arguments = new Arguments<object, EventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.LoadEventAspect.OnEntry(args);
+        C12FormAspectBindings.LoadEventAspect.OnEntry(args);
         try
         {
             apisCollection.CurrentCell = null;
@@ -399,7 +399,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.LoadEventAspect.OnException(args);
+            C12FormAspectBindings.LoadEventAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -414,7 +414,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.LoadEventAspect.OnExit(args);
+            C12FormAspectBindings.LoadEventAspect.OnExit(args);
         }
     }
 
@@ -426,7 +426,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, KeyEventArgs> arguments = new Arguments<object, KeyEventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.KeyDownAspect.OnEntry(args);
+        C12FormAspectBindings.KeyDownAspect.OnEntry(args);
         try
         {
             if (e.KeyCode == Keys.Escape)
@@ -438,7 +438,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.KeyDownAspect.OnException(args);
+            C12FormAspectBindings.KeyDownAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -453,7 +453,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.KeyDownAspect.OnExit(args);
+            C12FormAspectBindings.KeyDownAspect.OnExit(args);
         }
     }
 
@@ -465,7 +465,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, EventArgs> arguments = new Arguments<object, EventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.SecondEventAspect.OnEntry(args);
+        C12FormAspectBindings.SecondEventAspect.OnEntry(args);
         try
         {
             HandleGridKeyEvents(new KeyEventArgs(Keys.Return));
@@ -473,7 +473,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.SecondEventAspect.OnException(args);
+            C12FormAspectBindings.SecondEventAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -488,7 +488,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.SecondEventAspect.OnExit(args);
+            C12FormAspectBindings.SecondEventAspect.OnExit(args);
         }
     }
 
@@ -501,7 +501,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, DataGridViewCellEventArgs> arguments = new Arguments<object, DataGridViewCellEventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.CellClickAspect.OnEntry(args);
+        C12FormAspectBindings.CellClickAspect.OnEntry(args);
         try
         {
             HandleGridKeyEvents(new KeyEventArgs(Keys.Return));
@@ -509,7 +509,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.CellClickAspect.OnException(args);
+            C12FormAspectBindings.CellClickAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -524,7 +524,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.CellClickAspect.OnExit(args);
+            C12FormAspectBindings.CellClickAspect.OnExit(args);
         }
     }
 
@@ -536,7 +536,7 @@ internal sealed class LookupForm : Form
     {
         Arguments<object, KeyEventArgs> arguments = new Arguments<object, KeyEventArgs> { Arg0 = sender, Arg1 = e };
         MethodExecutionArgs args = new MethodExecutionArgs(null, arguments);
-        FormAspectBindings.KeyUpAspect.OnEntry(args);
+        C12FormAspectBindings.KeyUpAspect.OnEntry(args);
         try
         {
             HandleGridKeyEvents(e);
@@ -544,7 +544,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.KeyUpAspect.OnException(args);
+            C12FormAspectBindings.KeyUpAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -559,7 +559,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.KeyUpAspect.OnExit(args);
+            C12FormAspectBindings.KeyUpAspect.OnExit(args);
         }
     }
 
@@ -580,7 +580,7 @@ internal sealed class LookupForm : Form
     private void InitializeComponent()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
-        FormAspectBindings.ParameterlessMethodAspect.OnEntry(args);
+        C12FormAspectBindings.ParameterlessMethodAspect.OnEntry(args);
         try
         {
             panelMain = new Panel();
@@ -686,7 +686,7 @@ internal sealed class LookupForm : Form
         catch (Exception exception)
         {
             args.Exception = exception;
-            FormAspectBindings.ParameterlessMethodAspect.OnException(args);
+            C12FormAspectBindings.ParameterlessMethodAspect.OnException(args);
             switch (args.FlowBehavior)
             {
                 case FlowBehavior.Continue:
@@ -701,7 +701,7 @@ internal sealed class LookupForm : Form
         }
         finally
         {
-            FormAspectBindings.ParameterlessMethodAspect.OnExit(args);
+            C12FormAspectBindings.ParameterlessMethodAspect.OnExit(args);
         }
     }
 }

@@ -4,21 +4,21 @@ using OeCustomFolders = SSMSToolsPackFeatures.OeCustomFolders;
 
 internal sealed class ConditionFilter : FolderRule
 {
-    private OeCustomFolders.ConditionTypeEnum conditionType;
+    private OeCustomFolders.C12ConditionTypeEnum conditionType;
     private string value;
 
-    public ConditionFilter(OeCustomFolders.ConditionTypeEnum conditionType, string value)
+    public ConditionFilter(OeCustomFolders.C12ConditionTypeEnum conditionType, string value)
     {
         SetValue(value);
         SetConditionType(conditionType);
     }
 
-    public OeCustomFolders.ConditionTypeEnum GetConditionType()
+    public OeCustomFolders.C12ConditionTypeEnum GetConditionType()
     {
         return conditionType;
     }
 
-    private void SetConditionType(OeCustomFolders.ConditionTypeEnum conditionType)
+    private void SetConditionType(OeCustomFolders.C12ConditionTypeEnum conditionType)
     {
         this.conditionType = conditionType;
     }

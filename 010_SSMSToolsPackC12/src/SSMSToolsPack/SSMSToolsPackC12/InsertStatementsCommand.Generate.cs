@@ -6,9 +6,9 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// One INSERT statement per row of the focused grid (its selected rows, or all), into [TableName] (a grid does not
 /// know its table; the user replaces the placeholder).
 /// </summary>
-internal sealed partial class InsertStatementsCommand
+internal sealed partial class C12InsertStatementsCommand
 {
-    public InsertStatementsCommand(C12Host package)
+    public C12InsertStatementsCommand(C12Host package)
     {
     }
 

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.UI.Grid;
 
-internal sealed partial class InsertStatementsCommand : SqlLiteralFormatter
+internal sealed partial class C12InsertStatementsCommand : SqlLiteralFormatter
 {
     //
     //		Public methods

@@ -192,13 +192,13 @@ public partial class SettingsCommandBarExtender : Quad
 
     private bool CommandInsert_Handler()
     {
-        new InsertStatementsCommand(Package).ProcessValue(ConstantLookup.GetInt(8));
+        new C12InsertStatementsCommand(Package).ProcessValue(ConstantLookup.GetInt(8));
         return true;
     }
 
     private bool CommandInsertAlternate_Handler()
     {
-        new InsertStatementsCommand(Package).ProcessValue(ConstantLookup.GetInt(7));
+        new C12InsertStatementsCommand(Package).ProcessValue(ConstantLookup.GetInt(7));
         return true;
     }
 

@@ -80,8 +80,8 @@ internal sealed class WindowHelpers
       for (int index = control.Controls.Count - ConstantLookup.GetInt(1); index >= ConstantLookup.GetInt(0); index -= ConstantLookup.GetInt(1))
       {
         Control child = control.Controls[index];
-        if (child is GroupHeaderControl && child.Visible)
-          return ((GroupHeaderControl) child).GetEffectiveColor();
+        if (child is C12GroupHeaderControl && child.Visible)
+          return ((C12GroupHeaderControl) child).GetEffectiveColor();
       }
       return System.Drawing.Color.White;
     }
@@ -120,8 +120,8 @@ internal sealed class WindowHelpers
     {
       if (TextFormatSettings.a().Enabled && TextFormatSettings.a().FormatDatabaseObjects)
         flag = true;
-      else if (EdPlusSettings.a().Enabled)
-        flag = EdPlusSettings.a().EnableExpandStar != 0 || EdPlusSettings.a().EnableFindInOE;
+      else if (C12EdPlusSettings.a().Enabled)
+        flag = C12EdPlusSettings.a().EnableExpandStar != 0 || C12EdPlusSettings.a().EnableFindInOE;
       else
         flag = false;
     }

@@ -22,12 +22,12 @@ public partial class GridOperationsPanel : Quad
 
     static GridOperationsPanel()
     {
-        GridDataOperationsSettings.Default().Context["Context"] = "SQLEditor";
+        C12GridDataOperationsSettings.Default().Context["Context"] = "SQLEditor";
     }
 
     public static string FormatNumber(double value)
     {
-        var numberOfDecimalPlaces = GridDataOperationsSettings.Default().NumberOfDecimalPlaces;
+        var numberOfDecimalPlaces = C12GridDataOperationsSettings.Default().NumberOfDecimalPlaces;
 
         if (numberOfDecimalPlaces == -1)
         {
@@ -105,7 +105,7 @@ public partial class GridOperationsPanel : Quad
 
     public override System.Configuration.ApplicationSettingsBase Settings
     {
-        get { return GridDataOperationsSettings.Default(); }
+        get { return C12GridDataOperationsSettings.Default(); }
     }
 
     /// <summary>
@@ -262,7 +262,7 @@ public partial class GridOperationsPanel : Quad
 
     private bool CheckHasFocus()
     {
-        if (!GridDataOperationsSettings.Default().Enabled)
+        if (!C12GridDataOperationsSettings.Default().Enabled)
         {
             MessageBox.Show("Please turn this feature on in the options first!", "SSMS Tools Pack", MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 
-internal sealed class FromClauseVisitor : FragmentVisitorBase {
+internal sealed class C12FromClauseVisitor : FragmentVisitorBase {
   private bool visited;
   private List<DerivedTableInfo> items;
 
-  public FromClauseVisitor(int firstIndex, int lastIndex) : base(firstIndex, lastIndex) {
+  public C12FromClauseVisitor(int firstIndex, int lastIndex) : base(firstIndex, lastIndex) {
     this.SetItems(new List<DerivedTableInfo>());
   }
 
@@ -19,7 +19,7 @@ internal sealed class FromClauseVisitor : FragmentVisitorBase {
 
   public override void Visit(FromClause fragment) {
     if (this.visited == false) {
-      var collector = new TableReferenceCollector(this.FirstIndex, this.LastIndex);
+      var collector = new C12TableReferenceCollector(this.FirstIndex, this.LastIndex);
       fragment.Accept(collector);
       this.GetItems().AddRange(collector.GetTableReferences());
       this.visited = true;

@@ -3,11 +3,11 @@ namespace SSMSToolsPackFeatures.Licensing {
     
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class LicensingSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed partial class C12LicensingSettings : global::System.Configuration.ApplicationSettingsBase {
         
-        private static LicensingSettings defaultInstance = ((LicensingSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new LicensingSettings())));
+        private static C12LicensingSettings defaultInstance = ((C12LicensingSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new C12LicensingSettings())));
 
-        public static LicensingSettings GetInstance() { return defaultInstance; }
+        public static C12LicensingSettings GetInstance() { return defaultInstance; }
 
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

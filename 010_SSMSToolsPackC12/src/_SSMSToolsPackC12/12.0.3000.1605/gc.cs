@@ -14,7 +14,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public List<PageEntry> CollectViolations() {
-    if (EdPlusSettings.a().CheckForOpenTx && openCount > 0) {
+    if (C12EdPlusSettings.a().CheckForOpenTx && openCount > 0) {
       if (firstTransaction != null) {
         var entry = CreateEntry(firstTransaction, FirstIndex);
         entries.Add(entry);
@@ -24,7 +24,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(BeginTransactionStatement statement) {
-    if (EdPlusSettings.a().CheckForOpenTx) {
+    if (C12EdPlusSettings.a().CheckForOpenTx) {
       if (firstTransaction == null) {
         firstTransaction = statement;
       }
@@ -33,7 +33,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(SaveTransactionStatement statement) {
-    if (EdPlusSettings.a().CheckForOpenTx) {
+    if (C12EdPlusSettings.a().CheckForOpenTx) {
       if (firstTransaction == null) {
         firstTransaction = statement;
       }
@@ -42,13 +42,13 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(CommitTransactionStatement statement) {
-    if (EdPlusSettings.a().CheckForOpenTx) {
+    if (C12EdPlusSettings.a().CheckForOpenTx) {
       openCount -= 1;
     }
   }
 
   public override void Visit(RollbackTransactionStatement statement) {
-    if (EdPlusSettings.a().CheckForOpenTx) {
+    if (C12EdPlusSettings.a().CheckForOpenTx) {
       if (statement.Name == null) {
         openCount = 0;
         firstTransaction = null;
@@ -59,8 +59,8 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(TruncateTableStatement statement) {
-    if (EdPlusSettings.a().CheckForTruncate &&
-        (!EdPlusSettings.a().IgnoreTempTables ||
+    if (C12EdPlusSettings.a().CheckForTruncate &&
+        (!C12EdPlusSettings.a().IgnoreTempTables ||
          !statement.TableName.BaseIdentifier.Value.StartsWith(StringTable.fi(77608)))) {
       var entry = CreateEntry(statement, FirstIndex);
       entries.Add(entry);
@@ -73,10 +73,10 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   /// </summary>
   /// <param name="statement"></param>
   public override void Visit(UpdateStatement statement) {
-    if (EdPlusSettings.a().CheckForUpdateNoWhere && (statement.UpdateSpecification.FromClause == null ||
+    if (C12EdPlusSettings.a().CheckForUpdateNoWhere && (statement.UpdateSpecification.FromClause == null ||
                                                      !statement.UpdateSpecification.FromClause.TableReferences.Any(e =>
                                                        !(e is NamedTableReference))) &&
-        statement.UpdateSpecification.WhereClause == null && (!EdPlusSettings.a().IgnoreTempTables ||
+        statement.UpdateSpecification.WhereClause == null && (!C12EdPlusSettings.a().IgnoreTempTables ||
         !IsTempTableReference(statement.UpdateSpecification.Target))) {
       var entry = CreateEntry(statement, FirstIndex);
       entries.Add(entry);
@@ -84,10 +84,10 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(DeleteStatement statement) {
-    if (EdPlusSettings.a().CheckForDeleteNoWhere && (statement.DeleteSpecification.FromClause == null ||
+    if (C12EdPlusSettings.a().CheckForDeleteNoWhere && (statement.DeleteSpecification.FromClause == null ||
                                                      !statement.DeleteSpecification.FromClause.TableReferences.Any(e =>
                                                        !(e is NamedTableReference))) &&
-        statement.DeleteSpecification.WhereClause == null && (!EdPlusSettings.a().IgnoreTempTables ||
+        statement.DeleteSpecification.WhereClause == null && (!C12EdPlusSettings.a().IgnoreTempTables ||
         !IsTempTableReference(statement.DeleteSpecification.Target))) {
       var entry = CreateEntry(statement, FirstIndex);
       entries.Add(entry);
@@ -95,8 +95,8 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(DropTableStatement statement) {
-    if (EdPlusSettings.a().CheckForDropTable &&
-        (!EdPlusSettings.a().IgnoreTempTables || !statement.Objects.All(e => e.BaseIdentifier.Value.StartsWith(
+    if (C12EdPlusSettings.a().CheckForDropTable &&
+        (!C12EdPlusSettings.a().IgnoreTempTables || !statement.Objects.All(e => e.BaseIdentifier.Value.StartsWith(
                                                                           StringTable.fi(75956))))) {
       var entry = CreateEntry(statement, FirstIndex);
       entries.Add(entry);
@@ -104,7 +104,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   }
 
   public override void Visit(DropDatabaseStatement statement) {
-    if (EdPlusSettings.a().CheckForDropTable) {
+    if (C12EdPlusSettings.a().CheckForDropTable) {
       var entry = CreateEntry(statement, FirstIndex);
       entries.Add(entry);
     }

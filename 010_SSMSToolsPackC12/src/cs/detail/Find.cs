@@ -7,13 +7,13 @@ using View = Microsoft.VisualStudio.PlatformUI.Shell.View;
 using ViewManager = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager;
 using Window = EnvDTE.Window;
 
-internal sealed partial class TabManager
+internal sealed partial class C12TabManager
 {
 	internal void AutoRenameTabsFromScript()
 	{
-		var showModal = EdPlusSettings.GetInstance().Enabled &&
-		                EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars &&
-		                EdPlusSettings.GetInstance().AutoRenameTabsChoice == 0;
+		var showModal = C12EdPlusSettings.GetInstance().Enabled &&
+		                C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars &&
+		                C12EdPlusSettings.GetInstance().AutoRenameTabsChoice == 0;
 
 		if (!showModal) return;
 
@@ -37,17 +37,17 @@ internal sealed partial class TabManager
 
 		EditPoint editPoint = doc.StartPoint.CreateEditPoint();
 
-		if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart > doc.EndPoint.Line)
+		if (C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart > doc.EndPoint.Line)
 		{
 			return;
 		}
-		editPoint.MoveToLineAndOffset(EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart, 1);
+		editPoint.MoveToLineAndOffset(C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart, 1);
 		tabRename = editPoint.GetText(editPoint.LineLength);
 
 		if (!string.IsNullOrWhiteSpace(tabRename))
 		{
 			tabRename = tabRename.Trim();
-			tabKey = tabRename.Substring(0, Math.Min(tabRename.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+			tabKey = tabRename.Substring(0, Math.Min(tabRename.Length, C12EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
 
 			viewFrame.Title = tabKey;
 			viewFrame.AnnotatedTitle = tabKey;
@@ -56,7 +56,7 @@ internal sealed partial class TabManager
 		}
 
 		int startAt = 1;
-		if (EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsNextLine == 0)
+		if (C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsNextLine == 0)
 		{
 			editPoint.StartOfDocument();
 		}
@@ -76,7 +76,7 @@ internal sealed partial class TabManager
 				continue;
 			}
 			tabRename = tabRename.Trim();
-			tabKey = tabRename.Substring(0, Math.Min(tabRename.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+			tabKey = tabRename.Substring(0, Math.Min(tabRename.Length, C12EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
 
 			viewFrame.Title = tabKey;
 			viewFrame.AnnotatedTitle = tabKey;
@@ -87,9 +87,9 @@ internal sealed partial class TabManager
 
 	internal void AutoRenameTabsFromRegex()
 	{
-		var showModal = EdPlusSettings.GetInstance().Enabled &&
-		                EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars &&
-		                EdPlusSettings.GetInstance().AutoRenameTabsChoice == 1;
+		var showModal = C12EdPlusSettings.GetInstance().Enabled &&
+		                C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars &&
+		                C12EdPlusSettings.GetInstance().AutoRenameTabsChoice == 1;
 
 		if (!showModal) return;
 
@@ -111,11 +111,11 @@ internal sealed partial class TabManager
 		string tabKey = "";
 		string tabRename = "";
 
-		Regex regex = new Regex(EdPlusSettings.GetInstance().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
+		Regex regex = new Regex(C12EdPlusSettings.GetInstance().AutoRenameTabsRegex, RegexOptions.IgnoreCase);
 
 		EditPoint startDoc = doc.StartPoint.CreateEditPoint();
 		EditPoint startSearch = doc.StartPoint.CreateEditPoint();
-		startSearch.LineDown(EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange + 1);
+		startSearch.LineDown(C12EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange + 1);
 		string lines = startDoc.GetText(startSearch);
 
 		var matches = regex.Match(lines);
@@ -127,7 +127,7 @@ internal sealed partial class TabManager
 
 		tabRename = matches.Value.Replace("\r", "").Replace("\n", "");
 
-		tabKey = tabRename.Substring(0, Math.Min(tabRename.Length, EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
+		tabKey = tabRename.Substring(0, Math.Min(tabRename.Length, C12EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars));
 
 		viewFrame.Title = tabKey;
 		viewFrame.AnnotatedTitle = tabKey;

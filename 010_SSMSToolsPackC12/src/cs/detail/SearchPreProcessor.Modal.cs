@@ -13,11 +13,11 @@ using ViewManager = Microsoft.VisualStudio.PlatformUI.Shell.ViewManager;
 using DockOperations = Microsoft.VisualStudio.PlatformUI.Shell.DockOperations;
 using Window = EnvDTE.Window;
 
-internal sealed partial class TabManager
+internal sealed partial class C12TabManager
 {
 	private bool ShowFindTabModal()
 	{
-		bool showModal = EdPlusSettings.GetInstance().Enabled;
+		bool showModal = C12EdPlusSettings.GetInstance().Enabled;
 		if (!showModal)
 			return false;
 
@@ -45,7 +45,7 @@ internal sealed partial class TabManager
 
 	private bool ShowRenameTabModal()
 	{
-		bool showModal = EdPlusSettings.GetInstance().Enabled;
+		bool showModal = C12EdPlusSettings.GetInstance().Enabled;
 		if (!showModal)
 		{
 			return false;
@@ -92,7 +92,7 @@ internal sealed partial class TabManager
 
 	private bool SortTabs()
 	{
-		bool showModal = EdPlusSettings.GetInstance().Enabled;
+		bool showModal = C12EdPlusSettings.GetInstance().Enabled;
 		if (!showModal)
 		{
 			return false;
@@ -126,7 +126,7 @@ internal sealed partial class TabManager
 				});
 		}
 
-		var tabNames = EdPlusSettings.GetInstance().TabSortingOrder.Split(',').Select(s => s.Split(' ').First()).ToList();
+		var tabNames = C12EdPlusSettings.GetInstance().TabSortingOrder.Split(',').Select(s => s.Split(' ').First()).ToList();
 
 		windows = SortTabsByOrder(windows.AsQueryable(), tabNames);
 		for (int i = windows.Count - 1; i >= 0; i--)

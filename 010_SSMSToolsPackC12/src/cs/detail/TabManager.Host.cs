@@ -5,7 +5,7 @@ using SSMSToolsPackFeatures.EdPlus;
 /// The tab commands of the editor enhancements: their names and texts, the host they work in, and the
 /// automatic renaming of one tab.
 /// </summary>
-internal sealed partial class TabManager
+internal sealed partial class C12TabManager
 {
     private const string RenameTabCommandName = "SSMSToolsPackRenameTab";
     private const string RenameTabCommandCaption = "Rename Tab...";
@@ -23,7 +23,7 @@ internal sealed partial class TabManager
     private const string FindTabCommandCaption = "Find Tab...";
     private const string FindTabCommandTooltip = "Finds a query tab by its title";
 
-    public TabManager(C12Host host)
+    public C12TabManager(C12Host host)
     {
         Host = host;
         AddDocumentTabMenuItems();
@@ -39,7 +39,7 @@ internal sealed partial class TabManager
             return;
         }
         window.Activate();
-        if (EdPlusSettings.GetInstance().AutoRenameTabsChoice == 0)
+        if (C12EdPlusSettings.GetInstance().AutoRenameTabsChoice == 0)
         {
             AutoRenameTabsFromScript();
         }

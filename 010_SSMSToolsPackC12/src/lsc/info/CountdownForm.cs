@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class CountdownForm : Form
+public class C12CountdownForm : Form
 {
     private int timeRemaining = ConstantLookup.GetInt(580);
 
@@ -15,7 +15,7 @@ public class CountdownForm : Form
     private Button closeButton;
     private Panel stripPanel;
 
-    public CountdownForm(int timeout)
+    public C12CountdownForm(int timeout)
     {
         this.InitializeComponent();
         this.timeRemaining = timeout;

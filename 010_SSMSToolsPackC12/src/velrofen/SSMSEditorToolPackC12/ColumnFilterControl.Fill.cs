@@ -18,7 +18,7 @@ public partial class ColumnFilterControl
         {
             System.Type type = GridRows.ClrType(grid, column);
             TopNSettingsControl item = new TopNSettingsControl { Tag = column };
-            item.ShowSelection(GridRows.Name(grid, column), GridRows.SqlType(grid, column), GridDataOperationsSettings.Default().TopNValues,
+            item.ShowSelection(GridRows.Name(grid, column), GridRows.SqlType(grid, column), C12GridDataOperationsSettings.Default().TopNValues,
                 new Ring(GridSelectionSummary.CategoryOf(type), type));
             item.SettingsChanged += Clause_CheckedChanged;
             flowLayoutPanel1.Controls.Add(item);
@@ -44,7 +44,7 @@ public partial class ColumnFilterControl
         {
             statistics = new GridSelectionSummary();
         }
-        ResourceBudget data = statistics.Compute(values, item.Mode, GridDataOperationsSettings.Default().MaxCells);
+        ResourceBudget data = statistics.Compute(values, item.Mode, C12GridDataOperationsSettings.Default().MaxCells);
         if (data != null)
         {
             item.LoadData(data);

@@ -34,7 +34,7 @@ internal sealed partial class FileSearcher
                 var from = Path.Combine(folderPath, startDate.ToString("yyyyMMdd"));
                 var to = Path.Combine(folderPath, endDate.ToString("yyyyMMdd"));
 
-                foreach (var folder in found.OrderByDescending(s => s))
+                foreach (var folder in found.OrderByDescending(s => s, StringComparer.Ordinal))
                 {
                     if (string.CompareOrdinal(folder, from) < 0) break;
                     if (string.CompareOrdinal(folder, to) > 0) continue;

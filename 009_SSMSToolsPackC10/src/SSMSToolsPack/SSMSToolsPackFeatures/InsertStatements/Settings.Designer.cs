@@ -3,7 +3,7 @@ namespace SSMSToolsPackFeatures.InsertStatements
 
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.10.0.0")]
-    internal sealed class InsertStatementsSettings : global::System.Configuration.ApplicationSettingsBase
+    internal sealed partial class InsertStatementsSettings : global::System.Configuration.ApplicationSettingsBase
     {
 
         private static InsertStatementsSettings defaultInstance = ((InsertStatementsSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new InsertStatementsSettings())));

@@ -7,7 +7,7 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Microsoft.VisualStudio.CommandBars;
 using SSMSToolsPackFeatures.EdPlus;
 
-internal sealed partial class TabManager
+internal sealed partial class C12TabManager
 {
 	private void AddDocumentTabMenuItems()
 	{
@@ -18,7 +18,7 @@ internal sealed partial class TabManager
 
 		Match2 renameCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
 			RenameTabCommandName, RenameTabCommandCaption, RenameTabCommandTooltip, 0,
-			Host.Shortcuts.Scope + EdPlusSettings.GetInstance().RenameTab, vsCommandStyle.vsCommandStyleText);
+			Host.Shortcuts.Scope + C12EdPlusSettings.GetInstance().RenameTab, vsCommandStyle.vsCommandStyleText);
 		renameCommand.SetClickHandler(new Match2.ClickHandler(ShowRenameTabModal));
 		renameCommand.AddToCommandBar(documentCommandBar, documentCommandBar.Controls.Count + 1, false);
 
@@ -30,7 +30,7 @@ internal sealed partial class TabManager
 
 		Match2 sortCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
 			SortTabsCommandName, SortTabsCommandCaption, SortTabsCommandTooltip, 0,
-			Host.Shortcuts.Scope + EdPlusSettings.GetInstance().SortTabsShortCut, vsCommandStyle.vsCommandStylePictAndText);
+			Host.Shortcuts.Scope + C12EdPlusSettings.GetInstance().SortTabsShortCut, vsCommandStyle.vsCommandStylePictAndText);
 		sortCommand.SetClickHandler(new Match2.ClickHandler(SortTabs));
 		sortCommand.AddToCommandBar(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
 
@@ -42,7 +42,7 @@ internal sealed partial class TabManager
 
 		Match2 findCommand = Host.Menus.Commands.AddCommand(vsCommandControlType.vsCommandControlTypeButton,
 			FindTabCommandName, FindTabCommandCaption, FindTabCommandTooltip, 0,
-			Host.Shortcuts.Scope + EdPlusSettings.GetInstance().FindTabShortCut, vsCommandStyle.vsCommandStylePictAndText);
+			Host.Shortcuts.Scope + C12EdPlusSettings.GetInstance().FindTabShortCut, vsCommandStyle.vsCommandStylePictAndText);
 		findCommand.SetClickHandler(new Match2.ClickHandler(ShowFindTabModal));
 		findCommand.AddToCommandBar(tabCommandBar, tabCommandBar.Controls.Count + 1, false);
 	}

@@ -2,11 +2,11 @@ namespace SSMSToolsPackFeatures.Regions {
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed class DebugReleaseAndRegionSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class C12DebugReleaseAndRegionSettings : global::System.Configuration.ApplicationSettingsBase {
         
-        private static DebugReleaseAndRegionSettings defaultInstance = ((DebugReleaseAndRegionSettings)(global::System.Configuration.SettingsBase.Synchronized(new DebugReleaseAndRegionSettings())));
+        private static C12DebugReleaseAndRegionSettings defaultInstance = ((C12DebugReleaseAndRegionSettings)(global::System.Configuration.SettingsBase.Synchronized(new C12DebugReleaseAndRegionSettings())));
         
-        public static DebugReleaseAndRegionSettings GetInstance() {
+        public static C12DebugReleaseAndRegionSettings GetInstance() {
             return defaultInstance;
         }
         

@@ -20,7 +20,7 @@ public partial class DebugReleaseAndRegionSwitcher : Quad
 	{
 		try
 		{
-			DebugReleaseAndRegionSettings.GetInstance().Context[StringTable.fi(33401)] = StringTable.fi(33283);
+			C12DebugReleaseAndRegionSettings.GetInstance().Context[StringTable.fi(33401)] = StringTable.fi(33283);
 		}
 		catch (Exception ex)
 		{
@@ -34,7 +34,7 @@ public partial class DebugReleaseAndRegionSwitcher : Quad
 		{
 			try
 			{
-				return DebugReleaseAndRegionSettings.GetInstance();
+				return C12DebugReleaseAndRegionSettings.GetInstance();
 			}
 			catch (Exception ex)
 			{
@@ -97,8 +97,8 @@ public partial class DebugReleaseAndRegionSwitcher : Quad
 			package.dte.UndoContext.Open("SwitchCode", false);
 
 			EditPoint startEditPoint = textDoc.EndPoint.CreateEditPoint();
-			bool debugSectionCommented = DebugReleaseAndRegionSettings.GetInstance().Enabled;
-			bool isEnabled = DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled;
+			bool debugSectionCommented = C12DebugReleaseAndRegionSettings.GetInstance().Enabled;
+			bool isEnabled = C12DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled;
 
 			var sectionStack = new System.Collections.Generic.Stack<int>(1);
 			var regionsStack = new System.Collections.Generic.Stack<int>(1);
@@ -154,7 +154,7 @@ public partial class DebugReleaseAndRegionSwitcher : Quad
 	{
 		try
 		{
-			if (!DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled)
+			if (!C12DebugReleaseAndRegionSettings.GetInstance().RegionsEnabled)
 				return false;
 
 			TextDocument textDoc = C12Link.First(package.dte.ActiveWindow);

@@ -143,7 +143,7 @@ public partial class SqlHistoryController : Quad
     {
         bool retval;
 
-        var tabSessionsForm = new MainForm(_applicationObject, x => myWindowCommands.LoadMetadata(x));
+        var tabSessionsForm = new C12MainForm(_applicationObject, x => myWindowCommands.LoadMetadata(x));
 
         tabSessionsForm.Show(C12Link.OwnerWindow);
 

@@ -75,7 +75,7 @@ public partial class TabColorizer
                 continue;
             }
             ToolbarItem rule = FindRule(editor.Connection == null ? null : editor.Connection.ServerName);
-            GroupHeaderControl strip = GetExecutingStyle(editor);
+            C12GroupHeaderControl strip = GetExecutingStyle(editor);
             if (rule == null)
             {
                 if (strip != null)
@@ -87,7 +87,7 @@ public partial class TabColorizer
             DockStyle dock = rule.Dock == DockStyle.None || rule.Dock == DockStyle.Fill ? DockStyle.Top : rule.Dock;
             if (strip == null)
             {
-                strip = new GroupHeaderControl(dock == DockStyle.Left || dock == DockStyle.Right);
+                strip = new C12GroupHeaderControl(dock == DockStyle.Left || dock == DockStyle.Right);
                 editor.Controls.Add(strip);
             }
             strip.Dock = dock;
@@ -97,7 +97,7 @@ public partial class TabColorizer
     }
 
     /// <summary>The execution ended: the tab of the document is coloured as its strip (on the window's thread).</summary>
-    private void l(GroupHeaderControl strip, Document document)
+    private void l(C12GroupHeaderControl strip, Document document)
     {
         if (strip.InvokeRequired)
         {

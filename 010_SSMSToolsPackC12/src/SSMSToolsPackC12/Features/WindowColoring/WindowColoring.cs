@@ -49,7 +49,7 @@ public partial class TabColorizer : Quad
         }
 
         // get tab item and give it the execution style
-        GroupHeaderControl executingStyle = this.GetExecutingStyle(frameControl);
+        C12GroupHeaderControl executingStyle = this.GetExecutingStyle(frameControl);
         if (executingStyle == null)
         {
             return;
@@ -83,7 +83,7 @@ public partial class TabColorizer : Quad
         }
 
         // get tab item and give it the execution style
-        GroupHeaderControl executingStyle = this.GetExecutingStyle(frameControl);
+        C12GroupHeaderControl executingStyle = this.GetExecutingStyle(frameControl);
         if (executingStyle == null)
         {
             return;
@@ -121,7 +121,7 @@ public partial class TabColorizer : Quad
     /// Change the color of the parent tab header.
     /// </summary>
     /// <param name="executingStyle">The group header control.</param>
-    private void ChangeTabColor(GroupHeaderControl executingStyle, EnvDTE.Document activeDoc)
+    private void ChangeTabColor(C12GroupHeaderControl executingStyle, EnvDTE.Document activeDoc)
     {
         // ensure coloring is ready and the arguments were identified
         if (!this.tabColoringReady || activeDoc == null || executingStyle == null)
@@ -274,20 +274,20 @@ public partial class TabColorizer : Quad
     /// </summary>
     /// <param name="windowControl">The window control.</param>
     /// <returns>The group header control</returns>
-    private GroupHeaderControl GetExecutingStyle(System.Windows.Forms.Control windowControl)
+    private C12GroupHeaderControl GetExecutingStyle(System.Windows.Forms.Control windowControl)
     {
         // exec-style instance element
-        GroupHeaderControl outExecutingStyle;
+        C12GroupHeaderControl outExecutingStyle;
 
         // iterate the controls in the window control
         for (int i = windowControl.Controls.Count - 1; i >= 0; i--)
         {
             // if it's the group header control
             var currControl = windowControl.Controls[i];
-            if ((currControl) is GroupHeaderControl)
+            if ((currControl) is C12GroupHeaderControl)
             {
                 // get a ref
-                outExecutingStyle = (currControl) as GroupHeaderControl;
+                outExecutingStyle = (currControl) as C12GroupHeaderControl;
                 return outExecutingStyle;
             }
         }
@@ -396,7 +396,7 @@ public partial class TabColorizer : Quad
     /// </summary>
     private bool ShowColoringBiasDlg()
     {
-        GridHost coloringBiasDlg = new GridHost();
+        C12GridHost coloringBiasDlg = new C12GridHost();
         bool result;
         try
         {

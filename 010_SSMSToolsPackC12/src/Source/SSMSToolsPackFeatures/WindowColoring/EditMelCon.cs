@@ -142,7 +142,7 @@ internal sealed class WindowColorMenu : ContextMenuStrip
             if (colorDialog.ShowDialog() != DialogResult.OK) return;
             WindowColoringSettings.a().StripColor[serverIndex] = colorDialog.Color.ToArgb().ToString();
             this.updateStripDock();
-            (SourceControl as GroupHeaderControl).SetCustomColor(Color.Empty);
+            (SourceControl as C12GroupHeaderControl).SetCustomColor(Color.Empty);
             SourceControl.Refresh();
         }
         this.updateMenuColors();
@@ -158,7 +158,7 @@ internal sealed class WindowColorMenu : ContextMenuStrip
             colorDialog.FullOpen = true;
             colorDialog.AnyColor = true;
             if (colorDialog.ShowDialog() != DialogResult.OK) return;
-            (SourceControl as GroupHeaderControl).SetCustomColor(colorDialog.Color);
+            (SourceControl as C12GroupHeaderControl).SetCustomColor(colorDialog.Color);
             SourceControl.Refresh();
         }
         this.updateMenuColors();
@@ -166,7 +166,7 @@ internal sealed class WindowColorMenu : ContextMenuStrip
 
     private void resetStripColor(object sender, EventArgs e)
     {
-        (SourceControl as GroupHeaderControl).SetCustomColor(Color.Empty);
+        (SourceControl as C12GroupHeaderControl).SetCustomColor(Color.Empty);
         SourceControl.Refresh();
         refreshCallback.Invoke();
         this.updateMenuColors();

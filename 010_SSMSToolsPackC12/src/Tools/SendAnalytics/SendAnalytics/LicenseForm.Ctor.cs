@@ -3,7 +3,7 @@
 /// </summary>
 internal sealed partial class LicenseForm
 {
-    public LicenseForm(LicenseChecker checker)
+    public LicenseForm(C12LicenseChecker checker)
     {
         licenseChecker = checker;
         InitializeComponent();

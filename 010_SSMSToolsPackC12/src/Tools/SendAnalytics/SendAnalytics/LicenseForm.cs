@@ -7,7 +7,7 @@ internal sealed partial class LicenseForm : Form
 {
     #region fields
 
-    private LicenseChecker licenseChecker;
+    private C12LicenseChecker licenseChecker;
     private System.ComponentModel.IContainer components;
     private TabPage tabPage;
     private CheckBox showAtStartupCheckBox;
@@ -40,8 +40,8 @@ internal sealed partial class LicenseForm : Form
 
     private void CloseButton_Click(object sender, EventArgs e)
     {
-        LicensingSettings.GetInstance().ShowAtStartup = showAtStartupCheckBox.Checked;
-        LicensingSettings.GetInstance().Save();
+        C12LicensingSettings.GetInstance().ShowAtStartup = showAtStartupCheckBox.Checked;
+        C12LicensingSettings.GetInstance().Save();
     }
 
     private void GetLicenseButton_Click(object sender, EventArgs e)

@@ -56,8 +56,8 @@ public class WhatsNewForm : System.Windows.Forms.Form {
 
 	private void AddPage(string title, string subtitle, string link)
 	{
-		LinkNoticeControl notice = new LinkNoticeControl(title, subtitle, link);
-		LinkNoticeControl last = this.pnlItems.Controls.OfType<LinkNoticeControl>().LastOrDefault<LinkNoticeControl>();
+		C12LinkNoticeControl notice = new C12LinkNoticeControl(title, subtitle, link);
+		C12LinkNoticeControl last = this.pnlItems.Controls.OfType<C12LinkNoticeControl>().LastOrDefault<C12LinkNoticeControl>();
 		if (last == null) {
 			notice.Location = new Point(ConstantLookup.GetInt(0), ConstantLookup.GetInt(0));
 		}

@@ -5,7 +5,7 @@ using System.Diagnostics;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 
-public class LinkNoticeControl : System.Windows.Forms.UserControl
+public class C12LinkNoticeControl : System.Windows.Forms.UserControl
 {
     private string url;
     private System.ComponentModel.IContainer components;
@@ -14,12 +14,12 @@ public class LinkNoticeControl : System.Windows.Forms.UserControl
     private System.Windows.Forms.Panel textPanel;
     private System.Windows.Forms.Label textLabel;
 
-    static LinkNoticeControl()
+    static C12LinkNoticeControl()
     {
         ToolbarEventAspects.Placeholder();
     }
 
-    public LinkNoticeControl(string title, string url, string text)
+    public C12LinkNoticeControl(string title, string url, string text)
         : base()
     {
         Arguments<string, string, string> arguments = new Arguments<string, string, string>();

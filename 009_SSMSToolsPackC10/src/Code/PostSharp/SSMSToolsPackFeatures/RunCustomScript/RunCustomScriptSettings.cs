@@ -2,7 +2,7 @@ namespace SSMSToolsPackFeatures.RunCustomScript
 {
 
 	[global::System.Runtime.CompilerServices.CompilerGeneratedAttribute, global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-	internal sealed class RunCustomScriptSettings : global::System.Configuration.ApplicationSettingsBase
+	internal sealed partial class RunCustomScriptSettings : global::System.Configuration.ApplicationSettingsBase
 	{
 		private static RunCustomScriptSettings defaultInstance = ((RunCustomScriptSettings)(global::System.Configuration.SettingsBase.Synchronized(new RunCustomScriptSettings())));
 

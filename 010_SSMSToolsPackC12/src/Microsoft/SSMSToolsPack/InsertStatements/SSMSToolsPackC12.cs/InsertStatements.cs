@@ -19,7 +19,7 @@ internal sealed partial class InsertScriptGenerator : StatementWriter
         public string Text;
         public ulong Status;
         public bool IsCompleted;
-        public List<ValueHolder> Items = new List<ValueHolder>();
+        public List<C12ValueHolder> Items = new List<C12ValueHolder>();
     };
 
     private bool DoWork(Triple worker)

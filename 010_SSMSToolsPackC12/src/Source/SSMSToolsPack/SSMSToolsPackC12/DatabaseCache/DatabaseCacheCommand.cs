@@ -8,7 +8,7 @@ public partial class DatabaseCacheCommand : Quad
 
     static DatabaseCacheCommand()
     {
-        DbCacheSettings.Default.Context[sssmmm05_001_5208.CtxtClient] = sssmmm05_001_5208.SSMS;
+        C12DbCacheSettings.Default.Context[sssmmm05_001_5208.CtxtClient] = sssmmm05_001_5208.SSMS;
     }
 
     private bool ShowDialog()

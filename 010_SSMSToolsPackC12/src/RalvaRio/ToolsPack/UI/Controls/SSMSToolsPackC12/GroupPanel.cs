@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.PlatformUI.Shell.Controls;
 
-internal sealed class GroupHeaderControl : UserControl
+internal sealed class C12GroupHeaderControl : UserControl
 {
 	private Color _BackgroundColor = Color.Empty;
 	private bool _DockedVertically;
@@ -14,7 +14,7 @@ internal sealed class GroupHeaderControl : UserControl
 	private IContainer components;
 	private Label LabelTitle;
 
-	public GroupHeaderControl( bool dockedVertically )
+	public C12GroupHeaderControl( bool dockedVertically )
 	{
 		InitializeComponent();
 		SetStyle( ControlStyles.UserPaint, true );

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using SSMSToolsPackFeatures.SqlEPA;
 
-internal sealed class CompileMemoryRule : ISingleItemResolver
+internal sealed class C12CompileMemoryRule : ISingleItemResolver
 {
     public IList<Item> ResolveOne(C12PageCache pageCache)
     {

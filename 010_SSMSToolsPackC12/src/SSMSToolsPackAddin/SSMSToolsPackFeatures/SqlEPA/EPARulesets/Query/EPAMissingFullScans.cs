@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using SSMSToolsPackFeatures.SqlEPA;
 
-internal sealed class SortRowsRule : ISingleItemResolver
+internal sealed class C12SortRowsRule : ISingleItemResolver
 {
     public IList<Item> ResolveOne(C12PageCache pageCache)
     {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-internal sealed class RatioRule : ISingleItemResolver
+internal sealed class C12RatioRule : ISingleItemResolver
 {
     public IList<Item> ResolveOne(C12PageCache pageCache)
     {
