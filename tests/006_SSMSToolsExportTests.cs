@@ -116,6 +116,7 @@ public class PartTests006
         public Node() { Menu.Parent = this; }
         public HierarchyObject Menu { get; } = new HierarchyObject();
         public object GetService(Type serviceType) => serviceType == typeof(IMenuHandler) ? Menu : null;
+        public INodeInformation Parent => null;
     }
 
     [Fact]

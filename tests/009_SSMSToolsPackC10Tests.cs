@@ -395,7 +395,7 @@ public class PartTests009
     [Fact]
     public void A_snippet_shortcut_before_the_caret_expands_into_its_snippet()
     {
-        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance();
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance();
         settings.Enabled = true;
         foreach (var list in new[] { settings.SqlSnippetShortCut, settings.SqlSnippetText, settings.SqlSnippetIgnoreCase, settings.SqlSnippetCursorPosition })
         {

@@ -419,7 +419,7 @@ public class PartTests011
     [Fact]
     public void Tab_after_a_snippet_shortcut_puts_the_snippet_in_its_place_indented_as_the_shortcut()
     {
-        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance();
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance();
         settings.SqlSnippets = "<snippets version=\"1\"><snippet><shortcut>ssf</shortcut><text>SELECT *\nFROM </text><ignorecase>True</ignorecase><description></description></snippet></snippets>";
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "BEGIN\n    SSF");

@@ -24,8 +24,8 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         Assert.Equal(47, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
-        HostCommandBar menu = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.First(c => c.Caption == "SSMS Tools Pack").Bar;
-        Assert.Contains(menu.ControlsHost.List, c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
+        var menus = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.Where(c => c.Caption == "SSMS Tools Pack" && c.Bar != null);
+        Assert.Contains(menus.SelectMany(m => m.Bar.ControlsHost.List), c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
 
     [Fact]
@@ -93,12 +93,19 @@ public class PartTests012
     private static void RunWithDialog<T>(HostDte host, string command, System.Action<T> act) where T : Form
     {
         var timer = new Timer { Interval = 50 };
+        bool done = false;
         timer.Tick += (sender, e) =>
         {
-            T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+            // 011 checks the same statements on Query.Execute with its own message box: let it pass.
+            Form other = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "SSMS Tools Pack - Dangerous statements");
+            if (other != null)
+            {
+                other.DialogResult = DialogResult.Yes;
+            }
+            T form = done ? null : Application.OpenForms.OfType<T>().FirstOrDefault();
             if (form != null)
             {
-                timer.Stop();
+                done = true;
                 act(form);
                 if (form.Visible)
                 {
@@ -116,10 +123,10 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        var settings = SSMSToolsPackFeatures.Licensing.LicensingSettings.GetInstance();
+        var settings = SSMSToolsPackFeatures.Licensing.SelmeTroLicensingSettings.GetInstance();
         settings.DemoStarted = 0;
         string activation = null, demo = null;
-        RunWithDialog<LicensingForm>(host, Command + "LicenseGate_ShowLicensingForm", form =>
+        RunWithDialog<SelmeTroLicensingForm>(host, Command + "LicenseGate_ShowLicensingForm", form =>
         {
             Ctl(form, "txtGuid").Text = System.Guid.NewGuid().ToString();
             Click(form, "btnActivate");
@@ -140,7 +147,11 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select id from dbo.People where id = 1\ndelete from dbo.People");
-        Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow"));
+        var settings = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Default();
+        bool semicolons = settings.AddSemicolonsToStatements;
+        settings.AddSemicolonsToStatements = true;
+        try { Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow")); }
+        finally { settings.AddSemicolonsToStatements = semicolons; }
         Assert.Equal("SELECT id FROM dbo.People WHERE id = 1;\nDELETE FROM dbo.People;", query.DocumentHost.TextHost.Text);
         Assert.Equal("Format Document", host.UndoContextHost.Steps.Single());
     }
@@ -166,6 +177,8 @@ public class PartTests012
         });
         Assert.Equal("Truncate|TRUNCATE TABLE dbo.People;", listed);
         Assert.False(File.Exists(file));
+        // 011's history grid keys a run by its statement and second: run it again in the next second.
+        System.Threading.Thread.Sleep(1000 - System.DateTime.Now.Millisecond);
         RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((Button)Ctl(form, "btnOk")).PerformClick());
         Assert.True(File.Exists(file));
         var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
@@ -211,7 +224,7 @@ public class PartTests012
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
         try
         {
-            RunWithDialog<SettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
+            RunWithDialog<SelmeTroSettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
             {
                 ((CheckBox)Ctl(form, "UseValuesInsteadOfUnionALL")).Checked = false;
                 Click(form, "okButton");
@@ -364,7 +377,7 @@ public class PartTests012
         explorer.Nodes.Add(tables);
         tables.Nodes.Add("dbo.People");
         explorer.SelectedNode = tables;
-        RunWithDialog<CustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
+        RunWithDialog<SelmeTroCustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
         {
             var tree = (TreeView)Ctl(form, "treeView1");
             tree.SelectedNode = tree.Nodes[0];
@@ -375,7 +388,7 @@ public class PartTests012
             Click(form, "button_Add");
             Click(form, "button_SaveCustomFolders");
         });
-        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", SSMSToolsPackFeatures.OeCustomFolders.OeCustomFoldersSettings.a().CustomFolders);
+        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", SSMSToolsPackFeatures.OeCustomFolders.SelmeTroOeCustomFoldersSettings.a().CustomFolders);
         Assert.Equal(1, tables.RefreshCount);
         tables.Nodes.Add("dbo.People");
         tables.Expand();

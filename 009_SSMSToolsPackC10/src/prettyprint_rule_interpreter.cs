@@ -45,7 +45,16 @@ internal sealed class AnalysisHost : AnalysisBase
         _ACRules = new List<AnalysisRuleBase>();
 
         // Build up the list of analyzers and rules
-        Type[] allTypes = typeof(AnalysisBase).Assembly.GetTypes();
+        Type[] allTypes;
+        try
+        {
+            allTypes = typeof(AnalysisBase).Assembly.GetTypes();
+        }
+        catch (System.Reflection.ReflectionTypeLoadException e)
+        {
+            // Under Mono the WPF types of the one assembly (012's ThemeSpec holds a WPF Color) do not load.
+            allTypes = Array.FindAll(e.Types, type => type != null);
+        }
         for (int i = 0; i < allTypes.Length; i++)
         {
             Type t = allTypes[i];
@@ -54,13 +63,24 @@ internal sealed class AnalysisHost : AnalysisBase
             if (!t.IsClass)
                 continue;
 
-            if (typeof(AnalysisRuleBase).IsAssignableFrom(t))
+            bool isRule, isAnalyzer;
+            try
+            {
+                isRule = typeof(AnalysisRuleBase).IsAssignableFrom(t);
+                isAnalyzer = typeof(IAnalyzer).IsAssignableFrom(t);
+            }
+            catch (TypeLoadException)
+            {
+                continue; // under Mono: a type holding WPF members (012's window colouring)
+            }
+
+            if (isRule)
             {
                 AnalysisRuleBase instance = System.Activator.CreateInstance(t) as AnalysisRuleBase;
                 _ACRules.Add(instance);
             }
 
-            if (!typeof(IAnalyzer).IsAssignableFrom(t))
+            if (!isAnalyzer)
                 continue;
 
             IAnalyzer instance2 = System.Activator.CreateInstance(t) as IAnalyzer;

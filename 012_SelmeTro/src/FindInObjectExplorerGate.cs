@@ -10,16 +10,16 @@ internal sealed partial class FindInObjectExplorerGate
 {
     internal bool CanFindInActiveWindow()
     {
-        if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().EnableFindInOE)
+        if (!SelmeTroEdPlusSettings.GetInstance().Enabled || !SelmeTroEdPlusSettings.GetInstance().EnableFindInOE)
         {
             return false;
         }
-        return this.CanFind(SettingsConnectionHost.GetWindowConnection(DteHost.Dte.ActiveWindow));
+        return this.CanFind(SettingsConnectionHost.GetWindowConnection(SelmeTroDteHost.Dte.ActiveWindow));
     }
 
     internal bool CanFindInSelectedNode()
     {
-        if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().EnableFindInOE)
+        if (!SelmeTroEdPlusSettings.GetInstance().Enabled || !SelmeTroEdPlusSettings.GetInstance().EnableFindInOE)
         {
             return false;
         }

@@ -50,7 +50,7 @@ public partial class FolderOptionsPage
 	// Puts the custom folders of the node's category under the expanded node.
 	private void j(TreeNode node)
 	{
-		if (node == null || categories == null || !OeCustomFoldersSettings.a().Enabled)
+		if (node == null || categories == null || !SelmeTroOeCustomFoldersSettings.a().Enabled)
 		{
 			return;
 		}

@@ -22,12 +22,12 @@ public partial class FolderOptionsPage : c
 
 	private Dictionary<string, ItemGroup> categories;
 
-	public override ApplicationSettingsBase Settings => OeCustomFoldersSettings.a();
+	public override ApplicationSettingsBase Settings => SelmeTroOeCustomFoldersSettings.a();
 
 	static FolderOptionsPage()
 	{
 		StatusText = "SSMSToolsPack_Custom_Oe";
-		OeCustomFoldersSettings.a().Context["ContextValue"] = "OeCustomFolders";
+		SelmeTroOeCustomFoldersSettings.a().Context["ContextValue"] = "OeCustomFolders";
 	}
 
 	private bool ShowOptionsDialog()
@@ -46,7 +46,7 @@ public partial class FolderOptionsPage : c
 	internal static ItemGroup FindFolder(string name)
 	{
 		ItemGroup result = null;
-		XElement xElement = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category").Where((XElement folder) => folder.Attribute("Script")?.Value == name)
+		XElement xElement = XDocument.Parse(SelmeTroOeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category").Where((XElement folder) => folder.Attribute("Script")?.Value == name)
 			.FirstOrDefault();
 		if (xElement != null)
 		{
@@ -59,7 +59,7 @@ public partial class FolderOptionsPage : c
 	private void LoadCategories()
 	{
 		categories = new Dictionary<string, ItemGroup>();
-		foreach (XElement item in XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category"))
+		foreach (XElement item in XDocument.Parse(SelmeTroOeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category"))
 		{
 			ItemGroup group = ItemGroup.Parse(item.ToString());
 			if (group != null)
@@ -83,7 +83,7 @@ public partial class FolderOptionsPage : c
 
 	private void EditCustomFolders(string command)
 	{
-		if (!OeCustomFoldersSettings.a().Enabled)
+		if (!SelmeTroOeCustomFoldersSettings.a().Enabled)
 		{
 			MessageBox.Show(Resources.OeCustomFolders_Feature_Disabled, Resources.OeCustomFolders_Feature_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
@@ -93,7 +93,7 @@ public partial class FolderOptionsPage : c
 		{
 			return;
 		}
-		CustomFoldersForm form = new CustomFoldersForm(base.b, SSMSToolsPackC.SSMSToolsPackC_packageName, selectedNode);
+		SelmeTroCustomFoldersForm form = new SelmeTroCustomFoldersForm(base.b, SSMSToolsPackC.SSMSToolsPackC_packageName, selectedNode);
 		try
 		{
 			if (form.ShowDialog() == DialogResult.OK)

@@ -1,14 +1,14 @@
 internal sealed class CacheEntry
 {
-	private PageThumbnail payload;
+	private SelmeTroPageThumbnail payload;
 
 	private double weight;
 
 	private string label;
 
-	internal PageThumbnail GetPayload()
+	internal SelmeTroPageThumbnail GetPayload()
 	{
-		PageThumbnail result = null;
+		SelmeTroPageThumbnail result = null;
 		PostSharp.Aspects.MethodExecutionArgs method;
 		method = new PostSharp.Aspects.MethodExecutionArgs(null, PostSharp.Aspects.Arguments.Empty);
 		MethodBindingSet36.b.OnEntry(method);
@@ -39,11 +39,11 @@ internal sealed class CacheEntry
 		return result;
 	}
 
-	internal void SetPayload(PageThumbnail a)
+	internal void SetPayload(SelmeTroPageThumbnail a)
 	{
 		PostSharp.Aspects.MethodExecutionArgs method;
-		PostSharp.Aspects.Internals.Arguments<PageThumbnail> arguments;
-		arguments = new PostSharp.Aspects.Internals.Arguments<PageThumbnail>();
+		PostSharp.Aspects.Internals.Arguments<SelmeTroPageThumbnail> arguments;
+		arguments = new PostSharp.Aspects.Internals.Arguments<SelmeTroPageThumbnail>();
 		arguments.Arg0 = a;
 		method = new PostSharp.Aspects.MethodExecutionArgs(null, (PostSharp.Aspects.Arguments)arguments);
 		MethodBindingSet36.d.OnEntry(method);

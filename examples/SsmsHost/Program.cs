@@ -15,12 +15,13 @@ public static class Program
     private static readonly Dictionary<string, string> Sets = new Dictionary<string, string>();
     private static readonly List<string> Clicks = new List<string>();
     private static readonly HashSet<Form> SeenForms = new HashSet<Form>();
+    private static int waitAfterClicks;
 
     [STAThread]
     public static int Main(string[] args)
     {
         string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null;
-        bool list = false;
+        bool list = false, selectAll = false;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -37,9 +38,11 @@ public static class Program
                     Sets[kv[0]] = kv.Length > 1 ? kv[1] : "";
                     break;
                 case "--click": Clicks.Add(args[++i]); break;
+                case "--select-all": selectAll = true; break;
+                case "--wait": waitAfterClicks = int.Parse(args[++i]); break;
                 case "--type": type = args[++i]; break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--type TEXT]");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT]");
                     return 2;
             }
         }
@@ -47,6 +50,10 @@ public static class Program
         // SSMS: the host, with one query window holding the text, its connection and its first results grid.
         HostDte host = new HostDte();
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", sql ?? "");
+        if (selectAll)
+        {
+            query.DocumentHost.TextHost.SelectionHost.SelectAll();
+        }
         query.Server = server;
         query.Database = database;
         if (grid != null)
@@ -183,18 +190,40 @@ public static class Program
                     c.Text = set.Value;
                 }
             }
-            Button clicked = null;
+            // The buttons named by --click, in order, while the form is open; a modal form still open after them
+            // is closed.
             foreach (string click in Clicks)
             {
-                clicked = Find(form, click) as Button;
-                if (clicked != null)
+                if (form.IsDisposed || !form.Visible)
+                {
+                    break;
+                }
+                if (Find(form, click) is Button clicked)
                 {
                     Console.WriteLine("  click {0}", click);
                     clicked.PerformClick();
-                    break;
+                    if (!form.IsDisposed)
+                    {
+                        PrintControls(form, "    ");
+                    }
                 }
             }
-            if (form.Modal && form.Visible && clicked == null)
+            if (waitAfterClicks > 0 && !form.IsDisposed && form.Visible)
+            {
+                // Work the clicks started in the background (a search) finishes while the form stays open.
+                DateTime until = DateTime.Now.AddMilliseconds(waitAfterClicks);
+                while (DateTime.Now < until && !form.IsDisposed)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                }
+                if (!form.IsDisposed)
+                {
+                    Console.WriteLine("  after {0} ms", waitAfterClicks);
+                    PrintControls(form, "    ");
+                }
+            }
+            if (!form.IsDisposed && form.Modal && form.Visible)
             {
                 form.Close();
             }
@@ -252,7 +281,7 @@ public static class Program
     {
         try
         {
-            return Clipboard.ContainsText() ? Clipboard.GetText() : null;
+            return Clipboard.ContainsText() ? Clipboard.GetText() : Clipboard.ContainsImage() ? "(a picture)" : null;
         }
         catch (Exception)
         {

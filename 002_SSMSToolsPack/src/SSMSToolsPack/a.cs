@@ -31,6 +31,7 @@ public class a : AddInConnector, IDTCommandTarget
         Initialize(IsMajorVersion(), dataFolder, false, dataFolder);
         parts.Add(new C10Host(Dte2, AddInInstance2));
         parts.Add(new C13Host(Dte2, AddInInstance2));
+        parts.Add(new SelmeTroHost(Dte2, AddInInstance2));
     }
 
     /// <summary>

@@ -285,14 +285,14 @@ public static class AppHelpers
 		}
 		try
 		{
-			IList<RegisteredServer> registeredlocalservers = VsServices.RegisteredServers;
+			IList<Microsoft.SqlServer.Management.RegisteredServers.RegisteredServer> registeredlocalservers = VsServices.RegisteredServers;
 			if (registeredlocalservers != null)
 			{
-				using (IEnumerator<RegisteredServer> enumerator = registeredlocalservers.GetEnumerator())
+				using (IEnumerator<Microsoft.SqlServer.Management.RegisteredServers.RegisteredServer> enumerator = registeredlocalservers.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
 					{
-						RegisteredServer registeredServer = enumerator.Current;
+						Microsoft.SqlServer.Management.RegisteredServers.RegisteredServer registeredServer = enumerator.Current;
 						string text3 = "";
 						if (registeredServer.ServerName != null)
 						{

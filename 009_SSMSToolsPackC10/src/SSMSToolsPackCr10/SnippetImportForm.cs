@@ -56,7 +56,7 @@ public class SnippetImportForm : Form
         lCodeSnippets.Columns["Text"].DefaultValue = "";
         lCodeSnippets.Columns["ExistingText"].DefaultValue = "";
 
-        var lcurrentSQLCommands = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippetShortCut.OfType<string>().Select(a => a.ToLower()).ToList();
+        var lcurrentSQLCommands = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippetShortCut.OfType<string>().Select(a => a.ToLower()).ToList();
         var lxdoc = new System.Xml.XmlDocument();
         lxdoc.XmlResolver = null;
         lxdoc.Load(txtSourceFile.Text);
@@ -71,7 +71,7 @@ public class SnippetImportForm : Form
 
             if (existingEntryIndex >= 0)
             {
-                lCodeSnippets.Rows.Add(true, lShortCut, lEnabled, lText, SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippetText[existingEntryIndex]);
+                lCodeSnippets.Rows.Add(true, lShortCut, lEnabled, lText, SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippetText[existingEntryIndex]);
             }
             else
             {

@@ -30,7 +30,7 @@ internal sealed class SnippetEditorForm : Form
         CancelButton = cancel;
     }
 
-    private static XDocument Snippets => XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets);
+    private static XDocument Snippets => XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
 
     public void i(string shortCut, string text)
     {
@@ -66,8 +66,8 @@ internal sealed class SnippetEditorForm : Form
             {
                 document.Root.Add(entry);
             }
-            SqlSnippetSettings.Instance().SqlSnippets = document.ToString();
-            SqlSnippetSettings.Instance().Save();
+            SqlSnippetSettings.GetInstance().SqlSnippets = document.ToString();
+            SqlSnippetSettings.GetInstance().Save();
         }
         base.OnFormClosed(e);
     }

@@ -57,7 +57,7 @@ public class SnippetBrowserForm2 : Form
         table.Columns.Add("Description", typeof(String));
         table.Columns["Description"].DefaultValue = "";
 
-        var existingSnippets = XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets).Root.Elements("snippet");
+        var existingSnippets = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements("snippet");
 
         var existingPrefixes = existingSnippets.Elements("prefix").Select(element => element.Value.ToLower()).ToList();
 

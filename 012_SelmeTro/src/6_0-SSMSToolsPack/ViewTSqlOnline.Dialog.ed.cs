@@ -5,9 +5,9 @@ using System.Configuration;
 namespace SSMSToolsPackFeatures.EdPlus
 {
 	[GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0.0")]
-	internal sealed class EdPlusSettings : ApplicationSettingsBase
+	internal sealed class SelmeTroEdPlusSettings : ApplicationSettingsBase
 	{
-		public static EdPlusSettings GetInstance()
+		public static SelmeTroEdPlusSettings GetInstance()
 		{
 			return defaultInstance;
 		}
@@ -530,10 +530,10 @@ namespace SSMSToolsPackFeatures.EdPlus
 			}
 		}
 
-		public EdPlusSettings()
+		public SelmeTroEdPlusSettings()
 		{
 		}
 
-		private static EdPlusSettings defaultInstance = (EdPlusSettings)Synchronized(new EdPlusSettings());
+		private static SelmeTroEdPlusSettings defaultInstance = (SelmeTroEdPlusSettings)Synchronized(new SelmeTroEdPlusSettings());
 	}
 }

@@ -2,8 +2,8 @@ using PostSharp.Aspects;
 using PostSharp.Patterns.Diagnostics;
 
 /// <summary>
-/// The aspects the woven bodies of <c>ServerGroup</c> call on entry, exit and exception (PostSharp's aspect holder);
-/// <c>ServerGroup</c>'s static constructor calls <see cref="Initialize"/>.
+/// The aspects the woven bodies of <c>SelmeTroServerGroup</c> call on entry, exit and exception (PostSharp's aspect holder);
+/// <c>SelmeTroServerGroup</c>'s static constructor calls <see cref="Initialize"/>.
 /// </summary>
 internal static class MethodCacheHolder07
 {

@@ -2,8 +2,8 @@ using PostSharp.Aspects;
 using PostSharp.Patterns.Diagnostics;
 
 /// <summary>
-/// The aspects the woven bodies of <c>ConnectionStringBuilder</c> call on entry, exit and exception (PostSharp's aspect holder);
-/// <c>ConnectionStringBuilder</c>'s static constructor calls <see cref="Initialize"/>.
+/// The aspects the woven bodies of <c>SelmeTroConnectionStringBuilder</c> call on entry, exit and exception (PostSharp's aspect holder);
+/// <c>SelmeTroConnectionStringBuilder</c>'s static constructor calls <see cref="Initialize"/>.
 /// </summary>
 internal static class MethodCacheHolder09
 {

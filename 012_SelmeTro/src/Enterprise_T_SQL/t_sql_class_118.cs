@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Globalization;
 using PostSharp.Aspects;
 
-internal sealed class RatioRule : ItemExpander
+internal sealed class SelmeTroRatioRule : ItemExpander
 {
     [PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
-    static RatioRule()
+    static SelmeTroRatioRule()
     {
         MethodCacheHolder03.Initialize();
     }
 
-    public RatioRule()
+    public SelmeTroRatioRule()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder03.b.OnEntry(args);

@@ -6,7 +6,7 @@ internal sealed class GroupRecord
     public string Name;
     public string Description;
     public bool IsExpanded;
-    public ServerGroup Group;
+    public SelmeTroServerGroup Group;
     public int SortOrder;
     public bool IsDefault;
     public bool IsLocked;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using PostSharp.Aspects;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
-internal sealed class ServerGroup
+internal sealed class SelmeTroServerGroup
 {
     public GroupRecord ParentGroup;
     public string Label;
@@ -11,12 +11,12 @@ internal sealed class ServerGroup
     public IList<RegisteredServer> Servers;
 
     [PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
-    static ServerGroup()
+    static SelmeTroServerGroup()
     {
         MethodCacheHolder07.Initialize();
     }
 
-    public ServerGroup()
+    public SelmeTroServerGroup()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder07.b.OnEntry(args);

@@ -4,7 +4,7 @@ using PostSharp.Aspects;
 
 internal sealed class RegisteredServer
 {
-    public ServerGroup Group;
+    public SelmeTroServerGroup Group;
     public string Name;
     public string ServerName;
     public string Details;

@@ -3,18 +3,18 @@ using System.Text;
 using PostSharp.Aspects;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 
-internal sealed class ConnectionStringBuilder
+internal sealed class SelmeTroConnectionStringBuilder
 {
     public StringBuilder Builder;
     public UIConnectionInfo ConnectionInfo;
 
     [PostSharp.Aspects.Internals.DebuggerAspectGeneratedCodeAttribute()]
-    static ConnectionStringBuilder()
+    static SelmeTroConnectionStringBuilder()
     {
         MethodCacheHolder09.Initialize();
     }
 
-    public ConnectionStringBuilder()
+    public SelmeTroConnectionStringBuilder()
     {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder09.b.OnEntry(args);

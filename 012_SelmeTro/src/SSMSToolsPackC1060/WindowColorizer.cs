@@ -90,9 +90,9 @@ internal sealed class WindowColorizer
 		{
 			return true;
 		}
-		else if (EdPlusSettings.GetInstance().Enabled)
+		else if (SelmeTroEdPlusSettings.GetInstance().Enabled)
 		{
-			return (EdPlusSettings.GetInstance().EnableExpandStar > 0 || EdPlusSettings.GetInstance().EnableFindInOE);
+			return (SelmeTroEdPlusSettings.GetInstance().EnableExpandStar > 0 || SelmeTroEdPlusSettings.GetInstance().EnableFindInOE);
 		}
 		else
 		{

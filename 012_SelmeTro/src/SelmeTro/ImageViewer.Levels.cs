@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// The other half of <see cref="ImageViewer"/>: the levels a click steps through.
 /// </summary>
-internal sealed partial class ImageViewer
+internal sealed partial class SelmeTroImageViewer
 {
 	private void h()
 	{

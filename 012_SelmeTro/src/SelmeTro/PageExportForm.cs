@@ -834,7 +834,7 @@ internal sealed partial class PageExportForm : Form
 		AspectMethodSet01.Aspect21.OnEntry(obj);
 		try
 		{
-			using SettingsDialog2 settingsDialog = new SettingsDialog2();
+			using SelmeTroSettingsDialog2 settingsDialog = new SelmeTroSettingsDialog2();
 			settingsDialog.ShowDialog();
 		}
 		catch (Exception ex)

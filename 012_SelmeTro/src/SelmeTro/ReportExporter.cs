@@ -53,7 +53,7 @@ public partial class ReportExporter : Quadruple
 			}
 			position++;
 		}
-		ConnectionStringBuilder output = new ConnectionStringBuilder { ConnectionInfo = record.Group.ConnectionInfo };
+		SelmeTroConnectionStringBuilder output = new SelmeTroConnectionStringBuilder { ConnectionInfo = record.Group.ConnectionInfo };
 		if (worker.CancellationPending)
 		{
 			return false;

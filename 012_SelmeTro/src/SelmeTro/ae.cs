@@ -68,7 +68,7 @@ public class InsertStatementsPackage : Quadruple {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder49.j.OnEntry(args);
         try {
-            using (SettingsDialog2 dialog = new SettingsDialog2()) {
+            using (SelmeTroSettingsDialog2 dialog = new SelmeTroSettingsDialog2()) {
                 dialog.ShowDialog();
             }
             return EmbeddedDataReader.GetInt(1) != 0;
@@ -233,7 +233,7 @@ public class InsertStatementsPackage : Quadruple {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder49.v.OnEntry(args);
         try {
-            new InsertStatementsCommand(base.b).Mark(EmbeddedDataReader.GetInt(8));
+            new SelmeTroInsertStatementsCommand(base.b).Mark(EmbeddedDataReader.GetInt(8));
             bool result = default(bool);
             result = (EmbeddedDataReader.GetInt(1) != 0);
             return result;
@@ -261,7 +261,7 @@ public class InsertStatementsPackage : Quadruple {
         MethodExecutionArgs args = new MethodExecutionArgs(null, Arguments.Empty);
         MethodCacheHolder49.x.OnEntry(args);
         try {
-            new InsertStatementsCommand(base.b).Mark(EmbeddedDataReader.GetInt(7));
+            new SelmeTroInsertStatementsCommand(base.b).Mark(EmbeddedDataReader.GetInt(7));
             bool result = default(bool);
             result = (EmbeddedDataReader.GetInt(1) != 0);
             return result;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed partial class ImageViewer : UserControl
+internal sealed partial class SelmeTroImageViewer : UserControl
 {
 	private bool isDragging;
 
@@ -28,7 +28,7 @@ internal sealed partial class ImageViewer : UserControl
 
 	private ToolTip toolTip;
 
-	internal ImageViewer()
+	internal SelmeTroImageViewer()
 	{
 		this.InitializeComponent();
 		this.h();

@@ -5,13 +5,13 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using PostSharp.Aspects;
 
-public class CountdownForm : Form
+public class SelmeTroCountdownForm : Form
 {
-	public CountdownForm(int duration) : this(duration, false)
+	public SelmeTroCountdownForm(int duration) : this(duration, false)
 	{
 	}
 
-	public CountdownForm(int duration, bool flag)
+	public SelmeTroCountdownForm(int duration, bool flag)
 	{
 		this.remainingTime = 3500;
 		this.flag = flag;

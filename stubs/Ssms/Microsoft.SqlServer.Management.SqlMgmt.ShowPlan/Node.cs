@@ -5,7 +5,7 @@ using System.ComponentModel;
 
 namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 {
-    public class Node
+    public class Node : StandardBaseItem
     {
         private readonly Dictionary<string, object> values;
 
@@ -26,7 +26,7 @@ namespace Microsoft.SqlServer.Management.SqlMgmt.ShowPlan
 
         public object this[string name] => values.TryGetValue(name, out object v) ? v : null;
 
-        public PropertyDescriptorCollection Properties { get; }
+        public override PropertyDescriptorCollection Properties { get; }
 
         /// <summary>The operator's share of the plan's cost.</summary>
         public double RelativeCost { get; set; }

@@ -1,5 +1,6 @@
 // Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
-// its rows (column 0 is the row-number column, as in SSMS) and its selection.
+// its rows (column 0 is the row-number column, as in SSMS), its selection, its current cell and whether it has the
+// focus.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,6 +46,22 @@ namespace Microsoft.SqlServer.Management.UI.Grid
         public Tuple<long, int> VisibleCell { get; private set; }
 
         public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
+
+        private long currentRow;
+
+        private int currentColumn;
+
+        public void GetCurrentCell(out long rowIndex, out int columnIndex)
+        {
+            rowIndex = currentRow;
+            columnIndex = currentColumn;
+        }
+
+        public void SetCurrentCell(long rowIndex, int columnIndex)
+        {
+            currentRow = rowIndex;
+            currentColumn = columnIndex;
+        }
 
         public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
         {

@@ -1,8 +1,9 @@
 // Stand-in for SSMS's query window control Microsoft.SqlServer.Management.UI.VSIntegration.Editors.
 // SqlScriptEditorControl: the document view of a query window (a code window with its text view), its connection,
-// its private IntelliSense parser (events found by reflection), its results pane with the results grids, and the
-// execution plan it shows.
+// its private IntelliSense parser (events found by reflection), its results pane with the results grids, the
+// execution plan it shows, and its status strip.
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.SqlServer.Management.QueryExecution;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
@@ -62,6 +63,9 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
             ResultsControl.Controls.Add(grid);
             return grid;
         }
+
+        /// <summary>The query window's status strip: the execution status, then the connection.</summary>
+        public StatusStrip StatusStrip { get; } = new StatusStrip { Items = { new ToolStripStatusLabel("Ready") { Name = "status" }, new ToolStripStatusLabel { Name = "connection" } } };
 
         private object IntellisenseParser()
         {

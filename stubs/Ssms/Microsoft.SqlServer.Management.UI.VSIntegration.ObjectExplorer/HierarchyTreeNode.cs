@@ -1,5 +1,6 @@
 // Stands in for SSMS's HierarchyTreeNode (Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer): an Object
-// Explorer tree node whose children its hierarchy fills asynchronously.
+// Explorer tree node whose children its hierarchy fills asynchronously; RefreshSynchronous (non-public, called by
+// reflection) drops and rebuilds its children.
 using System;
 using System.Windows.Forms;
 
@@ -21,6 +22,14 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer
         public void EnumerateChildren()
         {
             Hierarchy.RaiseEndAsynchronousUpdate(this);
+        }
+
+        public int RefreshCount { get; private set; }
+
+        internal void RefreshSynchronous()
+        {
+            Nodes.Clear();
+            RefreshCount++;
         }
     }
 

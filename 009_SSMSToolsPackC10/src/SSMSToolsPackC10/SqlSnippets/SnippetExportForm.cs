@@ -24,12 +24,12 @@ public partial class SnippetExportForm : Form
         snippets.Columns[StringLookup.fg(32353)].DefaultValue = true;
         snippets.Columns[StringLookup.fg(32324)].DefaultValue = "";
 
-        for (int i = 0; i < SqlSnippetSettings.Instance().SqlSnippetShortCut.Count; i++)
+        for (int i = 0; i < SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Count; i++)
         {
-            string shortCut = SqlSnippetSettings.Instance().SqlSnippetShortCut[i];
-            string text = SqlSnippetSettings.Instance().SqlSnippetText[i];
+            string shortCut = SqlSnippetSettings.GetInstance().SqlSnippetShortCut[i];
+            string text = SqlSnippetSettings.GetInstance().SqlSnippetText[i];
             bool ignoreCase = true;
-            bool.TryParse(SqlSnippetSettings.Instance().SqlSnippetIgnoreCase[i], out ignoreCase);
+            bool.TryParse(SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase[i], out ignoreCase);
             snippets.Rows.Add(new object[] { true, shortCut, ignoreCase, text });
         }
 

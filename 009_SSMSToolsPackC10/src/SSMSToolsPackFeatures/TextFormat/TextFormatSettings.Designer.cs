@@ -801,5 +801,16 @@ namespace SSMSToolsPackFeatures.TextFormat
                 this["FormatDatabaseObjects"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("True")]
+        public bool QuoteDbObjects {
+            get {
+                return ((bool)(this["QuoteDbObjects"]));
+            }
+            set {
+                this["QuoteDbObjects"] = value;
+            }
+        }
     }
 }

@@ -18,7 +18,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
 
     public List<LoggedEntry> CollectStatements()
     {
-        if (EdPlusSettings.GetInstance().CheckForOpenTx
+        if (SelmeTroEdPlusSettings.GetInstance().CheckForOpenTx
             && _tm > 0)
         {
             if (tss != null)
@@ -34,7 +34,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     #region Transactions
     public override void Visit(BeginTransactionStatement node)
     {
-        if (EdPlusSettings.GetInstance().CheckForOpenTx)
+        if (SelmeTroEdPlusSettings.GetInstance().CheckForOpenTx)
         {
             if (tss == null)
             {
@@ -47,7 +47,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
 
     public override void Visit(SaveTransactionStatement node)
     {
-        if (EdPlusSettings.GetInstance().CheckForOpenTx)
+        if (SelmeTroEdPlusSettings.GetInstance().CheckForOpenTx)
         {
             if (tss == null)
             {
@@ -60,7 +60,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
 
     public override void Visit(CommitTransactionStatement node)
     {
-        if (EdPlusSettings.GetInstance().CheckForOpenTx)
+        if (SelmeTroEdPlusSettings.GetInstance().CheckForOpenTx)
         {
             _tm -= 1;
         }
@@ -68,7 +68,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
 
     public override void Visit(RollbackTransactionStatement node)
     {
-        if (EdPlusSettings.GetInstance().CheckForOpenTx)
+        if (SelmeTroEdPlusSettings.GetInstance().CheckForOpenTx)
         {
             if (node.Name == null)
             {
@@ -88,9 +88,9 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     {
         try
         {
-            if (EdPlusSettings.GetInstance().CheckForTruncate)
+            if (SelmeTroEdPlusSettings.GetInstance().CheckForTruncate)
             {
-                if (EdPlusSettings.GetInstance().IgnoreTempTables)
+                if (SelmeTroEdPlusSettings.GetInstance().IgnoreTempTables)
                 {
                     if (node.TableName.BaseIdentifier.Value.StartsWith("#"))
                     {
@@ -112,14 +112,14 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     {
         try
         {
-            if (EdPlusSettings.GetInstance().CheckForUpdateNoWhere)
+            if (SelmeTroEdPlusSettings.GetInstance().CheckForUpdateNoWhere)
             {
                 if (node.UpdateSpecification.FromClause == null
                     || node.UpdateSpecification.FromClause.TableReferences.Any(n => (n as NamedTableReference) == null) == false)
                 {
                     if (node.UpdateSpecification.WhereClause == null)
                     {
-                        if (EdPlusSettings.GetInstance().IgnoreTempTables)
+                        if (SelmeTroEdPlusSettings.GetInstance().IgnoreTempTables)
                         {
                             if (IsTempTableReference(node.UpdateSpecification.Target))
                             {
@@ -142,14 +142,14 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     {
         try
         {
-            if (EdPlusSettings.GetInstance().CheckForDeleteNoWhere)
+            if (SelmeTroEdPlusSettings.GetInstance().CheckForDeleteNoWhere)
             {
                 if (node.DeleteSpecification.FromClause == null
                     || node.DeleteSpecification.FromClause.TableReferences.Any(n => (n as NamedTableReference) == null) == false)
                 {
                     if (node.DeleteSpecification.WhereClause == null)
                     {
-                        if (EdPlusSettings.GetInstance().IgnoreTempTables)
+                        if (SelmeTroEdPlusSettings.GetInstance().IgnoreTempTables)
                         {
                             if (IsTempTableReference(node.DeleteSpecification.Target))
                             {
@@ -172,9 +172,9 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     {
         try
         {
-            if (EdPlusSettings.GetInstance().CheckForDropTable)
+            if (SelmeTroEdPlusSettings.GetInstance().CheckForDropTable)
             {
-                if (EdPlusSettings.GetInstance().IgnoreTempTables)
+                if (SelmeTroEdPlusSettings.GetInstance().IgnoreTempTables)
                 {
                     if (node.Objects.All(n => n.BaseIdentifier.Value.StartsWith("#")))
                     {
@@ -195,7 +195,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     {
         try
         {
-            if (EdPlusSettings.GetInstance().CheckForDropTable)
+            if (SelmeTroEdPlusSettings.GetInstance().CheckForDropTable)
             {
                 var t_CheckForDbItem = CreateItem(node, StartLine);
                 _resChain.Add(t_CheckForDbItem);

@@ -4,11 +4,11 @@ namespace SSMSToolsPackFeatures.DatabaseCache {
     /// <summary>
     /// The user settings of the feature (the designer half of its .settings file; the .settings source is absent).
     /// </summary>
-    internal sealed class DbCacheSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class SelmeTroDbCacheSettings : global::System.Configuration.ApplicationSettingsBase {
         
-        private static DbCacheSettings defaultInstance = ((DbCacheSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new DbCacheSettings())));
+        private static SelmeTroDbCacheSettings defaultInstance = ((SelmeTroDbCacheSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SelmeTroDbCacheSettings())));
         
-        public static DbCacheSettings GetInstance() {
+        public static SelmeTroDbCacheSettings GetInstance() {
             return defaultInstance;
         }
         

@@ -4,11 +4,11 @@ namespace SSMSToolsPackFeatures.OeCustomFolders {
     /// <summary>
     /// The user settings of the feature (the designer half of its .settings file; the .settings source is absent).
     /// </summary>
-    internal sealed class OeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase {
+    internal sealed class SelmeTroOeCustomFoldersSettings : global::System.Configuration.ApplicationSettingsBase {
         
-        private static OeCustomFoldersSettings defaultInstance = ((OeCustomFoldersSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new OeCustomFoldersSettings())));
+        private static SelmeTroOeCustomFoldersSettings defaultInstance = ((SelmeTroOeCustomFoldersSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SelmeTroOeCustomFoldersSettings())));
         
-        public static OeCustomFoldersSettings a() {
+        public static SelmeTroOeCustomFoldersSettings a() {
             return defaultInstance;
         }
         

@@ -4,7 +4,8 @@ namespace SSMSToolsPackFeatures.WindowColoring {
     /// <summary>
     /// The user settings of the feature (the designer half of its .settings file; the .settings source is absent).
     /// </summary>
-    internal sealed class WindowColoringSettings : global::System.Configuration.ApplicationSettingsBase {
+    // partial: 011's Settings.C13.cs adds ShowExecAnimationOnTab.
+    internal sealed partial class WindowColoringSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static WindowColoringSettings defaultInstance = ((WindowColoringSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new WindowColoringSettings())));
         
@@ -107,17 +108,6 @@ namespace SSMSToolsPackFeatures.WindowColoring {
             }
             set {
                 this["CustomTextColor"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("True")]
-        public bool ShowExecAnimationOnTab {
-            get {
-                return ((bool)(this["ShowExecAnimationOnTab"]));
-            }
-            set {
-                this["ShowExecAnimationOnTab"] = value;
             }
         }
         

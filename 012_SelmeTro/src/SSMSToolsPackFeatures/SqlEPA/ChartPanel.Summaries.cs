@@ -19,7 +19,7 @@ internal sealed partial class ChartPanel
     // Colours the shown plans again after the slider moved.
     private void ApplySecondarySummary(double level, IDictionary<long, IList<ClientProfile>> summary)
     {
-        foreach (PageThumbnail statement in Statements)
+        foreach (SelmeTroPageThumbnail statement in Statements)
         {
             if (statement.Visible && summary.ContainsKey(statement.GetPageNumber()))
             {

@@ -8,7 +8,7 @@ using SSMSToolsPackFeatures.SqlEPA;
 
 internal sealed partial class ChartPanel : UserControl
 {
-    private readonly List<PageThumbnail> Statements;
+    private readonly List<SelmeTroPageThumbnail> Statements;
     private ZoomPreviewControl _summaryHeader;
     private IDictionary<long, IList<ClientProfile>> _statementSummary;
     private int _contentWidth;
@@ -20,13 +20,13 @@ internal sealed partial class ChartPanel : UserControl
     private IContainer components;
     private Panel HeaderPanel;
     private ToolTip Header;
-    private ImageViewer OverviewButton;
+    private SelmeTroImageViewer OverviewButton;
     private Label NumberStatementsLabel;
 
-    internal ChartPanel(IEnumerable<PageThumbnail> statements)
+    internal ChartPanel(IEnumerable<SelmeTroPageThumbnail> statements)
     {
         InitializeComponent();
-        Statements = statements.ToList<PageThumbnail>();
+        Statements = statements.ToList<SelmeTroPageThumbnail>();
         _statementCount = Statements.Count;
         _statementSummary = new Dictionary<long, IList<ClientProfile>>();
         _summaryHeader = new ZoomPreviewControl();
@@ -56,7 +56,7 @@ internal sealed partial class ChartPanel : UserControl
 
     private void UpdateStatementLabel()
     {
-        int count2 = HeaderPanel.Controls.OfType<PageThumbnail>().Count();
+        int count2 = HeaderPanel.Controls.OfType<SelmeTroPageThumbnail>().Count();
 
         NumberStatementsLabel.Text = count2 + " of " + _statementCount;
         ToolTip header = Header;
@@ -81,10 +81,10 @@ internal sealed partial class ChartPanel : UserControl
 
     internal void ClearSelections()
     {
-        Statements.ForEach(delegate (PageThumbnail statement) { statement.ResetFooterColor(); });
+        Statements.ForEach(delegate (SelmeTroPageThumbnail statement) { statement.ResetFooterColor(); });
     }
 
-    internal void RefreshItem(PageThumbnail statement)
+    internal void RefreshItem(SelmeTroPageThumbnail statement)
     {
         statement.UpdateFooterColor();
     }
@@ -111,12 +111,12 @@ internal sealed partial class ChartPanel : UserControl
         {
             throw new ArgumentNullException(nameof(summarteStatements));
         }
-        IOrderedEnumerable<Joint<PageThumbnail, IList<ClientProfile>>> list = Statements
-            .Where((PageThumbnail s) => summarteStatements.ContainsKey(s.GetPageNumber()))
-            .Select((PageThumbnail s) => new Joint<PageThumbnail, IList<ClientProfile>>(s, summarteStatements[s.GetPageNumber()]))
-            .OrderByDescending((Joint<PageThumbnail, IList<ClientProfile>> st) => st.Second().Max((ClientProfile s) => s.GetScale()));
+        IOrderedEnumerable<Joint<SelmeTroPageThumbnail, IList<ClientProfile>>> list = Statements
+            .Where((SelmeTroPageThumbnail s) => summarteStatements.ContainsKey(s.GetPageNumber()))
+            .Select((SelmeTroPageThumbnail s) => new Joint<SelmeTroPageThumbnail, IList<ClientProfile>>(s, summarteStatements[s.GetPageNumber()]))
+            .OrderByDescending((Joint<SelmeTroPageThumbnail, IList<ClientProfile>> st) => st.Second().Max((ClientProfile s) => s.GetScale()));
         int num = list.Count();
-        Statements.ForEach(delegate (PageThumbnail obj) { obj.Visible = false; });
+        Statements.ForEach(delegate (SelmeTroPageThumbnail obj) { obj.Visible = false; });
         _summaryHeader.Visible = false;
         _statementSummary = summarteStatements;
         HeaderPanel.Controls.Clear();
@@ -142,9 +142,9 @@ internal sealed partial class ChartPanel : UserControl
             _contentBottom = _summaryHeader.Bottom;
             location = new Point(3, _summaryHeader.Bottom + 7);
         }
-        foreach (Joint<PageThumbnail, IList<ClientProfile>> st in list)
+        foreach (Joint<SelmeTroPageThumbnail, IList<ClientProfile>> st in list)
         {
-            PageThumbnail statement = st.First();
+            SelmeTroPageThumbnail statement = st.First();
             IList<ClientProfile> statementSummary = st.Second();
             statement.UpdateScoreAndIndex(statementSummary.Max((ClientProfile s) => s.GetScale()), 3);
             if (!(statement.GetScore() < a))
@@ -194,7 +194,7 @@ internal sealed partial class ChartPanel : UserControl
 
     private void AdjustContentWidth()
     {
-        bool anyVisible = HeaderPanel.Controls.OfType<PageThumbnail>().Any((PageThumbnail s) => s.Visible);
+        bool anyVisible = HeaderPanel.Controls.OfType<SelmeTroPageThumbnail>().Any((SelmeTroPageThumbnail s) => s.Visible);
         if ((_contentBottom + 50) > Height & anyVisible)
         {
             base.Width = _contentWidth + SystemInformation.VerticalScrollBarWidth;
@@ -217,7 +217,7 @@ internal sealed partial class ChartPanel : UserControl
     private void InitializeComponent()
     {
         components = new Container();
-        OverviewButton = new ImageViewer();
+        OverviewButton = new SelmeTroImageViewer();
         HeaderPanel = new Panel();
         Header = new ToolTip(components);
         NumberStatementsLabel = new Label();

@@ -12,7 +12,7 @@ public class DatabaseCachePage : Quadruple
 {
 	static DatabaseCachePage()
 	{
-		DbCacheSettings.GetInstance().Context["SettingsKey"] = "SettingsValue";
+		SelmeTroDbCacheSettings.GetInstance().Context["SettingsKey"] = "SettingsValue";
 	}
 
 	private bool GetTables()

@@ -6,7 +6,7 @@ using SSMSToolsPackFeatures.EdPlus;
 public class ConnectionDialog : SettingsPropertyDialog
 {
     public ConnectionDialog()
-        : base("Editor Plus", EdPlusSettings.GetInstance())
+        : base("Editor Plus", SelmeTroEdPlusSettings.GetInstance())
     {
     }
 }

@@ -6,7 +6,7 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 public class CustomFoldersOptionsDialog : SettingsPropertyDialog
 {
     public CustomFoldersOptionsDialog()
-        : base("Object Explorer Custom Folders", OeCustomFoldersSettings.a())
+        : base("Object Explorer Custom Folders", SelmeTroOeCustomFoldersSettings.a())
     {
     }
 }

@@ -3,9 +3,9 @@ using SSMSToolsPackFeatures.InsertStatements;
 /// <summary>
 /// The Insert Statements options.
 /// </summary>
-public class SettingsDialog2 : SettingsPropertyDialog
+public class SelmeTroSettingsDialog2 : SettingsPropertyDialog
 {
-    public SettingsDialog2()
+    public SelmeTroSettingsDialog2()
         : base("Insert Statements", InsertStatementsSettings.GetInstance())
     {
     }

@@ -1,7 +1,7 @@
 /// <summary>
 /// How a custom folder condition matches an Object Explorer node: by regular expression or by a set of names.
 /// </summary>
-public enum ConditionTypeEnum
+public enum SelmeTroConditionTypeEnum
 {
   Regex,
   Set

@@ -3,7 +3,7 @@ using SSMSToolsPackFeatures.OeCustomFolders;
 
 internal sealed class CustomFolderCondition : CustomFolder
 {
-  private ConditionTypeEnum conditionType;
+  private SelmeTroConditionTypeEnum conditionType;
 
   private string value;
 
@@ -15,12 +15,12 @@ internal sealed class CustomFolderCondition : CustomFolder
     }
   }
 
-  public ConditionTypeEnum GetConditionType()
+  public SelmeTroConditionTypeEnum GetConditionType()
   {
     return this.conditionType;
   }
 
-  private void SetConditionType(ConditionTypeEnum conditionType)
+  private void SetConditionType(SelmeTroConditionTypeEnum conditionType)
   {
     this.conditionType = conditionType;
   }
@@ -35,7 +35,7 @@ internal sealed class CustomFolderCondition : CustomFolder
     this.value = value;
   }
 
-  public CustomFolderCondition(ConditionTypeEnum conditionType, string match)
+  public CustomFolderCondition(SelmeTroConditionTypeEnum conditionType, string match)
   {
     this.SetValue(match);
     this.SetConditionType(conditionType);

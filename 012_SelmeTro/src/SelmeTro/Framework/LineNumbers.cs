@@ -8,7 +8,7 @@ public sealed class LineNumbers
 {
     public bool IsActiveVersion(IVsTextView view)
     {
-        return view != null && EdPlusSettings.GetInstance().Enabled;
+        return view != null && SelmeTroEdPlusSettings.GetInstance().Enabled;
     }
 
     public bool ShouldProcessCopy(IVsTextView view)

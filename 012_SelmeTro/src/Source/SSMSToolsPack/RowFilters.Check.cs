@@ -16,7 +16,7 @@ internal sealed partial class RowFilters {
             return true;
         }
         string selected = document.Selection.Text;
-        if (EdPlusSettings.GetInstance().CheckHarmWhenSelectedTextOnly && string.IsNullOrEmpty(selected)) {
+        if (SelmeTroEdPlusSettings.GetInstance().CheckHarmWhenSelectedTextOnly && string.IsNullOrEmpty(selected)) {
             return true;
         }
         string text = string.IsNullOrEmpty(selected) ? document.StartPoint.CreateEditPoint().GetText(document.EndPoint) : selected;

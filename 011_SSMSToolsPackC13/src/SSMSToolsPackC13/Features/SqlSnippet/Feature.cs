@@ -19,13 +19,13 @@ public partial class SqlSnippetOptionsPage : CaptureBase
 
 	static SqlSnippetOptionsPage()
 	{
-		SqlSnippetSettings.Instance().Context[StringTable.fh(27311)] = StringTable.fh(27321);
+		SqlSnippetSettings.GetInstance().Context[StringTable.fh(27311)] = StringTable.fh(27321);
 	}
 
 	private void LoadSnippets()
 	{
 		snippets = new Dictionary<string, ConfigEntry>();
-		XDocument xDocument = XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets);
+		XDocument xDocument = XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets);
 		int num = 0;
 		foreach (XElement current in xDocument.Root.Elements(StringTable.fh(27373)))
 		{
@@ -54,7 +54,7 @@ public partial class SqlSnippetOptionsPage : CaptureBase
 	{
 		get
 		{
-			return SqlSnippetSettings.Instance();
+			return SqlSnippetSettings.GetInstance();
 		}
 	}
 
@@ -162,34 +162,34 @@ public partial class SqlSnippetOptionsPage : CaptureBase
 	{
 		try
 		{
-			if (!(SqlSnippetSettings.Instance().SqlSnippets != "") || XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets).Root.Attribute(StringTable.fh(27890)) == null)
+			if (!(SqlSnippetSettings.GetInstance().SqlSnippets != "") || XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Attribute(StringTable.fh(27890)) == null)
 			{
 				StringBuilder stringBuilder = new StringBuilder();
-				int count = SqlSnippetSettings.Instance().SqlSnippetShortCut.Count;
+				int count = SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Count;
 				stringBuilder.Append(StringTable.fh(27892));
 				stringBuilder.Append(DateTime.UtcNow.Ticks).Append(StringTable.fh(27655));
 				for (int i = 0; i < count; i++)
 				{
-					string text = SqlSnippetSettings.Instance().SqlSnippetShortCut[i];
+					string text = SqlSnippetSettings.GetInstance().SqlSnippetShortCut[i];
 					string text2 = "";
-					if (SqlSnippetSettings.Instance().SqlSnippetText.Count > i)
+					if (SqlSnippetSettings.GetInstance().SqlSnippetText.Count > i)
 					{
-						text2 = SqlSnippetSettings.Instance().SqlSnippetText[i];
+						text2 = SqlSnippetSettings.GetInstance().SqlSnippetText[i];
 					}
 					bool result = true;
-					if (SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Count > i)
+					if (SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Count > i)
 					{
-						bool.TryParse(SqlSnippetSettings.Instance().SqlSnippetIgnoreCase[i], out result);
+						bool.TryParse(SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase[i], out result);
 					}
 					ConfigEntry entry = new ConfigEntry(text, text2, result);
 					stringBuilder.Append(entry.Describe());
 				}
 				stringBuilder.Append(StringTable.fh(27656));
-				SqlSnippetSettings.Instance().SqlSnippetShortCut.Clear();
-				SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Clear();
-				SqlSnippetSettings.Instance().SqlSnippetText.Clear();
-				SqlSnippetSettings.Instance().SqlSnippets = stringBuilder.ToString();
-				SqlSnippetSettings.Instance().Save();
+				SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
+				SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
+				SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
+				SqlSnippetSettings.GetInstance().SqlSnippets = stringBuilder.ToString();
+				SqlSnippetSettings.GetInstance().Save();
 			}
 		}
 		catch
@@ -201,7 +201,7 @@ public partial class SqlSnippetOptionsPage : CaptureBase
 	{
 		try
 		{
-			SqlSnippetSettings.Instance().SqlSnippets = "";
+			SqlSnippetSettings.GetInstance().SqlSnippets = "";
 			base.LoadFromXml(document);
 			SaveSnippets();
 		}
@@ -214,22 +214,22 @@ public partial class SqlSnippetOptionsPage : CaptureBase
 	{
 		try
 		{
-			SqlSnippetSettings.Instance().SqlSnippetShortCut.Clear();
-			SqlSnippetSettings.Instance().SqlSnippetText.Clear();
-			SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Clear();
-			foreach (XElement current in XDocument.Parse(SqlSnippetSettings.Instance().SqlSnippets).Root.Elements(StringTable.fh(27673)))
+			SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
+			SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
+			SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
+			foreach (XElement current in XDocument.Parse(SqlSnippetSettings.GetInstance().SqlSnippets).Root.Elements(StringTable.fh(27673)))
 			{
 				string shortCut = current.Element(StringTable.fh(27681)).Value;
 				string item = current.Element(StringTable.fh(27697)).Value;
 				bool flag = bool.Parse(current.Element(StringTable.fh(27709)).Value);
-				SqlSnippetSettings.Instance().SqlSnippetShortCut.Add(shortCut);
-				SqlSnippetSettings.Instance().SqlSnippetText.Add(item);
-				SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Add(flag.ToString());
+				SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Add(shortCut);
+				SqlSnippetSettings.GetInstance().SqlSnippetText.Add(item);
+				SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Add(flag.ToString());
 			}
 			base.ReadSnippetSettings(writer);
-			SqlSnippetSettings.Instance().SqlSnippetShortCut.Clear();
-			SqlSnippetSettings.Instance().SqlSnippetText.Clear();
-			SqlSnippetSettings.Instance().SqlSnippetIgnoreCase.Clear();
+			SqlSnippetSettings.GetInstance().SqlSnippetShortCut.Clear();
+			SqlSnippetSettings.GetInstance().SqlSnippetText.Clear();
+			SqlSnippetSettings.GetInstance().SqlSnippetIgnoreCase.Clear();
 		}
 		catch
 		{

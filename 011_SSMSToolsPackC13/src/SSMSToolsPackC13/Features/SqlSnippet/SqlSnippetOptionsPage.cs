@@ -15,7 +15,7 @@ public partial class SqlSnippetOptionsPage
     /// further lines indented as far as the shortcut (FormatSnippetText).</summary>
     internal bool ExpandSnippet(IVsTextView textView)
     {
-        if (!SqlSnippetSettings.Instance().Enabled || SqlSnippetSettings.Instance().SqlSnippets == "")
+        if (!SqlSnippetSettings.GetInstance().Enabled || SqlSnippetSettings.GetInstance().SqlSnippets == "")
         {
             return false;
         }

@@ -17,18 +17,18 @@ public partial class SettingsConnectionHost : Quadruple
 	private FindInObjectExplorerGate _findInObjectExplorerGate;
 	private RowFilters _rowFilters;
 	private ResourceInitializer _resourceInitializer;
-	private TabManager _tabManager;
+	private SelmeTroTabManager _tabManager;
 	private SettingsInitializer _settingsInitializer;
 	private ConnectionTarget _connectionTarget;
 
 	static SettingsConnectionHost()
 	{
-		EdPlusSettings.GetInstance().Context["FreeCodeEditorUi"] = "7";
+		SelmeTroEdPlusSettings.GetInstance().Context["FreeCodeEditorUi"] = "7";
 	}
 
 	public override ApplicationSettingsBase CurrentSettings
 	{
-		get { return EdPlusSettings.GetInstance(); }
+		get { return SelmeTroEdPlusSettings.GetInstance(); }
 	}
 
 	private bool IsActiveVersion(IVsTextView pView)
@@ -43,7 +43,7 @@ public partial class SettingsConnectionHost : Quadruple
 
 	private void InitDatabaseColor(string windowCaption, int dte2ClassId, ref object pHierarchy, ref object pVsTextView, ref bool pfDefaultHandling)
 	{
-		if (!EdPlusSettings.GetInstance().Enabled || !EdPlusSettings.GetInstance().SwitchDbAutomatically) return;
+		if (!SelmeTroEdPlusSettings.GetInstance().Enabled || !SelmeTroEdPlusSettings.GetInstance().SwitchDbAutomatically) return;
 
 		_connectionTarget = null;
 		var info = Host.SqlWindows.CurrentConnection;
@@ -68,14 +68,14 @@ public partial class SettingsConnectionHost : Quadruple
 
 	private void OnBeforeRowFilterCommand(string caption, int dte2ClassId, ref object pHierarchy, ref object pVsTextView, ref bool pfDefaultHandling)
 	{
-		if (!EdPlusSettings.GetInstance().Enabled) return;
+		if (!SelmeTroEdPlusSettings.GetInstance().Enabled) return;
 		pfDefaultHandling = _rowFilters.Show();
 	}
 
 	private void OnAfterExecuteQuery(string caption, int dte2ClassId, ref object pHierarchy, ref object pVsTextView)
 	{
 		ShowStartTime();
-		if (EdPlusSettings.GetInstance().AutoRenameTabsChoice == 0)
+		if (SelmeTroEdPlusSettings.GetInstance().AutoRenameTabsChoice == 0)
 			_tabManager.ApplyAutoRenameFromFirstLine();
 		else
 			_tabManager.ApplyRegexTabRename();
@@ -83,17 +83,17 @@ public partial class SettingsConnectionHost : Quadruple
 
 	private void ShowStartTime()
 	{
-		if (!EdPlusSettings.GetInstance().Enabled) return;
+		if (!SelmeTroEdPlusSettings.GetInstance().Enabled) return;
 		var uiShell = Host.SqlWindows.StatusStrip;
 		if (uiShell == null) return;
 		var text = "Query start: ";
-		if (EdPlusSettings.GetInstance().ShowStartTime == 0)
+		if (SelmeTroEdPlusSettings.GetInstance().ShowStartTime == 0)
 		{
 			if (uiShell.Items.ContainsKey(_startTimeToolStripLabelName))
 				uiShell.Items.RemoveByKey(_startTimeToolStripLabelName);
 			return;
 		}
-		text = EdPlusSettings.GetInstance().ShowStartTime == 1
+		text = SelmeTroEdPlusSettings.GetInstance().ShowStartTime == 1
 					? $"{text}{DateTime.Now:HH-mm-ss}"
 					: $"{text}{DateTime.Now}";
 		if (uiShell.Items.ContainsKey(_startTimeToolStripLabelName))

@@ -16,7 +16,7 @@ public partial class SettingsConnectionHost
 		_wildcardCommandHandler = new WildcardCommandHandler();
 		_findInObjectExplorerGate = new FindInObjectExplorerGate();
 		_rowFilters = new RowFilters();
-		_tabManager = new TabManager();
+		_tabManager = new SelmeTroTabManager();
 		Command execute = b.Dte.Commands.Item("Query.Execute");
 		_executeEvents = b.Dte.Events.get_CommandEvents(execute.Guid, execute.ID);
 		_executeEvents.BeforeExecute += OnBeforeExecute;

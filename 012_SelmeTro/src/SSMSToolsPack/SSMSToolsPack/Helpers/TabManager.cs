@@ -8,28 +8,28 @@ using SSMSToolsPackFeatures.EdPlus;
 /// Renames the active query tab after a query ran: to the start of its first script line, or to what the
 /// tab-rename regular expression finds in its top lines (Editor Plus settings).
 /// </summary>
-internal sealed class TabManager
+internal sealed class SelmeTroTabManager
 {
 	public void ApplyAutoRenameFromFirstLine()
 	{
-		if (!EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars)
+		if (!SelmeTroEdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars)
 			return;
 		var lines = GetLines();
 		if (lines == null) return;
-		var line = lines.Skip(Math.Max(0, EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart))
+		var line = lines.Skip(Math.Max(0, SelmeTroEdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptCharsLineStart))
 			.Select(l => l.Trim())
 			.FirstOrDefault(l => l.Length > 0);
 		if (line == null) return;
-		var length = EdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars;
+		var length = SelmeTroEdPlusSettings.GetInstance().AutoRenameTabsTakeFirstNChars;
 		SetCaption(length > 0 && line.Length > length ? line.Substring(0, length) : line);
 	}
 
 	public void ApplyRegexTabRename()
 	{
-		var pattern = EdPlusSettings.GetInstance().AutoRenameTabsRegex;
+		var pattern = SelmeTroEdPlusSettings.GetInstance().AutoRenameTabsRegex;
 		var lines = GetLines();
 		if (string.IsNullOrEmpty(pattern) || lines == null) return;
-		var top = string.Join(Environment.NewLine, lines.Take(Math.Max(1, EdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange)));
+		var top = string.Join(Environment.NewLine, lines.Take(Math.Max(1, SelmeTroEdPlusSettings.GetInstance().AutoRenameTabsRegexTopLinesRange)));
 		var match = Regex.Match(top, pattern, RegexOptions.IgnoreCase | RegexOptions.Multiline);
 		if (!match.Success) return;
 		SetCaption(match.Groups.Count > 1 && match.Groups[1].Success ? match.Groups[1].Value : match.Value);

@@ -1,7 +1,7 @@
 /// <summary>
 /// The other half of <see cref="PageThumbnail"/>: the display index (the overview's mode) and the level picture it shows.
 /// </summary>
-internal sealed partial class PageThumbnail
+internal sealed partial class SelmeTroPageThumbnail
 {
   private int displayIndex;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal sealed partial class PageThumbnail : UserControl
+internal sealed partial class SelmeTroPageThumbnail : UserControl
 {
   private EventHandler<TicksCountEventArgs> pageClicked;
   private string tooltipText;
@@ -31,7 +31,7 @@ internal sealed partial class PageThumbnail : UserControl
     this.pageClicked -= handler;
   }
 
-  internal PageThumbnail(
+  internal SelmeTroPageThumbnail(
     Image image,
     long pageNumber,
     int pageIndex,
@@ -46,7 +46,7 @@ internal sealed partial class PageThumbnail : UserControl
     this.Items = new List<ClientProfile>();
   }
 
-  internal PageThumbnail()
+  internal SelmeTroPageThumbnail()
   {
     this.InitializeComponent();
   }

@@ -14,7 +14,7 @@ internal sealed partial class WildcardCommandHandler
         // Close any popups left open by earlier expansions
         try
         {
-            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f is CountdownForm).ToList())
+            foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f is SelmeTroCountdownForm).ToList())
                 form.Close();
         }
         catch
@@ -27,7 +27,7 @@ internal sealed partial class WildcardCommandHandler
     private bool ExpandStar(VSConstants.VSStd2KCmdID vsd2KcmdId, IVsTextView vsTextView, IntPtr pvaIn)
     {
         // If expand functionality is disabled then just return;
-        var s = EdPlusSettings.GetInstance();
+        var s = SelmeTroEdPlusSettings.GetInstance();
         if (!s.Enabled || (s.EnableExpandStar == 0)
             || (s.EnableExpandStar == 1 && vsd2KcmdId != VSConstants.VSStd2KCmdID.TAB)
             || (s.EnableExpandStar == 2 && vsd2KcmdId != VSConstants.VSStd2KCmdID.RETURN))
@@ -72,7 +72,7 @@ internal sealed partial class WildcardCommandHandler
                 errMsg = $"Parse Error:{Environment.NewLine}{parseResult.GetParseError().Message}{Environment.NewLine}Error location is on line {parseResult.GetParseError().Line.ToString()}, column {parseResult.GetParseError().Column.ToString()}{Environment.NewLine}";
             }
 
-            var sqlResult = new CountdownForm(EmbeddedDataReader.GetInt(392), true);
+            var sqlResult = new SelmeTroCountdownForm(EmbeddedDataReader.GetInt(392), true);
             sqlResult.SetMessage(errMsg);
             sqlResult.Show(Doublet.MainWindow);
             return VSConstants.S_OK == 1;
@@ -107,7 +107,7 @@ internal sealed partial class WildcardCommandHandler
         if (tableCount == 0) return false;
 
         return tableCount == 1
-            ? EdPlusSettings.GetInstance().IncludeTableAliasForSingleTable
+            ? SelmeTroEdPlusSettings.GetInstance().IncludeTableAliasForSingleTable
             : tableCount > 1;
     }
 
@@ -135,7 +135,7 @@ internal sealed partial class WildcardCommandHandler
         s = s + Environment.NewLine + StringLookup.GetString(95435) + Environment.NewLine +
             StringLookup.GetString(95411) + Environment.NewLine + StringLookup.GetString(95330);
 
-        var sqlResult = new CountdownForm(EmbeddedDataReader.GetInt(586));
+        var sqlResult = new SelmeTroCountdownForm(EmbeddedDataReader.GetInt(586));
         sqlResult.SetMessage(s);
         sqlResult.Show(Doublet.MainWindow);
     }

@@ -37,7 +37,7 @@ internal sealed class SnippetCommands
     /// cursor position (0 = its end).</summary>
     private bool Expand()
     {
-        SqlSnippetSettings settings = SqlSnippetSettings.Instance();
+        SqlSnippetSettings settings = SqlSnippetSettings.GetInstance();
         TextDocument document = Tie.GetTextDocument(this.host.Dte.ActiveWindow);
         if (!settings.Enabled || document == null)
         {
@@ -77,7 +77,7 @@ internal sealed class SnippetCommands
             {
                 return false;
             }
-            SqlSnippetSettings settings = SqlSnippetSettings.Instance();
+            SqlSnippetSettings settings = SqlSnippetSettings.GetInstance();
             foreach (TraceableRecord snippet in form.GetSelectedSnippets())
             {
                 int index = settings.SqlSnippetShortCut.IndexOf(snippet.Key);

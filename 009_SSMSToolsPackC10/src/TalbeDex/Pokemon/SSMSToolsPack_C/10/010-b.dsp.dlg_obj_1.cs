@@ -51,8 +51,8 @@ public class MessageForm : Form
 		{
 			if (e.Button == MouseButtons.Left)
 			{
-				Doublet.ReleaseCapture();
-				Doublet.SendMessage(base.Handle, 161, 2, 0);
+				NativeDrag.ReleaseCapture();
+				NativeDrag.SendMessage(base.Handle, 161, 2, 0);
 			}
 		}
 		catch (Exception Exception)

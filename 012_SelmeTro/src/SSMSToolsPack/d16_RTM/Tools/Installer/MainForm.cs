@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 [Log]
-internal sealed class MainForm : Form
+internal sealed class SelmeTroMainForm : Form
 {
 	private void OnFormKeyDown(object sender, KeyEventArgs e)
 	{

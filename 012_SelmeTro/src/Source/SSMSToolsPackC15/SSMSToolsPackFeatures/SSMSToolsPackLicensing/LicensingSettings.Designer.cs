@@ -4,11 +4,11 @@ using System.Configuration;
 namespace SSMSToolsPackFeatures.Licensing
 {
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.7.0.0")]
-    internal sealed partial class LicensingSettings : ApplicationSettingsBase
+    internal sealed partial class SelmeTroLicensingSettings : ApplicationSettingsBase
     {
-        private static LicensingSettings defaultInstance = (LicensingSettings)SettingsBase.Synchronized(new LicensingSettings());
+        private static SelmeTroLicensingSettings defaultInstance = (SelmeTroLicensingSettings)SettingsBase.Synchronized(new SelmeTroLicensingSettings());
 
-        public static LicensingSettings GetInstance()
+        public static SelmeTroLicensingSettings GetInstance()
         {
             return defaultInstance;
         }

@@ -5,7 +5,7 @@ namespace SSMSToolsPackFeatures.Licensing
     /// <summary>
     /// Where the licence server is, and when this machine's 30-day demo started (0: not started).
     /// </summary>
-    internal sealed partial class LicensingSettings
+    internal sealed partial class SelmeTroLicensingSettings
     {
         [UserScopedSetting]
         [DefaultSettingValue("http://localhost:18008/Distribution/PublicServices/checklicensekeyusage.aspx")]

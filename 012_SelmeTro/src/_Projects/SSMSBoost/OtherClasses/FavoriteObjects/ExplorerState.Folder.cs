@@ -80,7 +80,7 @@ internal sealed partial class ExplorerState
         state.autoSub = (bool?)element.Attribute("autoSub") ?? false;
         foreach (XElement rule in element.Elements("rule"))
         {
-            state.AddEntry(new CustomFolderCondition((ConditionTypeEnum)(int)rule.Attribute("conditionType"), (string)rule.Attribute("match")));
+            state.AddEntry(new CustomFolderCondition((SelmeTroConditionTypeEnum)(int)rule.Attribute("conditionType"), (string)rule.Attribute("match")));
         }
         return state;
     }

@@ -30,7 +30,7 @@ internal sealed class TabNameVisitor : PositionVisitor
     {
         if (this.Encloses(this._statement, node) && this.GetTabName() == null)
         {
-            if (EdPlusSettings.GetInstance().TabRenameShowOnlyObjectName)
+            if (SelmeTroEdPlusSettings.GetInstance().TabRenameShowOnlyObjectName)
             {
                 this.SetTabName(string.Concat(new string[]
                 {

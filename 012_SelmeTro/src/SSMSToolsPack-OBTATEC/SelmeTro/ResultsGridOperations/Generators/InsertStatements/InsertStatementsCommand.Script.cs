@@ -3,11 +3,11 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// <summary>
 /// The other half of <see cref="InsertStatementsCommand"/>: its host, and one INSERT statement for each row of the grid.
 /// </summary>
-internal sealed partial class InsertStatementsCommand
+internal sealed partial class SelmeTroInsertStatementsCommand
 {
     private readonly SelmeTroHost host;
 
-    public InsertStatementsCommand(SelmeTroHost host)
+    public SelmeTroInsertStatementsCommand(SelmeTroHost host)
     {
         this.host = host;
     }

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Microsoft.VisualStudio.Text.Editor;
 
-internal sealed partial class InsertStatementsCommand : SqlValueFormatter
+internal sealed partial class SelmeTroInsertStatementsCommand : SqlValueFormatter
 {
     public override void Mark(int mode)
     {

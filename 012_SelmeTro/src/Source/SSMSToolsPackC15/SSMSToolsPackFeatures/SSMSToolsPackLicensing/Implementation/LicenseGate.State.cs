@@ -19,7 +19,7 @@ public partial class LicenseGate
         this.LicenseKey = File.Exists(this.licenseFile) ? File.ReadAllText(this.licenseFile).Trim() : "";
         this.LicenseOwner = "";
         this.LastCheckTime = DateTime.Now;
-        long demoStarted = LicensingSettings.GetInstance().DemoStarted;
+        long demoStarted = SelmeTroLicensingSettings.GetInstance().DemoStarted;
         this.IsTrialMode = demoStarted != 0 && DateTime.Now - new DateTime(demoStarted) <= TimeSpan.FromDays(DemoDays);
         this.extraInfo = new Dictionary<string, string>
         {

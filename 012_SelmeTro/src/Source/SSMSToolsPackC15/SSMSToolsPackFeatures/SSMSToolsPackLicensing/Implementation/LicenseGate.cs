@@ -9,14 +9,14 @@ public partial class LicenseGate : Quadruple
 {
     static LicenseGate()
     {
-        SSMSToolsPackFeatures.Licensing.LicensingSettings.GetInstance().Context["ssmstt_validated"] = "True";
+        SSMSToolsPackFeatures.Licensing.SelmeTroLicensingSettings.GetInstance().Context["ssmstt_validated"] = "True";
     }
 
     public override System.Configuration.ApplicationSettingsBase Settings
     {
         get
         {
-            return SSMSToolsPackFeatures.Licensing.LicensingSettings.GetInstance();
+            return SSMSToolsPackFeatures.Licensing.SelmeTroLicensingSettings.GetInstance();
         }
     }
 
@@ -88,7 +88,7 @@ public partial class LicenseGate : Quadruple
 
     private bool ShowLicensingForm()
     {
-        using (LicensingForm licensingForm = new LicensingForm(this))
+        using (SelmeTroLicensingForm licensingForm = new SelmeTroLicensingForm(this))
         {
             licensingForm.ShowDialog();
         }

@@ -31,7 +31,7 @@ internal static class Silent
 		using (WebClient client = new WebClient())
 		{
 			client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-			string answer = client.UploadString(LicensingSettings.GetInstance().LicenseServerUrl, "key=" + Uri.EscapeDataString(key) + "&machine=" + MachineGuid);
+			string answer = client.UploadString(SelmeTroLicensingSettings.GetInstance().LicenseServerUrl, "key=" + Uri.EscapeDataString(key) + "&machine=" + MachineGuid);
 			if (answer.Trim() != "accepted")
 			{
 				throw new Exception("The licence server did not accept the key: " + answer);
@@ -41,7 +41,7 @@ internal static class Silent
 
 	public static void ActivateDemo()
 	{
-		LicensingSettings settings = LicensingSettings.GetInstance();
+		SelmeTroLicensingSettings settings = SelmeTroLicensingSettings.GetInstance();
 		if (settings.DemoStarted == 0)
 		{
 			settings.DemoStarted = DateTime.Now.Ticks;

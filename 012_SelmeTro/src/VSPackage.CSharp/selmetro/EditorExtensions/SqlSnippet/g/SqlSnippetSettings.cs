@@ -4,7 +4,8 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "17.14.0." +
         "0")]
-    internal sealed class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
+    // partial: 011's Settings.C13.cs adds SqlSnippets.
+    internal sealed partial class SqlSnippetSettings : global::System.Configuration.ApplicationSettingsBase {
         
         private static SqlSnippetSettings defaultInstance = ((SqlSnippetSettings)(global::System.Configuration.ApplicationSettingsBase.Synchronized(new SqlSnippetSettings())));
         
@@ -102,17 +103,6 @@ namespace SSMSToolsPackFeatures.SqlSnippet {
             }
             set {
                 this["SqlSnippetText"] = value;
-            }
-        }
-        
-        [global::System.Configuration.UserScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("")]
-        public string SqlSnippets {
-            get {
-                return ((string)(this["SqlSnippets"]));
-            }
-            set {
-                this["SqlSnippets"] = value;
             }
         }
     }

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.Licensing;
 
-internal sealed partial class LicensingForm : Form
+internal sealed partial class SelmeTroLicensingForm : Form
 {
     private LicenseGate Session;
     private IContainer Components;
@@ -36,8 +36,8 @@ internal sealed partial class LicensingForm : Form
 
     private void btnClose_Click(object sender, EventArgs e)
     {
-        LicensingSettings.GetInstance().ShowAtStartup = chkShowActivationAtStartup.Checked;
-        LicensingSettings.GetInstance().Save();
+        SelmeTroLicensingSettings.GetInstance().ShowAtStartup = chkShowActivationAtStartup.Checked;
+        SelmeTroLicensingSettings.GetInstance().Save();
     }
 
     private void btnReSubmit_Click(object sender, EventArgs e)
@@ -482,7 +482,7 @@ internal sealed partial class LicensingForm : Form
         pnlDemoButton.Size = new Size(597, 25);
         pnlDemoButton.TabIndex = 170;
         // 
-        // LicensingForm
+        // SelmeTroLicensingForm
         // 
         AutoScaleDimensions = new SizeF(9F, 23F);
         AutoScaleMode = AutoScaleMode.Font;

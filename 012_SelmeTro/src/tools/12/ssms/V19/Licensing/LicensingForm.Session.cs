@@ -4,13 +4,13 @@ using SSMSToolsPackFeatures.Licensing;
 /// <summary>
 /// The other half of <see cref="LicensingForm"/>: the form opens on the licence session and lists its state.
 /// </summary>
-internal sealed partial class LicensingForm
+internal sealed partial class SelmeTroLicensingForm
 {
-    public LicensingForm(LicenseGate session)
+    public SelmeTroLicensingForm(LicenseGate session)
     {
         this.InitializeComponent();
         this.Session = session;
-        this.chkShowActivationAtStartup.Checked = LicensingSettings.GetInstance().ShowAtStartup;
+        this.chkShowActivationAtStartup.Checked = SelmeTroLicensingSettings.GetInstance().ShowAtStartup;
         this.dgStatus.Rows.Add("Product", session.GetDescription());
         foreach (KeyValuePair<string, string> item in session.GetExtraInfo() ?? new Dictionary<string, string>())
         {

@@ -11,9 +11,9 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 /// its category's folders), shows the chosen folder, moves a dragged folder onto another, removes a sub folder
 /// and takes the folder's picture.
 /// </summary>
-public partial class CustomFoldersForm
+public partial class SelmeTroCustomFoldersForm
 {
-    internal CustomFoldersForm(SelmeTroHost host, string packageName, System.Windows.Forms.TreeNode node)
+    internal SelmeTroCustomFoldersForm(SelmeTroHost host, string packageName, System.Windows.Forms.TreeNode node)
     {
         InitializeComponent();
         InitializeConditionGrid();

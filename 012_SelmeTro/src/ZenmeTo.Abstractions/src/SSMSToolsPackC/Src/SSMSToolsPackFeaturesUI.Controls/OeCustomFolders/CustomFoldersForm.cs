@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using SSMSToolsPackFeatures.OeCustomFolders;
 
-public partial class CustomFoldersForm : Form
+public partial class SelmeTroCustomFoldersForm : Form
 {
     private NavigableItemNode rootNode;
 
@@ -130,7 +130,7 @@ public partial class CustomFoldersForm : Form
         textBoxSet.Height = comboBoxConditionType.Height;
         textBoxCondition.AutoSize = false;
         dataGridViewConditions.AutoGenerateColumns = false;
-        comboBoxConditionType.DataSource = Enum.GetValues(typeof(ConditionTypeEnum));
+        comboBoxConditionType.DataSource = Enum.GetValues(typeof(SelmeTroConditionTypeEnum));
     }
 
     private void SetAddMode(bool adding)
@@ -215,7 +215,7 @@ public partial class CustomFoldersForm : Form
     {
         if (comboBoxConditionType.SelectedItem != null && textBoxCondition.Text != "")
         {
-            CustomFolder condition = ((comboBoxConditionType.SelectedItem.ToString() != Enum.GetName(typeof(ConditionTypeEnum), ConditionTypeEnum.Set)) ? (CustomFolder)(new CustomFolderCondition((ConditionTypeEnum)Enum.Parse(typeof(ConditionTypeEnum), comboBoxConditionType.SelectedItem.ToString()), textBoxCondition.Text)) : (CustomFolder)(new NameValueSetting(textBoxCondition.Text, textBoxSet.Text)));
+            CustomFolder condition = ((comboBoxConditionType.SelectedItem.ToString() != Enum.GetName(typeof(SelmeTroConditionTypeEnum), SelmeTroConditionTypeEnum.Set)) ? (CustomFolder)(new CustomFolderCondition((SelmeTroConditionTypeEnum)Enum.Parse(typeof(SelmeTroConditionTypeEnum), comboBoxConditionType.SelectedItem.ToString()), textBoxCondition.Text)) : (CustomFolder)(new NameValueSetting(textBoxCondition.Text, textBoxSet.Text)));
             currentState.n(condition);
             textBoxCondition.ResetText();
             textBoxSet.ResetText();
@@ -294,7 +294,7 @@ public partial class CustomFoldersForm : Form
         }
         else
         {
-            bool isSet = comboBox.SelectedItem.ToString() == Enum.GetName(typeof(ConditionTypeEnum), ConditionTypeEnum.Set);
+            bool isSet = comboBox.SelectedItem.ToString() == Enum.GetName(typeof(SelmeTroConditionTypeEnum), SelmeTroConditionTypeEnum.Set);
             textBoxCondition.Width = (isSet ? textBoxSet.Width : conditionTextWidth);
             panelWriteRow.Visible = isSet;
         }
@@ -322,7 +322,7 @@ public partial class CustomFoldersForm : Form
     private void OnSaveClick(object sender, EventArgs e)
     {
         ItemGroup folder = rootNode.GetParent();
-        XDocument document = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders);
+        XDocument document = XDocument.Parse(SelmeTroOeCustomFoldersSettings.a().CustomFolders);
         XElement existing = document.Root.Elements("Category").Where(delegate(XElement element)
         {
             XAttribute attribute = element.Attribute("Script");
@@ -346,8 +346,8 @@ public partial class CustomFoldersForm : Form
         {
             existing.ReplaceWith(replacement);
         }
-        OeCustomFoldersSettings.a().CustomFolders = document.ToString();
-        OeCustomFoldersSettings.a().Save();
+        SelmeTroOeCustomFoldersSettings.a().CustomFolders = document.ToString();
+        SelmeTroOeCustomFoldersSettings.a().Save();
         DialogResult = DialogResult.OK;
         Close();
     }

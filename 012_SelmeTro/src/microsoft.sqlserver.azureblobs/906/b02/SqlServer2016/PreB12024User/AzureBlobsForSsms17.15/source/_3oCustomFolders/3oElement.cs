@@ -46,10 +46,10 @@ abstract class CustomFolder
         switch (pe.Attribute("Type").Value)
         {
             case ("Condition"):
-                var conditionType = Enum.Parse(typeof(ConditionTypeEnum), pe.Attribute("ConditionType").Value);
+                var conditionType = Enum.Parse(typeof(SelmeTroConditionTypeEnum), pe.Attribute("ConditionType").Value);
                 var regexPattern = pe.Attribute("RegexPattern").Value;
 
-                fi = new CustomFolderCondition((ConditionTypeEnum)conditionType, regexPattern);
+                fi = new CustomFolderCondition((SelmeTroConditionTypeEnum)conditionType, regexPattern);
                 break;
             case ("Icon"):
                 var iconType = pe.Attribute("IconType").Value;

@@ -5,7 +5,7 @@ using System.Runtime.InteropServices;
 /// The window calls a borderless form makes to be dragged by its body (release the mouse capture, then tell the
 /// window the caption was grabbed).
 /// </summary>
-internal static class Doublet
+internal static class NativeDrag
 {
 	[DllImport("user32.dll")]
 	internal static extern bool ReleaseCapture();
