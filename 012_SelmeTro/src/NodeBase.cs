@@ -1,7 +1,7 @@
 internal class NodeBase
 {
   private string name;
-  public TreeNode2 Parent;
+  public SelmeTroTreeNode2 Parent;
   private int flags;
 
   public int GetFlags()

@@ -32,6 +32,7 @@ public class a : AddInConnector, IDTCommandTarget
         parts.Add(new C10Host(Dte2, AddInInstance2));
         parts.Add(new C13Host(Dte2, AddInInstance2));
         parts.Add(new C12Host(Dte2, AddInInstance2));
+        parts.Add(new SelmeTroHost(Dte2, AddInInstance2));
     }
 
     /// <summary>

@@ -4,18 +4,18 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 
 internal sealed class TableSourceCollector : PositionVisitor
 {
-	private List<DerivedTableInfo> tables;
+	private List<SelmeTroDerivedTableInfo> tables;
 
-	private List<DerivedTableInfo> knownTables;
+	private List<SelmeTroDerivedTableInfo> knownTables;
 
 	private QueryDerivedTable currentDerivedTable;
 
-	public List<DerivedTableInfo> GetTables()
+	public List<SelmeTroDerivedTableInfo> GetTables()
 	{
 		return tables;
 	}
 
-	private void SetTables(List<DerivedTableInfo> value)
+	private void SetTables(List<SelmeTroDerivedTableInfo> value)
 	{
 		tables = value;
 	}
@@ -23,10 +23,10 @@ internal sealed class TableSourceCollector : PositionVisitor
 	public TableSourceCollector(int line, int column)
 		: base(line, column)
 	{
-		SetTables(new List<DerivedTableInfo>());
+		SetTables(new List<SelmeTroDerivedTableInfo>());
 	}
 
-	public void SetKnownTables(List<DerivedTableInfo> value)
+	public void SetKnownTables(List<SelmeTroDerivedTableInfo> value)
 	{
 		knownTables = value;
 	}
@@ -46,8 +46,8 @@ internal sealed class TableSourceCollector : PositionVisitor
 
 	public override void Visit(VariableTableReference node)
 	{
-		List<DerivedTableInfo> list = knownTables;
-		DerivedTableInfo item = ((list != null) ? list.FirstOrDefault((DerivedTableInfo table) => table.Suffix == node.Variable.Name) : null);
+		List<SelmeTroDerivedTableInfo> list = knownTables;
+		SelmeTroDerivedTableInfo item = ((list != null) ? list.FirstOrDefault((SelmeTroDerivedTableInfo table) => table.Suffix == node.Variable.Name) : null);
 		if (item != null)
 		{
 			if (node.Alias != null && !string.IsNullOrEmpty(node.Alias.Value))
@@ -67,7 +67,7 @@ internal sealed class TableSourceCollector : PositionVisitor
 		{
 			return;
 		}
-		DerivedTableInfo info = new DerivedTableInfo();
+		SelmeTroDerivedTableInfo info = new SelmeTroDerivedTableInfo();
 		info.SourceName = node.SchemaObject.BaseIdentifier.Value;
 		info.SchemaName = WrapWithQuotes(node.SchemaObject.BaseIdentifier.Value, node.SchemaObject.BaseIdentifier.QuoteType);
 		if (node.SchemaObject.ServerIdentifier != null)
@@ -106,7 +106,7 @@ internal sealed class TableSourceCollector : PositionVisitor
 		{
 			return;
 		}
-		DerivedTableInfo info = new DerivedTableInfo();
+		SelmeTroDerivedTableInfo info = new SelmeTroDerivedTableInfo();
 		SchemaObjectName schemaObject = node.SchemaObject;
 		info.IsExplicit = false;
 		info.SourceName = schemaObject.BaseIdentifier.Value;

@@ -100,7 +100,7 @@ public partial class ExcelExportCommand : Quadruple
         }
     }
 
-    private bool openExportedFile(Triple vTask)
+    private bool openExportedFile(SelmeTroTriple vTask)
     {
         if (ExcelExportSettings.Instance().OpenExportedExcelFiles)
         {

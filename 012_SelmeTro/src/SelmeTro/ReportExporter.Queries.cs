@@ -35,7 +35,7 @@ public partial class ReportExporter
 	}
 
 	// The searchable tables and columns of one database.
-	private DataSet q(Triple worker, UIConnectionInfo connection, string database, string serverName, string details, bool locked)
+	private DataSet q(SelmeTroTriple worker, UIConnectionInfo connection, string database, string serverName, string details, bool locked)
 	{
 		DataSet data = new DataSet(database);
 		using (SqlConnection sql = new SqlConnection(TableCache.ConnectionString(connection)))
@@ -62,7 +62,7 @@ public partial class ReportExporter
 	}
 
 	// Searches one table: its pivot script counts the hits of each column; the hits are unpivoted.
-	private DataTable j(RegisteredServer server, DataRow row, Triple worker, int processed, int total)
+	private DataTable j(RegisteredServer server, DataRow row, SelmeTroTriple worker, int processed, int total)
 	{
 		if (worker.CancellationPending)
 		{

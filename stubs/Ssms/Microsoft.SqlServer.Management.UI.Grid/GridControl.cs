@@ -1,5 +1,6 @@
 // Stand-in for SSMS's results grid Microsoft.SqlServer.Management.UI.Grid.GridControl (GridControl.dll). It holds
-// its rows (column 0 is the row-number column, as in SSMS) and its selection.
+// its rows (column 0 is the row-number column, as in SSMS), its selection, its current cell and whether it has the
+// focus.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,6 +47,27 @@ namespace Microsoft.SqlServer.Management.UI.Grid
 
         public Brush SelectionBrush => SELECTION_BRUSH_FIELD;
 
+        private long currentRow;
+
+        private int currentColumn;
+
+        private bool currentSet;
+
+        /// <summary>The cell with the focus: the one set last, else the first cell of the selection (row 0, column 0
+        /// when none).</summary>
+        public void GetCurrentCell(out long rowIndex, out int columnIndex)
+        {
+            rowIndex = currentSet ? currentRow : SelectedCells.Count == 0 ? 0 : SelectedCells[0].Y;
+            columnIndex = currentSet ? currentColumn : SelectedCells.Count == 0 ? 0 : SelectedCells[0].X;
+        }
+
+        public void SetCurrentCell(long rowIndex, int columnIndex)
+        {
+            currentRow = rowIndex;
+            currentColumn = columnIndex;
+            currentSet = true;
+        }
+
         public void EnsureCellIsVisible(long nRowIndex, int nColIndex)
         {
             VisibleCell = Tuple.Create(nRowIndex, nColIndex);
@@ -53,13 +75,6 @@ namespace Microsoft.SqlServer.Management.UI.Grid
 
         /// <summary>The typed result set behind the grid (column types and cell values).</summary>
         public StorageViewBase View => ((Storage)GridStorage).View;
-
-        /// <summary>The cell with the focus: the first cell of the selection (row 0, column 0 when none).</summary>
-        public void GetCurrentCell(out long rowIndex, out int columnIndex)
-        {
-            rowIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].Y;
-            columnIndex = SelectedCells.Count == 0 ? 0 : SelectedCells[0].X;
-        }
 
         public int GetStorageColumnIndexByUIIndex(int indexToConvert)
         {

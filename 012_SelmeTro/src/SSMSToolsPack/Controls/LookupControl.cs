@@ -246,7 +246,7 @@ internal sealed class LookupControl : UserControl
 		this.flowLayoutPanel1.Size = new System.Drawing.Size(304, 75);
 		this.flowLayoutPanel1.TabIndex = 45;
 		this.i_button.BackColor = System.Drawing.Color.White;
-		this.i_button.Image = global::SSMSToolsPackFeatures.Properties.Resources.GetBitmap12();
+		this.i_button.Image = global::SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap12();
 		this.i_button.Location = new System.Drawing.Point(3, 3);
 		this.i_button.Margin = new System.Windows.Forms.Padding(3, 3, 35, 3);
 		this.i_button.Name = "i_button";
@@ -255,7 +255,7 @@ internal sealed class LookupControl : UserControl
 		this.i_button.UseVisualStyleBackColor = false;
 		this.i_button.Click += new System.EventHandler(this.toTalkingState);
 		this.u_button.BackColor = System.Drawing.Color.White;
-		this.u_button.Image = global::SSMSToolsPackFeatures.Properties.Resources.GetBitmap20();
+		this.u_button.Image = global::SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap20();
 		this.u_button.Location = new System.Drawing.Point(102, 3);
 		this.u_button.Margin = new System.Windows.Forms.Padding(3, 3, 35, 3);
 		this.u_button.Name = "u_button";
@@ -264,7 +264,7 @@ internal sealed class LookupControl : UserControl
 		this.u_button.UseVisualStyleBackColor = false;
 		this.u_button.Click += new System.EventHandler(this.toNothingState);
 		this.d_button.BackColor = System.Drawing.Color.White;
-		this.d_button.Image = global::SSMSToolsPackFeatures.Properties.Resources.GetBitmap19();
+		this.d_button.Image = global::SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap19();
 		this.d_button.Location = new System.Drawing.Point(201, 3);
 		this.d_button.Margin = new System.Windows.Forms.Padding(3, 3, 35, 3);
 		this.d_button.Name = "d_button";

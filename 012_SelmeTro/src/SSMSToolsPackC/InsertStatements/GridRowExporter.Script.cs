@@ -29,10 +29,10 @@ internal sealed partial class GridRowExporter
         {
             return;
         }
-        new Triple(DoWork, DoWork2, 1L).RunNow();
+        new SelmeTroTriple(DoWork, DoWork2, 1L).RunNow();
     }
 
-    private void WriteInsertForGrid(GridControl con, int index, StringBuilder sb, Triple worker, long rowsBefore, long fileNumber)
+    private void WriteInsertForGrid(GridControl con, int index, StringBuilder sb, SelmeTroTriple worker, long rowsBefore, long fileNumber)
     {
         GridInsertBuilder builder = new GridInsertBuilder(con, FormatValue);
         long total = gridControls.Sum(g => g.GridStorage.NumRows());

@@ -13,7 +13,7 @@ internal sealed partial class GridRowExporter : SqlValueFormatter
     #region private methods
 
     [Log]
-    private bool DoWork(Triple e)
+    private bool DoWork(SelmeTroTriple e)
     {
         if (e.f == null)
         {
@@ -44,7 +44,7 @@ internal sealed partial class GridRowExporter : SqlValueFormatter
     }
 
     [Log]
-    private bool DoWork2(Triple e)
+    private bool DoWork2(SelmeTroTriple e)
     {
         if (e.f == null)
         {

@@ -12,7 +12,7 @@ public class DatabaseCachePage : Quadruple
 {
 	static DatabaseCachePage()
 	{
-		DbCacheSettings.GetInstance().Context["SettingsKey"] = "SettingsValue";
+		SelmeTroDbCacheSettings.GetInstance().Context["SettingsKey"] = "SettingsValue";
 	}
 
 	private bool GetTables()
@@ -55,7 +55,7 @@ public partial class CrudGeneratorPage : Quadruple
 		}
 	}
 
-	public bool RunBackgroundWork(Triple worker)
+	public bool RunBackgroundWork(SelmeTroTriple worker)
 	{
 		worker.ReportProgress(25);
 
@@ -72,7 +72,7 @@ public partial class CrudGeneratorPage : Quadruple
 		return true;
 	}
 
-	public bool InsertIntoActiveDocument(Triple worker)
+	public bool InsertIntoActiveDocument(SelmeTroTriple worker)
 	{
 		EnvDTE.Window win = null;
 		win = SSMS.Editor.GetActiveWindow();

@@ -1,7 +1,7 @@
 using SSMSToolsPackFeatures.SqlEPA;
 using System.Collections.Generic;
 
-internal sealed class OperatorCountRule : BatchGrouper
+internal sealed class SelmeTroOperatorCountRule : BatchGrouper
 {
     public IList<ClientProfile> Evaluate(IList<SettingsStore> executionPlans)
     {

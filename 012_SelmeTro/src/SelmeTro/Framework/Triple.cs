@@ -2,18 +2,18 @@ using System;
 using System.ComponentModel;
 
 /// <summary>
-/// A feature's background work: a work method and a completion method of the feature (<c>bool M(Triple)</c>),
+/// A feature's background work: a work method and a completion method of the feature (<c>bool M(SelmeTroTriple)</c>),
 /// one payload handed from the caller to the work and from the work to the completion (<see cref="f"/>, also read
 /// as Payload, UserState and State), and a status text (<see cref="g"/>, also StatusText) with progress <see cref="i"/>.
 /// Made without a work method, it is a plain background worker whose owner handles DoWork.
 /// </summary>
-public class Triple : BackgroundWorker
+public class SelmeTroTriple : BackgroundWorker
 {
-    private readonly Func<Triple, bool> work;
+    private readonly Func<SelmeTroTriple, bool> work;
 
-    private readonly Func<Triple, bool> completed;
+    private readonly Func<SelmeTroTriple, bool> completed;
 
-    public Triple(Func<Triple, bool> work, Func<Triple, bool> completed, object payload)
+    public SelmeTroTriple(Func<SelmeTroTriple, bool> work, Func<SelmeTroTriple, bool> completed, object payload)
     {
         this.work = work;
         this.completed = completed;

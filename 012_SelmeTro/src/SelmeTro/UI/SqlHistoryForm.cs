@@ -13,7 +13,7 @@ using System.Windows.Forms;
 internal sealed partial class SqlHistorySearchForm : Form
 {
     private ReportBuilder reportBuilder;
-    private Triple worker;
+    private SelmeTroTriple worker;
     private Regex searchRegex;
     private IContainer components;
     private Panel bottomPanel;

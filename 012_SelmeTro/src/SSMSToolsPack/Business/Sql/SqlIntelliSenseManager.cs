@@ -11,9 +11,9 @@ internal sealed class DerivedTableCollector : PositionVisitor
     private bool _first;
 
     //Results
-    private List<DerivedTableInfo> _tmpRes;
-    public List<DerivedTableInfo> GetSources() { return this._tmpRes; }
-    private void SetSources(List<DerivedTableInfo> value) { this._tmpRes = value; }
+    private List<SelmeTroDerivedTableInfo> _tmpRes;
+    public List<SelmeTroDerivedTableInfo> GetSources() { return this._tmpRes; }
+    private void SetSources(List<SelmeTroDerivedTableInfo> value) { this._tmpRes = value; }
 
     #endregion Fields
 
@@ -25,7 +25,7 @@ internal sealed class DerivedTableCollector : PositionVisitor
     public DerivedTableCollector(QueryDerivedTable table, int start, int end)
         : base(start, end)
     {
-        this.SetSources(new List<DerivedTableInfo>());
+        this.SetSources(new List<SelmeTroDerivedTableInfo>());
         this._table = table;
         this._first = false;
     }
@@ -48,7 +48,7 @@ internal sealed class DerivedTableCollector : PositionVisitor
     {
         if (!this._secondQueryExists && !this._first)
         {
-            DerivedTableInfo result = new DerivedTableInfo();
+            SelmeTroDerivedTableInfo result = new SelmeTroDerivedTableInfo();
             result.IsExplicit = false;
 
             if (this._table.Alias == null)
@@ -125,7 +125,7 @@ internal sealed class DerivedTableCollector : PositionVisitor
     }
 }
 
-internal sealed class DerivedTableInfo
+internal sealed class SelmeTroDerivedTableInfo
 {
     public string ServerName;
     public string InstanceName;
@@ -141,7 +141,7 @@ internal sealed class DerivedTableInfo
     public List<string> Columns;
     public bool IsExplicit;
 
-    public DerivedTableInfo()
+    public SelmeTroDerivedTableInfo()
     {
         this.ServerName = "";
         this.InstanceName = "";
@@ -179,9 +179,9 @@ internal sealed class DerivedTableInfo
             + this.Suffix;
     }
 
-    public DerivedTableInfo Clone()
+    public SelmeTroDerivedTableInfo Clone()
     {
-        return new DerivedTableInfo()
+        return new SelmeTroDerivedTableInfo()
         {
             ServerName = this.ServerName,
             InstanceName = this.InstanceName,

@@ -8,11 +8,11 @@ internal sealed class ScriptParseResult
 
     private ParseError parseError;
 
-    private List<DerivedTableInfo> items;
+    private List<SelmeTroDerivedTableInfo> items;
 
     public ScriptParseResult()
     {
-        items = new List<DerivedTableInfo>();
+        items = new List<SelmeTroDerivedTableInfo>();
     }
 
     public TSqlFragment GetFragment()
@@ -35,12 +35,12 @@ internal sealed class ScriptParseResult
         parseError = value;
     }
 
-    public List<DerivedTableInfo> GetItems()
+    public List<SelmeTroDerivedTableInfo> GetItems()
     {
         return items;
     }
 
-    private void SetItems(List<DerivedTableInfo> value)
+    private void SetItems(List<SelmeTroDerivedTableInfo> value)
     {
         items = value;
     }

@@ -14,7 +14,7 @@ internal sealed class AspectEntryPoint : ObjectExplorerNode, IDatabaseNode
 
 internal sealed class NavigableItemNode : ObjectExplorerNode
 {
-    private ItemGroup mGroup;
+    private SelmeTroItemGroup mGroup;
     private bool mLoaded;
     private INavigableItem _item;
 
@@ -28,7 +28,7 @@ internal sealed class NavigableItemNode : ObjectExplorerNode
         SetNavigableItem(navigableItem);
     }
 
-    public NavigableItemNode(string sid, INavigableItem navigableItem, ItemGroup group) : this(sid, navigableItem)
+    public NavigableItemNode(string sid, INavigableItem navigableItem, SelmeTroItemGroup group) : this(sid, navigableItem)
     {
         mGroup = group;
     }
@@ -53,21 +53,21 @@ internal sealed class NavigableItemNode : ObjectExplorerNode
         _item = navigableItem;
     }
 
-    public ItemGroup GetParent()
+    public SelmeTroItemGroup GetParent()
     {
-        ItemGroup result;
+        SelmeTroItemGroup result;
         if (mGroup != null)
         {
             result = mGroup;
         }
         else
         {
-            result = ItemGroup.Default;
+            result = SelmeTroItemGroup.Default;
         }
         return result;
     }
 
-    public void SetParent(ItemGroup group)
+    public void SetParent(SelmeTroItemGroup group)
     {
         mGroup = group;
     }

@@ -16,12 +16,12 @@ using Microsoft.VisualStudio.TextManager.Interop;
 /// </summary>
 internal sealed partial class WildcardCommandHandler
 {
-    private bool HandleExpandStar(IVsTextView vsTextView, IVsTextLines vsTextLines, SelectStarExpression star, List<DerivedTableInfo> tables)
+    private bool HandleExpandStar(IVsTextView vsTextView, IVsTextLines vsTextLines, SelectStarExpression star, List<SelmeTroDerivedTableInfo> tables)
     {
         var connection = SelmeTroHost.Current?.SqlWindows.CurrentConnection;
         string qualifier = star.Qualifier == null ? null : string.Join(".", star.Qualifier.Identifiers.Select(i => i.Value)) + ".";
         var sources = qualifier == null ? tables : tables.Where(t => string.Equals(t.RawAlias, qualifier, StringComparison.OrdinalIgnoreCase)).ToList();
-        var missing = new List<DerivedTableInfo>();
+        var missing = new List<SelmeTroDerivedTableInfo>();
         var columns = new List<string>();
         bool prefix = qualifier != null || ShouldPrefixAlias(sources.Count);
         foreach (var table in sources)
@@ -53,7 +53,7 @@ internal sealed partial class WildcardCommandHandler
         return true;
     }
 
-    private static List<string> ReadColumns(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connection, DerivedTableInfo table)
+    private static List<string> ReadColumns(Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo connection, SelmeTroDerivedTableInfo table)
     {
         var names = new List<string>();
         if (connection == null || !table.IsExplicit || table.ServerName != "")

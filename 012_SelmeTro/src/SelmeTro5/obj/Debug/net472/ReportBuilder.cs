@@ -57,7 +57,7 @@ internal sealed partial class ReportBuilder
 		return result;
 	}
 
-	public DataTable BuildResultTable(IList<string> files, Regex regex, int lowerBound, int upperBound, Triple worker)
+	public DataTable BuildResultTable(IList<string> files, Regex regex, int lowerBound, int upperBound, SelmeTroTriple worker)
 	{
 		DataTable table = new DataTable(StringLookup.fh(2588));
 		table.Columns.Add(StringLookup.fh(5625), typeof(string));
@@ -101,7 +101,7 @@ internal sealed partial class ReportBuilder
 		return table;
 	}
 
-	public IList<string> FilterFilesByPattern(IList<string> files, Regex regex, Triple worker)
+	public IList<string> FilterFilesByPattern(IList<string> files, Regex regex, SelmeTroTriple worker)
 	{
 		List<string> matches = new List<string>(files.Count);
 		foreach (string file in files)
@@ -149,7 +149,7 @@ internal sealed partial class ReportBuilder
 		return matches;
 	}
 
-	public IList<string> CollectMatchingNames(IList<string> allowedNames, IList<string> files, Triple worker)
+	public IList<string> CollectMatchingNames(IList<string> allowedNames, IList<string> files, SelmeTroTriple worker)
 	{
 		return files
 			.SelectMany(file => ReadLines(file), (file, line) => new Pair2<string, string>(file, line))

@@ -11,9 +11,9 @@ using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 /// its category's folders), shows the chosen folder, moves a dragged folder onto another, removes a sub folder
 /// and takes the folder's picture.
 /// </summary>
-public partial class CustomFoldersForm
+public partial class SelmeTroCustomFoldersForm
 {
-    internal CustomFoldersForm(SelmeTroHost host, string packageName, System.Windows.Forms.TreeNode node)
+    internal SelmeTroCustomFoldersForm(SelmeTroHost host, string packageName, System.Windows.Forms.TreeNode node)
     {
         InitializeComponent();
         InitializeConditionGrid();
@@ -23,7 +23,7 @@ public partial class CustomFoldersForm
         {
             treeView.ImageList = new ImageList();
         }
-        ItemGroup group = FolderOptionsPage.FindFolder(node.Text) ?? new ItemGroup(node.Text, node.Text, true);
+        SelmeTroItemGroup group = FolderOptionsPage.FindFolder(node.Text) ?? new SelmeTroItemGroup(node.Text, node.Text, true);
         rootNode = new NavigableItemNode(node.Text, node as INavigableItem, group);
         nodes = new List<System.Windows.Forms.TreeNode>();
         treeView.Nodes.Add(rootNode);
