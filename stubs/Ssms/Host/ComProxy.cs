@@ -57,11 +57,7 @@ namespace Ssms.StandIn
 
         public static object Wrap(Type type, object target)
         {
-            if (target == null || type.IsInstanceOfType(target) && !RemotingServices.IsTransparentProxy(target))
-            {
-                return target;
-            }
-            if (RemotingServices.IsTransparentProxy(target))
+            if (target == null || type.IsInstanceOfType(target) || RemotingServices.IsTransparentProxy(target))
             {
                 return target;
             }
