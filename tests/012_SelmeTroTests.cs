@@ -96,8 +96,8 @@ public class PartTests012
         bool done = false;
         timer.Tick += (sender, e) =>
         {
-            // 011 checks the same statements on Query.Execute with its own message box: let it pass.
-            Form other = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Text == "SSMS Tools Pack - Dangerous statements");
+            // 010 and 011 check the same statements on Query.Execute with their own message boxes: let them pass.
+            Form other = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && (f.Text == "SSMS Tools Pack - Dangerous statements" || f.Text == "SSMS Tools Pack - Execution check"));
             if (other != null)
             {
                 other.DialogResult = DialogResult.Yes;

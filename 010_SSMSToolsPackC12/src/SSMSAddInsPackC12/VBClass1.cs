@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 internal sealed class ToleranceChangedArgs : EventArgs
 {
@@ -49,10 +50,10 @@ internal sealed class ProviderRegistry : IBucketMapper
             if (!type.IsClass)
                 continue;
 
-            if (typeof(ISingleItemResolver).IsAssignableFrom(type))
+            if (type.GetInterfaces().Contains(typeof(ISingleItemResolver)))
                 singleResolvers.Add(Activator.CreateInstance(type) as ISingleItemResolver);
 
-            if (typeof(IItemResolver).IsAssignableFrom(type))
+            if (type.GetInterfaces().Contains(typeof(IItemResolver)))
                 resolvers.Add(Activator.CreateInstance(type) as IItemResolver);
         }
     }
