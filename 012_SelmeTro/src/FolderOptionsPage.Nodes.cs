@@ -33,7 +33,7 @@ public partial class FolderOptionsPage
 			string key = StatusText + code;
 			if (!tree.ImageList.Images.ContainsKey(key))
 			{
-				tree.ImageList.Images.Add(key, SSMSToolsPackFeatures.Properties.Resources.GetBitmap18());
+				tree.ImageList.Images.Add(key, SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap18());
 			}
 		}
 		if (explorerTree != tree)
@@ -50,18 +50,18 @@ public partial class FolderOptionsPage
 	// Puts the custom folders of the node's category under the expanded node.
 	private void j(TreeNode node)
 	{
-		if (node == null || categories == null || !OeCustomFoldersSettings.a().Enabled)
+		if (node == null || categories == null || !SelmeTroOeCustomFoldersSettings.a().Enabled)
 		{
 			return;
 		}
-		if (categories.TryGetValue(node.Text, out ItemGroup group) && group.IsEnabled())
+		if (categories.TryGetValue(node.Text, out SelmeTroItemGroup group) && group.IsEnabled())
 		{
 			l(node, new List<TreeNode>(), group, "");
 		}
 	}
 
 	// Builds the folder nodes of the group under the root (again), and selects the one named.
-	internal static void l(TreeNode root, List<TreeNode> nodes, ItemGroup group, string name)
+	internal static void l(TreeNode root, List<TreeNode> nodes, SelmeTroItemGroup group, string name)
 	{
 		foreach (DatabaseObjectNode old in root.Nodes.OfType<DatabaseObjectNode>().ToList())
 		{

@@ -20,14 +20,14 @@ public partial class FolderOptionsPage : c
 {
 	public static string StatusText;
 
-	private Dictionary<string, ItemGroup> categories;
+	private Dictionary<string, SelmeTroItemGroup> categories;
 
-	public override ApplicationSettingsBase Settings => OeCustomFoldersSettings.a();
+	public override ApplicationSettingsBase Settings => SelmeTroOeCustomFoldersSettings.a();
 
 	static FolderOptionsPage()
 	{
 		StatusText = "SSMSToolsPack_Custom_Oe";
-		OeCustomFoldersSettings.a().Context["ContextValue"] = "OeCustomFolders";
+		SelmeTroOeCustomFoldersSettings.a().Context["ContextValue"] = "OeCustomFolders";
 	}
 
 	private bool ShowOptionsDialog()
@@ -43,14 +43,14 @@ public partial class FolderOptionsPage : c
 		return result;
 	}
 
-	internal static ItemGroup FindFolder(string name)
+	internal static SelmeTroItemGroup FindFolder(string name)
 	{
-		ItemGroup result = null;
-		XElement xElement = XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category").Where((XElement folder) => folder.Attribute("Script")?.Value == name)
+		SelmeTroItemGroup result = null;
+		XElement xElement = XDocument.Parse(SelmeTroOeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category").Where((XElement folder) => folder.Attribute("Script")?.Value == name)
 			.FirstOrDefault();
 		if (xElement != null)
 		{
-			result = ItemGroup.Parse(xElement.ToString());
+			result = SelmeTroItemGroup.Parse(xElement.ToString());
 			return result;
 		}
 		return result;
@@ -58,16 +58,16 @@ public partial class FolderOptionsPage : c
 
 	private void LoadCategories()
 	{
-		categories = new Dictionary<string, ItemGroup>();
-		foreach (XElement item in XDocument.Parse(OeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category"))
+		categories = new Dictionary<string, SelmeTroItemGroup>();
+		foreach (XElement item in XDocument.Parse(SelmeTroOeCustomFoldersSettings.a().CustomFolders).Root.Elements("Category"))
 		{
-			ItemGroup group = ItemGroup.Parse(item.ToString());
+			SelmeTroItemGroup group = SelmeTroItemGroup.Parse(item.ToString());
 			if (group != null)
 			{
 				categories[group.GetName()] = group;
 			}
 		}
-		List<int> list = categories.Values.Select((ItemGroup group) => group.GetItems().Select((ExplorerState state) => state.c()))
+		List<int> list = categories.Values.Select((SelmeTroItemGroup group) => group.GetItems().Select((ExplorerState state) => state.c()))
 			.SelectMany((IEnumerable<int> codes) => codes)
 			.Distinct()
 			.ToList();
@@ -83,7 +83,7 @@ public partial class FolderOptionsPage : c
 
 	private void EditCustomFolders(string command)
 	{
-		if (!OeCustomFoldersSettings.a().Enabled)
+		if (!SelmeTroOeCustomFoldersSettings.a().Enabled)
 		{
 			MessageBox.Show(Resources.OeCustomFolders_Feature_Disabled, Resources.OeCustomFolders_Feature_Name, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 			return;
@@ -93,7 +93,7 @@ public partial class FolderOptionsPage : c
 		{
 			return;
 		}
-		CustomFoldersForm form = new CustomFoldersForm(base.b, SSMSToolsPackC.SSMSToolsPackC_packageName, selectedNode);
+		SelmeTroCustomFoldersForm form = new SelmeTroCustomFoldersForm(base.b, SSMSToolsPackC.SSMSToolsPackC_packageName, selectedNode);
 		try
 		{
 			if (form.ShowDialog() == DialogResult.OK)
@@ -130,7 +130,7 @@ public partial class FolderOptionsPage : c
 		}
 	}
 
-	internal static void CollectNodes(TreeNode a, List<TreeNode> b, ItemGroup c)
+	internal static void CollectNodes(TreeNode a, List<TreeNode> b, SelmeTroItemGroup c)
 	{
 		l(a, b, c, "");
 	}

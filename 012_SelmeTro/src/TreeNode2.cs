@@ -1,10 +1,10 @@
 using System.Text;
 
-internal class TreeNode2 : NodeBase
+internal class SelmeTroTreeNode2 : NodeBase
 {
   private NodeInfo info;
   private string fullName;
-  public TreeNode2[] Children;
+  public SelmeTroTreeNode2[] Children;
 
   public virtual int Depth
   {
@@ -81,21 +81,21 @@ internal class TreeNode2 : NodeBase
     }
   }
 
-  public TreeNode2()
+  public SelmeTroTreeNode2()
   {
   }
 
-  public TreeNode2(string name) : base(name)
+  public SelmeTroTreeNode2(string name) : base(name)
   {
   }
 
-  protected string BuildNameList(TreeNode2[] nodes)
+  protected string BuildNameList(SelmeTroTreeNode2[] nodes)
   {
     StringBuilder builder = new StringBuilder();
     builder.Append(TextResolver.dk("", 61186));
     for (int i = 0; i < nodes.Length; i++)
     {
-      TreeNode2 node = nodes[i];
+      SelmeTroTreeNode2 node = nodes[i];
       if (i > 0)
       {
         builder.Append(TextResolver.dk("", 61869));

@@ -44,10 +44,10 @@ sealed partial class ZoomPreviewControl : UserControl {
 
     internal void SetImageState(bool state) {
         if (state) {
-            stateImage.Image = SSMSToolsPackFeatures.Properties.Resources.GetBitmap16();
+            stateImage.Image = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap16();
         }
         else {
-            stateImage.Image = SSMSToolsPackFeatures.Properties.Resources.GetBitmap17();
+            stateImage.Image = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap17();
         }
     }
 

@@ -8,9 +8,9 @@ using Microsoft.SqlServer.TransactSql.ScriptDom;
 /// </summary>
 internal sealed class CteColumnCollector : PositionVisitor
 {
-	private readonly List<DerivedTableInfo> tables;
+	private readonly List<SelmeTroDerivedTableInfo> tables;
 
-	public CteColumnCollector(List<DerivedTableInfo> tables, int line, int column)
+	public CteColumnCollector(List<SelmeTroDerivedTableInfo> tables, int line, int column)
 		: base(line, column)
 	{
 		this.tables = tables;
@@ -21,7 +21,7 @@ internal sealed class CteColumnCollector : PositionVisitor
 		List<string> columns = node.Columns.Count > 0
 			? node.Columns.Select(c => WrapWithQuotes(c.Value, c.QuoteType)).ToList()
 			: SelectNames(node.QueryExpression);
-		foreach (DerivedTableInfo table in tables.Where(t => t.CatalogName == "" && t.DatabaseName == "" && t.SourceName == node.ExpressionName.Value))
+		foreach (SelmeTroDerivedTableInfo table in tables.Where(t => t.CatalogName == "" && t.DatabaseName == "" && t.SourceName == node.ExpressionName.Value))
 		{
 			table.Columns = columns.ToList();
 			table.IsExplicit = false;

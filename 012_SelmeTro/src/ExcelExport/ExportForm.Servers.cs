@@ -3,16 +3,16 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 
 /// <summary>
-/// The other half of <see cref="ExportForm"/>: the form exports the active query window's connection, or the
+/// The other half of <see cref="SelmeTroExportForm"/>: the form exports the active query window's connection, or the
 /// servers registered in SSMS (Registered Servers tree) to choose from.
 /// </summary>
-public partial class ExportForm
+public partial class SelmeTroExportForm
 {
 	private readonly QueryContext queryContext;
 
 	private readonly TreeView registeredServers;
 
-	internal ExportForm(SelmeTroHost host, bool multipleServers)
+	internal SelmeTroExportForm(SelmeTroHost host, bool multipleServers)
 	{
 		InitializeComponent();
 		this.multipleServers = multipleServers;

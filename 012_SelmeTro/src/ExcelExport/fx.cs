@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.ExcelExport;
 
-public partial class ExportForm : Form
+public partial class SelmeTroExportForm : Form
 {
 	private bool multipleServers;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-internal sealed class SettingEntry
+internal sealed class SelmeTroSettingEntry
 {
 	private string name;
 	private string title;
@@ -54,113 +54,113 @@ internal sealed class SettingEntry
 	}
 }
 
-internal sealed class SettingRegistry
+internal sealed class SelmeTroSettingRegistry
 {
-	internal static List<SettingEntry> Entries;
+	internal static List<SelmeTroSettingEntry> Entries;
 
-	static SettingRegistry()
+	static SelmeTroSettingRegistry()
 	{
-		Entries = new List<SettingEntry>();
+		Entries = new List<SelmeTroSettingEntry>();
 
-		var entry = new SettingEntry();
+		var entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16613));
 		entry.SetTitle(StringLookup.fh(16626));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(0) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16400));
 		entry.SetTitle(StringLookup.fh(16412));
 		entry.SetValue(StringLookup.fh(17386) + Environment.NewLine + StringLookup.fh(17333));
 		entry.SetEnabled(EmbeddedDataReader.GetInt(0) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16569));
 		entry.SetTitle(StringLookup.fh(16517));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(17239));
 		entry.SetTitle(StringLookup.fh(17188));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16745));
 		entry.SetTitle(StringLookup.fh(16756));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16546));
 		entry.SetTitle(StringLookup.fh(16557));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16696));
 		entry.SetTitle(StringLookup.fh(16649));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16501));
 		entry.SetTitle(StringLookup.fh(16451));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16536));
 		entry.SetTitle(StringLookup.fh(16486));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16466));
 		entry.SetTitle(StringLookup.fh(16477));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16711));
 		entry.SetTitle(StringLookup.fh(16673));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(17174));
 		entry.SetTitle(StringLookup.fh(17129));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16576));
 		entry.SetTitle(StringLookup.fh(16592));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(16430));
 		entry.SetTitle(StringLookup.fh(16446));
 		entry.SetValue("");
 		entry.SetEnabled(EmbeddedDataReader.GetInt(1) != 0);
 		Entries.Add(entry);
 
-		entry = new SettingEntry();
+		entry = new SelmeTroSettingEntry();
 		entry.SetName(StringLookup.fh(17203));
 		entry.SetTitle(StringLookup.fh(17156));
 		entry.SetValue("");

@@ -6,15 +6,17 @@ namespace SSMSToolsPackFeatures.Properties
 {
 	// The one resource wrapper SSMSToolsPackFeatures.Properties.Resources builds from 009's Resources.Designer.cs; this
 	// half reads 012's images from 012's own resources (their own logical name, beside 009's).
-	internal sealed partial class Resources
+	internal static class SelmeTroResources
 	{
+		private static CultureInfo resourceCulture;
+
 		private static ResourceManager imageMan;
 
 		internal static ResourceManager GetImageResourceManager()
 		{
 			if (imageMan == null)
 			{
-				imageMan = new ResourceManager(StringLookup.fh(9748), typeof(Resources).Assembly);
+				imageMan = new ResourceManager(StringLookup.fh(9748), typeof(SelmeTroResources).Assembly);
 			}
 			return imageMan;
 		}

@@ -8,7 +8,7 @@ using System.Text;
 [ComVisible(false)]
 public partial class ReportExporter : Quadruple
 {
-	private bool ExportGroup(Triple worker)
+	private bool ExportGroup(SelmeTroTriple worker)
 	{
 		GroupRecord record = worker.Payload as GroupRecord;
 		StringBuilder builder = new StringBuilder(EmbeddedDataReader.GetInt(288));
@@ -53,7 +53,7 @@ public partial class ReportExporter : Quadruple
 			}
 			position++;
 		}
-		ConnectionStringBuilder output = new ConnectionStringBuilder { ConnectionInfo = record.Group.ConnectionInfo };
+		SelmeTroConnectionStringBuilder output = new SelmeTroConnectionStringBuilder { ConnectionInfo = record.Group.ConnectionInfo };
 		if (worker.CancellationPending)
 		{
 			return false;
@@ -160,7 +160,7 @@ public partial class ReportExporter : Quadruple
 		server.Data.AcceptChanges();
 	}
 
-	private void LoadServerData(RegisteredServer server, Triple worker)
+	private void LoadServerData(RegisteredServer server, SelmeTroTriple worker)
 	{
 		if (worker.CancellationPending)
 		{
@@ -184,7 +184,7 @@ public partial class ReportExporter : Quadruple
 		}
 	}
 
-	private bool AppendServerScripts(RegisteredServer server, StringBuilder builder, Triple worker, int progressOffset)
+	private bool AppendServerScripts(RegisteredServer server, StringBuilder builder, SelmeTroTriple worker, int progressOffset)
 	{
 		if (worker.CancellationPending)
 		{

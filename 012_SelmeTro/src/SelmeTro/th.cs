@@ -5,13 +5,13 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using PostSharp.Aspects;
 
-public class CountdownForm : Form
+public class SelmeTroCountdownForm : Form
 {
-	public CountdownForm(int duration) : this(duration, false)
+	public SelmeTroCountdownForm(int duration) : this(duration, false)
 	{
 	}
 
-	public CountdownForm(int duration, bool flag)
+	public SelmeTroCountdownForm(int duration, bool flag)
 	{
 		this.remainingTime = 3500;
 		this.flag = flag;
@@ -124,7 +124,7 @@ public class CountdownForm : Form
 		this.panelMain.MouseDown += this.m_pnlTitle_MouseDown;
 		this.btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 		this.btnClose.BackColor = Color.WhiteSmoke;
-		this.btnClose.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.GetBitmap03();
+		this.btnClose.BackgroundImage = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap03();
 		this.btnClose.BackgroundImageLayout = ImageLayout.Center;
 		this.btnClose.FlatAppearance.BorderSize = 0;
 		this.btnClose.FlatStyle = FlatStyle.Flat;

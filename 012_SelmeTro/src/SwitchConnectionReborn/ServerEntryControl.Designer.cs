@@ -80,7 +80,7 @@ public partial class ServerEntryControl
         pnlControlBox.TabIndex = 50;
         btnClose.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         btnClose.BackColor = Color.FromArgb(153, 153, 153);
-        btnClose.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.GetBitmap03();
+        btnClose.BackgroundImage = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap03();
         btnClose.BackgroundImageLayout = ImageLayout.Stretch;
         btnClose.FlatStyle = FlatStyle.Flat;
         btnClose.Location = new Point(254, 254);
@@ -91,7 +91,7 @@ public partial class ServerEntryControl
         btnClose.Click += new System.EventHandler(btnClose_Click);
         btnCopyFrom.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         btnCopyFrom.BackColor = Color.FromArgb(153, 153, 153);
-        btnCopyFrom.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.GetBitmap05();
+        btnCopyFrom.BackgroundImage = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap05();
         btnCopyFrom.BackgroundImageLayout = ImageLayout.Stretch;
         btnCopyFrom.FlatStyle = FlatStyle.Flat;
         btnCopyFrom.Location = new Point(254, 25);
@@ -102,7 +102,7 @@ public partial class ServerEntryControl
         btnCopyFrom.Click += new System.EventHandler(btnCopyFrom_Click);
         btnSwitch.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         btnSwitch.BackColor = Color.FromArgb(153, 153, 153);
-        btnSwitch.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.GetBitmap06();
+        btnSwitch.BackgroundImage = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap06();
         btnSwitch.BackgroundImageLayout = ImageLayout.Stretch;
         btnSwitch.FlatStyle = FlatStyle.Flat;
         btnSwitch.Location = new Point(25, 254);
@@ -113,7 +113,7 @@ public partial class ServerEntryControl
         btnSwitch.Click += new System.EventHandler(btnSwitch_Click);
         btnQuery.Anchor = AnchorStyles.Top | AnchorStyles.Right;
         btnQuery.BackColor = Color.FromArgb(153, 153, 153);
-        btnQuery.BackgroundImage = SSMSToolsPackFeatures.Properties.Resources.GetBitmap07();
+        btnQuery.BackgroundImage = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap07();
         btnQuery.BackgroundImageLayout = ImageLayout.Stretch;
         btnQuery.FlatStyle = FlatStyle.Flat;
         btnQuery.Location = new Point(25, 25);

@@ -9,7 +9,7 @@ using SSMSToolsPackFeatures.InsertStatements;
 internal sealed partial class RowExporter : ScriptWriterBase
 {
     #region Methods
-    private bool RunWithProgress(Triple worker)
+    private bool RunWithProgress(SelmeTroTriple worker)
     {
         worker.ReportProgress(1);
         c(worker);
@@ -17,7 +17,7 @@ internal sealed partial class RowExporter : ScriptWriterBase
         return true;
     }
 
-    private bool DeliverResult(Triple worker)
+    private bool DeliverResult(SelmeTroTriple worker)
     {
         if (worker.f == null)
         {
@@ -53,7 +53,7 @@ internal sealed partial class RowExporter : ScriptWriterBase
     /// <param name="batchNumber">The number of the current batch.</param>
     /// <param name="worker">The reporting worker.</param>
     /// <returns>Returns false when the work was cancelled, otherwise true.</returns>
-    private bool WriteToFile(DbDataReader r, TextWriter sw, TagCollector source, ulong batchSize, ulong batchNumber, Triple worker)
+    private bool WriteToFile(DbDataReader r, TextWriter sw, TagCollector source, ulong batchSize, ulong batchNumber, SelmeTroTriple worker)
     {
         if (InsertStatementsSettings.GetInstance().WrapInTransaction)
         {

@@ -52,11 +52,11 @@ internal sealed partial class RowExporter
                 request.SelectedText = dialog.FileName;
             }
         }
-        new Triple(RunWithProgress, DeliverResult, request).RunNow();
+        new SelmeTroTriple(RunWithProgress, DeliverResult, request).RunNow();
     }
 
     // Runs the export: the script goes to the request's file, or as text to worker.f.
-    private void c(Triple worker)
+    private void c(SelmeTroTriple worker)
     {
         ExportRequest request = (ExportRequest)worker.f;
         worker.f = null;

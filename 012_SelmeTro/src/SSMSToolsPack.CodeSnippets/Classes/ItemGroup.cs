@@ -5,16 +5,16 @@ using System.Xml.Linq;
 
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 
-internal sealed class ItemGroup
+internal sealed class SelmeTroItemGroup
 {
-	public static readonly ItemGroup Default;
+	public static readonly SelmeTroItemGroup Default;
 
 	private BindingList<ExplorerState> items;
 	private string name;
 	private bool enabled;
 	private string description;
 
-	public ItemGroup( string name, string description, bool enabled )
+	public SelmeTroItemGroup( string name, string description, bool enabled )
 	{
 		this.SetName( name );
 		this.SetDescription( description );
@@ -117,7 +117,7 @@ internal sealed class ItemGroup
 		return text + "</Category>";
 	}
 
-	public static ItemGroup Parse( string xml )
+	public static SelmeTroItemGroup Parse( string xml )
 	{
 		XDocument xDocument = XDocument.Parse( xml );
 		string value = xDocument.Root.Attribute( "Script" ).Value;
@@ -131,7 +131,7 @@ internal sealed class ItemGroup
 			return null;
 		}
 		bool existing = bool.Parse( xDocument.Root.Attribute( "Existing" ).Value );
-		ItemGroup group = new ItemGroup( value, value2, existing );
+		SelmeTroItemGroup group = new SelmeTroItemGroup( value, value2, existing );
 		foreach( XElement current in xDocument.Root.Elements() )
 		{
 			if( !(current.Name != "TreeNodeTypeId") )
@@ -143,8 +143,8 @@ internal sealed class ItemGroup
 		return group;
 	}
 
-	static ItemGroup()
+	static SelmeTroItemGroup()
 	{
-		Default = new ItemGroup( "", "", false );
+		Default = new SelmeTroItemGroup( "", "", false );
 	}
 }

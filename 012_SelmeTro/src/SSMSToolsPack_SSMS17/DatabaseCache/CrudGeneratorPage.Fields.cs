@@ -13,7 +13,7 @@ public partial class CrudGeneratorPage
 {
 	private readonly Template template = new Template();
 
-	private string ReadFields(Triple worker)
+	private string ReadFields(SelmeTroTriple worker)
 	{
 		UIConnectionInfo connection = SSMS.Editor.CurrentConnection;
 		string selected = b.u.n.SelectedNode?.Text;

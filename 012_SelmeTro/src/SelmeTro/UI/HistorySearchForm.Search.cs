@@ -17,7 +17,7 @@ internal sealed partial class SqlHistorySearchForm
     {
         InitializeComponent();
         reportBuilder = new ReportBuilder();
-        worker = new Triple(null, null, null);
+        worker = new SelmeTroTriple(null, null, null);
         worker.DoWork += worker_DoWork;
         worker.RunWorkerCompleted += worker_RunWorkerCompleted;
         HistoryCopyMenu copyMenu = new HistoryCopyMenu();

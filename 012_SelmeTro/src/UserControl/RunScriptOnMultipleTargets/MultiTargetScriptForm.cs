@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using SSMSToolsPackFeatures.RunScriptOnMultipleTargets;
 
-internal sealed class MultiTargetScriptForm : Form
+internal sealed class SelmeTroMultiTargetScriptForm : Form
 {
     private string serverName;
     private bool isEditingExisting;
@@ -41,7 +41,7 @@ internal sealed class MultiTargetScriptForm : Form
     private ColumnHeader databaseColumn;
     private CheckBox useDbNameCheckBox;
 
-    public MultiTargetScriptForm(Server server)
+    public SelmeTroMultiTargetScriptForm(Server server)
     {
         systemDatabases = new List<DatabaseListItem>();
         serverName = server.Name;
@@ -432,7 +432,7 @@ internal sealed class MultiTargetScriptForm : Form
     private void InitializeComponent()
     {
         components = new System.ComponentModel.Container();
-        var resources = new System.ComponentModel.ComponentResourceManager(typeof(MultiTargetScriptForm));
+        var resources = new System.ComponentModel.ComponentResourceManager(typeof(SelmeTroMultiTargetScriptForm));
         this.databaseListBox = new System.Windows.Forms.CheckedListBox();
         this.selectDatabasesLabel = new System.Windows.Forms.Label();
         this.selectGroupLabel = new System.Windows.Forms.Label();

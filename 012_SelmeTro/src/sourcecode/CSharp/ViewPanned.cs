@@ -78,7 +78,7 @@ internal sealed class NotificationPanel : UserControl
         this.closeButton.BackColor = Color.White;
         this.closeButton.FlatAppearance.BorderSize = EmbeddedDataReader.GetInt(0);
         this.closeButton.FlatStyle = (FlatStyle)EmbeddedDataReader.GetInt(0);
-        this.closeButton.Image = (Image)SSMSToolsPackFeatures.Properties.Resources.GetBitmap04();
+        this.closeButton.Image = (Image)SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap04();
         this.closeButton.Location = new Point(EmbeddedDataReader.GetInt(350), EmbeddedDataReader.GetInt(4));
         this.closeButton.Name = StringLookup.fh(17609);
         this.closeButton.Size = new Size(EmbeddedDataReader.GetInt(27), EmbeddedDataReader.GetInt(27));

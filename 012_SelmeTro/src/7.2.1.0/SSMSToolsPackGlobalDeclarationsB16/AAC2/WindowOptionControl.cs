@@ -31,7 +31,7 @@ internal sealed class OperatorPickerPanel : UserControl
 		collapsed = true;
 		nextOptionLocation = new Point(5, 30);
 		collapsedHeight = Height;
-		pictureBox1.Image = Resources.GetBitmap04();
+		pictureBox1.Image = SelmeTroResources.GetBitmap04();
 		_Load();
 	}
 
@@ -96,12 +96,12 @@ internal sealed class OperatorPickerPanel : UserControl
 
 	private void pictureBox1_MouseEnter(object sender, EventArgs e)
 	{
-		pictureBox1.Image = Resources.GetBitmap03();
+		pictureBox1.Image = SelmeTroResources.GetBitmap03();
 	}
 
 	private void pictureBox1_MouseLeave(object sender, EventArgs e)
 	{
-		pictureBox1.Image = Resources.GetBitmap04();
+		pictureBox1.Image = SelmeTroResources.GetBitmap04();
 	}
 
 	private void pictureBox1_Click(object sender, EventArgs e)
@@ -123,9 +123,9 @@ internal sealed class OperatorPickerPanel : UserControl
 	private void _Load()
 	{
 		RadioButton radioButton;
-		for (int i = 0; i < SettingRegistry.Entries.Count; i++)
+		for (int i = 0; i < SelmeTroSettingRegistry.Entries.Count; i++)
 		{
-			SettingEntry entry = SettingRegistry.Entries[i];
+			SelmeTroSettingEntry entry = SelmeTroSettingRegistry.Entries[i];
 			radioButton = new RadioButton();
 			Controls.Add(radioButton);
 			radioButton.Name = StringLookup.fh(31045) + i.ToString();
@@ -194,7 +194,7 @@ internal sealed class OperatorPickerPanel : UserControl
 		button1.BackColor = System.Drawing.Color.White;
 		button1.FlatAppearance.BorderSize = 0;
 		button1.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-		button1.Image = SSMSToolsPackFeatures.Properties.Resources.GetBitmap27();
+		button1.Image = SSMSToolsPackFeatures.Properties.SelmeTroResources.GetBitmap27();
 		button1.Location = new System.Drawing.Point(-1, 194);
 		button1.Name = "WindowOptionButton";
 		button1.Size = new System.Drawing.Size(343, 50);

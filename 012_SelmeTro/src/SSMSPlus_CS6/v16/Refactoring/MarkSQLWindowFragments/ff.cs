@@ -13,7 +13,7 @@ internal sealed class VariableCollector : PositionVisitor
 
 	private TSqlStatement statement;
 
-	private List<DerivedTableInfo> variables;
+	private List<SelmeTroDerivedTableInfo> variables;
 
 	public TSqlStatement GetStatement()
 	{
@@ -79,9 +79,9 @@ internal sealed class VariableCollector : PositionVisitor
 		}
 	}
 
-	public List<DerivedTableInfo> GetVariables()
+	public List<SelmeTroDerivedTableInfo> GetVariables()
 	{
-		List<DerivedTableInfo> result = null;
+		List<SelmeTroDerivedTableInfo> result = null;
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, Arguments.Empty);
 		MethodCacheHolder34.f.OnEntry(methodExecutionArgs);
 		try
@@ -111,9 +111,9 @@ internal sealed class VariableCollector : PositionVisitor
 		return result;
 	}
 
-	private void SetVariables(List<DerivedTableInfo> value)
+	private void SetVariables(List<SelmeTroDerivedTableInfo> value)
 	{
-		Arguments<List<DerivedTableInfo>> arguments = new Arguments<List<DerivedTableInfo>>();
+		Arguments<List<SelmeTroDerivedTableInfo>> arguments = new Arguments<List<SelmeTroDerivedTableInfo>>();
 		arguments.Arg0 = value;
 		MethodExecutionArgs methodExecutionArgs = new MethodExecutionArgs(null, arguments);
 		MethodCacheHolder34.h.OnEntry(methodExecutionArgs);
@@ -152,7 +152,7 @@ internal sealed class VariableCollector : PositionVisitor
 		MethodCacheHolder34.j.OnEntry(methodExecutionArgs);
 		try
 		{
-			this.SetVariables(new List<DerivedTableInfo>());
+			this.SetVariables(new List<SelmeTroDerivedTableInfo>());
 		}
 		catch (Exception exception)
 		{
@@ -264,7 +264,7 @@ internal sealed class VariableCollector : PositionVisitor
 		}
 		try
 		{
-			var em = new DerivedTableInfo();
+			var em = new SelmeTroDerivedTableInfo();
 			em.SourceName = node.VariableName.Value;
 			em.SchemaName = base.WrapWithQuotes(node.VariableName.Value, node.VariableName.QuoteType);
 			em.IsExplicit = false;
@@ -311,7 +311,7 @@ internal sealed class VariableCollector : PositionVisitor
 		{
 			if (node.DataType is UserDataTypeReference)
 			{
-				DerivedTableInfo em = new DerivedTableInfo();
+				SelmeTroDerivedTableInfo em = new SelmeTroDerivedTableInfo();
 				em.Suffix = node.VariableName.Value;
 				em.SourceName = node.DataType.Name.BaseIdentifier.Value;
 				em.SchemaName = base.WrapWithQuotes(node.DataType.Name.BaseIdentifier.Value, node.DataType.Name.BaseIdentifier.QuoteType);

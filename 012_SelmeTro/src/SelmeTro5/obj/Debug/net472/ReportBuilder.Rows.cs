@@ -14,7 +14,7 @@ using System.Xml;
 /// </summary>
 internal sealed partial class ReportBuilder
 {
-	private IList<object[]> ParseFileRows(string file, Regex regex, int columnIndex, int limit, Triple worker)
+	private IList<object[]> ParseFileRows(string file, Regex regex, int columnIndex, int limit, SelmeTroTriple worker)
 	{
 		List<object[]> rows = new List<object[]>();
 		XmlReaderSettings settings = new XmlReaderSettings { ConformanceLevel = ConformanceLevel.Fragment, CheckCharacters = false };

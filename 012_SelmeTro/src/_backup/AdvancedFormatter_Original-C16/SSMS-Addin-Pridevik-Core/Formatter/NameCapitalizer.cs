@@ -1,7 +1,7 @@
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 using SSMSToolsPackFeatures.EdPlus;
 
-internal sealed class TabNameVisitor : PositionVisitor
+internal sealed class SelmeTroTabNameVisitor : PositionVisitor
 {
     private string _tabName;
 
@@ -17,7 +17,7 @@ internal sealed class TabNameVisitor : PositionVisitor
         this._tabName = tabName;
     }
 
-    public TabNameVisitor(int firstTokenIndex, int lastTokenIndex) : base(firstTokenIndex, lastTokenIndex)
+    public SelmeTroTabNameVisitor(int firstTokenIndex, int lastTokenIndex) : base(firstTokenIndex, lastTokenIndex)
     {
     }
 
@@ -30,7 +30,7 @@ internal sealed class TabNameVisitor : PositionVisitor
     {
         if (this.Encloses(this._statement, node) && this.GetTabName() == null)
         {
-            if (EdPlusSettings.GetInstance().TabRenameShowOnlyObjectName)
+            if (SelmeTroEdPlusSettings.GetInstance().TabRenameShowOnlyObjectName)
             {
                 this.SetTabName(string.Concat(new string[]
                 {
