@@ -38,12 +38,13 @@ public class PartTests008
     }
 
     [Fact]
-    public void Licence_check_never_passes()
+    public void Licence_check_asks_the_licence_service_and_never_passes()
     {
-        using (new LicenceService())
+        using (var service = new LicenceService())
         {
-            Assert.NotEqual(WebGateway.ResultCode.Ok, WebGateway.Instance.PostValue("ANY-KEY"));
-            Assert.NotEqual(WebGateway.ResultCode.Ok, WebGateway.Instance.PostEncodedValue("ANY-KEY"));
+            Assert.Equal(WebGateway.ResultCode.Unknown, WebGateway.Instance.PostValue("ANY-KEY"));
+            Assert.Equal(WebGateway.ResultCode.Unknown, WebGateway.Instance.PostEncodedValue("ANY-KEY"));
+            Assert.Equal(2, service.Requests.Count(r => r == "/Distribution/PublicServices/checklicensekeyusage.aspx"));
         }
     }
 }
