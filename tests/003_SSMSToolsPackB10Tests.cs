@@ -54,4 +54,15 @@ public class PartTests003
         connection.Password = "secret";
         Assert.StartsWith("Data Source=S1;Initial Catalog=Shop;Integrated Security=False;User ID=app;Password=secret;", SqlHelper.GetConnectionString(connection));
     }
+
+    [Fact]
+    public void Feedback_is_posted_to_the_maker_site_and_its_answer_read()
+    {
+        // 003's ServiceClient (query title and feedback) is 007's UpdateChecker: the report is 006's error-report test.
+        using (var site = new MakerSite(RegistryReader.KeyName))
+        {
+            Assert.Equal(UpdateChecker.SendResult.Success, UpdateChecker.Instance.SendMessage("slow <query>"));
+            Assert.Contains("/Forms/Statistics/SaveRejections: rejectionData=slow &lt;query&gt;", site.Received);
+        }
+    }
 }
