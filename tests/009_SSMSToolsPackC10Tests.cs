@@ -61,6 +61,97 @@ public class PartTests009
         Assert.EndsWith("SELECT 1", text);
     }
 
+    [Fact]
+    public void Insert_cell_command_puts_the_selected_cells_as_literals_at_the_top_of_the_query()
+    {
+        SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance.Enabled = true;
+        var host = new HostDte();
+        HostWindow window = Start(host, "SELECT 1", Fruit);
+        GridOf(window).SelectCells(new BlockOfCells(0, 1) { Width = 2, Height = 2 });
+        host.Commands.Run(ProgId + ".InsertCellToDocument");
+        Assert.Equal("1, N'O''Brien'" + Environment.NewLine + "2, NULL" + Environment.NewLine + "SELECT 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Table_data_script_search_in_all_tables_and_CRUD_generator_query_the_windows_server()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int connections = 0;
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    System.Net.Sockets.TcpClient client = listener.AcceptTcpClient();
+                    System.Threading.Interlocked.Increment(ref connections);
+                    client.Close();
+                }
+            }
+            catch (Exception)
+            {
+            }
+        });
+        try
+        {
+            var host = new HostDte();
+            HostWindow window = Start(host, "");
+            window.Server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            var dialogs = new Dictionary<string, Action<Form>>
+            {
+                { "ScriptDataAsInsert", f => { Find<TextBox>(f, "txtSql").Text = "SELECT * FROM dbo.Fruit"; Find<TextBox>(f, "fsPath").Text = TempFolder(); Find<Button>(f, "button3").PerformClick(); } },
+                { "SearchDataInAllTables", f => { Find<TextBox>(f, "searchTextBox").Text = "Apple"; Find<Button>(f, "okButton").PerformClick(); } },
+                { "GenerateCRUD", f => Find<Button>(f, "generateButton").PerformClick() },
+            };
+            foreach (KeyValuePair<string, Action<Form>> dialog in dialogs)
+            {
+                int before = connections;
+                System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
+                // No SQL Server answers here: each job stops when the connection it opened is closed.
+                try
+                {
+                    WithDialogs(() => host.Commands.Run(ProgId + "." + dialog.Key), form =>
+                    {
+                        try
+                        {
+                            dialog.Value(form);
+                        }
+                        catch (InvalidOperationException)
+                        {
+                        }
+                    });
+                }
+                catch (InvalidOperationException)
+                {
+                }
+                WaitFor(() => connections > before);
+                Assert.True(connections > before, dialog.Key);
+            }
+        }
+        finally
+        {
+            listener.Stop();
+        }
+    }
+
+    [Fact]
+    public void The_search_in_all_tables_counts_the_matches_of_each_column_in_one_query_per_table()
+    {
+        var host = new HostDte();
+        Start(host, "");
+        var columns = new System.Data.DataTable();
+        columns.Columns.Add("ColumnName");
+        columns.Columns.Add("Category", typeof(int));
+        columns.Rows.Add("Name", 1);
+        columns.Rows.Add("Price", 2);
+        string query = (string)typeof(ScriptGenerator).GetMethod("BuildSearchQuery", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+            .Invoke(C10Host.Current.FindFeature<ScriptGenerator>(), new object[] { "App", "Shop", "Fruit", "dbo", true, columns.Rows.Cast<System.Data.DataRow>().ToList() });
+        Assert.Equal("/* [Name], [Price],  */ SELECT N'Fruit' AS ObjectName, N'dbo' AS SchemaName, N'TABLE' AS ObjectType, GETDATE() AS SearchedAt, "
+            + "SUM(CASE WHEN [Name] LIKE N'%App%' THEN 1 ELSE 0 END) AS [Name],SUM(CASE WHEN CONVERT(nvarchar(100), [Price]) LIKE N'%App%' THEN 1 ELSE 0 END) AS [Price] "
+            + "FROM [Shop].[dbo].[Fruit] WITH (NOLOCK) WHERE [Name] LIKE N'%App%' OR CONVERT(nvarchar(100), [Price]) LIKE N'%App%'", query);
+    }
+
     private static GridControl GridOf(HostWindow window) => ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
 
     private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
@@ -411,6 +502,44 @@ public class PartTests009
         host.Commands.Run(ProgId + ".ExpandSqlSnippet");
         Assert.Equal("-- rows" + Environment.NewLine + "SELECT  COUNT(*)" + Environment.NewLine + "FROM    ", window.DocumentHost.TextHost.Text);
         Assert.Equal(window.DocumentHost.TextHost.Text.Length, window.DocumentHost.TextHost.SelectionHost.Start);
+    }
+
+    [Fact]
+    public void Snippets_exported_to_a_file_are_imported_back()
+    {
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance();
+        var lists = new[] { settings.SqlSnippetShortCut, settings.SqlSnippetText, settings.SqlSnippetIgnoreCase, settings.SqlSnippetCursorPosition };
+        foreach (var list in lists)
+        {
+            list.Clear();
+        }
+        settings.SqlSnippetShortCut.Add("SSC");
+        settings.SqlSnippetText.Add("SELECT COUNT(*) FROM ");
+        settings.SqlSnippetIgnoreCase.Add("True");
+        settings.SqlSnippetCursorPosition.Add("0");
+        string file = Path.Combine(TempFolder(), "mine.snippet");
+        try
+        {
+            var host = new HostDte();
+            Start(host, "");
+            WithDialogs(() => host.Commands.Run(ProgId + ".ExportSqlSnippets"), form => { Find<TextBox>(form, "snippetPathBox").Text = file; Find<Button>(form, "okButton").PerformClick(); });
+            foreach (var list in lists)
+            {
+                list.Clear();
+            }
+            WithDialogs(() => host.Commands.Run(ProgId + ".ImportSqlSnippets"), form =>
+            {
+                // The file the user picks in the browse dialog.
+                Find<TextBox>(form, "txtSourceFile").Text = file;
+                typeof(SnippetImportForm).GetMethod("LoadFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
+                Find<Button>(form, "btnOK").PerformClick();
+            });
+            Assert.Equal("SSC=SELECT COUNT(*) FROM ", settings.SqlSnippetShortCut[0] + "=" + settings.SqlSnippetText[0]);
+        }
+        finally
+        {
+            settings.Reload();
+        }
     }
 
     [Fact]

@@ -20,7 +20,7 @@ public static class Program
     [STAThread]
     public static int Main(string[] args)
     {
-        string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null;
+        string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null, cells = null;
         bool list = false, selectAll = false;
         for (int i = 0; i < args.Length; i++)
         {
@@ -41,8 +41,9 @@ public static class Program
                 case "--select-all": selectAll = true; break;
                 case "--wait": waitAfterClicks = int.Parse(args[++i]); break;
                 case "--type": type = args[++i]; break;
+                case "--cells": cells = args[++i]; break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT]");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT] [--cells X,Y,W,H]");
                     return 2;
             }
         }
@@ -59,6 +60,12 @@ public static class Program
         if (grid != null)
         {
             query.Grid = File.ReadAllLines(grid).Where(l => l.Length > 0).Select(l => l.Split(',')).ToList();
+        }
+        if (cells != null)
+        {
+            // The cells the user selected in the first grid: column X (1 = the first data column), row Y, W x H.
+            int[] b = cells.Split(',').Select(int.Parse).ToArray();
+            ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object).Grids[0].SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(b[1], b[0]) { Width = b[2], Height = b[3] });
         }
 
         // The package's part: create the add-in, hand it the EnvDTE.AddIn, connect it, disconnect at shutdown.

@@ -32,6 +32,7 @@ public class FolderSelectionForm : Form
     public FolderSelectionForm()
     {
         InitializeComponent();
+        LoadData();
     }
 
     private void LoadData()

@@ -12,6 +12,12 @@ public partial class SnippetExportForm : Form
     private bool skipNextCellClick;
     private string defaultFileName;
 
+    public SnippetExportForm()
+    {
+        InitializeComponent();
+        LoadSnippets();
+    }
+
     private void LoadSnippets()
     {
         DataTable snippets = new DataTable();
