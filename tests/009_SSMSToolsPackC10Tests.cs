@@ -73,6 +73,20 @@ public class PartTests009
     }
 
     [Fact]
+    public void Insert_grid_to_clipboard_copies_every_row_as_insert_statements_and_says_so()
+    {
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance;
+        settings.Enabled = settings.HaveTempTableForScriptResults = true;
+        settings.UseValuesInsteadOfUnionALL = false;
+        var host = new HostDte();
+        HostWindow window = Start(host, "SELECT 1", Fruit);
+        List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".InsertGridToClipboard"), form => { });
+        Assert.Single(dialogs);
+        Assert.Contains("SELECT 1, N'O''Brien' UNION ALL" + Environment.NewLine + "SELECT 2, NULL", Clipboard.GetText());
+        Assert.Equal("SELECT 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
     public void Table_data_script_search_in_all_tables_and_CRUD_generator_query_the_windows_server()
     {
         var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
