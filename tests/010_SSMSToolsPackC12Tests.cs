@@ -38,15 +38,21 @@ public class PartTests010
         return text.ToString();
     }
 
-    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them).</summary>
-    private static System.Windows.Forms.Timer Answer(string button)
+    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them),
+    /// typing the text, if any, first into the dialog's last text field (a file dialog's file name).</summary>
+    private static System.Windows.Forms.Timer Answer(string button, string text = null)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
         timer.Tick += (s, e) =>
         {
             foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
             {
-                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button)?.PerformClick();
+                System.Windows.Forms.Button answer = All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+                if (answer != null && text != null)
+                {
+                    (All(form).LastOrDefault(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)) ?? All(form).Last(c => c is System.Windows.Forms.TextBox)).Text = text;
+                }
+                answer?.PerformClick();
             }
         };
         timer.Start();
@@ -100,6 +106,11 @@ public class PartTests010
         Assert.Contains("VALUES (2, NULL)", text);
         host.Commands.Run(Prefix + "GridCopyToEditor");
         Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);
+        using (Answer("OK"))
+        {
+            host.Commands.Run(Prefix + "ResultsCopyToClipboard"); // the second mode of each pair: the clipboard
+        }
+        Assert.StartsWith("SELECT * FROM (VALUES (1, N'O''Brien'),", System.Windows.Forms.Clipboard.GetText());
     }
 
     [Fact]
@@ -135,6 +146,10 @@ public class PartTests010
             System.Windows.Forms.Application.DoEvents();
         }
         Assert.Equal("SELECT 42", query.Text);
+        query.ContextMenuStrip.Show(query, System.Drawing.Point.Empty);
+        typeof(System.Windows.Forms.ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.Invoke(query.ContextMenuStrip, new object[] { query }); // Mono sets it on a right click only
+        query.ContextMenuStrip.Items["insertAtTopMenuItem"].PerformClick();
+        Assert.StartsWith("SELECT 42" + Environment.NewLine + "SELECT 42", host.ActiveWindowHost.DocumentHost.TextHost.Text);
         form.Close();
         using (Answer("OK"))
         {
@@ -402,6 +417,51 @@ public class PartTests010
     }
 
     [Fact]
+    public void Settings_import_reads_the_chosen_file_into_the_settings()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "c12settings" + Guid.NewGuid().ToString("N") + ".xml");
+        File.WriteAllText(file, "<Settings><GeneralSettings><UserEmail>dba@shop.example</UserEmail></GeneralSettings></Settings>");
+        HostDte host = new HostDte();
+        Start(host);
+        using (Answer("Open", file))
+        {
+            host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.ConfigImport");
+        }
+        Assert.Equal("dba@shop.example", SSMSToolsPackFeatures.General.GeneralSettings.Default().UserEmail);
+        SSMSToolsPackFeatures.General.GeneralSettings.Default().UserEmail = "";
+        File.Delete(file);
+    }
+
+    [Fact]
+    public void A_tab_is_renamed_to_the_name_typed_in()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1");
+        using (Answer("OK", "Orders"))
+        {
+            host.Commands.Run(Prefix + "SSMSToolsPackRenameTab");
+        }
+        var title = (Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle)Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView.Title;
+        Assert.Equal("Orders", title.Title);
+    }
+
+    [Fact]
+    public void Aggregate_shows_a_panel_of_values_for_each_column_of_the_grid()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "city" }, new[] { "1", "Oslo" }, new[] { "2", "Oslo" }, new[] { "3", "Rome" });
+        host.Commands.Run(Prefix + "GridAggregate");
+        HostWindow pane = host.WindowList.Single(w => w.Object is ColumnFilterControl);
+        Assert.True(pane.Visible);
+        List<TopNSettingsControl> columns = All((ColumnFilterControl)pane.Object).OfType<TopNSettingsControl>().ToList();
+        Assert.Equal(2, columns.Count);
+        Assert.Equal("Values: 3, distinct: 2.", All(columns[1]).Single(c => c.Name == "detailsLabel").Text);
+        Assert.Equal("Top: 'Oslo'", All(columns[1]).Single(c => c.Name == "lblTop").Text);
+    }
+
+    [Fact]
     public void The_results_image_is_saved_as_a_jpeg_file()
     {
         string file = Path.Combine(Path.GetTempPath(), "c12image" + Guid.NewGuid().ToString("N") + ".jpg");
@@ -409,19 +469,10 @@ public class PartTests010
         C12Host c12 = Start(host);
         QueryWindow(host, "SELECT 1", new[] { "id" }, new[] { "1" });
         c12.Editor.ActiveEditor.Grids[0].Size = new System.Drawing.Size(120, 40);
-        // The save dialog gets the file's name typed in, and Save.
-        System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
-        save.Tick += (s, e) =>
+        using (Answer("Save", file))
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "Select a file to save your image").ToList())
-            {
-                All(form).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text = file;
-                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
-            }
-        };
-        save.Start();
-        host.Commands.Run(Prefix + "SSMSToolsPackxSave");
-        save.Stop();
+            host.Commands.Run(Prefix + "SSMSToolsPackxSave");
+        }
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
         File.Delete(file);
     }
