@@ -446,6 +446,30 @@ public class PartTests010
         Assert.Equal("Orders", title.Title);
     }
 
+    /// <summary>An Object Explorer node as SSMS's are: a tree node that gives its information (named by its path).</summary>
+    private sealed class ExplorerNode : System.Windows.Forms.TreeNode, Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation
+    {
+        public ExplorerNode(string path) : base(path) { Name = path; }
+        public string UrnPath => Name;
+        public string Context => Name;
+        public object Connection => null;
+        public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation Parent => null;
+        public object GetService(Type serviceType) => null;
+    }
+
+    [Fact]
+    public void Find_in_object_explorer_selects_the_node_of_the_name_at_the_cursor()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT * FROM dbo.People");
+        ExplorerNode node = new ExplorerNode("srv/Databases/db/dbo.People");
+        host.ObjectExplorerTree.Nodes.Add(node);
+        window.DocumentHost.TextHost.SelectionHost.Start = 18;
+        host.Commands.Run(Prefix + "SSMSToolsPackFindInOE");
+        Assert.Same(node, host.ObjectExplorerTree.SelectedNode);
+    }
+
     [Fact]
     public void Aggregate_shows_a_panel_of_values_for_each_column_of_the_grid()
     {

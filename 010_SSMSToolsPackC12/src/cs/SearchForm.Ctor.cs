@@ -17,6 +17,10 @@ internal sealed partial class C12SearchForm
         this.exporter = exporter;
         this.connection = connection;
         InitializeComponent();
+        // The grids show the binding sources the form fills (the designer half creates neither).
+        namesGrid.DataSource = namesBindingSource = new BindingSource();
+        schemasGrid.DataSource = dataSetBindingSource = new BindingSource();
+        objectsGrid.DataSource = objectsBindingSource = new BindingSource();
         worker = new Triple();
         worker.f = new WorkerArgs { Connection = connection, SearchText = "", IsWholeWord = true };
         worker.DoWork += OnWorkerDoWork;
@@ -35,6 +39,7 @@ internal sealed partial class C12SearchForm
             OnSearchButtonClick(sender, e);
         };
         LoadSavedSearches();
+        searchButton.Enabled = false; // until the names are loaded (the worker's end enables it)
         ((BackgroundWorker)worker).RunWorkerAsync();
     }
 
