@@ -470,6 +470,29 @@ public class PartTests010
         Assert.Same(node, host.ObjectExplorerTree.SelectedNode);
     }
 
+    private sealed class Navigable : Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigableItem
+    {
+        public string Name => "Sales.Orders";
+        public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigableContext Context => null;
+    }
+
+    [Fact]
+    public void A_custom_folder_gathers_the_nodes_of_its_rules_when_its_node_is_expanded()
+    {
+        var folders = SSMSToolsPackFeatures.OeCustomFolders.C12OeCustomFoldersSettings.Default();
+        folders.CustomFolders = "<folders><entry cgname=\"Tables\" color=\"Blue\" commentInConnections=\"true\"><group name=\"Sales\">"
+            + "<Connection conditionType=\"objectNameFilter\" conditionIfTrue=\"StartsWith\" objectNameFilter=\"Sales.\" /></group></entry></folders>";
+        HostDte host = new HostDte();
+        Start(host);
+        System.Windows.Forms.TreeNode tables = host.ObjectExplorerTree.Nodes.Add("Tables");
+        var orders = new Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.HierarchyTreeNode("Sales.Orders") { Tag = new Navigable() };
+        tables.Nodes.Add(orders);
+        tables.Expand();
+        Assert.Equal("Sales", tables.Nodes[0].Text);
+        Assert.Same(tables.Nodes[0], orders.Parent);
+        folders.CustomFolders = "<folders />";
+    }
+
     [Fact]
     public void Aggregate_shows_a_panel_of_values_for_each_column_of_the_grid()
     {

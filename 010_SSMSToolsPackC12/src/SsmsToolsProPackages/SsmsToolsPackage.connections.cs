@@ -127,7 +127,7 @@ internal sealed class PageCache2
 
         foreach (var element in doc.Root.Elements())
         {
-            if (element.Name == "Connection")
+            if (element.Name == Literals.ElementGroup)
             {
                 var cg = ItemGroup.FromXml(element);
                 results.AddNode(cg);
