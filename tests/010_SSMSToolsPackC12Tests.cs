@@ -202,6 +202,9 @@ public class PartTests010
         string nl = Environment.NewLine;
         Assert.Equal("SELECT 1\nENABLE THE FOLLOWING CODE FOR DEBUG" + nl + nl + "SELECT 2" + nl + "END OF DEBUG CODE", text.Text);
         Assert.Single(text.Sections);
+        host.Commands.Run(Prefix + "SwitchDebugSections"); // outlines every marked section again, bottom up
+        Assert.Equal(2, text.Sections.Count);
+        Assert.Equal(text.Sections[0].Item2, text.Sections[1].Item2);
     }
 
     [Fact]
@@ -404,6 +407,31 @@ public class PartTests010
         window.DocumentHost.TextHost.SelectionHost.Start = 4;
         window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
         Assert.Equal("  SELECT * FROM t -- " + DateTime.Now.ToString("yyyy-MM-dd"), window.DocumentHost.TextHost.Text);
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+    }
+
+    [Fact]
+    public void A_snippet_added_in_the_snippet_manager_expands_at_its_shortcut()
+    {
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "ssf");
+        System.Windows.Forms.Timer add = new System.Windows.Forms.Timer { Interval = 200 };
+        add.Tick += (s, e) =>
+        {
+            foreach (SnippetEditorDialog manager in System.Windows.Forms.Application.OpenForms.OfType<SnippetEditorDialog>().ToList())
+            {
+                ((System.Windows.Forms.DataGridView)manager.Controls.Find("snippetsGrid", true)[0]).Rows.Add("ssf", "SELECT * FROM", false, "");
+                ((System.Windows.Forms.Button)manager.Controls.Find("okButton", true)[0]).PerformClick();
+            }
+        };
+        add.Start();
+        host.Commands.Run(Prefix + "MSSQLReplace");
+        add.Stop();
+        window.DocumentHost.TextHost.SelectionHost.Start = 3;
+        window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("SELECT * FROM", window.DocumentHost.TextHost.Text);
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
     }
 
