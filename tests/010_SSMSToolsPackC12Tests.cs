@@ -159,6 +159,27 @@ public class PartTests010
     }
 
     [Fact]
+    public void A_tab_session_chosen_in_the_tab_sessions_window_opens_in_a_new_query_window()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12tabs" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "session.json"), "SELECT 7");
+        string saved = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().TabContentSaveMainPath;
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().TabContentSaveMainPath = folder;
+        HostDte host = new HostDte();
+        Start(host);
+        host.Commands.Run(Prefix + "ShowTabSessionsHistory");
+        C12MainForm form = System.Windows.Forms.Application.OpenForms.OfType<C12MainForm>().Single();
+        System.Windows.Forms.ListBox sessions = All(form).OfType<System.Windows.Forms.ListBox>().Single();
+        sessions.SelectedIndex = 0;
+        typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(sessions, new object[] { EventArgs.Empty });
+        form.Close();
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().TabContentSaveMainPath = saved;
+        Assert.Equal("SELECT 7", host.ActiveWindowHost.DocumentHost.TextHost.Text);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
     public void The_licence_service_stand_in_refuses_activation()
     {
         using (new LicenceService())
