@@ -40,12 +40,12 @@ public class PartTests010
 
     /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them),
     /// typing the text, if any, first into the dialog's last text field (a file dialog's file name).</summary>
-    private static System.Windows.Forms.Timer Answer(string button, string text = null)
+    private static System.Windows.Forms.Timer Answer(string button, string text = null, string title = null)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
         timer.Tick += (s, e) =>
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => title == null || f.Text == title).ToList())
             {
                 System.Windows.Forms.Button answer = All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
                 if (answer != null && text != null)
@@ -504,6 +504,34 @@ public class PartTests010
         public object Connection => null;
         public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation Parent => null;
         public object GetService(Type serviceType) => null;
+    }
+
+    [Fact]
+    public void The_database_search_runs_when_the_server_could_not_list_its_databases()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1"); // on server "srv", which is not there
+        using (Answer("OK", null, "Error"))
+        {
+            host.Commands.Run(Prefix + "SearchDatabases");
+            C12SearchForm form = System.Windows.Forms.Application.OpenForms.OfType<C12SearchForm>().Single();
+            System.Windows.Forms.Control search = form.Controls.Find("searchButton", true)[0];
+            Action finish = () =>
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(20); !search.Enabled && DateTime.Now < end;)
+                {
+                    System.Windows.Forms.Application.DoEvents(); // the work ends on the form's worker
+                }
+            };
+            finish(); // the names' load failed: its error was answered
+            form.Controls.Find("searchTextBox", true)[0].Text = "Orders";
+            ((System.Windows.Forms.Button)search).PerformClick();
+            finish(); // over the databases chosen: none
+            Assert.Equal("Search", search.Text);
+            Assert.Empty(((System.Windows.Forms.DataGridView)form.Controls.Find("schemasGrid", true)[0]).Rows.Cast<object>());
+            form.Close();
+        }
     }
 
     [Fact]
