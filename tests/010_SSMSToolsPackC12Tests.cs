@@ -50,7 +50,7 @@ public class PartTests010
                 System.Windows.Forms.Button answer = All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
                 if (answer != null && text != null)
                 {
-                    (All(form).LastOrDefault(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)) ?? All(form).Last(c => c is System.Windows.Forms.TextBox)).Text = text;
+                    (All(form).LastOrDefault(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)) ?? All(form).Last(c => c is System.Windows.Forms.TextBoxBase)).Text = text;
                 }
                 answer?.PerformClick();
             }
@@ -466,18 +466,25 @@ public class PartTests010
     }
 
     [Fact]
-    public void Settings_import_reads_the_chosen_file_into_the_settings()
+    public void Settings_exported_to_a_file_come_back_with_settings_import()
     {
         string file = Path.Combine(Path.GetTempPath(), "c12settings" + Guid.NewGuid().ToString("N") + ".xml");
-        File.WriteAllText(file, "<Settings><GeneralSettings><UserEmail>dba@shop.example</UserEmail></GeneralSettings></Settings>");
+        var general = SSMSToolsPackFeatures.General.GeneralSettings.Default();
+        general.UserEmail = "dba@shop.example";
         HostDte host = new HostDte();
         Start(host);
+        using (Answer("Export", "My settings"))
+        using (Answer("Save", file))
+        {
+            host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.ConfigExport");
+        }
+        general.UserEmail = "";
         using (Answer("Open", file))
         {
             host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.ConfigImport");
         }
-        Assert.Equal("dba@shop.example", SSMSToolsPackFeatures.General.GeneralSettings.Default().UserEmail);
-        SSMSToolsPackFeatures.General.GeneralSettings.Default().UserEmail = "";
+        Assert.Equal("dba@shop.example", general.UserEmail);
+        general.UserEmail = "";
         File.Delete(file);
     }
 

@@ -27,8 +27,7 @@ internal sealed partial class ExportForm
             }
             foreach (SettingsProperty property in settings.Properties)
             {
-                object current = settings[property.Name];
-                object value = settings.PropertyValues[property.Name].SerializedValue;
+                object value = new SettingsPropertyValue(property) { PropertyValue = settings[property.Name] }.SerializedValue;
                 ItemsGrid.Rows.Add(true, settings.GetType().Name + "." + property.Name, Convert.ToString(value));
             }
         }

@@ -54,7 +54,8 @@ public abstract class Quad
     {
     }
 
-    /// <summary>Writes the pack's settings as one element named after the settings class, one child a setting.</summary>
+    /// <summary>Writes the pack's settings, one element a setting named "SettingsClass.Setting" (as the settings export
+    /// form writes its rows under its Settings element).</summary>
     public void WriteToXmlTextWriter(XmlTextWriter writer)
     {
         SaveSettingsToXml(writer);
@@ -72,13 +73,11 @@ public abstract class Quad
         {
             return;
         }
-        writer.WriteStartElement(settings.GetType().Name);
         foreach (SettingsProperty property in settings.Properties)
         {
             object serialized = new SettingsPropertyValue(property) { PropertyValue = settings[property.Name] }.SerializedValue;
-            writer.WriteElementString(property.Name, serialized == null ? "" : serialized.ToString());
+            writer.WriteElementString(settings.GetType().Name + "." + property.Name, serialized == null ? "" : serialized.ToString());
         }
-        writer.WriteEndElement();
     }
 
     public virtual void LoadSettingsFromXml(XmlDocument document)
@@ -88,15 +87,11 @@ public abstract class Quad
         {
             return;
         }
-        XmlNode element = document.DocumentElement.SelectSingleNode(settings.GetType().Name);
-        if (element == null)
-        {
-            return;
-        }
         foreach (SettingsProperty property in settings.Properties)
         {
-            XmlNode child = element.SelectSingleNode(property.Name);
-            if (child == null)
+            // The export form writes an unticked setting as an empty element: it is not imported.
+            XmlNode child = document.SelectSingleNode("//Settings/" + settings.GetType().Name + "." + property.Name);
+            if (child == null || child.InnerText == "")
             {
                 continue;
             }
