@@ -578,6 +578,21 @@ public class PartTests010
     }
 
     [Fact]
+    public void Find_tab_activates_the_tab_chosen_by_the_text_typed_in()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        host.OpenQueryWindow("Customers.sql", "SELECT 1");
+        host.OpenQueryWindow("Orders.sql", "SELECT 2");
+        host.OpenQueryWindow("People.sql", "SELECT 3");
+        using (Answer("SET", "ord"))
+        {
+            host.Commands.Run(Prefix + "SSMSToolsPackFindTab");
+        }
+        Assert.Equal("Orders.sql", host.ActiveWindowHost.Caption);
+    }
+
+    [Fact]
     public void Aggregate_shows_a_panel_of_values_for_each_column_of_the_grid()
     {
         HostDte host = new HostDte();
