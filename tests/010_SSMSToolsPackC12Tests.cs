@@ -255,13 +255,13 @@ public class PartTests010
         HostWindow window = QueryWindow(host, "SELECT * FROM t ORDER BY a");
         SqlScriptEditorControl editor = (SqlScriptEditorControl)window.Object;
         var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000 } }, null);
-        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 } }, sort);
+        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 }, { "EstimateRows", 1000 } }, sort);
         editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
         editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(2, "Index Seek", seek, System.Drawing.Rectangle.Empty));
         host.Commands.Run(Prefix + "SSMSToolsPack.SSMSToolsPackC.SqlEPA.Cmd");
         BarChartPanel chart = editor.PlanControl.Controls.OfType<BarChartPanel>().Single();
-        ThumbnailControl bar = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).Single();
-        Assert.Equal(1, bar.GetPageNumber());
+        var bars = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).ToList();
+        Assert.Equal(new[] { 1L, 2L }, bars.Select(b => b.GetPageNumber()).OrderBy(n => n)); // the sort's rows, the seek's estimate
     }
 
     [Fact]
