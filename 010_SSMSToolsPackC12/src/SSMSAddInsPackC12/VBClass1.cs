@@ -44,10 +44,18 @@ internal sealed class ProviderRegistry : IBucketMapper
         resolvers = new List<IItemResolver>();
         singleResolvers = new List<ISingleItemResolver>();
 
-        Type[] types = typeof(IBucketMapper).Assembly.GetTypes();
+        Type[] types;
+        try
+        {
+            types = typeof(IBucketMapper).Assembly.GetTypes();
+        }
+        catch (System.Reflection.ReflectionTypeLoadException e)
+        {
+            types = e.Types; // the types that load (under Mono a type with a WPF field does not, once tried)
+        }
         foreach (Type type in types)
         {
-            if (!type.IsClass)
+            if (type == null || !type.IsClass)
                 continue;
 
             if (type.GetInterfaces().Contains(typeof(ISingleItemResolver)))
