@@ -608,6 +608,27 @@ public class PartTests010
     }
 
     [Fact]
+    public void Database_cache_options_show_the_cache_settings()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        object shown = null;
+        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
+        read.Tick += (s, e) =>
+        {
+            foreach (DatabaseCacheDialog dialog in System.Windows.Forms.Application.OpenForms.OfType<DatabaseCacheDialog>().ToList())
+            {
+                shown = All(dialog).OfType<System.Windows.Forms.PropertyGrid>().Single().SelectedObject;
+                dialog.Close();
+            }
+        };
+        read.Start();
+        host.Commands.Run(Prefix + "DatabaseCacheOptions");
+        read.Stop();
+        Assert.Same(SSMSToolsPackFeatures.DatabaseCache.C12DbCacheSettings.Default, shown);
+    }
+
+    [Fact]
     public void The_results_image_is_saved_as_a_jpeg_file()
     {
         string file = Path.Combine(Path.GetTempPath(), "c12image" + Guid.NewGuid().ToString("N") + ".jpg");

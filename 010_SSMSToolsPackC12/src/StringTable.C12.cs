@@ -919,7 +919,7 @@ internal static partial class StringTable
         { 78516, "Inserting in {0} s" },
         { 78806, "Message" },
         { 82006, "this" },
-        { 82009, "This" },
+        { 82009, "About SSMS Tools Pack" },
         { 82061, "Company" },
         { 82075, "btnOk" },
         { 82081, "Ok" },
