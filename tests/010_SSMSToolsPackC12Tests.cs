@@ -578,6 +578,19 @@ public class PartTests010
     }
 
     [Fact]
+    public void Auto_rename_names_the_tab_after_the_first_line_of_its_script()
+    {
+        SSMSToolsPackFeatures.EdPlus.C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars = true;
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "  -- Monthly orders report, by region and month\nSELECT 1");
+        host.Commands.Run(Prefix + "SSMSToolsPackRenameActiveTab");
+        SSMSToolsPackFeatures.EdPlus.C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars = false;
+        var title = (Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle)Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView.Title;
+        Assert.Equal("-- Monthly orders report, by r", title.Title); // its first 30 characters
+    }
+
+    [Fact]
     public void Find_tab_activates_the_tab_chosen_by_the_text_typed_in()
     {
         HostDte host = new HostDte();
