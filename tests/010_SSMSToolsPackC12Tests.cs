@@ -318,10 +318,12 @@ public class PartTests010
         using (Answer("OK"))
         {
             host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+            host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerSheet");
         }
-        string file = Directory.GetFiles(folder).Single();
-        Assert.EndsWith(".xlsx", file);
-        Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
+        string[] files = Directory.GetFiles(folder);
+        Assert.Equal(2, files.Length);
+        Assert.All(files, file => Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file))));
+        Assert.All(files, file => Assert.EndsWith(".xlsx", file));
         Directory.Delete(folder, true);
     }
 
