@@ -186,10 +186,24 @@ public class PartTests010
         {
             HostDte host = new HostDte();
             C12Host c12 = Start(host);
-            C12LicenseChecker checker = c12.Pack<C12LicenseChecker>();
-            Exception refused = Assert.Throws<InvalidOperationException>(() => checker.ActivateLicense(Guid.NewGuid().ToString()));
-            Assert.Contains("refused", refused.Message);
-            Assert.False(checker.isActivated);
+            string message = null;
+            System.Windows.Forms.Timer activate = new System.Windows.Forms.Timer { Interval = 200 };
+            activate.Tick += (s, e) =>
+            {
+                foreach (LicenseForm form in System.Windows.Forms.Application.OpenForms.OfType<LicenseForm>().ToList())
+                {
+                    form.Controls.Find("keyTextBox", true)[0].Text = Guid.NewGuid().ToString();
+                    ((System.Windows.Forms.Button)form.Controls.Find("activateButton", true)[0]).PerformClick();
+                    message = form.Controls.Find("messageTextBox", true)[0].Text;
+                    form.Close();
+                }
+            };
+            activate.Start();
+            host.Commands.Run(Prefix + "SSMSToolsPackLicense");
+            activate.Stop();
+            Assert.StartsWith("Activation failed.", message);
+            Assert.Contains("refused", message);
+            Assert.False(c12.Pack<C12LicenseChecker>().isActivated);
         }
     }
 
