@@ -136,6 +136,10 @@ public class PartTests010
         string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
         Assert.Contains("SELECT 42", logged);
         Assert.Contains("srv.db", logged);
+        PageGridControl current = (PageGridControl)host.WindowList.Single(w => w.Object is PageGridControl).Object;
+        System.Data.DataRow run = ((System.Data.DataView)All(current).OfType<System.Windows.Forms.DataGridView>().Single().DataSource).Table.Rows[0];
+        Assert.Equal("SELECT 42", run["QueryText"]);
+        Assert.IsType<double>(run["Duration"]); // the window's list gets the run's duration when it ends
         host.Commands.Run(Prefix + "ShowLoggingHistory");
         System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Name == "SqlHistoryForm");
         form.Controls.Find("searchTextBox", true)[0].Text = "42";

@@ -274,6 +274,7 @@ public partial class SqlHistoryController : Quad
                 }
 
                 _timesByHWnd[w.HWnd] = entry.Created;
+                _queriesByHWnd[w.HWnd] = entry.Path;
                 myLogger.Log(entry);
                 myLogBuffer.Record(entry);
             }

@@ -14,6 +14,8 @@ public partial class SqlHistoryController
     private CommandEvents executeEvents;
     private readonly Queue<string> outputMessages = new Queue<string>();
     private BackgroundWorker outputWorker;
+    // The query each window runs: its row in the current-window list is keyed by it (and the start time).
+    private readonly Dictionary<IntPtr, string> _queriesByHWnd = new Dictionary<IntPtr, string>();
 
     protected internal override void Start()
     {
@@ -41,7 +43,10 @@ public partial class SqlHistoryController
             return;
         }
         _timesByHWnd.Remove(w.HWnd);
-        FolderEntry end = new FolderEntry { Created = started, Modified = DateTime.Now, IsPinned = true, SortOrder = w.HWnd, Name = w.Caption, Path = "" };
+        string query;
+        _queriesByHWnd.TryGetValue(w.HWnd, out query);
+        _queriesByHWnd.Remove(w.HWnd);
+        FolderEntry end = new FolderEntry { Created = started, Modified = DateTime.Now, IsPinned = true, SortOrder = w.HWnd, Name = w.Caption, Path = "", Position = query };
         if (SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().CurrentWindowHistoryEnabled)
         {
             myToolWindow.Track(end);
