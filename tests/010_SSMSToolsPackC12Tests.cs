@@ -150,10 +150,15 @@ public class PartTests010
             System.Windows.Forms.Application.DoEvents();
         }
         Assert.Equal("SELECT 42", query.Text);
-        query.ContextMenuStrip.Show(query, System.Drawing.Point.Empty);
-        typeof(System.Windows.Forms.ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.Invoke(query.ContextMenuStrip, new object[] { query }); // Mono sets it on a right click only
-        query.ContextMenuStrip.Items["insertAtTopMenuItem"].PerformClick();
-        Assert.StartsWith("SELECT 42" + Environment.NewLine + "SELECT 42", host.ActiveWindowHost.DocumentHost.TextHost.Text);
+        void Choose(System.Windows.Forms.Control control, string item) // the context menu of a text or of a found row
+        {
+            control.ContextMenuStrip.Show(control, System.Drawing.Point.Empty);
+            typeof(System.Windows.Forms.ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.Invoke(control.ContextMenuStrip, new object[] { control }); // Mono sets it on a right click only
+            control.ContextMenuStrip.Items[item].PerformClick();
+        }
+        Choose(query, "insertAtTopMenuItem");
+        Choose(form.Controls.Find("resultsGridView", true)[0], "appendAtBottomMenuItem");
+        Assert.Equal(string.Join(Environment.NewLine, "SELECT 42", "SELECT 42", "SELECT 42"), host.ActiveWindowHost.DocumentHost.TextHost.Text); // a found row's query
         form.Close();
         using (Answer("OK"))
         {
