@@ -411,6 +411,8 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host, false);
         System.Windows.Forms.Form whatsNew = System.Windows.Forms.Application.OpenForms.OfType<WhatsNewForm>().Single();
+        Assert.Contains(All(whatsNew), c => c.Text == "New in this version"); // each item shows its text, its address is its title's link
+        Assert.DoesNotContain(All(whatsNew), c => c.Text.StartsWith("https://"));
         All(whatsNew).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
         Assert.Equal(typeof(C12Host).Assembly.GetName().Version.ToString(), SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion);
         string shown = null;

@@ -56,7 +56,7 @@ public class WhatsNewForm : System.Windows.Forms.Form {
 
 	private void AddPage(string title, string subtitle, string link)
 	{
-		C12LinkNoticeControl notice = new C12LinkNoticeControl(title, subtitle, link);
+		C12LinkNoticeControl notice = new C12LinkNoticeControl(title, link, subtitle);
 		C12LinkNoticeControl last = this.pnlItems.Controls.OfType<C12LinkNoticeControl>().LastOrDefault<C12LinkNoticeControl>();
 		if (last == null) {
 			notice.Location = new Point(ConstantLookup.GetInt(0), ConstantLookup.GetInt(0));
