@@ -38,15 +38,21 @@ public class PartTests010
         return text.ToString();
     }
 
-    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them).</summary>
-    private static System.Windows.Forms.Timer Answer(string button)
+    /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them),
+    /// typing the text, if any, first into the dialog's last text field (a file dialog's file name).</summary>
+    private static System.Windows.Forms.Timer Answer(string button, string text = null, string title = null)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
         timer.Tick += (s, e) =>
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => title == null || f.Text == title).ToList())
             {
-                All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button)?.PerformClick();
+                System.Windows.Forms.Button answer = All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+                if (answer != null && text != null)
+                {
+                    (All(form).LastOrDefault(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)) ?? All(form).Last(c => c is System.Windows.Forms.TextBoxBase)).Text = text;
+                }
+                answer?.PerformClick();
             }
         };
         timer.Start();
@@ -100,6 +106,11 @@ public class PartTests010
         Assert.Contains("VALUES (2, NULL)", text);
         host.Commands.Run(Prefix + "GridCopyToEditor");
         Assert.StartsWith("CREATE TABLE #Grid1 (", window.DocumentHost.TextHost.Text);
+        using (Answer("OK"))
+        {
+            host.Commands.Run(Prefix + "ResultsCopyToClipboard"); // the second mode of each pair: the clipboard
+        }
+        Assert.StartsWith("SELECT * FROM (VALUES (1, N'O''Brien'),", System.Windows.Forms.Clipboard.GetText());
     }
 
     [Fact]
@@ -125,6 +136,10 @@ public class PartTests010
         string logged = string.Concat(Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
         Assert.Contains("SELECT 42", logged);
         Assert.Contains("srv.db", logged);
+        PageGridControl current = (PageGridControl)host.WindowList.Single(w => w.Object is PageGridControl).Object;
+        System.Data.DataRow run = ((System.Data.DataView)All(current).OfType<System.Windows.Forms.DataGridView>().Single().DataSource).Table.Rows[0];
+        Assert.Equal("SELECT 42", run["QueryText"]);
+        Assert.IsType<double>(run["Duration"]); // the window's list gets the run's duration when it ends
         host.Commands.Run(Prefix + "ShowLoggingHistory");
         System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Name == "SqlHistoryForm");
         form.Controls.Find("searchTextBox", true)[0].Text = "42";
@@ -135,6 +150,15 @@ public class PartTests010
             System.Windows.Forms.Application.DoEvents();
         }
         Assert.Equal("SELECT 42", query.Text);
+        void Choose(System.Windows.Forms.Control control, string item) // the context menu of a text or of a found row
+        {
+            control.ContextMenuStrip.Show(control, System.Drawing.Point.Empty);
+            typeof(System.Windows.Forms.ContextMenuStrip).GetMethod("SetSourceControl", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.Invoke(control.ContextMenuStrip, new object[] { control }); // Mono sets it on a right click only
+            control.ContextMenuStrip.Items[item].PerformClick();
+        }
+        Choose(query, "insertAtTopMenuItem");
+        Choose(form.Controls.Find("resultsGridView", true)[0], "appendAtBottomMenuItem");
+        Assert.Equal(string.Join(Environment.NewLine, "SELECT 42", "SELECT 42", "SELECT 42"), host.ActiveWindowHost.DocumentHost.TextHost.Text); // a found row's query
         form.Close();
         using (Answer("OK"))
         {
@@ -144,16 +168,51 @@ public class PartTests010
     }
 
     [Fact]
+    public void A_tab_session_chosen_in_the_tab_sessions_window_opens_in_a_new_query_window()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c12tabs" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        File.WriteAllText(Path.Combine(folder, "session.json"), "SELECT 7");
+        string saved = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().TabContentSaveMainPath;
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().TabContentSaveMainPath = folder;
+        HostDte host = new HostDte();
+        Start(host);
+        host.Commands.Run(Prefix + "ShowTabSessionsHistory");
+        C12MainForm form = System.Windows.Forms.Application.OpenForms.OfType<C12MainForm>().Single();
+        System.Windows.Forms.ListBox sessions = All(form).OfType<System.Windows.Forms.ListBox>().Single();
+        sessions.SelectedIndex = 0;
+        typeof(System.Windows.Forms.Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(sessions, new object[] { EventArgs.Empty });
+        form.Close();
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().TabContentSaveMainPath = saved;
+        Assert.Equal("SELECT 7", host.ActiveWindowHost.DocumentHost.TextHost.Text);
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
     public void The_licence_service_stand_in_refuses_activation()
     {
         using (new LicenceService())
         {
             HostDte host = new HostDte();
             C12Host c12 = Start(host);
-            C12LicenseChecker checker = c12.Pack<C12LicenseChecker>();
-            Exception refused = Assert.Throws<InvalidOperationException>(() => checker.ActivateLicense(Guid.NewGuid().ToString()));
-            Assert.Contains("refused", refused.Message);
-            Assert.False(checker.isActivated);
+            string message = null;
+            System.Windows.Forms.Timer activate = new System.Windows.Forms.Timer { Interval = 200 };
+            activate.Tick += (s, e) =>
+            {
+                foreach (LicenseForm form in System.Windows.Forms.Application.OpenForms.OfType<LicenseForm>().ToList())
+                {
+                    form.Controls.Find("keyTextBox", true)[0].Text = Guid.NewGuid().ToString();
+                    ((System.Windows.Forms.Button)form.Controls.Find("activateButton", true)[0]).PerformClick();
+                    message = form.Controls.Find("messageTextBox", true)[0].Text;
+                    form.Close();
+                }
+            };
+            activate.Start();
+            host.Commands.Run(Prefix + "SSMSToolsPackLicense");
+            activate.Stop();
+            Assert.StartsWith("Activation failed.", message);
+            Assert.Contains("refused", message);
+            Assert.False(c12.Pack<C12LicenseChecker>().isActivated);
         }
     }
 
@@ -187,6 +246,9 @@ public class PartTests010
         string nl = Environment.NewLine;
         Assert.Equal("SELECT 1\nENABLE THE FOLLOWING CODE FOR DEBUG" + nl + nl + "SELECT 2" + nl + "END OF DEBUG CODE", text.Text);
         Assert.Single(text.Sections);
+        host.Commands.Run(Prefix + "SwitchDebugSections"); // outlines every marked section again, bottom up
+        Assert.Equal(2, text.Sections.Count);
+        Assert.Equal(text.Sections[0].Item2, text.Sections[1].Item2);
     }
 
     [Fact]
@@ -216,13 +278,13 @@ public class PartTests010
         HostWindow window = QueryWindow(host, "SELECT * FROM t ORDER BY a");
         SqlScriptEditorControl editor = (SqlScriptEditorControl)window.Object;
         var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000 } }, null);
-        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 } }, sort);
+        var seek = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Index Seek" }, { "ActualRows", 10 }, { "EstimateRows", 1000 } }, sort);
         editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
         editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(2, "Index Seek", seek, System.Drawing.Rectangle.Empty));
         host.Commands.Run(Prefix + "SSMSToolsPack.SSMSToolsPackC.SqlEPA.Cmd");
         BarChartPanel chart = editor.PlanControl.Controls.OfType<BarChartPanel>().Single();
-        ThumbnailControl bar = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).Single();
-        Assert.Equal(1, bar.GetPageNumber());
+        var bars = chart.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.OfType<ThumbnailControl>()).ToList();
+        Assert.Equal(new[] { 1L, 2L }, bars.Select(b => b.GetPageNumber()).OrderBy(n => n)); // the sort's rows, the seek's estimate
     }
 
     [Fact]
@@ -279,10 +341,12 @@ public class PartTests010
         using (Answer("OK"))
         {
             host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerFile");
+            host.Commands.Run(Prefix + "ExcelExportAllCellsGridPerSheet");
         }
-        string file = Directory.GetFiles(folder).Single();
-        Assert.EndsWith(".xlsx", file);
-        Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file)));
+        string[] files = Directory.GetFiles(folder);
+        Assert.Equal(2, files.Length);
+        Assert.All(files, file => Assert.Contains("<t>Bob</t>", Unzip(File.ReadAllBytes(file))));
+        Assert.All(files, file => Assert.EndsWith(".xlsx", file));
         Directory.Delete(folder, true);
     }
 
@@ -347,6 +411,8 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host, false);
         System.Windows.Forms.Form whatsNew = System.Windows.Forms.Application.OpenForms.OfType<WhatsNewForm>().Single();
+        Assert.Contains(All(whatsNew), c => c.Text == "New in this version"); // each item shows its text, its address is its title's link
+        Assert.DoesNotContain(All(whatsNew), c => c.Text.StartsWith("https://"));
         All(whatsNew).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
         Assert.Equal(typeof(C12Host).Assembly.GetName().Version.ToString(), SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion);
         string shown = null;
@@ -393,12 +459,213 @@ public class PartTests010
     }
 
     [Fact]
+    public void A_snippet_added_in_the_snippet_manager_expands_at_its_shortcut()
+    {
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "ssf");
+        System.Windows.Forms.Timer add = new System.Windows.Forms.Timer { Interval = 200 };
+        add.Tick += (s, e) =>
+        {
+            foreach (SnippetEditorDialog manager in System.Windows.Forms.Application.OpenForms.OfType<SnippetEditorDialog>().ToList())
+            {
+                ((System.Windows.Forms.DataGridView)manager.Controls.Find("snippetsGrid", true)[0]).Rows.Add("ssf", "SELECT * FROM", false, "");
+                ((System.Windows.Forms.Button)manager.Controls.Find("okButton", true)[0]).PerformClick();
+            }
+        };
+        add.Start();
+        host.Commands.Run(Prefix + "MSSQLReplace");
+        add.Stop();
+        window.DocumentHost.TextHost.SelectionHost.Start = 3;
+        window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("SELECT * FROM", window.DocumentHost.TextHost.Text);
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+    }
+
+    [Fact]
     public void A_script_for_many_databases_switches_to_each_database()
     {
         string nl = Environment.NewLine;
         string text = new ConnectionTarget("srv", "db1").BuildSummary("SELECT 1", true);
         Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
         Assert.EndsWith("GO" + nl + nl, text);
+    }
+
+    [Fact]
+    public void Settings_exported_to_a_file_come_back_with_settings_import()
+    {
+        string file = Path.Combine(Path.GetTempPath(), "c12settings" + Guid.NewGuid().ToString("N") + ".xml");
+        var general = SSMSToolsPackFeatures.General.GeneralSettings.Default();
+        general.UserEmail = "dba@shop.example";
+        HostDte host = new HostDte();
+        Start(host);
+        using (Answer("Export", "My settings"))
+        using (Answer("Save", file))
+        {
+            host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.ConfigExport");
+        }
+        general.UserEmail = "";
+        using (Answer("Open", file))
+        {
+            host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.ConfigImport");
+        }
+        Assert.Equal("dba@shop.example", general.UserEmail);
+        general.UserEmail = "";
+        File.Delete(file);
+    }
+
+    [Fact]
+    public void A_tab_is_renamed_to_the_name_typed_in()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1");
+        using (Answer("OK", "Orders"))
+        {
+            host.Commands.Run(Prefix + "SSMSToolsPackRenameTab");
+        }
+        var title = (Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle)Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView.Title;
+        Assert.Equal("Orders", title.Title);
+    }
+
+    /// <summary>An Object Explorer node as SSMS's are: a tree node that gives its information (named by its path).</summary>
+    private sealed class ExplorerNode : System.Windows.Forms.TreeNode, Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation
+    {
+        public ExplorerNode(string path) : base(path) { Name = path; }
+        public string UrnPath => Name;
+        public string Context => Name;
+        public object Connection => null;
+        public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation Parent => null;
+        public object GetService(Type serviceType) => null;
+    }
+
+    [Fact]
+    public void The_database_search_runs_when_the_server_could_not_list_its_databases()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1"); // on server "srv", which is not there
+        using (Answer("OK", null, "Error"))
+        {
+            host.Commands.Run(Prefix + "SearchDatabases");
+            C12SearchForm form = System.Windows.Forms.Application.OpenForms.OfType<C12SearchForm>().Single();
+            System.Windows.Forms.Control search = form.Controls.Find("searchButton", true)[0];
+            Action finish = () =>
+            {
+                for (DateTime end = DateTime.Now.AddSeconds(20); !search.Enabled && DateTime.Now < end;)
+                {
+                    System.Windows.Forms.Application.DoEvents(); // the work ends on the form's worker
+                }
+            };
+            finish(); // the names' load failed: its error was answered
+            form.Controls.Find("searchTextBox", true)[0].Text = "Orders";
+            ((System.Windows.Forms.Button)search).PerformClick();
+            finish(); // over the databases chosen: none
+            Assert.Equal("Search", search.Text);
+            Assert.Empty(((System.Windows.Forms.DataGridView)form.Controls.Find("schemasGrid", true)[0]).Rows.Cast<object>());
+            form.Close();
+        }
+    }
+
+    [Fact]
+    public void Find_in_object_explorer_selects_the_node_of_the_name_at_the_cursor()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "SELECT * FROM dbo.People");
+        ExplorerNode node = new ExplorerNode("srv/Databases/db/dbo.People");
+        host.ObjectExplorerTree.Nodes.Add(node);
+        window.DocumentHost.TextHost.SelectionHost.Start = 18;
+        host.Commands.Run(Prefix + "SSMSToolsPackFindInOE");
+        Assert.Same(node, host.ObjectExplorerTree.SelectedNode);
+    }
+
+    private sealed class Navigable : Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigableItem
+    {
+        public string Name => "Sales.Orders";
+        public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigableContext Context => null;
+    }
+
+    [Fact]
+    public void A_custom_folder_gathers_the_nodes_of_its_rules_when_its_node_is_expanded()
+    {
+        var folders = SSMSToolsPackFeatures.OeCustomFolders.C12OeCustomFoldersSettings.Default();
+        folders.CustomFolders = "<folders><entry cgname=\"Tables\" color=\"Blue\" commentInConnections=\"true\"><group name=\"Sales\">"
+            + "<Connection conditionType=\"objectNameFilter\" conditionIfTrue=\"StartsWith\" objectNameFilter=\"Sales.\" /></group></entry></folders>";
+        HostDte host = new HostDte();
+        Start(host);
+        System.Windows.Forms.TreeNode tables = host.ObjectExplorerTree.Nodes.Add("Tables");
+        var orders = new Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.HierarchyTreeNode("Sales.Orders") { Tag = new Navigable() };
+        tables.Nodes.Add(orders);
+        tables.Expand();
+        Assert.Equal("Sales", tables.Nodes[0].Text);
+        Assert.Same(tables.Nodes[0], orders.Parent);
+        folders.CustomFolders = "<folders />";
+    }
+
+    [Fact]
+    public void Auto_rename_names_the_tab_after_the_first_line_of_its_script()
+    {
+        SSMSToolsPackFeatures.EdPlus.C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars = true;
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "  -- Monthly orders report, by region and month\nSELECT 1");
+        host.Commands.Run(Prefix + "SSMSToolsPackRenameActiveTab");
+        SSMSToolsPackFeatures.EdPlus.C12EdPlusSettings.GetInstance().AutoRenameTabsToFirstNScriptChars = false;
+        var title = (Microsoft.VisualStudio.Platform.WindowManagement.WindowFrameTitle)Microsoft.VisualStudio.PlatformUI.Shell.ViewManager.Instance.ActiveView.Title;
+        Assert.Equal("-- Monthly orders report, by r", title.Title); // its first 30 characters
+    }
+
+    [Fact]
+    public void Find_tab_activates_the_tab_chosen_by_the_text_typed_in()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        host.OpenQueryWindow("Customers.sql", "SELECT 1");
+        host.OpenQueryWindow("Orders.sql", "SELECT 2");
+        host.OpenQueryWindow("People.sql", "SELECT 3");
+        using (Answer("SET", "ord"))
+        {
+            host.Commands.Run(Prefix + "SSMSToolsPackFindTab");
+        }
+        Assert.Equal("Orders.sql", host.ActiveWindowHost.Caption);
+    }
+
+    [Fact]
+    public void Aggregate_shows_a_panel_of_values_for_each_column_of_the_grid()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1", new[] { "id", "city" }, new[] { "1", "Oslo" }, new[] { "2", "Oslo" }, new[] { "3", "Rome" });
+        host.Commands.Run(Prefix + "GridAggregate");
+        HostWindow pane = host.WindowList.Single(w => w.Object is ColumnFilterControl);
+        Assert.True(pane.Visible);
+        List<TopNSettingsControl> columns = All((ColumnFilterControl)pane.Object).OfType<TopNSettingsControl>().ToList();
+        Assert.Equal(2, columns.Count);
+        Assert.Equal("Values: 3, distinct: 2.", All(columns[1]).Single(c => c.Name == "detailsLabel").Text);
+        Assert.Equal("Top: 'Oslo'", All(columns[1]).Single(c => c.Name == "lblTop").Text);
+    }
+
+    [Fact]
+    public void Database_cache_options_show_the_cache_settings()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        object shown = null;
+        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
+        read.Tick += (s, e) =>
+        {
+            foreach (DatabaseCacheDialog dialog in System.Windows.Forms.Application.OpenForms.OfType<DatabaseCacheDialog>().ToList())
+            {
+                shown = All(dialog).OfType<System.Windows.Forms.PropertyGrid>().Single().SelectedObject;
+                dialog.Close();
+            }
+        };
+        read.Start();
+        host.Commands.Run(Prefix + "DatabaseCacheOptions");
+        read.Stop();
+        Assert.Same(SSMSToolsPackFeatures.DatabaseCache.C12DbCacheSettings.Default, shown);
     }
 
     [Fact]
@@ -409,19 +676,10 @@ public class PartTests010
         C12Host c12 = Start(host);
         QueryWindow(host, "SELECT 1", new[] { "id" }, new[] { "1" });
         c12.Editor.ActiveEditor.Grids[0].Size = new System.Drawing.Size(120, 40);
-        // The save dialog gets the file's name typed in, and Save.
-        System.Windows.Forms.Timer save = new System.Windows.Forms.Timer { Interval = 300 };
-        save.Tick += (s, e) =>
+        using (Answer("Save", file))
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text == "Select a file to save your image").ToList())
-            {
-                All(form).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text = file;
-                All(form).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Save").PerformClick();
-            }
-        };
-        save.Start();
-        host.Commands.Run(Prefix + "SSMSToolsPackxSave");
-        save.Stop();
+            host.Commands.Run(Prefix + "SSMSToolsPackxSave");
+        }
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
         File.Delete(file);
     }
