@@ -430,6 +430,25 @@ public class PartTests011
     }
 
     [Fact]
+    public void The_snippets_checked_in_the_import_form_are_added_to_the_snippets()
+    {
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance();
+        settings.SqlSnippets = "<snippets version=\"1\"><snippet><shortcut>sel</shortcut><text>SELECT 1</text><ignorecase>True</ignorecase><description></description></snippet></snippets>";
+        string file = Path.Combine(Path.GetTempPath(), "c13snippets" + Guid.NewGuid().ToString("N") + ".xml");
+        File.WriteAllText(file, "<snippets><snippet><prefix>sel</prefix><name>SELECT TOP 10 * FROM </name><enabled>True</enabled></snippet><snippet><prefix>cnt</prefix><name>SELECT COUNT(*) FROM </name><enabled>True</enabled></snippet></snippets>");
+        Start(out HostDte host);
+        Assert.Equal(new[] { "SSMSTools Snippet Prefix List" }, WithDialogs(() => Run(host, "SqlSnippetOptionsPage.ImportSnippets"), form =>
+        {
+            // Load asks for the file in an open-file dialog; the file is named in the form's field as that dialog does.
+            form.Controls.Find("txtFile", true)[0].Text = file;
+            form.GetType().GetMethod("LoadSnippets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
+            form.DialogResult = DialogResult.OK;
+        }));
+        var snippets = System.Xml.Linq.XDocument.Parse(settings.SqlSnippets).Root.Elements("snippet").ToDictionary(e => (string)e.Element("shortcut"), e => (string)e.Element("text"));
+        Assert.Equal(new Dictionary<string, string> { { "sel", "SELECT TOP 10 * FROM " }, { "cnt", "SELECT COUNT(*) FROM " } }, snippets);
+    }
+
+    [Fact]
     public void A_version_not_shown_yet_opens_whats_new_and_closing_it_records_the_version()
     {
         var general = SSMSToolsPackFeatures.General.GeneralSettings.Default();
