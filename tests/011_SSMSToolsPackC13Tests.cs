@@ -106,6 +106,44 @@ public class PartTests011
         Assert.StartsWith("-- Results 1\r\nINSERT INTO [Results1] ([n]) VALUES (1.5)\r\nINSERT INTO [Results1] ([n]) VALUES (2)".Replace("\r\n", Environment.NewLine), window.DocumentHost.TextHost.Text);
     }
 
+    private sealed class ExplorerNode : Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigationContext
+    {
+        public string UrnPath => "Server/Database/Table";
+        public string Context => "Server[@Name='nohost.invalid']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']";
+        public object Connection { get; } = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "nohost.invalid" };
+        public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation Parent => null;
+        public object GetService(Type serviceType) => null;
+    }
+
+    [Fact]
+    public void Scripting_the_selected_table_as_inserts_opens_its_file_and_queries_its_server()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "");
+        Assert.Equal(new[] { "Script Table Data" }, WithDialogs(() => Run(host, "InsertStatementsPage.InsertScriptRun")));
+        string file = Path.Combine(Path.GetTempPath(), "Shop.dbo.Orders.sql");
+        File.Delete(file);
+        host.ObjectExplorer.Select(new ExplorerNode());
+        // No SQL Server answers here: the job stops at the connection, after the table's file was opened.
+        Assert.Equal(new[] { "Script Table Data" }, WithDialogs(() => Run(host, "InsertStatementsPage.InsertScriptRun")));
+        Assert.True(File.Exists(file));
+    }
+
+    [Fact]
+    public void The_crud_generator_reads_the_columns_of_the_table_selected_in_object_explorer()
+    {
+        SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.Instance().GeneralCommandTimeout = 1;
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "");
+        host.ObjectExplorer.Select(new ExplorerNode());
+        List<string> messages = new List<string>();
+        // OK generates; the message box it may open is handled by a second watcher while the first one is busy.
+        WithDialogs(() => Run(host, "CrudGeneratorSettingsPage.PerformGeneration"), form => messages.AddRange(WithDialogs(() => form.DialogResult = DialogResult.OK, box => messages.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(box)))));
+        // No SQL Server answers here: the columns' query stops at the connection (Mono's client names its network layer).
+        Assert.Contains(messages, m => m != null && m.Contains("SNI"));
+        Assert.Equal("", window.DocumentHost.TextHost.Text);
+    }
+
     [Fact]
     public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
     {

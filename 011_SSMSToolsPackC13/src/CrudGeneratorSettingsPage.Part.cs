@@ -15,7 +15,11 @@ public partial class CrudGeneratorSettingsPage
     private string ProcessCrudGeneration(ExportProgress worker)
     {
         CRUDGeneratorSettings options = CRUDGeneratorSettings.Instance();
-        string[] parts = (base.ObjectExplorerService.SelectedTable ?? "").Split('.');
+        if (base.ObjectExplorerService.SelectedConnection == null || base.ObjectExplorerService.SelectedTable == null)
+        {
+            throw new System.InvalidOperationException("Select a table in Object Explorer first.");
+        }
+        string[] parts = base.ObjectExplorerService.SelectedTable.Split('.');
         string schema = parts.Length > 1 ? parts[0] : "dbo";
         string table = parts[parts.Length - 1];
         List<CrudColumn> columns = ReadColumns(base.ObjectExplorerService.SelectedConnection, base.ObjectExplorerService.SelectedDatabase, schema, table);

@@ -15,9 +15,16 @@ internal sealed class CrudGeneratorDialog : SettingsEditorDialog
         {
             CrudGeneratorSettingsPage page = C13Host.Current.Feature<CrudGeneratorSettingsPage>();
             ExportProgress worker = new ExportProgress();
-            if (page.RunInBackground(worker))
+            try
             {
-                page.InsertIntoActiveDocument(worker);
+                if (page.RunInBackground(worker))
+                {
+                    page.InsertIntoActiveDocument(worker);
+                }
+            }
+            catch (System.Exception ex) when (ex is System.Data.Common.DbException || ex is System.InvalidOperationException || ex is System.ArgumentException)
+            {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

@@ -43,17 +43,17 @@ internal sealed partial class C13InsertScriptWriter
 
     private void C13ExportTable(ExportProgress worker)
     {
-        ScriptJob job = new ScriptJob
-        {
-            ConnectionInfo = objectExplorer.SelectedConnection,
-            Server = objectExplorer.SelectedConnection?.ServerName,
-            DatabaseName = objectExplorer.SelectedDatabase ?? UIConnectionInfoUtil.GetDatabaseName(objectExplorer.SelectedConnection),
-            TableName = objectExplorer.SelectedTable
-        };
-        if (job.ConnectionInfo == null || string.IsNullOrEmpty(job.TableName))
+        if (objectExplorer.SelectedConnection == null || string.IsNullOrEmpty(objectExplorer.SelectedTable))
         {
             throw new InvalidOperationException("Select a table in Object Explorer first.");
         }
+        ScriptJob job = new ScriptJob
+        {
+            ConnectionInfo = objectExplorer.SelectedConnection,
+            Server = objectExplorer.SelectedConnection.ServerName,
+            DatabaseName = objectExplorer.SelectedDatabase ?? UIConnectionInfoUtil.GetDatabaseName(objectExplorer.SelectedConnection),
+            TableName = objectExplorer.SelectedTable
+        };
         SqlConnectionStringBuilder connection = new SqlConnectionStringBuilder
         {
             DataSource = job.Server,
