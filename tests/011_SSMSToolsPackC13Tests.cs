@@ -145,6 +145,25 @@ public class PartTests011
     }
 
     [Fact]
+    public void Export_to_excel_writes_the_grids_checked_in_its_form_as_a_workbook()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c13excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Start(out HostDte host);
+        QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "a" });
+        WithDialogs(() => Run(host, "ExcelExportCommands.ExportGridsToExcel"), form =>
+        {
+            form.Controls.Find("folderTextBox", true)[0].Text = folder;
+            ((Button)form.Controls.Find("exportButton", true)[0]).PerformClick();
+        });
+        using (var workbook = System.IO.Packaging.Package.Open(Directory.GetFiles(folder, "*.xlsx").Single(), FileMode.Open, FileAccess.Read))
+        using (var sheet = new StreamReader(workbook.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream()))
+        {
+            Assert.Contains("<row r=\"1\"><c r=\"A1\" t=\"inlineStr\"><is><t>id</t></is></c><c r=\"B1\" t=\"inlineStr\"><is><t>name</t></is></c></row><row r=\"2\"><c r=\"A2\"><v>1</v></c>", sheet.ReadToEnd());
+        }
+    }
+
+    [Fact]
     public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c13history" + Guid.NewGuid().ToString("N"));

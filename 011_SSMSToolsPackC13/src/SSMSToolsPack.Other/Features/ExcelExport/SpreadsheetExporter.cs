@@ -19,21 +19,27 @@ public partial class SpreadsheetExporter
         _header = allCells ? this.BuildHeaderFromView(view) : this.BuildHeaderFromCells(view, cells);
         List<int> columns = allCells ? Enumerable.Range(0, reader.Names.Count).ToList() : cells.Select(c => c.Second - 1).Distinct().OrderBy(c => c).ToList();
         IEnumerable<long> rows = allCells ? LongRange(reader.RowCount) : cells.Select(c => c.First).Distinct().OrderBy(r => r);
-        foreach (long row in rows)
+        // The header is read now (the callers write it before the rows); the rows are read as they are written.
+        return Lines();
+
+        IEnumerable<C13ExportTable> Lines()
         {
-            List<KeyValuePair<Type, object>> values = reader.Row(row).ToList();
-            C13ExportTable line = new C13ExportTable();
-            foreach (int column in columns)
+            foreach (long row in rows)
             {
-                C13ExportColumn cell = new C13ExportColumn();
-                cell.SqlTypeName = reader.SqlTypes[column];
-                cell.CellType = this.GetCellType(values[column].Key);
-                bool selected = allCells || cells.Any(c => c.First == row && c.Second - 1 == column);
-                this.SetCellValue(cell, selected ? values[column].Value : DBNull.Value, values[column].Key);
-                line.Columns.Add(cell);
+                List<KeyValuePair<Type, object>> values = reader.Row(row).ToList();
+                C13ExportTable line = new C13ExportTable();
+                foreach (int column in columns)
+                {
+                    C13ExportColumn cell = new C13ExportColumn();
+                    cell.SqlTypeName = reader.SqlTypes[column];
+                    cell.CellType = this.GetCellType(values[column].Key);
+                    bool selected = allCells || cells.Any(c => c.First == row && c.Second - 1 == column);
+                    this.SetCellValue(cell, selected ? values[column].Value : DBNull.Value, values[column].Key);
+                    line.Columns.Add(cell);
+                }
+                _gridRowCount = _gridRowCount + 1;
+                yield return line;
             }
-            _gridRowCount = _gridRowCount + 1;
-            yield return line;
         }
     }
 
