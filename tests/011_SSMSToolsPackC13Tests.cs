@@ -188,6 +188,53 @@ public class PartTests011
     }
 
     [Fact]
+    public void The_history_search_finds_a_logged_query_and_its_context_menu_puts_it_at_the_start_of_the_query_window()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        settings.FileSaveMainPath = Path.Combine(Path.GetTempPath(), "c13found" + Guid.NewGuid().ToString("N"));
+        settings.FileSaveInterval = 0;
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 42 FROM Invoices");
+        host.Commands.Run("Query.Execute");
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        Run(host, "SqlHistoryCapture.ShowSearch");
+        SearchForm form = Application.OpenForms.OfType<SearchForm>().Last();
+        Func<string, Control> field = name => (Control)typeof(SearchForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        field("TextBox_SearchText").Text = "invoices";
+        ((Button)field("Btn_Search")).PerformClick();
+        for (DateTime until = DateTime.Now.AddSeconds(10); form.LastResults == null && DateTime.Now < until;)
+        {
+            Application.DoEvents();
+        }
+        var grid = (DataGridView)field("DataGridView_Search");
+        grid.CurrentCell = grid[0, 0];
+        // A right click on the grid (WM_CONTEXTMENU) opens its menu on it.
+        Message click = Message.Create(grid.Handle, 0x7B, grid.Handle, IntPtr.Zero);
+        typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+        grid.ContextMenuStrip.Items["insertAtStartMenuItem"].PerformClick();
+        form.Close();
+        Assert.Equal("SELECT 42 FROM Invoices" + Environment.NewLine + "SELECT 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void The_smart_search_opens_for_the_server_of_the_query_window()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "");
+        Assert.Equal(new[] { "Smart Search" }, WithDialogs(() => Run(host, "ScriptGenerator.ShowSmartSearch")));
+    }
+
+    [Fact]
+    public void Copying_the_query_window_as_a_picture_puts_it_on_the_clipboard()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        Clipboard.SetText("before");
+        Run(host, "ScreenCapturer.CopyKeepWindow");
+        Assert.True(Clipboard.ContainsImage());
+    }
+
+    [Fact]
     public void Format_sql_upper_cases_the_keywords_of_the_document_in_one_undo_unit()
     {
         Start(out HostDte host);

@@ -20,6 +20,8 @@ sealed partial class SearchForm
         BackgroundWorker.DoWork += BackgroundWorker_DoWork;
         BackgroundWorker.RunWorkerCompleted += BackgroundWorker_RunWorkerCompleted;
         Browser_Results.Attach(openText);
+        SearchResultTextbox.ContextMenuStrip = new TextInsertContextMenu();
+        DataGridView_Search.ContextMenuStrip = new TextInsertContextMenu();
         ComboBox_Actions.SelectedIndex = 0;
         ComboBox_DurationFilter.SelectedIndex = 0;
         DateTimePicker_StartDate.Value = DateTime.Today;

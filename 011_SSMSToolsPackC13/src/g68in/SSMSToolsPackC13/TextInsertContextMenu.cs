@@ -5,7 +5,7 @@ using EnvDTE;
 using PostSharp.Aspects;
 using PostSharp.Aspects.Internals;
 
-internal sealed class TextInsertContextMenu : ContextMenuStrip
+internal sealed partial class TextInsertContextMenu : ContextMenuStrip
 {
 	private System.Windows.Forms.ToolStripMenuItem copyToClipboardMenuItem;
 

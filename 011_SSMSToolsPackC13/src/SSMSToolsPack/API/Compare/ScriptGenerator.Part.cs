@@ -13,6 +13,16 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 /// </summary>
 public partial class C13ScriptGenerator
 {
+    /// <summary>Opens the smart search for the active query window's server (its Connect button lists the server's databases).</summary>
+    private bool ShowSmartSearch()
+    {
+        using (SearchSettingsForm form = new SearchSettingsForm(this, base.b.z.f))
+        {
+            form.ShowDialog();
+        }
+        return true;
+    }
+
     internal IList<string> p(UIConnectionInfo connectionInfo)
     {
         List<string> names = new List<string>();
