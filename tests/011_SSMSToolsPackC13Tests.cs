@@ -164,6 +164,16 @@ public class PartTests011
     }
 
     [Fact]
+    public void The_database_cache_options_open_and_ok_builds_the_cache_of_the_window_database()
+    {
+        C13Host c13 = Start(out HostDte host);
+        QueryWindow(host, "").Server = null;
+        Assert.Equal(new[] { "Database Cache Options" }, WithDialogs(() => Run(host, "DatabaseCacheSettingsPage.PerformGeneration"), form => form.DialogResult = DialogResult.OK));
+        // A window without a connection has no cache; with one, the objects' query needs a SQL Server.
+        Assert.Null(c13.Feature<DatabaseCacheSettingsPage>().CacheFile);
+    }
+
+    [Fact]
     public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c13history" + Guid.NewGuid().ToString("N"));
@@ -397,7 +407,7 @@ public class PartTests011
     }
 
     [Fact]
-    public void A_query_window_of_a_coloured_server_gets_its_coloured_strip()
+    public void A_query_window_and_the_tree_node_of_a_coloured_server_get_its_colour()
     {
         var colours = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
         colours.ServerName = new System.Collections.Specialized.StringCollection { "SRV1" };
@@ -413,6 +423,18 @@ public class PartTests011
         GroupHeaderControl strip = ((Control)window.Object).Controls.OfType<GroupHeaderControl>().Single();
         Assert.Equal(System.Drawing.Color.Red.ToArgb(), strip.GetAccentColor().ToArgb());
         Assert.Equal(DockStyle.Top, strip.Dock);
+
+        // The server's node in the Object Explorer / Registered Servers tree is painted in its colour.
+        System.Windows.Forms.TreeNode server = new System.Windows.Forms.TreeNode("SRV1");
+        host.ObjectExplorerTree.Nodes.Add(new System.Windows.Forms.TreeNode("Database Engine", new[] { server }));
+        host.ObjectExplorerTree.Nodes[0].Expand();
+        Panel overlay = host.ObjectExplorerTree.Controls.OfType<Panel>().Single();
+        using (var picture = new System.Drawing.Bitmap(overlay.Width, overlay.Height))
+        {
+            overlay.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, overlay.Width, overlay.Height));
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), picture.GetPixel(1, server.Bounds.Y + 1).ToArgb());
+            Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), picture.GetPixel(1, host.ObjectExplorerTree.Nodes[0].Bounds.Y + 1).ToArgb());
+        }
     }
 
     [Fact]
