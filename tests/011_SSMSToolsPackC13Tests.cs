@@ -174,6 +174,16 @@ public class PartTests011
     }
 
     [Fact]
+    public void Running_a_script_on_multiple_targets_asks_smo_for_the_databases_of_the_window_server()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        // SMO's Server needs Microsoft.Data.SqlClient, which is not served here: the job stops there, before the picker.
+        Exception stop = Record.Exception(() => Run(host, "MultipleTargetsCommands.RunScriptOnMultipleTargets"));
+        Assert.Contains("Microsoft.Data.SqlClient", stop?.Message);
+    }
+
+    [Fact]
     public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c13history" + Guid.NewGuid().ToString("N"));

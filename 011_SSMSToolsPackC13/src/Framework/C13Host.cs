@@ -62,7 +62,7 @@ public sealed class C13Host : IDTCommandTarget
             new SqlTextFormatter(), new LicenseChecker(), new InsertStatementsPage(), new SqlHistoryCapture(), new SettingsColoringHost(),
             new ReplacementSettings(),
         };
-        CommandHolders = new List<object> { new EditorCommands(), new ObjectExplorerFind(), new TabManager(), new C13ExcelExportCommands() };
+        CommandHolders = new List<object> { new EditorCommands(), new ObjectExplorerFind(), new TabManager(), new C13ExcelExportCommands(), new C13MultipleTargetsCommands() };
         ToolWindows = new List<UserControl>();
         ToolWindowFrames = new Dictionary<UserControl, Window2>();
         CreateToolWindow(typeof(C13FilterPanel), "Grid Filter", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F01}");
