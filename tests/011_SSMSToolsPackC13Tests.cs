@@ -366,11 +366,13 @@ public class PartTests011
     [Fact]
     public void A_delete_without_where_is_shown_before_the_query_runs()
     {
-        Start(out HostDte host);
+        C13Host c13 = Start(out HostDte host);
         QueryWindow(host, "DELETE FROM dbo.Orders");
         Assert.Equal(new[] { "SSMS Tools Pack - Dangerous statements" }, WithDialogs(() => host.Commands.Run("Query.Execute")));
         QueryWindow(host, "DELETE FROM dbo.Orders WHERE id = 1");
         Assert.Empty(WithDialogs(() => host.Commands.Run("Query.Execute")));
+        // Only the query that ran is in the history.
+        Assert.Equal(1, c13.ToolWindow<FilterableGrid>().VisibleCount);
     }
 
     [Fact]

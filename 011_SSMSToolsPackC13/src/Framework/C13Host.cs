@@ -222,9 +222,9 @@ public sealed class C13Host : IDTCommandTarget
             {
                 events.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) =>
                 {
-                    if (!InQueryWindow(binding.Item3))
+                    if (!InQueryWindow(binding.Item3) || cancelDefault)
                     {
-                        return;
+                        return; // a command an earlier handler cancelled (a dangerous statement not confirmed) does not run
                     }
                     object[] arguments = { guid, id, customIn, customOut, cancelDefault };
                     Invoke(feature, method, arguments);
