@@ -484,6 +484,11 @@ public class PartTests011
         Assert.Equal(new[] { "A parallel sort spills or redistributes many rows." }, labels(states[0]));
         Assert.Equal(new[] { "An implicit conversion prevents an index seek." }, labels(states[1]));
         Assert.Empty(labels(states[2]));
+        // The plan-wide rules: too many operators for the user's maximum.
+        SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().MaxNumberOfPlanOperators = 2;
+        Assert.Equal("The plan has 3 operators.", new OperatorCountCheck().Match(states).Single().GetLabel());
+        SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().MaxNumberOfPlanOperators = 50;
+        Assert.Empty(new OperatorCountCheck().Match(states));
     }
 
     [Fact]
