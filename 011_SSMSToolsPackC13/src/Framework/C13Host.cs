@@ -62,7 +62,7 @@ public sealed class C13Host : IDTCommandTarget
             new SqlTextFormatter(), new LicenseChecker(), new InsertStatementsPage(), new SqlHistoryCapture(), new SettingsColoringHost(),
             new ReplacementSettings(),
         };
-        CommandHolders = new List<object> { new EditorCommands(), new ObjectExplorerFind(), new TabManager() };
+        CommandHolders = new List<object> { new EditorCommands(), new ObjectExplorerFind(), new TabManager(), new C13ExcelExportCommands(), new C13MultipleTargetsCommands() };
         ToolWindows = new List<UserControl>();
         ToolWindowFrames = new Dictionary<UserControl, Window2>();
         CreateToolWindow(typeof(C13FilterPanel), "Grid Filter", "{3C7A5F0E-1D0B-4C2E-9E1B-7B5E1C9A0F01}");
@@ -222,9 +222,9 @@ public sealed class C13Host : IDTCommandTarget
             {
                 events.BeforeExecute += (string guid, int id, object customIn, object customOut, ref bool cancelDefault) =>
                 {
-                    if (!InQueryWindow(binding.Item3))
+                    if (!InQueryWindow(binding.Item3) || cancelDefault)
                     {
-                        return;
+                        return; // a command an earlier handler cancelled (a dangerous statement not confirmed) does not run
                     }
                     object[] arguments = { guid, id, customIn, customOut, cancelDefault };
                     Invoke(feature, method, arguments);
