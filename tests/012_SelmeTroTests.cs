@@ -23,7 +23,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(47, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
+        Assert.Equal(50, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
         var menus = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.Where(c => c.Caption == "SSMS Tools Pack" && c.Bar != null);
         Assert.Contains(menus.SelectMany(m => m.Bar.ControlsHost.List), c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -319,6 +319,21 @@ public class PartTests012
         string product = null;
         RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
         Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(SelmeTroAboutForm).Assembly.GetName().Version.ToString(3), product);
+    }
+
+    [Fact]
+    public void Column_statistics_summarise_each_grid_column_by_its_type()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        string[] shown = null;
+        RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form => shown = new[]
+        {
+            Ctl(form, "column0").Text, Ctl(Ctl(form, "column0"), "lblMaxValue").Text,
+            Ctl(form, "column1").Text, Ctl(Ctl(form, "column1"), "lblTopMax").Text,
+        });
+        Assert.Equal(new[] { "id 2 bigint", "Max: 2", "name 2 nvarchar", "Longest: 7 (row 2)" }, shown);
     }
 
     [Fact]

@@ -15,6 +15,29 @@ public partial class ReportExporter
 
 	private const string ColumnsQuery = "SELECT s.name AS [Schema], t.name AS [Table], c.name AS [Column], TYPE_NAME(c.user_type_id) AS [Type], CAST(1 AS bit) AS [Selected] FROM sys.columns c JOIN sys.tables t ON t.object_id = c.object_id JOIN sys.schemas s ON s.schema_id = t.schema_id ORDER BY s.name, t.name, c.column_id";
 
+	// The command: the databases of the active window's server searched for the window's selected text; the
+	// result script goes into a new query window.
+	private bool SearchGroupData()
+	{
+		UIConnectionInfo connection = b.SqlWindows.CurrentConnection;
+		string text = Doublet.GetTextDocument(b.Dte.ActiveWindow)?.Selection.Text;
+		if (connection == null || string.IsNullOrEmpty(text))
+		{
+			return false;
+		}
+		GroupRecord record = new GroupRecord { Name = text, Group = new SelmeTroServerGroup { ConnectionInfo = connection, Label = connection.ServerName } };
+		record.Group.ParentGroup = record;
+		return new SelmeTroTriple(ExportGroup, ShowScript, record).RunNow();
+	}
+
+	private bool ShowScript(SelmeTroTriple worker)
+	{
+		SelmeTroConnectionStringBuilder output = (SelmeTroConnectionStringBuilder)worker.Payload;
+		Doublet.ScriptEditorService.CreateNewBlankScript(Microsoft.SqlServer.Management.UI.VSIntegration.Editors.ScriptType.Sql, output.ConnectionInfo, null);
+		Doublet.GetTextDocument(b.Dte.ActiveWindow)?.Selection.Insert(output.Builder.ToString());
+		return true;
+	}
+
 	// The databases of the server.
 	private IEnumerable<string> p(UIConnectionInfo connection)
 	{

@@ -50,12 +50,12 @@ public class TrendBarControl : UserControl
 
 		lblTopMax.Left = pnlMain.Width - lblTopMax.Width - 7;
 
-		double tl = (snapshot.Alpha - snapshot.FourthRange.Value) / ((snapshot.ThirdRange.Value - snapshot.FourthRange.Value) * 7);
+		double tl = (snapshot.Alpha - snapshot.FourthRange.Value) / ((snapshot.ThirdRange.Value - snapshot.FourthRange.Value) * 1.0);
 		if (double.IsNaN(tl) || double.IsInfinity(tl))
 			tl = 0.0;
 
 		pnlAlphaMarker.Left = pnlTopMeter.Left + Convert.ToInt32((tl * pnlTopMeter.Width));
-		if (tl > 2)
+		if (tl > 0.15)
 			pnlAlphaMarker.Left -= pnlTopMeter.Left;
 
 		if (pnlAlphaMarker.Left > (pnlMain.Width - lblAlpha.Width))
@@ -63,12 +63,12 @@ public class TrendBarControl : UserControl
 		else
 			lblAlpha.Left = pnlAlphaMarker.Right;
 
-		double tr = (snapshot.Beta - snapshot.FourthRange.Value) / ((snapshot.ThirdRange.Value - snapshot.FourthRange.Value) * 7);
+		double tr = (snapshot.Beta - snapshot.FourthRange.Value) / ((snapshot.ThirdRange.Value - snapshot.FourthRange.Value) * 1.0);
 		if (double.IsNaN(tr) || double.IsInfinity(tr))
 			tr = 0.0;
 
 		pnlBetaMarker.Left = pnlTopMeter.Left + Convert.ToInt32((tr * pnlTopMeter.Width));
-		if (tr > 2)
+		if (tr > 0.15)
 			pnlBetaMarker.Left -= pnlTopMeter.Left;
 
 		if (pnlBetaMarker.Left > (pnlMain.Width - lblBeta.Width))

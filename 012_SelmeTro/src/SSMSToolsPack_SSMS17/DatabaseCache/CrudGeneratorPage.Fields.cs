@@ -13,6 +13,12 @@ public partial class CrudGeneratorPage
 {
 	private readonly Template template = new Template();
 
+	// The command: the procedures of the table selected in Object Explorer, read by RunBackgroundWork, go into the active window.
+	private bool GenerateProcedures()
+	{
+		return new SelmeTroTriple(RunBackgroundWork, InsertIntoActiveDocument, null).RunNow();
+	}
+
 	private string ReadFields(SelmeTroTriple worker)
 	{
 		UIConnectionInfo connection = SSMS.Editor.CurrentConnection;

@@ -33,6 +33,7 @@ internal static class SelmeTroCommands
         typeof(LicenseGate),
         typeof(SelmeTro.FolderOptionsPage),
         typeof(SqlHistoryPage),
+        typeof(ColumnStatisticsPage),
     };
 
     public static readonly FeatureCommand[] All =
@@ -74,6 +75,8 @@ internal static class SelmeTroCommands
         new FeatureCommand(typeof(DatabaseCachePage), "GetTables", "Cache Database Tables", Explorer),
         new FeatureCommand(typeof(DatabaseCachePage), "ShowCachedResults", "Cached Tables...", Menu),
         new FeatureCommand(typeof(CrudGeneratorPage), "Execute", "CRUD Generator Options...", Menu),
+        new FeatureCommand(typeof(CrudGeneratorPage), "GenerateProcedures", "Generate CRUD Procedures", Explorer),
+        new FeatureCommand(typeof(ReportExporter), "SearchGroupData", "Search Data in All Databases", Editor),
         new FeatureCommand(typeof(ScreenCaptureExporter), "CopyCaptureToClipboard", "Copy Window Capture to Clipboard", Menu),
         new FeatureCommand(typeof(ScreenCaptureExporter), "CopyFullCaptureToClipboard", "Copy Screen Capture to Clipboard", Menu),
         new FeatureCommand(typeof(ScreenCaptureExporter), "SaveCaptureToFile", "Save Window Capture...", Menu),
@@ -84,5 +87,6 @@ internal static class SelmeTroCommands
         new FeatureCommand(typeof(SelmeTro.FolderOptionsPage), "ShowOptionsDialog", "Object Explorer Custom Folders Options...", Menu),
         new FeatureCommand(typeof(SqlHistoryPage), "ShowHistorySearch", "SQL History...", Menu),
         new FeatureCommand(typeof(SqlHistoryPage), "SaveTabsNow", "Save Open Tabs to History", Editor),
+        new FeatureCommand(typeof(ColumnStatisticsPage), "ShowColumnStatistics", "Column Statistics", Grid),
     };
 }
