@@ -328,12 +328,17 @@ public class PartTests012
         PartTests002.Start(host);
         QueryWithGrid(host);
         string[] shown = null;
-        RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form => shown = new[]
+        int marker = 0, meter = 0;
+        RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form =>
         {
-            Ctl(form, "column0").Text, Ctl(Ctl(form, "column0"), "lblMaxValue").Text,
-            Ctl(form, "column1").Text, Ctl(Ctl(form, "column1"), "lblTopMax").Text,
+            Control text = Ctl(form, "column1");
+            shown = new[] { Ctl(form, "column0").Text, Ctl(Ctl(form, "column0"), "lblMaxValue").Text, text.Text, Ctl(text, "lblTopMax").Text };
+            marker = Ctl(text, "pnlAlphaMarker").Left;
+            meter = Ctl(text, "pnlTopMeter").Width;
         });
         Assert.Equal(new[] { "id 2 bigint", "Max: 2", "name 2 nvarchar", "Longest: 7 (row 2)" }, shown);
+        // Average length 5 lies halfway between the shortest (3) and the longest (7) value: the marker about halfway along the meter.
+        Assert.InRange(marker, meter * 2 / 5, meter * 3 / 5);
     }
 
     [Fact]
