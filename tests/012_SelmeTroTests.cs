@@ -34,7 +34,11 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
-        Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
+        settings.UseValuesInsteadOfUnionALL = true;
+        try { Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements")); }
+        finally { settings.UseValuesInsteadOfUnionALL = values; }
         Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nVALUES\n    (1, 'Ann'),\n    (2, 'O''Brien');\n",
             query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
     }
@@ -222,6 +226,7 @@ public class PartTests012
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
         try
         {
             RunWithDialog<SelmeTroSettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
@@ -236,7 +241,7 @@ public class PartTests012
         }
         finally
         {
-            settings.UseValuesInsteadOfUnionALL = true;
+            settings.UseValuesInsteadOfUnionALL = values;
             settings.Save();
         }
     }
