@@ -23,7 +23,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(47, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
+        Assert.Equal(50, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
         var menus = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.Where(c => c.Caption == "SSMS Tools Pack" && c.Bar != null);
         Assert.Contains(menus.SelectMany(m => m.Bar.ControlsHost.List), c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -34,7 +34,11 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
-        Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
+        settings.UseValuesInsteadOfUnionALL = true;
+        try { Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements")); }
+        finally { settings.UseValuesInsteadOfUnionALL = values; }
         Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nVALUES\n    (1, 'Ann'),\n    (2, 'O''Brien');\n",
             query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
     }
@@ -222,6 +226,7 @@ public class PartTests012
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
         try
         {
             RunWithDialog<SelmeTroSettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
@@ -236,7 +241,7 @@ public class PartTests012
         }
         finally
         {
-            settings.UseValuesInsteadOfUnionALL = true;
+            settings.UseValuesInsteadOfUnionALL = values;
             settings.Save();
         }
     }
@@ -319,6 +324,26 @@ public class PartTests012
         string product = null;
         RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
         Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(SelmeTroAboutForm).Assembly.GetName().Version.ToString(3), product);
+    }
+
+    [Fact]
+    public void Column_statistics_summarise_each_grid_column_by_its_type()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        string[] shown = null;
+        int marker = 0, meter = 0;
+        RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form =>
+        {
+            Control text = Ctl(form, "column1");
+            shown = new[] { Ctl(form, "column0").Text, Ctl(Ctl(form, "column0"), "lblMaxValue").Text, text.Text, Ctl(text, "lblTopMax").Text };
+            marker = Ctl(text, "pnlAlphaMarker").Left;
+            meter = Ctl(text, "pnlTopMeter").Width;
+        });
+        Assert.Equal(new[] { "id 2 bigint", "Max: 2", "name 2 nvarchar", "Longest: 7 (row 2)" }, shown);
+        // Average length 5 lies halfway between the shortest (3) and the longest (7) value: the marker about halfway along the meter.
+        Assert.InRange(marker, meter * 2 / 5, meter * 3 / 5);
     }
 
     [Fact]
