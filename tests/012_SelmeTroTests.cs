@@ -394,4 +394,15 @@ public class PartTests012
         tables.Expand();
         Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
     }
+    [Fact]
+    public void Tab_after_a_star_expands_it_into_the_columns_of_the_derived_table()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        string script = "SELECT * FROM (SELECT 1 AS id, 'a' AS name) AS t";
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", script);
+        query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("SELECT id, name FROM (SELECT 1 AS id, 'a' AS name) AS t", query.DocumentHost.TextHost.Text);
+    }
 }

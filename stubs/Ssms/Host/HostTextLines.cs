@@ -52,5 +52,14 @@ namespace Ssms.StandIn
             ppEditPoint = ComProxy.Wrap(typeof(EditPoint), new HostEditPoint(document, Offset(iLine, iIndex)));
             return 0;
         }
+
+        /// <summary>Replaces the text between two positions by <paramref name="iNewLen"/> characters of <paramref name="pszText"/>.</summary>
+        public int ReplaceLines(int iStartLine, int iStartIndex, int iEndLine, int iEndIndex, IntPtr pszText, int iNewLen, TextSpan[] pChangedSpan)
+        {
+            int start = Offset(iStartLine, iStartIndex);
+            int end = Offset(iEndLine, iEndIndex);
+            document.Text = document.Text.Substring(0, start) + System.Runtime.InteropServices.Marshal.PtrToStringUni(pszText, iNewLen) + document.Text.Substring(end);
+            return 0;
+        }
     }
 }

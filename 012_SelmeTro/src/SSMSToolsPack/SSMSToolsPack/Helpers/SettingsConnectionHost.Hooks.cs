@@ -14,6 +14,7 @@ public partial class SettingsConnectionHost
 	{
 		_startTimeToolStripLabelName = "QueryStartTimeLabel";
 		_wildcardCommandHandler = new WildcardCommandHandler();
+		_wildcardCommandHandler.WatchTextViews(b.Dte);
 		_findInObjectExplorerGate = new FindInObjectExplorerGate();
 		_rowFilters = new RowFilters();
 		_tabManager = new SelmeTroTabManager();
