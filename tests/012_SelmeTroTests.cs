@@ -405,4 +405,24 @@ public class PartTests012
         query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
         Assert.Equal("SELECT id, name FROM (SELECT 1 AS id, 'a' AS name) AS t", query.DocumentHost.TextHost.Text);
     }
+    [Fact]
+    public void The_plan_analyzer_comes_above_the_plan_of_an_executed_query_and_lists_the_warnings_of_a_chosen_operator()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM dbo.Big ORDER BY id;");
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000000 } }, null);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        RunWithDialog<Form>(host, "Query.Execute", form => { });
+        Control lookup = editor.PlanControl.Controls.OfType<LookupControl>().Single();
+        Assert.Equal("1", Ctl(lookup, "ctl_label").Text);
+        var picker = (Control)typeof(LookupControl).GetField("picker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(lookup);
+        picker.Controls.OfType<RadioButton>().First(r => !r.Checked).Checked = true;
+        Control warnings = Ctl(editor.PlanControl, "ExecutionPlanAnalyzerControlInternal");
+        Assert.True(lookup.Visible);
+        Assert.Contains("The sort handles more than 1000 rows; a large sort may spill to tempdb.", string.Join("|", Texts(warnings)));
+    }
+
+    private static IEnumerable<string> Texts(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
 }

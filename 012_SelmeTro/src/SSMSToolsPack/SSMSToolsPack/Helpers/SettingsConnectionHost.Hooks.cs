@@ -4,7 +4,7 @@ using EnvDTE;
 /// The third part of <see cref="SettingsConnectionHost"/>: the Editor Plus helpers are made when the add-in
 /// starts and hooked to SSMS's Query.Execute command: before a query runs, the window's connection is noted and
 /// its harmful statements are checked (the run is cancelled unless confirmed); after it ran, the start time is
-/// shown and the tab renamed.
+/// shown, the tab renamed and the execution plan analyzer put above a plan.
 /// </summary>
 public partial class SettingsConnectionHost
 {
@@ -39,5 +39,12 @@ public partial class SettingsConnectionHost
 		object hierarchy = null;
 		object view = null;
 		OnAfterExecuteQuery(b.Dte.ActiveWindow?.Caption, id, ref hierarchy, ref view);
+		// The execution plan analyzer comes above the plan the query left (once a plan).
+		var editor = b.SqlWindows.ActiveQueryControl as Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl;
+		if (editor != null && editor.PlanNodes.Count > 0 && SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().Enabled
+			&& !System.Linq.Enumerable.Any(System.Linq.Enumerable.OfType<LookupControl>(editor.PlanControl.Controls)))
+		{
+			new PlanNodePresenter(editor.PlanControl, editor.PlanNodes);
+		}
 	}
 }
