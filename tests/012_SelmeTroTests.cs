@@ -425,4 +425,17 @@ public class PartTests012
     }
 
     private static IEnumerable<string> Texts(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
+    [Fact]
+    public void After_a_query_ran_its_tab_is_renamed_to_what_the_tab_rename_pattern_finds_in_its_top_lines()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "-- tab: Orders\nSELECT 1;");
+        var settings = SSMSToolsPackFeatures.EdPlus.SelmeTroEdPlusSettings.GetInstance();
+        settings.AutoRenameTabsChoice = 1;
+        settings.AutoRenameTabsRegex = @"--\s*tab:\s*(\w+)";
+        try { RunWithDialog<Form>(host, "Query.Execute", form => { }); }
+        finally { settings.Reload(); }
+        Assert.Equal("Orders", query.Caption);
+    }
 }
