@@ -438,4 +438,26 @@ public class PartTests012
         finally { settings.Reload(); }
         Assert.Equal("Orders", query.Caption);
     }
+    [Fact]
+    public void The_SQL_snippets_options_change_the_text_of_a_snippet_given_its_shortcut_in_any_case()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT 1;");
+        string shortcut = "e" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Click(form, "okButton");
+        });
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecProperties", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut.ToUpper();
+            Ctl(form, "textTextBox").Text = "SELECT 2;";
+            Click(form, "okButton");
+        });
+        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+        var stored = snippets.Descendants("ssmsSnippet").Single(e => string.Equals((string)e.Element("ShortCut"), shortcut, System.StringComparison.OrdinalIgnoreCase));
+        Assert.Equal("SELECT 2;", (string)stored.Element("Text"));
+    }
 }
