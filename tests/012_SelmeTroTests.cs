@@ -460,4 +460,18 @@ public class PartTests012
         var stored = snippets.Descendants("ssmsSnippet").Single(e => string.Equals((string)e.Element("ShortCut"), shortcut, System.StringComparison.OrdinalIgnoreCase));
         Assert.Equal("SELECT 2;", (string)stored.Element("Text"));
     }
+    [Fact]
+    public void Tab_after_a_star_in_a_script_that_does_not_parse_shows_the_parse_error_and_leaves_the_text()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM (");
+        query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Form notice = Application.OpenForms.OfType<SelmeTroCountdownForm>().Single();
+        string shown = string.Join("|", Texts(notice));
+        notice.Close();
+        Assert.Contains("Parse Error:", shown);
+        Assert.StartsWith("SELECT * FROM (", query.DocumentHost.TextHost.Text);
+    }
 }
