@@ -467,10 +467,11 @@ public class PartTests012
         PartTests002.Start(host);
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM (");
         query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        var before = Application.OpenForms.Cast<Form>().ToList();
         query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
-        Form notice = Application.OpenForms.OfType<SelmeTroCountdownForm>().Single();
-        string shown = string.Join("|", Texts(notice));
-        notice.Close();
+        string shown = string.Join("|", Texts(Application.OpenForms.OfType<SelmeTroCountdownForm>().Single()));
+        // 010's and 011's copies of the check show their own notices: all are closed.
+        Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
         Assert.Contains("Parse Error:", shown);
         Assert.StartsWith("SELECT * FROM (", query.DocumentHost.TextHost.Text);
     }
