@@ -419,4 +419,85 @@ public class PartTests012
         tables.Expand();
         Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
     }
+    [Fact]
+    public void Tab_after_a_star_expands_it_into_the_columns_of_the_derived_table()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        string script = "SELECT * FROM (SELECT 1 AS id, 'a' AS name) AS t";
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", script);
+        query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("SELECT id, name FROM (SELECT 1 AS id, 'a' AS name) AS t", query.DocumentHost.TextHost.Text);
+    }
+    [Fact]
+    public void The_plan_analyzer_comes_above_the_plan_of_an_executed_query_and_lists_the_warnings_of_a_chosen_operator()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM dbo.Big ORDER BY id;");
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000000 } }, null);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        RunWithDialog<Form>(host, "Query.Execute", form => { });
+        Control lookup = editor.PlanControl.Controls.OfType<LookupControl>().Single();
+        Assert.Equal("1", Ctl(lookup, "ctl_label").Text);
+        var picker = (Control)typeof(LookupControl).GetField("picker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(lookup);
+        picker.Controls.OfType<RadioButton>().First(r => !r.Checked).Checked = true;
+        Control warnings = Ctl(editor.PlanControl, "ExecutionPlanAnalyzerControlInternal");
+        Assert.True(lookup.Visible);
+        Assert.Contains("The sort handles more than 1000 rows; a large sort may spill to tempdb.", string.Join("|", Texts(warnings)));
+    }
+
+    private static IEnumerable<string> Texts(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
+    [Fact]
+    public void After_a_query_ran_its_tab_is_renamed_to_what_the_tab_rename_pattern_finds_in_its_top_lines()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "-- tab: Orders\nSELECT 1;");
+        var settings = SSMSToolsPackFeatures.EdPlus.SelmeTroEdPlusSettings.GetInstance();
+        settings.AutoRenameTabsChoice = 1;
+        settings.AutoRenameTabsRegex = @"--\s*tab:\s*(\w+)";
+        try { RunWithDialog<Form>(host, "Query.Execute", form => { }); }
+        finally { settings.Reload(); }
+        Assert.Equal("Orders", query.Caption);
+    }
+    [Fact]
+    public void The_SQL_snippets_options_change_the_text_of_a_snippet_given_its_shortcut_in_any_case()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT 1;");
+        string shortcut = "e" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Click(form, "okButton");
+        });
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecProperties", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut.ToUpper();
+            Ctl(form, "textTextBox").Text = "SELECT 2;";
+            Click(form, "okButton");
+        });
+        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+        var stored = snippets.Descendants("ssmsSnippet").Single(e => string.Equals((string)e.Element("ShortCut"), shortcut, System.StringComparison.OrdinalIgnoreCase));
+        Assert.Equal("SELECT 2;", (string)stored.Element("Text"));
+    }
+    [Fact]
+    public void Tab_after_a_star_in_a_script_that_does_not_parse_shows_the_parse_error_and_leaves_the_text()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM (");
+        query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        var before = Application.OpenForms.Cast<Form>().ToList();
+        query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        string shown = string.Join("|", Texts(Application.OpenForms.OfType<SelmeTroCountdownForm>().Single()));
+        // 010's and 011's copies of the check show their own notices: all are closed.
+        Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
+        Assert.Contains("Parse Error:", shown);
+        Assert.StartsWith("SELECT * FROM (", query.DocumentHost.TextHost.Text);
+    }
 }
