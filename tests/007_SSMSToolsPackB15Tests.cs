@@ -36,6 +36,40 @@ public class PartTests007
     }
 
     [Fact]
+    public void Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails()
+    {
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        ServerScriptCache cache = addIn.CommandRouter;
+        cache.Configure(new System.Collections.ArrayList(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+        cache.ApplyOptions(true, false);
+        // A "server" that closes each connection at once: the pre-login fails without the 30 s connect timeout.
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        listener.BeginAcceptTcpClient(r => listener.EndAcceptTcpClient(r).Close(), null);
+        string server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = server };
+        Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "Shop");
+        Assert.True(cache.LoadDatabase(connection, null, null)); // no cache file: the objects' query goes to the server
+        ProgressForm form = System.Windows.Forms.Application.OpenForms.OfType<ProgressForm>().Single();
+        System.Windows.Forms.Control Find(string name) => form.Controls.Find(name, true).Single();
+        Assert.True(form.Visible);
+        Assert.Equal(1, form.Opacity);
+        Assert.Equal("Loading the objects of [" + server + "].[Shop]", Find("lblMessage").Text);
+        for (int i = 0; i < 3000 && !Find("lblCaption").Text.StartsWith("Error:"); i++)
+        {
+            System.Windows.Forms.Application.DoEvents();
+            System.Threading.Thread.Sleep(10);
+        }
+        Assert.StartsWith("Error:", Find("lblCaption").Text);
+        Assert.True(Find("btnRetry").Visible);
+        Assert.False(Find("btnCancel").Visible);
+        Assert.Empty(cache.GetObjects(server, "Shop", "", false));
+        form.Close();
+        listener.Stop();
+    }
+
+    [Fact]
     public void Grid_selection_is_read_as_typed_cells()
     {
         var grid = new GridControl(new[] { "Id", "Name", "At" }, new List<object[]> { new object[] { 1, "Alice", DateTime.Today }, new object[] { 2, "Bob", DateTime.Today } });
