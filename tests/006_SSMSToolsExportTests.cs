@@ -53,6 +53,26 @@ public class PartTests006
     }
 
     [Fact]
+    public void A_core_command_that_throws_opens_the_error_report_with_its_exception()
+    {
+        var host = new HostDte();
+        a addIn = Start(host);
+        addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Fails", "Fails").SetHandler(() => throw new InvalidOperationException("broken"));
+        string report = null;
+        var closer = new Timer { Interval = 50 };
+        closer.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.OfType<ErrorReportForm>().FirstOrDefault();
+            report = form?.Controls.Find("ReportTextBox", true).Single().Text;
+            form?.Close();
+        };
+        closer.Start();
+        host.Commands.Run("SSMSToolsPack.Connect.Fails");
+        closer.Stop();
+        Assert.Contains("Message:" + Environment.NewLine + "  broken", report);
+    }
+
+    [Fact]
     public void Start_creates_the_core_parts_and_disconnect_unadvises_them()
     {
         var host = new HostDte();
