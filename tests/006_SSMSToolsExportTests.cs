@@ -203,9 +203,17 @@ public class PartTests006
         ServerScriptCache cache = addIn.CommandRouter;
         cache.Configure(new System.Collections.ArrayList(), folder);
         cache.ApplyOptions(true, false);
-        var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };
-        Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "Shop");
-        Assert.True(cache.LoadDatabase(connection, null, null));
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo Connection(string server, string database)
+        {
+            var info = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = server };
+            Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(info, database);
+            return info;
+        }
+        // The filters skip a server's databases by regular expression or by name (every database when none is named).
+        cache.SetFilters(new List<SearchRule> { new SearchRule { Pattern = "^S\\d$", Replacement = "^Crm$", IsEnabled = true }, new SearchRule { Pattern = "s2" } });
+        Assert.False(cache.LoadDatabase(Connection("S1", "Crm"), null, null));
+        Assert.False(cache.LoadDatabase(Connection("S2", "Shop"), null, null));
+        Assert.True(cache.LoadDatabase(Connection("S1", "Shop"), null, null));
         for (int i = 0; i < 500 && Application.OpenForms.OfType<ProgressForm>().Any(); i++)
         {
             Application.DoEvents();
