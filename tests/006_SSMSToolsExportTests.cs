@@ -244,9 +244,21 @@ public class PartTests006
                 var rows = ((DataGridView)Find("DetailsGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[2].Value).ToList();
                 Assert.Contains("Locale=1033", rows);
                 Assert.Contains("Latest: 99.0.0.0", Find("NewVersionLabel").Text);
+                string answer = null;
+                var closer = new Timer { Interval = 50 };
+                closer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    answer = box?.Text ?? answer;
+                    box?.Close();
+                };
+                closer.Start();
+                form.Show();
+                ((Button)Find("SendButton")).PerformClick();
+                closer.Stop();
+                Assert.Equal("Error report", answer);
             }
-            Assert.Equal(UpdateChecker.SendResult.Success, UpdateChecker.Instance.SendReport("<BugReportForm/>"));
-            Assert.Contains("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm/&gt;", site.Received);
+            Assert.Contains(site.Received, r => r.StartsWith("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm&gt;&lt;BugTimeInUtc&gt;") && r.Contains("  boom"));
         }
     }
 

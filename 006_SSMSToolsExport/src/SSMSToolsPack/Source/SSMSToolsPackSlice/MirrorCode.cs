@@ -224,7 +224,7 @@ public class ErrorReportForm : Form
 			{
 				elementValue = row.Cells[2].Value.ToString();
 			}
-			writer.WriteElementString(elementName, elementValue);
+			writer.WriteElementString(XmlConvert.EncodeLocalName(elementName), elementValue); // ".NET" is no XML name
 		}
 		writer.WriteEndElement();
 	}
