@@ -425,5 +425,7 @@ public class PartTests006
         Assert.Equal(windows, host.WindowList.Count);
         Assert.Same(script.DocumentHost, ComProxy.Unwrap(VsServices.GetTextDocument(ComProxy.As<EnvDTE.Window>(script)).Parent));
         System.IO.File.Delete(file);
+        ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)addIn.StatusBar.GetDocumentControl(ComProxy.As<EnvDTE.Window>(first).Document)).ChangeConnection(new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S2" });
+        Assert.Equal("Data Source=S2;Initial Catalog=;Integrated Security=True;Connect Timeout=0", addIn.StatusBar.GetWindowConnection(ComProxy.As<EnvDTE.Window>(first)).ConnectionString);
     }
 }

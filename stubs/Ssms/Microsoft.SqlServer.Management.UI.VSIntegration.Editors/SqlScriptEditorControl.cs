@@ -47,8 +47,15 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
         public UIConnectionInfo Connection
         {
             get { return connection ?? ConnectionSource?.Invoke(); }
-            set { connection = value; }
+            set
+            {
+                connection = value;
+                connectionInfo = value == null ? null : new ConnectionInfoCopy(value);
+            }
         }
+
+        /// <summary>SSMS's private copy of the connection the window was connected with (read by reflection).</summary>
+        private ConnectionInfoCopy connectionInfo;
 
         public UIConnectionGroupInfo ConnectionInfoList { get; set; }
 
@@ -138,6 +145,18 @@ namespace Microsoft.SqlServer.Management.UI.VSIntegration.Editors
                 ConnectionChanged?.Invoke(new Span(view), EventArgs.Empty);
                 parserInvalidated?.Invoke(this, EventArgs.Empty);
             }
+        }
+
+        private sealed class ConnectionInfoCopy : ICloneable
+        {
+            private readonly string ConnectionString;
+
+            public ConnectionInfoCopy(UIConnectionInfo info)
+            {
+                ConnectionString = new System.Data.SqlClient.SqlConnectionStringBuilder { DataSource = info.ServerName ?? "", InitialCatalog = ConnectionDlg.UIConnectionInfoUtil.GetDatabaseName(info) ?? "", IntegratedSecurity = true }.ConnectionString;
+            }
+
+            public object Clone() => MemberwiseClone();
         }
 
         private sealed class Span : ITextSpan
