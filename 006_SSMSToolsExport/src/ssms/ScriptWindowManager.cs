@@ -157,14 +157,14 @@ public class ScriptWindowManager
     public bool IsWindowFlagSet(Window window)
     {
         object obj;
-        this.GetWindowFrame(window).GetProperty(-3002, out obj);
+        this.GetWindowFrame(window).GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out obj);
 
         return Convert.ToBoolean(obj);
     }
 
     public int SetWindowFlag(Window window)
     {
-        return this.GetWindowFrame(window).SetProperty(-3002, true);
+        return this.GetWindowFrame(window).SetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, true);
     }
 
     /// <summary>
@@ -461,7 +461,7 @@ public class ScriptWindowManager
             {
                 case true:
                     object obj;
-                    VsServices.MonitorSelection.GetCurrentElementValue(5, out obj);
+                    VsServices.MonitorSelection.GetCurrentElementValue(2, out obj);
                     return obj as IVsWindowFrame;
 
                 default: return null;

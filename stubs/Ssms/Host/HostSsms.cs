@@ -122,9 +122,11 @@ namespace Ssms.StandIn
             }
         }
 
+        /// <summary>The active window's frame for SEID_WindowFrame (1) and SEID_DocumentFrame (2); no other element
+        /// (undo manager, user context, ...) is held here.</summary>
         public int GetCurrentElementValue(uint elementid, out object value)
         {
-            value = dte.ActiveWindowHost?.Frame;
+            value = elementid == 1 || elementid == 2 ? dte.ActiveWindowHost?.Frame : null;
             return 0;
         }
     }
