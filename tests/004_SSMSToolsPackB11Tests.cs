@@ -1,5 +1,24 @@
 using Xunit;
 
+// 004's jobs run from the copies that build (its own classes are twins of 006/007/008's, see the csproj); the jobs
+// whose code another part's test already runs point to that test:
+//  1 commands, menus, dispatch: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown
+//  2 grid search: PartTests006.Grid_search_selects_matching_cells_or_column_names
+//  3 plan search and jump: PartTests006.Plan_search_ranks_nodes_by_name_and_property_and_selects_one
+//  4 plan bitmap (006 ControlBitmapCollector/PlanGraphHost.CaptureGraphImage): no test, Mono hands back no image from the
+//    clipboard (Clipboard.GetImage is null), so the capture stops there and shows its error box
+//  5 Object Explorer menu and node information: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
+//  6 schema cache, gzip file, progress form: PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window
+//  7 pick list: PartTests006.Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter
+//  8 editor key interception: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
+//  9 events: PartTests006.Command_and_text_view_watchers_call_their_subscribers, PartTests003.Closing_a_query_window_reaches_document_and_text_view_listeners
+// 10 query-window helpers: PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection (the current frame is the document frame)
+// 11 connection factory: PartTests005.Connection_factory_gives_a_SqlClient_connection_for_the_query_windows_server_and_database
+// 12 licence web calls: PartTests008.Licence_check_never_passes
+// 13 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back
+// 14 shortcut dialog: below
+// 15 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on, PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
+// 16 XML-safe reader: PartTests007.Text_readers_escape_XML_and_drop_characters_XML_forbids
 public class PartTests004
 {
     [Fact]

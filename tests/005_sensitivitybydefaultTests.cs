@@ -1,7 +1,20 @@
 using System.Data.SqlClient;
+using EnvDTE;
+using Microsoft.VisualStudio.Shell.Interop;
 using Ssms.StandIn;
 using Xunit;
 
+// 005's jobs run from the copies that build (twins of 004's, and of 006/007/008's, see the csproj); where another
+// part's test runs the same code it is named here:
+//  1 command registration with status: below (registration and dispatch: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown)
+//  2 grid search, 3 plan search, 5 Object Explorer, 6 schema index, 7 progress form, 8 pick list, 9 key interception,
+//    10 events, 14 settings in XML, 15 shortcut dialog, 17 XML-safe readers: as 004's jobs 2, 3, 5, 6, 6, 7, 8, 9, 13,
+//    14, 16 (tests/004_SSMSToolsPackB11Tests.cs)
+//  4 plan bitmap: as 004's job 4
+// 11 query-window helpers: below (and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection)
+// 12 connection factory: below
+// 13 error report, upload, new-version notice: PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
+// 16 tracing: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on
 public class PartTests005
 {
     [Fact]
@@ -21,5 +34,37 @@ public class PartTests005
         }
         Assert.StartsWith("Data Source=S1;Initial Catalog=Shop;", SqlHelper.GetConnectionString(info));
         Assert.Equal("", SqlHelper.BuildConnection(info, true).Database);
+    }
+
+    [Fact]
+    public void Command_status_is_enabled_for_the_cores_and_the_features_commands_and_unsupported_for_others()
+    {
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        addIn.CommandBridge.Factory.AddCommand(EnvDTE80.vsCommandControlType.vsCommandControlTypeButton, "FindInGrid", "Find in grid");
+        vsCommandStatus Status(string name)
+        {
+            vsCommandStatus status = vsCommandStatus.vsCommandStatusUnsupported;
+            object text = null;
+            addIn.QueryStatus("SSMSToolsPack.Connect." + name, vsCommandStatusTextWanted.vsCommandStatusTextWantedNone, ref status, ref text);
+            return status;
+        }
+        Assert.Equal(vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled, Status("FindInGrid"));
+        Assert.NotEqual(vsCommandStatus.vsCommandStatusUnsupported, Status("SearchInGrid"));
+        Assert.Equal(vsCommandStatus.vsCommandStatusUnsupported, Status("NoSuchCommand"));
+    }
+
+    [Fact]
+    public void Window_lock_flag_is_the_frames_pinned_property()
+    {
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
+        var window = ComProxy.As<Window>(query);
+        Assert.False(addIn.StatusBar.IsWindowFlagSet(window));
+        addIn.StatusBar.SetWindowFlag(window);
+        query.Frame.GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out object pinned);
+        Assert.Equal(true, pinned);
+        Assert.True(addIn.StatusBar.IsWindowFlagSet(window));
     }
 }
