@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 // 004's jobs run from the copies that build (its own classes are twins of 006/007/008's, see the csproj); the jobs
@@ -15,7 +17,7 @@ using Xunit;
 // 10 query-window helpers: PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection (the current frame is the document frame)
 // 11 connection factory: PartTests005.Connection_factory_gives_a_SqlClient_connection_for_the_query_windows_server_and_database
 // 12 licence web calls: PartTests008.Licence_check_never_passes
-// 13 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back
+// 13 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back; the options dialog base: below
 // 14 shortcut dialog: below
 // 15 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on, PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
 // 16 XML-safe reader: PartTests007.Text_readers_escape_XML_and_drop_characters_XML_forbids
@@ -32,6 +34,50 @@ public class PartTests004
         using (var single = new KeyComboDialog("Run script", "CTRL+Shift+F5"))
         {
             Assert.Equal("CTRL+Shift+F5", single.ResultText);
+        }
+    }
+
+    private sealed class Options : System.Configuration.ApplicationSettingsBase
+    {
+        [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("5")]
+        public int Depth { get => (int)this["Depth"]; set => this["Depth"] = value; }
+
+        [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("Free")]
+        public string Edition { get => (string)this["Edition"]; set => this["Edition"] = value; }
+    }
+
+    private sealed class OptionsForm : SettingsFormBase
+    {
+        public OptionsForm(Options options)
+        {
+            Settings = options;
+            HookSettingChanging();
+        }
+    }
+
+    [Fact]
+    public void Options_dialog_keeps_locked_settings_and_OK_saves_the_others_and_closes()
+    {
+        var options = new Options();
+        AppHelpers.LockedSettingNames.Add("Edition");
+        try
+        {
+            using (var form = new OptionsForm(options))
+            {
+                form.Show();
+                options.Depth = 9;
+                options.Edition = "Full";
+                Assert.Equal("Free", options.Edition);
+                ((Button)form.Controls.Find("okButton", true).Single()).PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                Assert.False(form.Visible);
+            }
+            options.Reload();
+            Assert.Equal(9, options.Depth);
+        }
+        finally
+        {
+            AppHelpers.LockedSettingNames.Remove("Edition");
         }
     }
 }

@@ -42,6 +42,9 @@ public static class AppHelpers
 
 	public static IList<string> ServerNames = new List<string>();
 
+	// 004's ArgumentFormatter.lw: the names of the settings the options dialog (SettingsFormBase) does not let change.
+	public static IList<string> LockedSettingNames = new List<string>();
+
 	private static string dataFolder;
 
 	public const string PrimaryGuid = "D5EDFDF5-D37B-49D9-88A1-34CDBD7BD991";
