@@ -14,7 +14,7 @@ using Xunit;
 // 11 query-window helpers: below (and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection)
 // 12 connection factory: below
 // 13 error report, upload, new-version notice: PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
-// 16 tracing: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on
+// 16 tracing: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on; its exception path: below
 public class PartTests005
 {
     [Fact]
@@ -66,5 +66,37 @@ public class PartTests005
         query.Frame.GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out object pinned);
         Assert.Equal(true, pinned);
         Assert.True(addIn.StatusBar.IsWindowFlagSet(window));
+    }
+
+    [Fact]
+    public void Tracing_aspect_marks_a_failing_method_lets_the_caller_go_on_and_shows_the_error_report()
+    {
+        var host = new HostDte();
+        PartTests006.Start(host);
+        var aspect = new SSMSToolsPackB.Diagnostics.TracingAndExceptionHandlingAttribute();
+        aspect.CompileTimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"), null);
+        aspect.RuntimeInitialize(typeof(ServerScriptCache).GetMethod("ClearAll"));
+        var error = new System.InvalidOperationException("boom");
+        var args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments()) { Exception = error };
+        string shown = null;
+        var close = new System.Windows.Forms.Timer { Interval = 100 };
+        close.Tick += (s, e) =>
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+            {
+                if (form is ErrorReportForm)
+                {
+                    shown = form.Controls.Find("ReportTextBox", true)[0].Text;
+                    form.Close();
+                    return;
+                }
+            }
+        };
+        close.Start();
+        aspect.OnException(args);
+        close.Stop();
+        Assert.Equal(PostSharp.Aspects.FlowBehavior.Continue, args.FlowBehavior);
+        Assert.EndsWith("ServerScriptCache.ClearAll", (string)error.Data["Failing Method Name"]);
+        Assert.Contains("boom", shown);
     }
 }
