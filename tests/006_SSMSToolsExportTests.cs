@@ -53,6 +53,26 @@ public class PartTests006
     }
 
     [Fact]
+    public void A_core_command_that_throws_opens_the_error_report_with_its_exception()
+    {
+        var host = new HostDte();
+        a addIn = Start(host);
+        addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Fails", "Fails").SetHandler(() => throw new InvalidOperationException("broken"));
+        string report = null;
+        var closer = new Timer { Interval = 50 };
+        closer.Tick += (s, e) =>
+        {
+            Form form = Application.OpenForms.OfType<ErrorReportForm>().FirstOrDefault();
+            report = form?.Controls.Find("ReportTextBox", true).Single().Text;
+            form?.Close();
+        };
+        closer.Start();
+        host.Commands.Run("SSMSToolsPack.Connect.Fails");
+        closer.Stop();
+        Assert.Contains("Message:" + Environment.NewLine + "  broken", report);
+    }
+
+    [Fact]
     public void Start_creates_the_core_parts_and_disconnect_unadvises_them()
     {
         var host = new HostDte();
@@ -183,9 +203,17 @@ public class PartTests006
         ServerScriptCache cache = addIn.CommandRouter;
         cache.Configure(new System.Collections.ArrayList(), folder);
         cache.ApplyOptions(true, false);
-        var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1" };
-        Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "Shop");
-        Assert.True(cache.LoadDatabase(connection, null, null));
+        Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo Connection(string server, string database)
+        {
+            var info = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = server };
+            Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(info, database);
+            return info;
+        }
+        // The filters skip a server's databases by regular expression or by name (every database when none is named).
+        cache.SetFilters(new List<SearchRule> { new SearchRule { Pattern = "^S\\d$", Replacement = "^Crm$", IsEnabled = true }, new SearchRule { Pattern = "s2" } });
+        Assert.False(cache.LoadDatabase(Connection("S1", "Crm"), null, null));
+        Assert.False(cache.LoadDatabase(Connection("S2", "Shop"), null, null));
+        Assert.True(cache.LoadDatabase(Connection("S1", "Shop"), null, null));
         for (int i = 0; i < 500 && Application.OpenForms.OfType<ProgressForm>().Any(); i++)
         {
             Application.DoEvents();
@@ -216,9 +244,21 @@ public class PartTests006
                 var rows = ((DataGridView)Find("DetailsGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[2].Value).ToList();
                 Assert.Contains("Locale=1033", rows);
                 Assert.Contains("Latest: 99.0.0.0", Find("NewVersionLabel").Text);
+                string answer = null;
+                var closer = new Timer { Interval = 50 };
+                closer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    answer = box?.Text ?? answer;
+                    box?.Close();
+                };
+                closer.Start();
+                form.Show();
+                ((Button)Find("SendButton")).PerformClick();
+                closer.Stop();
+                Assert.Equal("Error report", answer);
             }
-            Assert.Equal(UpdateChecker.SendResult.Success, UpdateChecker.Instance.SendReport("<BugReportForm/>"));
-            Assert.Contains("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm/&gt;", site.Received);
+            Assert.Contains(site.Received, r => r.StartsWith("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm&gt;&lt;BugTimeInUtc&gt;") && r.Contains("  boom"));
         }
     }
 
@@ -385,5 +425,7 @@ public class PartTests006
         Assert.Equal(windows, host.WindowList.Count);
         Assert.Same(script.DocumentHost, ComProxy.Unwrap(VsServices.GetTextDocument(ComProxy.As<EnvDTE.Window>(script)).Parent));
         System.IO.File.Delete(file);
+        ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)addIn.StatusBar.GetDocumentControl(ComProxy.As<EnvDTE.Window>(first).Document)).ChangeConnection(new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S2" });
+        Assert.Equal("Data Source=S2;Initial Catalog=;Integrated Security=True;Connect Timeout=0", addIn.StatusBar.GetWindowConnection(ComProxy.As<EnvDTE.Window>(first)).ConnectionString);
     }
 }

@@ -106,6 +106,83 @@ public class PartTests011
         Assert.StartsWith("-- Results 1\r\nINSERT INTO [Results1] ([n]) VALUES (1.5)\r\nINSERT INTO [Results1] ([n]) VALUES (2)".Replace("\r\n", Environment.NewLine), window.DocumentHost.TextHost.Text);
     }
 
+    private sealed class ExplorerNode : Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INavigationContext
+    {
+        public string UrnPath => "Server/Database/Table";
+        public string Context => "Server[@Name='nohost.invalid']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']";
+        public object Connection { get; } = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "nohost.invalid" };
+        public Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.INodeInformation Parent => null;
+        public object GetService(Type serviceType) => null;
+    }
+
+    [Fact]
+    public void Scripting_the_selected_table_as_inserts_opens_its_file_and_queries_its_server()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "");
+        Assert.Equal(new[] { "Script Table Data" }, WithDialogs(() => Run(host, "InsertStatementsPage.InsertScriptRun")));
+        string file = Path.Combine(Path.GetTempPath(), "Shop.dbo.Orders.sql");
+        File.Delete(file);
+        host.ObjectExplorer.Select(new ExplorerNode());
+        // No SQL Server answers here: the job stops at the connection, after the table's file was opened.
+        Assert.Equal(new[] { "Script Table Data" }, WithDialogs(() => Run(host, "InsertStatementsPage.InsertScriptRun")));
+        Assert.True(File.Exists(file));
+    }
+
+    [Fact]
+    public void The_crud_generator_reads_the_columns_of_the_table_selected_in_object_explorer()
+    {
+        SSMSToolsPackFeatures.CrudGenerator.CRUDGeneratorSettings.Instance().GeneralCommandTimeout = 1;
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "");
+        host.ObjectExplorer.Select(new ExplorerNode());
+        List<string> messages = new List<string>();
+        // OK generates; the message box it may open is handled by a second watcher while the first one is busy.
+        WithDialogs(() => Run(host, "CrudGeneratorSettingsPage.PerformGeneration"), form => messages.AddRange(WithDialogs(() => form.DialogResult = DialogResult.OK, box => messages.Add((string)box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(box)))));
+        // No SQL Server answers here: the columns' query stops at the connection (Mono's client names its network layer).
+        Assert.Contains(messages, m => m != null && m.Contains("SNI"));
+        Assert.Equal("", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Export_to_excel_writes_the_grids_checked_in_its_form_as_a_workbook()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "c13excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Start(out HostDte host);
+        QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "a" });
+        WithDialogs(() => Run(host, "ExcelExportCommands.ExportGridsToExcel"), form =>
+        {
+            form.Controls.Find("folderTextBox", true)[0].Text = folder;
+            ((Button)form.Controls.Find("exportButton", true)[0]).PerformClick();
+        });
+        using (var workbook = System.IO.Packaging.Package.Open(Directory.GetFiles(folder, "*.xlsx").Single(), FileMode.Open, FileAccess.Read))
+        using (var sheet = new StreamReader(workbook.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream()))
+        {
+            Assert.Contains("<row r=\"1\"><c r=\"A1\" t=\"inlineStr\"><is><t>id</t></is></c><c r=\"B1\" t=\"inlineStr\"><is><t>name</t></is></c></row><row r=\"2\"><c r=\"A2\"><v>1</v></c>", sheet.ReadToEnd());
+        }
+    }
+
+    [Fact]
+    public void The_database_cache_options_open_and_ok_builds_the_cache_of_the_window_database()
+    {
+        C13Host c13 = Start(out HostDte host);
+        QueryWindow(host, "").Server = null;
+        Assert.Equal(new[] { "Database Cache Options" }, WithDialogs(() => Run(host, "DatabaseCacheSettingsPage.PerformGeneration"), form => form.DialogResult = DialogResult.OK));
+        // A window without a connection has no cache; with one, the objects' query needs a SQL Server.
+        Assert.Null(c13.Feature<DatabaseCacheSettingsPage>().CacheFile);
+    }
+
+    [Fact]
+    public void Running_a_script_on_multiple_targets_asks_smo_for_the_databases_of_the_window_server()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        // SMO's Server needs Microsoft.Data.SqlClient, which is not served here: the job stops there, before the picker.
+        Exception stop = Record.Exception(() => Run(host, "MultipleTargetsCommands.RunScriptOnMultipleTargets"));
+        Assert.Contains("Microsoft.Data.SqlClient", stop?.Message);
+    }
+
     [Fact]
     public void Executing_a_query_logs_it_to_the_history_file_and_window_and_the_search_finds_it()
     {
@@ -128,6 +205,53 @@ public class PartTests011
         Assert.Equal(2, c13.ToolWindow<FilterableGrid>().VisibleCount);
         var found = new C13FileSearcher().BuildResultTable(new[] { file }, new System.Text.RegularExpressions.Regex("orders", System.Text.RegularExpressions.RegexOptions.IgnoreCase), -1, 0, new ExportProgress());
         Assert.Equal("SELECT * FROM Orders", found.Rows.Cast<System.Data.DataRow>().Single()[0]);
+    }
+
+    [Fact]
+    public void The_history_search_finds_a_logged_query_and_its_context_menu_puts_it_at_the_start_of_the_query_window()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        settings.FileSaveMainPath = Path.Combine(Path.GetTempPath(), "c13found" + Guid.NewGuid().ToString("N"));
+        settings.FileSaveInterval = 0;
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 42 FROM Invoices");
+        host.Commands.Run("Query.Execute");
+        HostWindow window = QueryWindow(host, "SELECT 1");
+        Run(host, "SqlHistoryCapture.ShowSearch");
+        SearchForm form = Application.OpenForms.OfType<SearchForm>().Last();
+        Func<string, Control> field = name => (Control)typeof(SearchForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+        field("TextBox_SearchText").Text = "invoices";
+        ((Button)field("Btn_Search")).PerformClick();
+        for (DateTime until = DateTime.Now.AddSeconds(10); form.LastResults == null && DateTime.Now < until;)
+        {
+            Application.DoEvents();
+        }
+        var grid = (DataGridView)field("DataGridView_Search");
+        grid.CurrentCell = grid[0, 0];
+        // A right click on the grid (WM_CONTEXTMENU) opens its menu on it.
+        Message click = Message.Create(grid.Handle, 0x7B, grid.Handle, IntPtr.Zero);
+        typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, new object[] { click });
+        grid.ContextMenuStrip.Items["insertAtStartMenuItem"].PerformClick();
+        form.Close();
+        Assert.Equal("SELECT 42 FROM Invoices" + Environment.NewLine + "SELECT 1", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void The_smart_search_opens_for_the_server_of_the_query_window()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "");
+        Assert.Equal(new[] { "Smart Search" }, WithDialogs(() => Run(host, "ScriptGenerator.ShowSmartSearch")));
+    }
+
+    [Fact]
+    public void Copying_the_query_window_as_a_picture_puts_it_on_the_clipboard()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        Clipboard.SetText("before");
+        Run(host, "ScreenCapturer.CopyKeepWindow");
+        Assert.True(Clipboard.ContainsImage());
     }
 
     [Fact]
@@ -242,11 +366,13 @@ public class PartTests011
     [Fact]
     public void A_delete_without_where_is_shown_before_the_query_runs()
     {
-        Start(out HostDte host);
+        C13Host c13 = Start(out HostDte host);
         QueryWindow(host, "DELETE FROM dbo.Orders");
         Assert.Equal(new[] { "SSMS Tools Pack - Dangerous statements" }, WithDialogs(() => host.Commands.Run("Query.Execute")));
         QueryWindow(host, "DELETE FROM dbo.Orders WHERE id = 1");
         Assert.Empty(WithDialogs(() => host.Commands.Run("Query.Execute")));
+        // Only the query that ran is in the history.
+        Assert.Equal(1, c13.ToolWindow<FilterableGrid>().VisibleCount);
     }
 
     [Fact]
@@ -293,7 +419,7 @@ public class PartTests011
     }
 
     [Fact]
-    public void A_query_window_of_a_coloured_server_gets_its_coloured_strip()
+    public void A_query_window_and_the_tree_node_of_a_coloured_server_get_its_colour()
     {
         var colours = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
         colours.ServerName = new System.Collections.Specialized.StringCollection { "SRV1" };
@@ -309,6 +435,18 @@ public class PartTests011
         GroupHeaderControl strip = ((Control)window.Object).Controls.OfType<GroupHeaderControl>().Single();
         Assert.Equal(System.Drawing.Color.Red.ToArgb(), strip.GetAccentColor().ToArgb());
         Assert.Equal(DockStyle.Top, strip.Dock);
+
+        // The server's node in the Object Explorer / Registered Servers tree is painted in its colour.
+        System.Windows.Forms.TreeNode server = new System.Windows.Forms.TreeNode("SRV1");
+        host.ObjectExplorerTree.Nodes.Add(new System.Windows.Forms.TreeNode("Database Engine", new[] { server }));
+        host.ObjectExplorerTree.Nodes[0].Expand();
+        Panel overlay = host.ObjectExplorerTree.Controls.OfType<Panel>().Single();
+        using (var picture = new System.Drawing.Bitmap(overlay.Width, overlay.Height))
+        {
+            overlay.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, overlay.Width, overlay.Height));
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), picture.GetPixel(1, server.Bounds.Y + 1).ToArgb());
+            Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), picture.GetPixel(1, host.ObjectExplorerTree.Nodes[0].Bounds.Y + 1).ToArgb());
+        }
     }
 
     [Fact]
@@ -346,6 +484,11 @@ public class PartTests011
         Assert.Equal(new[] { "A parallel sort spills or redistributes many rows." }, labels(states[0]));
         Assert.Equal(new[] { "An implicit conversion prevents an index seek." }, labels(states[1]));
         Assert.Empty(labels(states[2]));
+        // The plan-wide rules: too many operators for the user's maximum.
+        SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().MaxNumberOfPlanOperators = 2;
+        Assert.Equal("The plan has 3 operators.", new OperatorCountCheck().Match(states).Single().GetLabel());
+        SSMSToolsPackFeatures.SqlEPA.EPACustomSettings.Instance().MaxNumberOfPlanOperators = 50;
+        Assert.Empty(new OperatorCountCheck().Match(states));
     }
 
     [Fact]
@@ -427,6 +570,25 @@ public class PartTests011
         window.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
         settings.Reload();
         Assert.Equal("BEGIN\n    SELECT *" + Environment.NewLine + "    FROM ", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void The_snippets_checked_in_the_import_form_are_added_to_the_snippets()
+    {
+        var settings = SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance();
+        settings.SqlSnippets = "<snippets version=\"1\"><snippet><shortcut>sel</shortcut><text>SELECT 1</text><ignorecase>True</ignorecase><description></description></snippet></snippets>";
+        string file = Path.Combine(Path.GetTempPath(), "c13snippets" + Guid.NewGuid().ToString("N") + ".xml");
+        File.WriteAllText(file, "<snippets><snippet><prefix>sel</prefix><name>SELECT TOP 10 * FROM </name><enabled>True</enabled></snippet><snippet><prefix>cnt</prefix><name>SELECT COUNT(*) FROM </name><enabled>True</enabled></snippet></snippets>");
+        Start(out HostDte host);
+        Assert.Equal(new[] { "SSMSTools Snippet Prefix List" }, WithDialogs(() => Run(host, "SqlSnippetOptionsPage.ImportSnippets"), form =>
+        {
+            // Load asks for the file in an open-file dialog; the file is named in the form's field as that dialog does.
+            form.Controls.Find("txtFile", true)[0].Text = file;
+            form.GetType().GetMethod("LoadSnippets", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
+            form.DialogResult = DialogResult.OK;
+        }));
+        var snippets = System.Xml.Linq.XDocument.Parse(settings.SqlSnippets).Root.Elements("snippet").ToDictionary(e => (string)e.Element("shortcut"), e => (string)e.Element("text"));
+        Assert.Equal(new Dictionary<string, string> { { "sel", "SELECT TOP 10 * FROM " }, { "cnt", "SELECT COUNT(*) FROM " } }, snippets);
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(47, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
+        Assert.Equal(50, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
         var menus = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.Where(c => c.Caption == "SSMS Tools Pack" && c.Bar != null);
         Assert.Contains(menus.SelectMany(m => m.Bar.ControlsHost.List), c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -34,7 +34,11 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
-        Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements"));
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
+        settings.UseValuesInsteadOfUnionALL = true;
+        try { Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements")); }
+        finally { settings.UseValuesInsteadOfUnionALL = values; }
         Assert.StartsWith("INSERT INTO [Result1] ([id], [name])\nVALUES\n    (1, 'Ann'),\n    (2, 'O''Brien');\n",
             query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
     }
@@ -222,6 +226,7 @@ public class PartTests012
         PartTests002.Start(host);
         HostWindow query = QueryWithGrid(host);
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
         try
         {
             RunWithDialog<SelmeTroSettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
@@ -236,7 +241,7 @@ public class PartTests012
         }
         finally
         {
-            settings.UseValuesInsteadOfUnionALL = true;
+            settings.UseValuesInsteadOfUnionALL = values;
             settings.Save();
         }
     }
@@ -322,6 +327,26 @@ public class PartTests012
     }
 
     [Fact]
+    public void Column_statistics_summarise_each_grid_column_by_its_type()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        string[] shown = null;
+        int marker = 0, meter = 0;
+        RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form =>
+        {
+            Control text = Ctl(form, "column1");
+            shown = new[] { Ctl(form, "column0").Text, Ctl(Ctl(form, "column0"), "lblMaxValue").Text, text.Text, Ctl(text, "lblTopMax").Text };
+            marker = Ctl(text, "pnlAlphaMarker").Left;
+            meter = Ctl(text, "pnlTopMeter").Width;
+        });
+        Assert.Equal(new[] { "id 2 bigint", "Max: 2", "name 2 nvarchar", "Longest: 7 (row 2)" }, shown);
+        // Average length 5 lies halfway between the shortest (3) and the longest (7) value: the marker about halfway along the meter.
+        Assert.InRange(marker, meter * 2 / 5, meter * 3 / 5);
+    }
+
+    [Fact]
     public void A_CRUD_template_reads_back_what_it_writes()
     {
         var template = new Template { TemplateName = "Standard" };
@@ -393,5 +418,86 @@ public class PartTests012
         tables.Nodes.Add("dbo.People");
         tables.Expand();
         Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
+    }
+    [Fact]
+    public void Tab_after_a_star_expands_it_into_the_columns_of_the_derived_table()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        string script = "SELECT * FROM (SELECT 1 AS id, 'a' AS name) AS t";
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", script);
+        query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        Assert.Equal("SELECT id, name FROM (SELECT 1 AS id, 'a' AS name) AS t", query.DocumentHost.TextHost.Text);
+    }
+    [Fact]
+    public void The_plan_analyzer_comes_above_the_plan_of_an_executed_query_and_lists_the_warnings_of_a_chosen_operator()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM dbo.Big ORDER BY id;");
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000000 } }, null);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        RunWithDialog<Form>(host, "Query.Execute", form => { });
+        Control lookup = editor.PlanControl.Controls.OfType<LookupControl>().Single();
+        Assert.Equal("1", Ctl(lookup, "ctl_label").Text);
+        var picker = (Control)typeof(LookupControl).GetField("picker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(lookup);
+        picker.Controls.OfType<RadioButton>().First(r => !r.Checked).Checked = true;
+        Control warnings = Ctl(editor.PlanControl, "ExecutionPlanAnalyzerControlInternal");
+        Assert.True(lookup.Visible);
+        Assert.Contains("The sort handles more than 1000 rows; a large sort may spill to tempdb.", string.Join("|", Texts(warnings)));
+    }
+
+    private static IEnumerable<string> Texts(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
+    [Fact]
+    public void After_a_query_ran_its_tab_is_renamed_to_what_the_tab_rename_pattern_finds_in_its_top_lines()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "-- tab: Orders\nSELECT 1;");
+        var settings = SSMSToolsPackFeatures.EdPlus.SelmeTroEdPlusSettings.GetInstance();
+        settings.AutoRenameTabsChoice = 1;
+        settings.AutoRenameTabsRegex = @"--\s*tab:\s*(\w+)";
+        try { RunWithDialog<Form>(host, "Query.Execute", form => { }); }
+        finally { settings.Reload(); }
+        Assert.Equal("Orders", query.Caption);
+    }
+    [Fact]
+    public void The_SQL_snippets_options_change_the_text_of_a_snippet_given_its_shortcut_in_any_case()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT 1;");
+        string shortcut = "e" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Click(form, "okButton");
+        });
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecProperties", form =>
+        {
+            Ctl(form, "shortcutTextBox").Text = shortcut.ToUpper();
+            Ctl(form, "textTextBox").Text = "SELECT 2;";
+            Click(form, "okButton");
+        });
+        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+        var stored = snippets.Descendants("ssmsSnippet").Single(e => string.Equals((string)e.Element("ShortCut"), shortcut, System.StringComparison.OrdinalIgnoreCase));
+        Assert.Equal("SELECT 2;", (string)stored.Element("Text"));
+    }
+    [Fact]
+    public void Tab_after_a_star_in_a_script_that_does_not_parse_shows_the_parse_error_and_leaves_the_text()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT * FROM (");
+        query.DocumentHost.TextHost.SelectionHost.Start = 8;
+        var before = Application.OpenForms.Cast<Form>().ToList();
+        query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        string shown = string.Join("|", Texts(Application.OpenForms.OfType<SelmeTroCountdownForm>().Single()));
+        // 010's and 011's copies of the check show their own notices: all are closed.
+        Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
+        Assert.Contains("Parse Error:", shown);
+        Assert.StartsWith("SELECT * FROM (", query.DocumentHost.TextHost.Text);
     }
 }
