@@ -3,7 +3,28 @@ using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Ssms.StandIn;
 using Xunit;
 
-// 003's classes stay out as twins of 006/007's: its jobs run through the copies that build.
+// 003's classes stay out as twins of 006/007/008's (see the csproj): its jobs run through the copies that build, and
+// where another part's test runs the same code it is named here:
+//  1 dispatch, 2 commands, menus, key bindings: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown,
+//    PartTests005.Command_status_is_enabled_for_the_cores_and_the_features_commands_and_unsupported_for_others
+//  3 toolbar per active window: PartTests006.Toolbar_items_follow_the_active_window_and_A_stays_enabled_without_a_document
+//  4 query-window services: below, and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection
+//  5 insert text and run it (Query.Execute): PartTests008.Insert_opens_a_query_window_on_the_connection_puts_the_text_in_and_executes_it
+//  6 Object Explorer menu and node: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
+//  7 keystroke filter: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
+//  8 text-view open and close, 9 document events: below; selection and command events: PartTests006.Command_and_text_view_watchers_call_their_subscribers
+// 10 schema cache: PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window; from the
+//    server it stops at the connection: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
+// 11 grid search: PartTests006.Grid_search_selects_matching_cells_or_column_names
+// 12 grid cells and column types: PartTests007.Grid_selection_is_read_as_typed_cells
+// 13 plan search: PartTests006.Plan_search_ranks_nodes_by_name_and_property_and_selects_one; its image: as 004's job 4 (no test)
+// 14 shortcut dialog: PartTests004.KeyComboDialog_gives_a_chord_and_a_single_binding_back_as_they_were_given
+// 15 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back
+// 16 report to the web service: PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site; feedback: below
+// 17 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on,
+//    PartTests006.A_core_command_that_throws_opens_the_error_report_with_its_exception
+// 18 SQL Server instances: no test, SMO's EnumAvailableSqlServers stops here (its Microsoft.Data.SqlClient is not
+//    here); connection strings: below
 public class PartTests003
 {
     private static a Start(HostDte host, string server, string database)
@@ -58,7 +79,7 @@ public class PartTests003
     [Fact]
     public void Feedback_is_posted_to_the_maker_site_and_its_answer_read()
     {
-        // 003's ServiceClient (query title and feedback) is 007's UpdateChecker: the report is 006's error-report test.
+        // 003's ServiceClient (query title and feedback) is 007's UpdateChecker.
         using (var site = new MakerSite(RegistryReader.KeyName))
         {
             Assert.Equal(UpdateChecker.SendResult.Success, UpdateChecker.Instance.SendMessage("slow <query>"));

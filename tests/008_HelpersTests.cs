@@ -6,6 +6,23 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 using Ssms.StandIn;
 using Xunit;
 
+// 008's classes but AppHelpers, WebGateway, RegistryReader and f stay out as twins of 001/004/006/007's (see the
+// csproj); where another part's test runs the same code it is named here:
+//  1 bootstrap: PartTests006.Start_creates_the_core_parts_and_disconnect_unadvises_them; its diagnostics table:
+//    PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
+//  2 commands and menus: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown
+//  3 command hooks: PartTests006.Command_and_text_view_watchers_call_their_subscribers
+//  4 keystroke filter: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
+//  5 query-window helpers: insert and execute below; the others: as 003's job 4
+//  6 object-name cache: as 003's job 10
+//  7 Object Explorer: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
+//  8 grid search, 9 plan search and image: as 003's jobs 11, 13
+// 10 shortcut dialog, item picker, progress dialog: PartTests004.KeyComboDialog_gives_a_chord_and_a_single_binding_back_as_they_were_given,
+//    PartTests006.Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter, as 003's job 10
+// 11 settings: PartTests006.Settings_are_written_to_XML_and_read_back
+// 12 logging, error report: as 003's job 17
+// 13 server discovery: as 003's job 18 (no test)
+// 14 XML-safe reading, 15 licence web service: below
 public class PartTests008
 {
     [Fact]
@@ -38,7 +55,7 @@ public class PartTests008
     }
 
     [Fact]
-    public void Licence_check_asks_the_licence_service_and_never_passes()
+    public void Licence_check_never_passes()
     {
         using (var service = new LicenceService())
         {
