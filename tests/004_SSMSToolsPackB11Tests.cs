@@ -10,16 +10,18 @@ using Xunit;
 //  4 plan bitmap (006 ControlBitmapCollector/PlanGraphHost.CaptureGraphImage): no test, Mono hands back no image from the
 //    clipboard (Clipboard.GetImage is null), so the capture stops there and shows its error box
 //  5 Object Explorer menu and node information: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
-//  6 schema cache, gzip file, progress form: PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window
+//  6 schema cache, gzip file, progress form: PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window;
+//    from the server (its query goes to the connection, no SQL Server here): PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
 //  7 pick list: PartTests006.Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter
 //  8 editor key interception: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
 //  9 events: PartTests006.Command_and_text_view_watchers_call_their_subscribers, PartTests003.Closing_a_query_window_reaches_document_and_text_view_listeners
 // 10 query-window helpers: PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection (the current frame is the document frame)
 // 11 connection factory: PartTests005.Connection_factory_gives_a_SqlClient_connection_for_the_query_windows_server_and_database
-// 12 licence web calls: PartTests008.Licence_check_never_passes
+// 12 licence web calls: PartTests008.Licence_check_asks_the_licence_service_and_never_passes
 // 13 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back; the options dialog base: below
 // 14 shortcut dialog: below
-// 15 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on, PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
+// 15 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on, PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site,
+//    PartTests006.A_core_command_that_throws_opens_the_error_report_with_its_exception
 // 16 XML-safe reader: PartTests007.Text_readers_escape_XML_and_drop_characters_XML_forbids
 public class PartTests004
 {

@@ -7,9 +7,10 @@ using Xunit;
 // 005's jobs run from the copies that build (twins of 004's, and of 006/007/008's, see the csproj); where another
 // part's test runs the same code it is named here:
 //  1 command registration with status: below (registration and dispatch: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown)
-//  2 grid search, 3 plan search, 5 Object Explorer, 6 schema index, 7 progress form, 8 pick list, 9 key interception,
-//    10 events, 14 settings in XML, 15 shortcut dialog, 17 XML-safe readers: as 004's jobs 2, 3, 5, 6, 6, 7, 8, 9, 13,
-//    14, 16 (tests/004_SSMSToolsPackB11Tests.cs)
+//  2 grid search, 3 plan search, 5 Object Explorer, 6 schema index, 8 pick list, 9 key interception, 10 events,
+//    14 settings in XML, 15 shortcut dialog, 17 XML-safe readers: as 004's jobs 2, 3, 5, 6, 7, 8, 9, 13, 14, 16
+//    (tests/004_SSMSToolsPackB11Tests.cs)
+//  7 progress form for background SQL jobs: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
 //  4 plan bitmap: as 004's job 4
 // 11 query-window helpers: below (and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection)
 // 12 connection factory: below
