@@ -23,7 +23,7 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        Assert.Equal(50, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
+        Assert.Equal(51, host.Commands.List.Count(c => c.Name.StartsWith(Command) && !c.Name.Contains("_RunScript_")));
         var menus = host.CommandBarsHost.List.First(b => b.Name == "Tools").ControlsHost.List.Where(c => c.Caption == "SSMS Tools Pack" && c.Bar != null);
         Assert.Contains(menus.SelectMany(m => m.Bar.ControlsHost.List), c => c.Command?.Name == Command + "LicenseGate_ShowLicensingForm");
     }
@@ -499,5 +499,19 @@ public class PartTests012
         Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
         Assert.Contains("Parse Error:", shown);
         Assert.StartsWith("SELECT * FROM (", query.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void F12_on_an_object_name_selects_its_node_in_Object_Explorer()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = QueryWithGrid(host);
+        var node = new HostExplorerNode("SRV1/Databases/Sales/dbo.People");
+        host.ObjectExplorerTree.Nodes.Add(node);
+        query.DocumentHost.TextHost.SelectionHost.Start = 28;
+        Assert.Contains("Text Editor::F12", host.Commands.Find(Command + "SettingsConnectionHost_FindInObjectExplorer").BindingTexts);
+        Assert.True(host.Commands.Run(Command + "SettingsConnectionHost_FindInObjectExplorer"));
+        Assert.Same(node, host.ObjectExplorerTree.SelectedNode);
     }
 }

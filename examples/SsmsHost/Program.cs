@@ -21,6 +21,8 @@ public static class Program
     public static int Main(string[] args)
     {
         string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null, cells = null;
+        List<string> explorer = new List<string>();
+        int caret = -1;
         bool list = false, selectAll = false;
         for (int i = 0; i < args.Length; i++)
         {
@@ -42,8 +44,10 @@ public static class Program
                 case "--wait": waitAfterClicks = int.Parse(args[++i]); break;
                 case "--type": type = args[++i]; break;
                 case "--cells": cells = args[++i]; break;
+                case "--explorer": explorer.Add(args[++i]); break;
+                case "--caret": caret = int.Parse(args[++i]); break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT] [--cells X,Y,W,H]");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT] [--cells X,Y,W,H] [--explorer NODE/PATH]... [--caret OFFSET]");
                     return 2;
             }
         }
@@ -51,6 +55,11 @@ public static class Program
         // SSMS: the host, with one query window holding the text, its connection and its first results grid.
         HostDte host = new HostDte();
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", sql ?? "");
+        explorer.ForEach(path => host.ObjectExplorerTree.Nodes.Add(new HostExplorerNode(path))); // Object Explorer's nodes, by path
+        if (caret >= 0)
+        {
+            query.DocumentHost.TextHost.SelectionHost.Start = caret; // the cursor, as an offset in the text
+        }
         if (selectAll)
         {
             query.DocumentHost.TextHost.SelectionHost.SelectAll();
@@ -319,6 +328,10 @@ public static class Program
         if (host.ExecutedCommands.Count > 0)
         {
             Console.WriteLine("host commands: " + string.Join(", ", host.ExecutedCommands));
+        }
+        if (host.ObjectExplorerTree.SelectedNode != null)
+        {
+            Console.WriteLine("object explorer selected: " + host.ObjectExplorerTree.SelectedNode.Name);
         }
         if (!string.IsNullOrEmpty(host.StatusBar.Text))
         {

@@ -10,8 +10,9 @@ using SSMSToolsPackFeatures.WindowColoring;
 
 /// <summary>
 /// The other half of <see cref="WindowColoringController"/>: the colouring rules are loaded on a background work
-/// when the add-in starts; once they are, each query window gets a strip in its server's colour (after every
-/// command, since a command may change a window's connection), and the tab animation is updated.
+/// when the add-in starts; once they are, the bands of the Object Explorer and Registered Servers trees are put on
+/// (their painting reads the rules), each query window gets a strip in its server's colour (after every command,
+/// since a command may change a window's connection), and the tab animation is updated.
 /// </summary>
 public partial class WindowColoringController
 {
@@ -28,6 +29,8 @@ public partial class WindowColoringController
         {
             if (e.Error == null)
             {
+                _objectExplorerHost = new TreeRefreshHost(this, b.u.n);
+                _registeredServersHost = new RegisteredServersTreeHost(this, b.Dte.Events.get_WindowEvents(null));
                 commandEvents = b.Dte.Events.CommandEvents;
                 commandEvents.AfterExecute += OnAfterExecute;
             }

@@ -64,6 +64,7 @@ internal static class SelmeTroCommands
         new FeatureCommand(typeof(SettingsConnectionHost), "ShowConnectionDialog", "Editor Plus Options...", Menu),
         new FeatureCommand(typeof(SettingsConnectionHost), "ShowStartTime", "Show Query Start Time", Editor),
         new FeatureCommand(typeof(SettingsConnectionHost), "ShowSwitchConnection", "Switch Connection...", Editor),
+        new FeatureCommand(typeof(SettingsConnectionHost), "FindInObjectExplorer", "Find in Object Explorer", Editor),
         new FeatureCommand(typeof(SnippetSettingsProvider), "ExecAddCodeSnippet", "Add Selection as Snippet", Editor),
         new FeatureCommand(typeof(SnippetSettingsProvider), "ExecAddSQLSnippet", "Add Selection as SQL Snippet", Editor),
         new FeatureCommand(typeof(SnippetSettingsProvider), "ExecProperties", "SQL Snippets Options...", Menu),

@@ -13,6 +13,15 @@ internal sealed class RegisteredServersTreeHost
     private WindowColoringController server;
     private TreeHandleWindow treewindow;
     private RegisteredServersTreePanel panel;
+    private readonly EnvDTE.WindowEvents windowEvents;
+
+    public RegisteredServersTreeHost(WindowColoringController controller, EnvDTE.WindowEvents events)
+    {
+        server = controller;
+        windowEvents = events;
+        windowEvents.WindowActivated += WindowVisible;
+        DrawPanel();
+    }
 
     private void WindowVisible(EnvDTE.Window windowx, EnvDTE.Window p1)
     {

@@ -1,4 +1,5 @@
 using EnvDTE;
+using SSMSToolsPackFeatures.EdPlus;
 
 /// <summary>
 /// The third part of <see cref="SettingsConnectionHost"/>: the Editor Plus helpers are made when the add-in
@@ -16,12 +17,25 @@ public partial class SettingsConnectionHost
 		_wildcardCommandHandler = new WildcardCommandHandler();
 		_wildcardCommandHandler.WatchTextViews(b.Dte);
 		_findInObjectExplorerGate = new FindInObjectExplorerGate();
+		string findShortcut = SelmeTroEdPlusSettings.GetInstance().FindInOEShortCut.Trim();
+		if (findShortcut != "")
+			b.Dte.Commands.Item(b.AddIn.ProgID + ".SelmeTro_SettingsConnectionHost_FindInObjectExplorer").Bindings = new object[] { "Text Editor::" + findShortcut };
 		_rowFilters = new RowFilters();
 		_tabManager = new SelmeTroTabManager();
 		Command execute = b.Dte.Commands.Item("Query.Execute");
 		_executeEvents = b.Dte.Events.get_CommandEvents(execute.Guid, execute.ID);
 		_executeEvents.BeforeExecute += OnBeforeExecute;
 		_executeEvents.AfterExecute += OnAfterExecute;
+	}
+
+	/// <summary>Find in Object Explorer (F12): when the active window is connected, the object named at the cursor is
+	/// selected in Object Explorer by the add-in's navigation (the Editor Plus find command of ExplorerMenuCommands).</summary>
+	private bool FindInObjectExplorer()
+	{
+		if (!_findInObjectExplorerGate.CanFindInActiveWindow())
+			return false;
+		b.Dte.ExecuteCommand(b.AddIn.ProgID + ".SSMSToolsPackFindInOE", "");
+		return true;
 	}
 
 	private void OnBeforeExecute(string guid, int id, object customIn, object customOut, ref bool cancelDefault)
