@@ -7,7 +7,8 @@ using SSMSToolsPackFeatures.SqlHistory;
 
 /// <summary>
 /// SQL history: every query SSMS executes (Query.Execute not cancelled) is recorded with its text, connection, user,
-/// time and duration, and handed to the history file writer (and to the history database batcher); the open SQL
+/// time and duration, and handed to the history file writer (and to the history database batcher, whose queue is
+/// written when SSMS closes); the open SQL
 /// tabs are saved on their timer. The history folders default to the add-in's data folder.
 /// </summary>
 internal sealed class SqlHistoryRecorder
@@ -17,6 +18,7 @@ internal sealed class SqlHistoryRecorder
     private readonly SqlHistoryBatcher databaseWriter;
     private readonly TabAutoSaver tabSaver;
     private readonly CommandEvents executeEvents;
+    private readonly DTEEvents shellEvents;
     private readonly Stopwatch duration = new Stopwatch();
     private string statement;
     private bool cancelled;
@@ -41,6 +43,8 @@ internal sealed class SqlHistoryRecorder
         executeEvents = host.Dte.Events.get_CommandEvents(execute.Guid, execute.ID);
         executeEvents.BeforeExecute += OnBeforeExecute;
         executeEvents.AfterExecute += OnAfterExecute;
+        shellEvents = host.Dte.Events.DTEEvents;
+        shellEvents.OnBeginShutdown += databaseWriter.Shutdown;
     }
 
     public TabAutoSaver TabSaver => tabSaver;
