@@ -514,4 +514,14 @@ public class PartTests012
         Assert.True(host.Commands.Run(Command + "SettingsConnectionHost_FindInObjectExplorer"));
         Assert.Same(node, host.ObjectExplorerTree.SelectedNode);
     }
+
+    [Fact]
+    public void F12_in_a_window_without_a_connection_does_not_look_in_Object_Explorer()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT id FROM dbo.People;");
+        Assert.False(host.Commands.Run(Command + "SettingsConnectionHost_FindInObjectExplorer"));
+        Assert.Empty(host.ExecutedCommands);
+    }
 }
