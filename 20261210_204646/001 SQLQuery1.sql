@@ -1,1 +1,0 @@
-SELECT id, name FROM dbo.t WHERE id = 1 ORDER BY name
