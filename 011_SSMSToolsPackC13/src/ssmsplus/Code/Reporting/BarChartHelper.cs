@@ -12,15 +12,24 @@ internal sealed class MatchCollector : ExtensionHost
         groupRules = new List<IGroupRule>();
         itemRules = new List<IItemRule>();
         var hostType = typeof(ExtensionHost);
-        foreach (var type in hostType.Assembly.GetTypes())
+        Type[] types;
+        try
         {
-            if (type.IsClass)
+            types = hostType.Assembly.GetTypes();
+        }
+        catch (System.Reflection.ReflectionTypeLoadException e)
+        {
+            types = e.Types; // the types that load (under Mono a type with a WPF field does not, once tried)
+        }
+        foreach (var type in types)
+        {
+            if (type != null && type.IsClass)
             {
-                if (typeof(IItemRule).IsAssignableFrom(type))
+                if (Array.IndexOf(type.GetInterfaces(), typeof(IItemRule)) >= 0)
                 {
                     itemRules.Add(Activator.CreateInstance(type) as IItemRule);
                 }
-                if (typeof(IGroupRule).IsAssignableFrom(type))
+                if (Array.IndexOf(type.GetInterfaces(), typeof(IGroupRule)) >= 0)
                 {
                     groupRules.Add(Activator.CreateInstance(type) as IGroupRule);
                 }
