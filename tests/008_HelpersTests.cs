@@ -55,7 +55,7 @@ public class PartTests008
     }
 
     [Fact]
-    public void Licence_check_never_passes()
+    public void Licence_check_asks_the_licence_service_and_never_passes()
     {
         using (var service = new LicenceService())
         {
