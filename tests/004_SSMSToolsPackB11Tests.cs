@@ -17,7 +17,7 @@ using Xunit;
 //  9 events: PartTests006.Command_and_text_view_watchers_call_their_subscribers, PartTests003.Closing_a_query_window_reaches_document_and_text_view_listeners
 // 10 query-window helpers: PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection (the current frame is the document frame)
 // 11 connection factory: PartTests005.Connection_factory_gives_a_SqlClient_connection_for_the_query_windows_server_and_database
-// 12 licence web calls: PartTests008.Licence_check_never_passes
+// 12 licence web calls: PartTests008.Licence_check_asks_the_licence_service_and_never_passes
 // 13 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back; the options dialog base: below
 // 14 shortcut dialog: below
 // 15 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on, PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site,
