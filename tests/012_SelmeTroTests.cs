@@ -524,4 +524,71 @@ public class PartTests012
         Assert.False(host.Commands.Run(Command + "SettingsConnectionHost_FindInObjectExplorer"));
         Assert.Empty(host.ExecutedCommands);
     }
+
+    [Fact]
+    public void Table_rows_export_searching_all_databases_table_cache_and_CRUD_generation_connect_to_the_windows_server()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int connections = 0;
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    listener.AcceptTcpClient().Close();
+                    System.Threading.Interlocked.Increment(ref connections);
+                }
+            }
+            catch (System.Exception)
+            {
+            }
+        });
+        try
+        {
+            var host = new HostDte();
+            PartTests002.Start(host);
+            HostWindow query = QueryWithGrid(host);
+            query.Server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            query.DocumentHost.TextHost.SelectionHost.Length = 6;
+            SelmeTroHost.Current.u.n.Nodes.Add("dbo.People");
+            SelmeTroHost.Current.u.n.SelectedNode = SelmeTroHost.Current.u.n.Nodes[0];
+            string file = null;
+            foreach (string job in new[] { "InsertStatementsPackage_ExportRows", "ReportExporter_SearchGroupData", "DatabaseCachePage_GetTables", "CrudGeneratorPage_GenerateProcedures" })
+            {
+                int before = connections;
+                System.Data.SqlClient.SqlConnection.ClearAllPools();
+                // No SQL Server answers here: each job stops when the connection it opened is closed.
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    // Export rows first asks where to save the script (Mono's save dialog: file name box, Save button).
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    ComboBox name = dialog == null ? null : Descendants(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".sql"));
+                    if (name != null)
+                    {
+                        file = name.Text;
+                        name.Text = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".sql");
+                        Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    }
+                };
+                timer.Start();
+                Assert.Throws<System.Data.SqlClient.SqlException>(() => host.Commands.Run(Command + job));
+                timer.Dispose();
+                for (int i = 0; i < 300 && connections == before; i++)
+                {
+                    System.Threading.Thread.Sleep(10);
+                }
+                Assert.True(connections > before, job);
+            }
+            Assert.Equal("dbo.People.sql", file);
+        }
+        finally
+        {
+            listener.Stop();
+        }
+    }
+
+    private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 }
