@@ -563,8 +563,15 @@ public class PartTests012
                 var timer = new Timer { Interval = 50 };
                 timer.Tick += (sender, e) =>
                 {
-                    // Export rows first asks where to save the script (Mono's save dialog: file name box, Save button).
+                    // Export rows opens the Export Data wizard: no way chosen (BCP unchecked) = a file, whose name the
+                    // save dialog asks for (Mono's: file name box, Save button).
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
+                    if (dialog is PageExportForm)
+                    {
+                        Descendants(dialog).OfType<RadioButton>().Single(r => r.Text.Contains("BCP")).Checked = false;
+                        Click(dialog, "button1");
+                        return;
+                    }
                     ComboBox name = dialog == null ? null : Descendants(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".sql"));
                     if (name != null)
                     {

@@ -96,7 +96,12 @@ public class InsertStatementsPackage : Quadruple {
         MethodExecutionArgs args = new MethodExecutionArgs(null, new Arguments<string> { Arg0 = value });
         MethodCacheHolder49.l.OnEntry(args);
         try {
-            new RowExporter(base.b).Mark(EmbeddedDataReader.GetInt(0));
+            // The Export Data wizard (its Back button leads to these options) picks where the rows go: its mode is Mark's.
+            using (PageExportForm wizard = new PageExportForm(base.b, false)) {
+                if (wizard.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+                    new RowExporter(base.b).Mark(wizard.GetSelectionMode());
+                }
+            }
         }
         catch (Exception ex) {
             args.Exception = ex;
