@@ -150,6 +150,17 @@ public class PartTests009
     }
 
     [Fact]
+    public void Running_the_script_on_multiple_databases_asks_smo_for_the_databases_of_the_window_server()
+    {
+        var host = new HostDte();
+        Start(host, "SELECT 1");
+        // No SQL Server answers here: the job stops when SMO connects to list the databases, before the picker opens.
+        Exception stop = Record.Exception(() => host.Commands.Run(ProgId + ".FavoritesSendScriptToAnotherQWindow"));
+        Assert.IsType<Microsoft.SqlServer.Management.Common.ConnectionFailureException>(stop);
+        Assert.Contains("Failed to connect to server SRV1", stop.Message);
+    }
+
+    [Fact]
     public void The_search_in_all_tables_counts_the_matches_of_each_column_in_one_query_per_table()
     {
         var host = new HostDte();

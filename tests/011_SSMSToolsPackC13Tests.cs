@@ -178,9 +178,9 @@ public class PartTests011
     {
         Start(out HostDte host);
         QueryWindow(host, "SELECT 1");
-        // SMO's Server needs Microsoft.Data.SqlClient, which is not served here: the job stops there, before the picker.
+        // No SQL Server answers here: the job stops when SMO connects to list the databases, before the picker.
         Exception stop = Record.Exception(() => Run(host, "MultipleTargetsCommands.RunScriptOnMultipleTargets"));
-        Assert.Contains("Microsoft.Data.SqlClient", stop?.Message);
+        Assert.Contains("Failed to connect to server SRV1", stop?.Message);
     }
 
     [Fact]
