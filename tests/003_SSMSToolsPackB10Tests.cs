@@ -23,8 +23,8 @@ using Xunit;
 // 16 report to the web service: PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site; feedback: below
 // 17 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on,
 //    PartTests006.A_core_command_that_throws_opens_the_error_report_with_its_exception
-// 18 SQL Server instances: no test, SMO's EnumAvailableSqlServers stops here (its Microsoft.Data.SqlClient is not
-//    here); connection strings: below
+// 18 SQL Server instances: no test, SMO's EnumAvailableSqlServers stops here (Mono's System.Data
+//    SqlDataSourceEnumerator.GetDataSources is not implemented); connection strings: below
 public class PartTests003
 {
     private static a Start(HostDte host, string server, string database)
