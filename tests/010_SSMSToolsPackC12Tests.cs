@@ -683,4 +683,58 @@ public class PartTests010
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
         File.Delete(file);
     }
+
+    [Fact]
+    public void Table_data_insert_script_and_CRUD_generator_connect_to_the_windows_server()
+    {
+        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        listener.Start();
+        int connections = 0;
+        System.Threading.Tasks.Task.Run(() =>
+        {
+            try
+            {
+                while (true)
+                {
+                    listener.AcceptTcpClient().Close();
+                    System.Threading.Interlocked.Increment(ref connections);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        });
+        try
+        {
+            HostDte host = new HostDte();
+            Start(host);
+            HostWindow window = QueryWindow(host, "dbo.Fruit");
+            window.Server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            window.DocumentHost.TextHost.SelectionHost.Length = 9;
+            string suggested = null;
+            System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 100 };
+            read.Tick += (s, e) => suggested = suggested ?? System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                .Where(f => All(f).Any(c => c.Text == "Save")).Select(f => All(f).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text).FirstOrDefault();
+            read.Start();
+            foreach (string command in new[] { "GenerateInsertScript", "CRUDGenerator" })
+            {
+                int before = connections;
+                System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
+                using (Answer("Save", Path.Combine(Path.GetTempPath(), "c12fruit.sql")))
+                using (Answer("Generate"))
+                {
+                    // No SQL Server answers here: each job stops when the connection it opened is closed.
+                    Assert.Throws<System.Data.SqlClient.SqlException>(() => host.Commands.Run(Prefix + command));
+                }
+                System.Threading.SpinWait.SpinUntil(() => connections > before, 5000);
+                Assert.True(connections > before, command);
+            }
+            read.Stop();
+            Assert.Equal("dbo.Fruit.sql", suggested);
+        }
+        finally
+        {
+            listener.Stop();
+        }
+    }
 }
