@@ -716,21 +716,32 @@ public class PartTests010
             read.Tick += (s, e) => suggested = suggested ?? System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
                 .Where(f => All(f).Any(c => c.Text == "Save")).Select(f => All(f).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text).FirstOrDefault();
             read.Start();
-            foreach (string command in new[] { "GenerateInsertScript", "CRUDGenerator" })
+            int before = connections;
+            System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
+            using (Answer("Save", Path.Combine(Path.GetTempPath(), "c12fruit.sql")))
             {
-                int before = connections;
-                System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
-                using (Answer("Save", Path.Combine(Path.GetTempPath(), "c12fruit.sql")))
-                using (Answer("Generate"))
-                {
-                    // No SQL Server answers here: each job stops when the connection it opened is closed.
-                    Assert.Throws<System.Data.SqlClient.SqlException>(() => host.Commands.Run(Prefix + command));
-                }
-                System.Threading.SpinWait.SpinUntil(() => connections > before, 5000);
-                Assert.True(connections > before, command);
+                // No SQL Server answers here: each job stops when the connection it opened is closed.
+                Assert.Throws<System.Data.SqlClient.SqlException>(() => host.Commands.Run(Prefix + "GenerateInsertScript"));
             }
             read.Stop();
             Assert.Equal("dbo.Fruit.sql", suggested);
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => connections > before, 5000), "GenerateInsertScript");
+            before = connections;
+            System.Data.SqlClient.SqlConnection.ClearAllPools();
+            Exception generated = null;
+            System.Windows.Forms.Timer generate = new System.Windows.Forms.Timer { Interval = 200 };
+            generate.Tick += (s, e) =>
+            {
+                // Generate is clicked here, so that its error ends the click and not Mono's modal loop.
+                System.Windows.Forms.Form dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().First(f => f is ControlHost2);
+                generate.Stop();
+                generated = Record.Exception(() => All(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Generate").PerformClick());
+                dialog.Close();
+            };
+            generate.Start();
+            host.Commands.Run(Prefix + "CRUDGenerator");
+            Assert.IsType<System.Data.SqlClient.SqlException>(generated);
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => connections > before, 5000), "CRUDGenerator");
         }
         finally
         {
