@@ -45,16 +45,7 @@ internal sealed class AnalysisHost : AnalysisBase
         _ACRules = new List<AnalysisRuleBase>();
 
         // Build up the list of analyzers and rules
-        Type[] allTypes;
-        try
-        {
-            allTypes = typeof(AnalysisBase).Assembly.GetTypes();
-        }
-        catch (System.Reflection.ReflectionTypeLoadException e)
-        {
-            // Under Mono the WPF types of the one assembly (012's ThemeSpec holds a WPF Color) do not load.
-            allTypes = Array.FindAll(e.Types, type => type != null);
-        }
+        Type[] allTypes = LoadableTypes.Of(typeof(AnalysisBase).Assembly);
         for (int i = 0; i < allTypes.Length; i++)
         {
             Type t = allTypes[i];

@@ -44,18 +44,10 @@ internal sealed class ProviderRegistry : IBucketMapper
         resolvers = new List<IItemResolver>();
         singleResolvers = new List<ISingleItemResolver>();
 
-        Type[] types;
-        try
-        {
-            types = typeof(IBucketMapper).Assembly.GetTypes();
-        }
-        catch (System.Reflection.ReflectionTypeLoadException e)
-        {
-            types = e.Types; // the types that load (under Mono a type with a WPF field does not, once tried)
-        }
+        Type[] types = LoadableTypes.Of(typeof(IBucketMapper).Assembly);
         foreach (Type type in types)
         {
-            if (type == null || !type.IsClass)
+            if (!type.IsClass)
                 continue;
 
             if (type.GetInterfaces().Contains(typeof(ISingleItemResolver)))

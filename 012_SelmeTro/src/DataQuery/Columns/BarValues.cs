@@ -10,14 +10,7 @@ internal sealed class ExtensionRegistry : ExtensionBase {
 	public ExtensionRegistry() {
 		_barMethodCollection = new List<BatchGrouper>();
 		_barGaugeCollection = new List<ItemExpander>();
-		Type[] types;
-		try {
-			types = typeof(ExtensionBase).Assembly.GetTypes();
-		}
-		catch (ReflectionTypeLoadException e) {
-			// Under Mono a type over WPF (ThemeSpec) fails once it was tried; the rules are among the others.
-			types = Array.FindAll(e.Types, type => type != null);
-		}
+		Type[] types = LoadableTypes.Of(typeof(ExtensionBase).Assembly);
 		Type[] array = types;
 		foreach (Type type in array) {
 			if (type.IsClass) {

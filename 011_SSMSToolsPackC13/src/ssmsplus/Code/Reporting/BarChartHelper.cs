@@ -12,18 +12,9 @@ internal sealed class MatchCollector : ExtensionHost
         groupRules = new List<IGroupRule>();
         itemRules = new List<IItemRule>();
         var hostType = typeof(ExtensionHost);
-        Type[] types;
-        try
+        foreach (var type in LoadableTypes.Of(hostType.Assembly))
         {
-            types = hostType.Assembly.GetTypes();
-        }
-        catch (System.Reflection.ReflectionTypeLoadException e)
-        {
-            types = e.Types; // the types that load (under Mono a type with a WPF field does not, once tried)
-        }
-        foreach (var type in types)
-        {
-            if (type != null && type.IsClass)
+            if (type.IsClass)
             {
                 if (Array.IndexOf(type.GetInterfaces(), typeof(IItemRule)) >= 0)
                 {
