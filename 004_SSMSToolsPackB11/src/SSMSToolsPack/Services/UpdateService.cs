@@ -37,19 +37,7 @@ public static class ConnectionFactory
 		}
 		// SMO 181 hands out a Microsoft.Data.SqlClient connection (and a connection string in its dialect): the
 		// System.Data.SqlClient connection is built from the connection info itself.
-		SqlConnectionInfo sqlInfo = (SqlConnectionInfo)coreInfo;
-		SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
-		builder.DataSource = sqlInfo.ServerName;
-		builder.InitialCatalog = sqlInfo.DatabaseName;
-		builder.IntegratedSecurity = sqlInfo.UseIntegratedSecurity;
-		if (!sqlInfo.UseIntegratedSecurity)
-		{
-			builder.UserID = sqlInfo.UserName;
-			builder.Password = sqlInfo.Password;
-		}
-		builder.ConnectTimeout = sqlInfo.ConnectionTimeout;
-		builder.ApplicationName = sqlInfo.ApplicationName;
-		return new SqlConnection(builder.ConnectionString);
+		return new SqlConnection(SqlClientConnectionString.From(coreInfo));
 	}
 
 	public static SqlConnection CreateDefaultConnection(UIConnectionInfo connectionInfo)

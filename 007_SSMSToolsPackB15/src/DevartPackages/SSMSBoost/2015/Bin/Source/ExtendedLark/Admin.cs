@@ -38,32 +38,9 @@ public static class SqlHelper
 			{
 				sqlOlapConnectionInfoBase.DatabaseName = "";
 			}
-			return new SqlConnection(SqlClientConnectionString(sqlOlapConnectionInfoBase));
+			return new SqlConnection(SqlClientConnectionString.From(sqlOlapConnectionInfoBase));
 		}
 		return null;
-	}
-
-	// SMO 181 hands out a Microsoft.Data.SqlClient connection, and a connection string in that client's dialect:
-	// the System.Data.SqlClient connection string is built from the connection info itself.
-	private static string SqlClientConnectionString(SqlOlapConnectionInfoBase coreConnectionInfo)
-	{
-		SqlConnectionInfo sqlInfo = (SqlConnectionInfo)coreConnectionInfo;
-		SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder();
-		builder.DataSource = sqlInfo.ServerName;
-		builder.InitialCatalog = sqlInfo.DatabaseName;
-		builder.IntegratedSecurity = sqlInfo.UseIntegratedSecurity;
-		if (!sqlInfo.UseIntegratedSecurity)
-		{
-			builder.UserID = sqlInfo.UserName;
-			builder.Password = sqlInfo.Password;
-		}
-		if (sqlInfo.ConnectionTimeout >= 0)
-		{
-			// -1: not set (SMO's own string leaves the timeout out then)
-			builder.ConnectTimeout = sqlInfo.ConnectionTimeout;
-		}
-		builder.ApplicationName = sqlInfo.ApplicationName;
-		return builder.ConnectionString;
 	}
 
 	public static SqlConnection BuildConnectionFromInfo(UIConnectionInfo connectionInfo)
@@ -80,7 +57,7 @@ public static class SqlHelper
 			SqlOlapConnectionInfoBase coreConnectionInfo = UIConnectionInfoUtil.GetCoreConnectionInfo(uIConnectionInfo, true);
 			if (coreConnectionInfo != null)
 			{
-				string connectionString = SqlClientConnectionString(coreConnectionInfo);
+				string connectionString = SqlClientConnectionString.From(coreConnectionInfo);
 				if (connectionString == null)
 				{
 					return "";
