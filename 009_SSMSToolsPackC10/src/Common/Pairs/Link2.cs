@@ -1,25 +1,7 @@
 /// <summary>
 /// A pair (a control and the data it shows).
 /// </summary>
-public class Link<T1, T2>
+public class Link<T1, T2> : Bond<T1, T2>
 {
-    private readonly T1 first;
-
-    private readonly T2 second;
-
-    public Link(T1 first, T2 second)
-    {
-        this.first = first;
-        this.second = second;
-    }
-
-    public T1 GetFirst()
-    {
-        return first;
-    }
-
-    public T2 GetSecond()
-    {
-        return second;
-    }
+    public Link(T1 first, T2 second) : base(first, second) { }
 }

@@ -210,8 +210,8 @@ internal sealed class LookupForm : Form
         {
             if (e.Button == MouseButtons.Left)
             {
-                C12Twin.ReleaseCapture();
-                C12Twin.SendMessage(Handle, 0xa1, 2, 0);
+                OperatorPair.ReleaseCapture();
+                OperatorPair.SendMessage(Handle, 0xa1, 2, 0);
             }
         }
         catch (Exception exception)

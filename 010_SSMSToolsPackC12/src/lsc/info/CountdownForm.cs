@@ -34,8 +34,8 @@ public class C12CountdownForm : Form
     {
         if ((int) e.Button == ConstantLookup.GetInt(211))
         {
-            C12Twin.ReleaseCapture();
-            C12Twin.SendMessage(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
+            OperatorPair.ReleaseCapture();
+            OperatorPair.SendMessage(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
         }
     }
 

@@ -1,18 +1,7 @@
 /// <summary>
 /// A pair of values (a plan statement and its warnings).
 /// </summary>
-internal sealed class Joint<A, B>
+internal sealed class Joint<A, B> : Couple<A, B>
 {
-    private readonly A first;
-    private readonly B second;
-
-    public Joint(A first, B second)
-    {
-        this.first = first;
-        this.second = second;
-    }
-
-    public A First() => first;
-
-    public B Second() => second;
+    public Joint(A first, B second) : base(first, second) { }
 }

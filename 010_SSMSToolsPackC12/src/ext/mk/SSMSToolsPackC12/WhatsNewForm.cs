@@ -71,8 +71,8 @@ public class WhatsNewForm : System.Windows.Forms.Form {
 	private void Panel_MouseDown(object sender, MouseEventArgs e)
 	{
 		if ((int)e.Button == ConstantLookup.GetInt(211)) {
-			C12Twin.e();
-			C12Twin.c(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
+			OperatorPair.e();
+			OperatorPair.c(this.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
 		}
 	}
 

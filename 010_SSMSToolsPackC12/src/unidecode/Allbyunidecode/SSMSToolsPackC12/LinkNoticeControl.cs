@@ -108,8 +108,8 @@ public class C12LinkNoticeControl : System.Windows.Forms.UserControl
         {
             if ((int)e.Button == ConstantLookup.GetInt(211))
             {
-                C12Twin.e();
-                C12Twin.c(this.ParentForm.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
+                OperatorPair.e();
+                OperatorPair.c(this.ParentForm.Handle, ConstantLookup.GetInt(141), ConstantLookup.GetInt(4), ConstantLookup.GetInt(0));
             }
         }
         catch (System.Exception ex)
