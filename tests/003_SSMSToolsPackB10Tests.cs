@@ -29,9 +29,7 @@ public class PartTests003
 {
     private static a Start(HostDte host, string server, string database)
     {
-        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
-        query.Server = server;
-        query.Database = database;
+        TestWindows.Query(host, server, database, "select 1");
         return PartTests002.Start(host);
     }
 

@@ -23,9 +23,7 @@ public class PartTests005
     {
         var host = new HostDte();
         a addIn = PartTests006.Start(host);
-        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
-        query.Server = "S1";
-        query.Database = "Shop";
+        TestWindows.Query(host, "S1", "Shop", "select 1");
         var info = addIn.StatusBar.CurrentConnectionInfo;
         using (SqlConnection connection = SqlHelper.BuildConnectionFromInfo(info))
         {
@@ -80,22 +78,11 @@ public class PartTests005
         var error = new System.InvalidOperationException("boom");
         var args = new PostSharp.Aspects.MethodExecutionArgs(null, new PostSharp.Aspects.Arguments()) { Exception = error };
         string shown = null;
-        var close = new System.Windows.Forms.Timer { Interval = 100 };
-        close.Tick += (s, e) =>
+        Ui.WhileOpen<ErrorReportForm>(() => aspect.OnException(args), form =>
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-            {
-                if (form is ErrorReportForm)
-                {
-                    shown = form.Controls.Find("ReportTextBox", true)[0].Text;
-                    form.Close();
-                    return;
-                }
-            }
-        };
-        close.Start();
-        aspect.OnException(args);
-        close.Stop();
+            shown = form.Controls.Find("ReportTextBox", true)[0].Text;
+            form.Close();
+        }, 100);
         Assert.Equal(PostSharp.Aspects.FlowBehavior.Continue, args.FlowBehavior);
         Assert.EndsWith("ServerScriptCache.ClearAll", (string)error.Data["Failing Method Name"]);
         Assert.Contains("boom", shown);

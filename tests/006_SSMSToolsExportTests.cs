@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using EnvDTE;
 using EnvDTE80;
-using Extensibility;
 using Microsoft.SqlServer.Management.UI.Grid;
 using Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer;
 using Microsoft.VisualStudio.CommandBars;
@@ -18,20 +17,13 @@ using Xunit;
 public class PartTests006
 {
     /// <summary>The start as the example does it: the package (given its shell services) hands the add-in its AddIn.</summary>
-    internal static a Start(HostDte host)
+    internal static a Start(HostDte host) => PartTests002.Start(host, (addInInst, addIn) =>
     {
-        var addInInst = new VsAddIn((DTE)host.Dte, typeof(a));
-        var addIn = new a();
-        addInInst.Object = addIn;
         host.AddInList.Add(addInInst);
         var package = new SSMSToolsPack.Connect();
         host.OfferServices(package);
         addIn.ShellPackage = package;
-        Array custom = new object[0];
-        addIn.OnConnection(host.Dte, ext_ConnectMode.ext_cm_Startup, addInInst, ref custom);
-        host.Events.DTEEventsHost.OnBeginShutdown += () => addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
-        return addIn;
-    }
+    });
 
     [Fact]
     public void Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown()
@@ -59,16 +51,11 @@ public class PartTests006
         a addIn = Start(host);
         addIn.CommandBridge.Factory.AddCommand(vsCommandControlType.vsCommandControlTypeButton, "Fails", "Fails").SetHandler(() => throw new InvalidOperationException("broken"));
         string report = null;
-        var closer = new Timer { Interval = 50 };
-        closer.Tick += (s, e) =>
+        Ui.WhileOpen<ErrorReportForm>(() => host.Commands.Run("SSMSToolsPack.Connect.Fails"), form =>
         {
-            Form form = Application.OpenForms.OfType<ErrorReportForm>().FirstOrDefault();
-            report = form?.Controls.Find("ReportTextBox", true).Single().Text;
-            form?.Close();
-        };
-        closer.Start();
-        host.Commands.Run("SSMSToolsPack.Connect.Fails");
-        closer.Stop();
+            report = form.Controls.Find("ReportTextBox", true).Single().Text;
+            form.Close();
+        }, 50);
         Assert.Contains("Message:" + Environment.NewLine + "  broken", report);
     }
 
@@ -214,11 +201,7 @@ public class PartTests006
         Assert.False(cache.LoadDatabase(Connection("S1", "Crm"), null, null));
         Assert.False(cache.LoadDatabase(Connection("S2", "Shop"), null, null));
         Assert.True(cache.LoadDatabase(Connection("S1", "Shop"), null, null));
-        for (int i = 0; i < 500 && Application.OpenForms.OfType<ProgressForm>().Any(); i++)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
+        Ui.WaitFor(() => !Application.OpenForms.OfType<ProgressForm>().Any());
         Assert.Empty(Application.OpenForms.OfType<ProgressForm>());
         Assert.Equal(new[] { "Orders" }, cache.GetObjects("S1", "Shop", "ord", false).Select(n => n.Name));
         TreeNode total = cache.GetObjects("S1", "Shop", "total", true, "orders").Single();
@@ -405,9 +388,7 @@ public class PartTests006
     {
         var host = new HostDte();
         a addIn = Start(host);
-        HostWindow first = host.OpenQueryWindow("SQLQuery1.sql", "select 1");
-        first.Server = "S1";
-        first.Database = "Shop";
+        HostWindow first = TestWindows.Query(host, "S1", "Shop", "select 1");
         Assert.Equal("S1", addIn.StatusBar.CurrentConnectionInfo.ServerName);
         addIn.StatusBar.GetCurrentScriptWindow();
         Assert.NotSame(first, host.ActiveWindowHost);

@@ -43,11 +43,8 @@ public class PartTests007
         ServerScriptCache cache = addIn.CommandRouter;
         cache.Configure(new System.Collections.ArrayList(), System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N")));
         cache.ApplyOptions(true, false);
-        // A "server" that closes each connection at once: the pre-login fails without the 30 s connect timeout.
-        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        listener.BeginAcceptTcpClient(r => listener.EndAcceptTcpClient(r).Close(), null);
-        string server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+        var listener = new LocalServer(); // the pre-login fails without the 30 s connect timeout
+        string server = listener.Name;
         var connection = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = server };
         Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(connection, "Shop");
         Assert.True(cache.LoadDatabase(connection, null, null)); // no cache file: the objects' query goes to the server
@@ -56,17 +53,13 @@ public class PartTests007
         Assert.True(form.Visible);
         Assert.Equal(1, form.Opacity);
         Assert.Equal("Loading the objects of [" + server + "].[Shop]", Find("lblMessage").Text);
-        for (int i = 0; i < 3000 && !Find("lblCaption").Text.StartsWith("Error:"); i++)
-        {
-            System.Windows.Forms.Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
+        Ui.WaitFor(() => Find("lblCaption").Text.StartsWith("Error:"), 3000);
         Assert.StartsWith("Error:", Find("lblCaption").Text);
         Assert.True(Find("btnRetry").Visible);
         Assert.False(Find("btnCancel").Visible);
         Assert.Empty(cache.GetObjects(server, "Shop", "", false));
         form.Close();
-        listener.Stop();
+        listener.Dispose();
     }
 
     [Fact]

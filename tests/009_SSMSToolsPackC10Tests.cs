@@ -7,6 +7,7 @@ using Microsoft.SqlServer.Management.UI.Grid;
 using Ssms.StandIn;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 public class PartTests009
 {
@@ -15,13 +16,7 @@ public class PartTests009
     /// <summary>SSMS with one query window (its text, connection and first results grid), and the add-in started.</summary>
     private static HostWindow Start(HostDte host, string text, params string[][] grid)
     {
-        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
-        window.Server = "SRV1";
-        window.Database = "Shop";
-        if (grid.Length > 0)
-        {
-            window.Grid = grid.ToList();
-        }
+        HostWindow window = TestWindows.Query(host, "SRV1", "Shop", text, grid);
         PartTests002.Start(host);
         return window;
     }
@@ -89,29 +84,11 @@ public class PartTests009
     [Fact]
     public void Table_data_script_search_in_all_tables_and_CRUD_generator_query_the_windows_server()
     {
-        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        int connections = 0;
-        System.Threading.Tasks.Task.Run(() =>
-        {
-            try
-            {
-                while (true)
-                {
-                    System.Net.Sockets.TcpClient client = listener.AcceptTcpClient();
-                    System.Threading.Interlocked.Increment(ref connections);
-                    client.Close();
-                }
-            }
-            catch (Exception)
-            {
-            }
-        });
-        try
+        using (var server = new LocalServer())
         {
             var host = new HostDte();
             HostWindow window = Start(host, "");
-            window.Server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            window.Server = server.Name;
             var dialogs = new Dictionary<string, Action<Form>>
             {
                 { "ScriptDataAsInsert", f => { Find<TextBox>(f, "txtSql").Text = "SELECT * FROM dbo.Fruit"; Find<TextBox>(f, "fsPath").Text = TempFolder(); Find<Button>(f, "button3").PerformClick(); } },
@@ -120,7 +97,7 @@ public class PartTests009
             };
             foreach (KeyValuePair<string, Action<Form>> dialog in dialogs)
             {
-                int before = connections;
+                int before = server.Connections;
                 System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
                 // No SQL Server answers here: each job stops when the connection it opened is closed.
                 try
@@ -139,13 +116,9 @@ public class PartTests009
                 catch (InvalidOperationException)
                 {
                 }
-                WaitFor(() => connections > before);
-                Assert.True(connections > before, dialog.Key);
+                WaitFor(() => server.Connections > before);
+                Assert.True(server.Connections > before, dialog.Key);
             }
-        }
-        finally
-        {
-            listener.Stop();
         }
     }
 
@@ -178,8 +151,6 @@ public class PartTests009
     }
 
     private static GridControl GridOf(HostWindow window) => ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];
-
-    private static T Find<T>(Control parent, string name) where T : Control => (T)parent.Controls.Find(name, true)[0];
 
     [Fact]
     public void Grid_export_writes_every_grid_as_a_table_into_the_query()
@@ -260,15 +231,6 @@ public class PartTests009
         string folder = Path.Combine(Path.GetTempPath(), "c10" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         return folder;
-    }
-
-    private static void WaitFor(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            Application.DoEvents();
-            System.Threading.Thread.Sleep(10);
-        }
     }
 
     [Fact]
@@ -458,19 +420,7 @@ public class PartTests009
         List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".ExecutionPlanAnalyzer"), form => { });
         Assert.Empty(dialogs);
         Control list = editor.PlanControl.Controls["ItemListControl"];
-        Assert.Contains("A sort of more than", string.Join("|", Flatten(list)));
-    }
-
-    private static IEnumerable<string> Flatten(Control control)
-    {
-        foreach (Control child in control.Controls)
-        {
-            yield return child.Text;
-            foreach (string text in Flatten(child))
-            {
-                yield return text;
-            }
-        }
+        Assert.Contains("A sort of more than", string.Join("|", All(list).Select(c => c.Text)));
     }
 
     [Fact]
@@ -485,7 +435,7 @@ public class PartTests009
             try
             {
                 var buttons = new List<string>();
-                List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".CheckForUpdates"), form => buttons.AddRange(Flatten(form)));
+                List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".CheckForUpdates"), form => buttons.AddRange(All(form).Select(c => c.Text)));
                 Assert.Contains(site.Received, r => r.Contains("/ssmstoolspack/version"));
                 Assert.Single(dialogs);
                 Assert.Contains("Yes", buttons);

@@ -2,22 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using EnvDTE;
 using Microsoft.SqlServer.Management.UI.VSIntegration.Editors;
 using Ssms.StandIn;
 using Xunit;
+using static Ui;
 
 public class PartTests010
 {
-    [StandsFor(typeof(AddIn))]
-    public class TestAddIn
-    {
-        public string ProgID => "SSMSToolsPack.Connect";
-        public string Name => "SSMS Tools Pack";
-        public object Object { get; set; }
-        public bool Connected { get; set; } = true;
-    }
-
     private const string Prefix = "SSMSToolsPack.Connect.";
 
     /// <summary>The text of a zip file's deflated entries (reads each entry's data up to the end of its deflate stream).</summary>
@@ -59,29 +50,13 @@ public class PartTests010
         return timer;
     }
 
-    private static IEnumerable<System.Windows.Forms.Control> All(System.Windows.Forms.Control parent) =>
-        parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
     internal static C12Host Start(HostDte host, bool seenWhatsNew = true)
     {
         SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion = seenWhatsNew ? typeof(C12Host).Assembly.GetName().Version.ToString() : "";
-        TestAddIn addIn = new TestAddIn();
-        C12Host c12 = new C12Host(host.Dte, ComProxy.As<AddIn>(addIn));
-        addIn.Object = c12;
-        return c12;
+        return TestAddIn.Connect(addIn => new C12Host(host.Dte, addIn));
     }
 
-    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid)
-    {
-        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
-        window.Server = "srv";
-        window.Database = "db";
-        if (grid.Length > 0)
-        {
-            window.Grid = grid.ToList();
-        }
-        return window;
-    }
+    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid) => TestWindows.Query(host, "srv", "db", text, grid);
 
     [Fact]
     public void Every_pack_is_created_and_registers_its_commands()
@@ -145,10 +120,7 @@ public class PartTests010
         form.Controls.Find("searchTextBox", true)[0].Text = "42";
         ((System.Windows.Forms.Button)form.Controls.Find("ButtonSqlExport", true)[0]).PerformClick();
         System.Windows.Forms.Control query = form.Controls.Find("queryTextBox", true)[0];
-        for (DateTime end = DateTime.Now.AddSeconds(10); query.Text == "" && DateTime.Now < end;)
-        {
-            System.Windows.Forms.Application.DoEvents();
-        }
+        Pump(() => query.Text != "", 10);
         Assert.Equal("SELECT 42", query.Text);
         void Choose(System.Windows.Forms.Control control, string item) // the context menu of a text or of a found row
         {
@@ -196,20 +168,13 @@ public class PartTests010
             HostDte host = new HostDte();
             C12Host c12 = Start(host);
             string message = null;
-            System.Windows.Forms.Timer activate = new System.Windows.Forms.Timer { Interval = 200 };
-            activate.Tick += (s, e) =>
+            WhileOpen<LicenseForm>(() => host.Commands.Run(Prefix + "SSMSToolsPackLicense"), form =>
             {
-                foreach (LicenseForm form in System.Windows.Forms.Application.OpenForms.OfType<LicenseForm>().ToList())
-                {
-                    form.Controls.Find("keyTextBox", true)[0].Text = Guid.NewGuid().ToString();
-                    ((System.Windows.Forms.Button)form.Controls.Find("activateButton", true)[0]).PerformClick();
-                    message = form.Controls.Find("messageTextBox", true)[0].Text;
-                    form.Close();
-                }
-            };
-            activate.Start();
-            host.Commands.Run(Prefix + "SSMSToolsPackLicense");
-            activate.Stop();
+                form.Controls.Find("keyTextBox", true)[0].Text = Guid.NewGuid().ToString();
+                ((System.Windows.Forms.Button)form.Controls.Find("activateButton", true)[0]).PerformClick();
+                message = form.Controls.Find("messageTextBox", true)[0].Text;
+                form.Close();
+            });
             Assert.StartsWith("Activation failed.", message);
             Assert.Contains("refused", message);
             Assert.False(c12.Pack<C12LicenseChecker>().isActivated);
@@ -416,18 +381,11 @@ public class PartTests010
         All(whatsNew).OfType<System.Windows.Forms.Button>().First(b => b.Text == "OK").PerformClick();
         Assert.Equal(typeof(C12Host).Assembly.GetName().Version.ToString(), SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion);
         string shown = null;
-        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
-        read.Tick += (s, e) =>
+        WhileOpen<AboutDialog>(() => host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.About"), about =>
         {
-            foreach (AboutDialog about in System.Windows.Forms.Application.OpenForms.OfType<AboutDialog>().ToList())
-            {
-                shown = about.Controls.Find("lblVersion", true)[0].Text;
-                about.Close();
-            }
-        };
-        read.Start();
-        host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.About");
-        read.Stop();
+            shown = about.Controls.Find("lblVersion", true)[0].Text;
+            about.Close();
+        });
         Assert.EndsWith(typeof(C12Host).Assembly.GetName().Version.ToString(3), shown);
     }
 
@@ -465,18 +423,11 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host);
         HostWindow window = QueryWindow(host, "ssf");
-        System.Windows.Forms.Timer add = new System.Windows.Forms.Timer { Interval = 200 };
-        add.Tick += (s, e) =>
+        WhileOpen<SnippetEditorDialog>(() => host.Commands.Run(Prefix + "MSSQLReplace"), manager =>
         {
-            foreach (SnippetEditorDialog manager in System.Windows.Forms.Application.OpenForms.OfType<SnippetEditorDialog>().ToList())
-            {
-                ((System.Windows.Forms.DataGridView)manager.Controls.Find("snippetsGrid", true)[0]).Rows.Add("ssf", "SELECT * FROM", false, "");
-                ((System.Windows.Forms.Button)manager.Controls.Find("okButton", true)[0]).PerformClick();
-            }
-        };
-        add.Start();
-        host.Commands.Run(Prefix + "MSSQLReplace");
-        add.Stop();
+            ((System.Windows.Forms.DataGridView)manager.Controls.Find("snippetsGrid", true)[0]).Rows.Add("ssf", "SELECT * FROM", false, "");
+            ((System.Windows.Forms.Button)manager.Controls.Find("okButton", true)[0]).PerformClick();
+        });
         window.DocumentHost.TextHost.SelectionHost.Start = 3;
         window.TextView.Key(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
         Assert.Equal("SELECT * FROM", window.DocumentHost.TextHost.Text);
@@ -551,13 +502,7 @@ public class PartTests010
             host.Commands.Run(Prefix + "SearchDatabases");
             C12SearchForm form = System.Windows.Forms.Application.OpenForms.OfType<C12SearchForm>().Single();
             System.Windows.Forms.Control search = form.Controls.Find("searchButton", true)[0];
-            Action finish = () =>
-            {
-                for (DateTime end = DateTime.Now.AddSeconds(20); !search.Enabled && DateTime.Now < end;)
-                {
-                    System.Windows.Forms.Application.DoEvents(); // the work ends on the form's worker
-                }
-            };
+            Action finish = () => Pump(() => search.Enabled, 20); // the work ends on the form's worker
             finish(); // the names' load failed: its error was answered
             form.Controls.Find("searchTextBox", true)[0].Text = "Orders";
             ((System.Windows.Forms.Button)search).PerformClick();
@@ -653,18 +598,11 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host);
         object shown = null;
-        System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 200 };
-        read.Tick += (s, e) =>
+        WhileOpen<DatabaseCacheDialog>(() => host.Commands.Run(Prefix + "DatabaseCacheOptions"), dialog =>
         {
-            foreach (DatabaseCacheDialog dialog in System.Windows.Forms.Application.OpenForms.OfType<DatabaseCacheDialog>().ToList())
-            {
-                shown = All(dialog).OfType<System.Windows.Forms.PropertyGrid>().Single().SelectedObject;
-                dialog.Close();
-            }
-        };
-        read.Start();
-        host.Commands.Run(Prefix + "DatabaseCacheOptions");
-        read.Stop();
+            shown = All(dialog).OfType<System.Windows.Forms.PropertyGrid>().Single().SelectedObject;
+            dialog.Close();
+        });
         Assert.Same(SSMSToolsPackFeatures.DatabaseCache.C12DbCacheSettings.Default, shown);
     }
 
@@ -687,36 +625,19 @@ public class PartTests010
     [Fact]
     public void Table_data_insert_script_and_CRUD_generator_connect_to_the_windows_server()
     {
-        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        int connections = 0;
-        System.Threading.Tasks.Task.Run(() =>
-        {
-            try
-            {
-                while (true)
-                {
-                    listener.AcceptTcpClient().Close();
-                    System.Threading.Interlocked.Increment(ref connections);
-                }
-            }
-            catch (Exception)
-            {
-            }
-        });
-        try
+        using (var server = new LocalServer())
         {
             HostDte host = new HostDte();
             Start(host);
             HostWindow window = QueryWindow(host, "dbo.Fruit");
-            window.Server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            window.Server = server.Name;
             window.DocumentHost.TextHost.SelectionHost.Length = 9;
             string suggested = null;
             System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 100 };
             read.Tick += (s, e) => suggested = suggested ?? System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
                 .Where(f => All(f).Any(c => c.Text == "Save")).Select(f => All(f).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text).FirstOrDefault();
             read.Start();
-            int before = connections;
+            int before = server.Connections;
             System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
             using (Answer("Save", Path.Combine(Path.GetTempPath(), "c12fruit.sql")))
             {
@@ -725,8 +646,8 @@ public class PartTests010
             }
             read.Stop();
             Assert.Equal("dbo.Fruit.sql", suggested);
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => connections > before, 5000), "GenerateInsertScript");
-            before = connections;
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => server.Connections > before, 5000), "GenerateInsertScript");
+            before = server.Connections;
             System.Data.SqlClient.SqlConnection.ClearAllPools();
             Exception generated = null;
             System.Windows.Forms.Timer generate = new System.Windows.Forms.Timer { Interval = 200 };
@@ -741,11 +662,7 @@ public class PartTests010
             generate.Start();
             host.Commands.Run(Prefix + "CRUDGenerator");
             Assert.IsType<System.Data.SqlClient.SqlException>(generated);
-            Assert.True(System.Threading.SpinWait.SpinUntil(() => connections > before, 5000), "CRUDGenerator");
-        }
-        finally
-        {
-            listener.Stop();
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => server.Connections > before, 5000), "CRUDGenerator");
         }
     }
 }

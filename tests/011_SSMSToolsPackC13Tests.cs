@@ -2,23 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using EnvDTE;
 using Ssms.StandIn;
 using System.Windows.Forms;
 using Xunit;
 
 public class PartTests011
 {
-    /// <summary>The add-in instance SSMS hands the host: its ProgID and the object that runs its commands.</summary>
-    public sealed class C13AddIn
-    {
-        public string ProgID => "SSMSToolsPack.Connect";
-
-        public string Name => "SSMS Tools Pack";
-
-        public object Object { get; set; }
-    }
-
     private static C13Host Start(out HostDte host)
     {
         // The user settings file is shared by every test assembly named Tests on this machine: one left half-written
@@ -31,24 +20,11 @@ public class PartTests011
         {
             File.Delete(e.Filename);
         }
-        host = new HostDte();
-        C13AddIn addIn = new C13AddIn();
-        C13Host c13 = new C13Host(host.Dte, ComProxy.As<AddIn>(addIn));
-        addIn.Object = c13;
-        return c13;
+        HostDte created = host = new HostDte(); // a lambda cannot use an out parameter
+        return TestAddIn.Connect(addIn => new C13Host(created.Dte, addIn));
     }
 
-    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid)
-    {
-        HostWindow window = host.OpenQueryWindow("SQLQuery1.sql", text);
-        window.Server = "SRV1";
-        window.Database = "Sales";
-        if (grid.Length > 0)
-        {
-            window.Grid = grid.ToList();
-        }
-        return window;
-    }
+    private static HostWindow QueryWindow(HostDte host, string text, params string[][] grid) => TestWindows.Query(host, "SRV1", "Sales", text, grid);
 
     private static void Run(HostDte host, string command)
     {
@@ -222,10 +198,7 @@ public class PartTests011
         Func<string, Control> field = name => (Control)typeof(SearchForm).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
         field("TextBox_SearchText").Text = "invoices";
         ((Button)field("Btn_Search")).PerformClick();
-        for (DateTime until = DateTime.Now.AddSeconds(10); form.LastResults == null && DateTime.Now < until;)
-        {
-            Application.DoEvents();
-        }
+        Ui.Pump(() => form.LastResults != null, 10);
         var grid = (DataGridView)field("DataGridView_Search");
         grid.CurrentCell = grid[0, 0];
         // A right click on the grid (WM_CONTEXTMENU) opens its menu on it.

@@ -4,19 +4,14 @@ using System.Linq;
 using System.Windows.Forms;
 using Ssms.StandIn;
 using Xunit;
+using static Ui;
 
 public class PartTests012
 {
     private const string Command = "SSMSToolsPack.Connect.SelmeTro_";
 
-    private static HostWindow QueryWithGrid(HostDte host)
-    {
-        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT id, name FROM dbo.People;");
-        query.Server = "SRV1";
-        query.Database = "Sales";
-        query.Grid = new List<string[]> { new[] { "id", "name" }, new[] { "1", "Ann" }, new[] { "2", "O'Brien" } };
-        return query;
-    }
+    private static HostWindow QueryWithGrid(HostDte host) =>
+        TestWindows.Query(host, "SRV1", "Sales", "SELECT id, name FROM dbo.People;", new[] { "id", "name" }, new[] { "1", "Ann" }, new[] { "2", "O'Brien" });
 
     [Fact]
     public void SelmeTro_starts_with_the_add_in_and_puts_its_commands_on_the_Tools_menu()
@@ -83,15 +78,11 @@ public class PartTests012
         QueryWithGrid(host);
         host.Commands.Run(Command + "SearchPageController_ShowSearchDialog");
         ResultsSearchDialog dialog = Application.OpenForms.OfType<ResultsSearchDialog>().Single();
-        Ctl(dialog, "searchTextBox").Text = "BRIEN";
+        Find(dialog, "searchTextBox").Text = "BRIEN";
         Click(dialog, "searchButton");
-        Assert.Equal("1 of 1 cells", Ctl(dialog, "resultLabel").Text);
+        Assert.Equal("1 of 1 cells", Find(dialog, "resultLabel").Text);
         dialog.Close();
     }
-
-    private static Control Ctl(Control form, string name) => form.Controls.Find(name, true)[0];
-
-    private static void Click(Control form, string name) => ((Button)Ctl(form, name)).PerformClick();
 
     /// <summary>Runs a command that shows a modal form of type T, acts on the form once it is shown, then closes it.</summary>
     private static void RunWithDialog<T>(HostDte host, string command, System.Action<T> act) where T : Form
@@ -132,11 +123,11 @@ public class PartTests012
         string activation = null, demo = null;
         RunWithDialog<SelmeTroLicensingForm>(host, Command + "LicenseGate_ShowLicensingForm", form =>
         {
-            Ctl(form, "txtGuid").Text = System.Guid.NewGuid().ToString();
+            Find(form, "txtGuid").Text = System.Guid.NewGuid().ToString();
             Click(form, "btnActivate");
-            activation = Ctl(form, "txtOutput").Text;
+            activation = Find(form, "txtOutput").Text;
             Click(form, "btnDemoActivate");
-            demo = Ctl(form, "txtOutput").Text;
+            demo = Find(form, "txtOutput").Text;
         });
         Assert.StartsWith("Activation failed!", activation);
         Assert.Contains("The demo period is 30 days.", demo);
@@ -175,7 +166,7 @@ public class PartTests012
         string listed = null;
         RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form =>
         {
-            var grid = (DataGridView)Ctl(form, "dgvFolders");
+            var grid = (DataGridView)Find(form, "dgvFolders");
             listed = grid.Rows[0].Cells[0].Value + "|" + grid.Rows[0].Cells[1].Value;
             Click(form, "btnCancel");
         });
@@ -183,7 +174,7 @@ public class PartTests012
         Assert.False(File.Exists(file));
         // 011's history grid keys a run by its statement and second: run it again in the next second.
         System.Threading.Thread.Sleep(1000 - System.DateTime.Now.Millisecond);
-        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((Button)Ctl(form, "btnOk")).PerformClick());
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => ((Button)Find(form, "btnOk")).PerformClick());
         Assert.True(File.Exists(file));
         var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
         Assert.StartsWith("Query start: ", editor.StatusStrip.Items["QueryStartTimeLabel"].Text);
@@ -198,7 +189,7 @@ public class PartTests012
         string shortcut = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
         RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
         {
-            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Find(form, "shortcutTextBox").Text = shortcut;
             Click(form, "okButton");
         });
         var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
@@ -231,7 +222,7 @@ public class PartTests012
         {
             RunWithDialog<SelmeTroSettingsDialog2>(host, Command + "InsertStatementsPackage_ShowSettings", form =>
             {
-                ((CheckBox)Ctl(form, "UseValuesInsteadOfUnionALL")).Checked = false;
+                ((CheckBox)Find(form, "UseValuesInsteadOfUnionALL")).Checked = false;
                 Click(form, "okButton");
             });
             Assert.False(settings.UseValuesInsteadOfUnionALL);
@@ -254,16 +245,16 @@ public class PartTests012
         QueryWithGrid(host);
         RunWithDialog<ReplacementTextsForm>(host, Command + "ReplacementTextProvider_ShowEditForm", form =>
         {
-            Ctl(form, "keyTextBox").Text = "##TEAM##";
-            Ctl(form, "valueTextBox").Text = "Sales team";
+            Find(form, "keyTextBox").Text = "##TEAM##";
+            Find(form, "valueTextBox").Text = "Sales team";
             Click(form, "addButton");
             Click(form, "okButton");
         });
         RunWithDialog<CustomScriptsDialog>(host, Command + "CustomScriptOptionsPage_ShowSettings", form =>
         {
-            Ctl(form, "nameTextBox").Text = "Count rows";
-            Ctl(form, "sqlTextBox").Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##, ##TEAM##, ##TIMESTAMP##";
-            ((CheckBox)Ctl(form, "externalCheckBox")).Checked = true;
+            Find(form, "nameTextBox").Text = "Count rows";
+            Find(form, "sqlTextBox").Text = "SELECT COUNT(*) FROM [##DATABASE##].dbo.People; -- ##SERVER##, ##TEAM##, ##TIMESTAMP##";
+            ((CheckBox)Find(form, "externalCheckBox")).Checked = true;
             Click(form, "saveScriptButton");
             Click(form, "okButton");
         });
@@ -281,16 +272,14 @@ public class PartTests012
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT name FROM dbo.Planets;");
-        query.Server = "SRV3";
-        query.Database = "Space";
+        TestWindows.Query(host, "SRV3", "Space", "SELECT name FROM dbo.Planets;");
         host.Commands.Run("Query.Execute");
         HostWindow target = host.OpenQueryWindow("SQLQuery2.sql", "-- old text");
         string found = null, clipboard = null;
         RunWithDialog<SqlHistorySearchForm>(host, Command + "SqlHistoryPage_ShowHistorySearch", form =>
         {
-            Ctl(form, "searchTextBox").Text = "planets";
-            var search = (Button)Ctl(form, "searchButton");
+            Find(form, "searchTextBox").Text = "planets";
+            var search = (Button)Find(form, "searchButton");
             search.PerformClick();
             var until = System.DateTime.Now.AddSeconds(20);
             while (!search.Enabled && System.DateTime.Now < until)
@@ -298,7 +287,7 @@ public class PartTests012
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
             }
-            var grid = (DataGridView)Ctl(form, "queryGrid");
+            var grid = (DataGridView)Find(form, "queryGrid");
             // Columns: query, server, duration, database, user, time.
             found = string.Join("|", ((System.Data.DataTable)grid.DataSource).Rows.Cast<System.Data.DataRow>().Select(r => r[0] + "@" + r[1] + "/" + r[3]));
             grid.CurrentCell = grid[2, 0];
@@ -322,7 +311,7 @@ public class PartTests012
         var host = new HostDte();
         PartTests002.Start(host);
         string product = null;
-        RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Ctl(form, "labelProductName").Text);
+        RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Find(form, "labelProductName").Text);
         Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(SelmeTroAboutForm).Assembly.GetName().Version.ToString(3), product);
     }
 
@@ -336,10 +325,10 @@ public class PartTests012
         int marker = 0, meter = 0;
         RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form =>
         {
-            Control text = Ctl(form, "column1");
-            shown = new[] { Ctl(form, "column0").Text, Ctl(Ctl(form, "column0"), "lblMaxValue").Text, text.Text, Ctl(text, "lblTopMax").Text };
-            marker = Ctl(text, "pnlAlphaMarker").Left;
-            meter = Ctl(text, "pnlTopMeter").Width;
+            Control text = Find(form, "column1");
+            shown = new[] { Find(form, "column0").Text, Find(Find(form, "column0"), "lblMaxValue").Text, text.Text, Find(text, "lblTopMax").Text };
+            marker = Find(text, "pnlAlphaMarker").Left;
+            meter = Find(text, "pnlTopMeter").Width;
         });
         Assert.Equal(new[] { "id 2 bigint", "Max: 2", "name 2 nvarchar", "Longest: 7 (row 2)" }, shown);
         // Average length 5 lies halfway between the shortest (3) and the longest (7) value: the marker about halfway along the meter.
@@ -382,7 +371,7 @@ public class PartTests012
         RunWithDialog<Form>(host, Command + "SettingsConnectionHost_ShowSwitchConnection", form =>
         {
             var entries = form.Controls.Find("ucConnectedTo", true);
-            listed = entries.Select(e => Ctl(e, "txtServer").Text + "/" + Ctl(e, "txtDatabase").Text).ToArray();
+            listed = entries.Select(e => Find(e, "txtServer").Text + "/" + Find(e, "txtDatabase").Text).ToArray();
             Click(entries[0], "btnCopyFrom");
             Click(entries[1], "btnQuery");
         });
@@ -404,11 +393,11 @@ public class PartTests012
         explorer.SelectedNode = tables;
         RunWithDialog<SelmeTroCustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
         {
-            var tree = (TreeView)Ctl(form, "treeView1");
+            var tree = (TreeView)Find(form, "treeView1");
             tree.SelectedNode = tree.Nodes[0];
-            Ctl(form, "textBox_Name").Text = "Sales";
-            ((ComboBox)Ctl(form, "comboBox_ConditionType")).SelectedIndex = 0;
-            Ctl(form, "textBox_Cond").Text = "^dbo\\.Sales";
+            Find(form, "textBox_Name").Text = "Sales";
+            ((ComboBox)Find(form, "comboBox_ConditionType")).SelectedIndex = 0;
+            Find(form, "textBox_Cond").Text = "^dbo\\.Sales";
             Click(form, "button_AddCond");
             Click(form, "button_Add");
             Click(form, "button_SaveCustomFolders");
@@ -441,15 +430,14 @@ public class PartTests012
         editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
         RunWithDialog<Form>(host, "Query.Execute", form => { });
         Control lookup = editor.PlanControl.Controls.OfType<LookupControl>().Single();
-        Assert.Equal("1", Ctl(lookup, "ctl_label").Text);
+        Assert.Equal("1", Find(lookup, "ctl_label").Text);
         var picker = (Control)typeof(LookupControl).GetField("picker", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(lookup);
         picker.Controls.OfType<RadioButton>().First(r => !r.Checked).Checked = true;
-        Control warnings = Ctl(editor.PlanControl, "ExecutionPlanAnalyzerControlInternal");
+        Control warnings = Find(editor.PlanControl, "ExecutionPlanAnalyzerControlInternal");
         Assert.True(lookup.Visible);
-        Assert.Contains("The sort handles more than 1000 rows; a large sort may spill to tempdb.", string.Join("|", Texts(warnings)));
+        Assert.Contains("The sort handles more than 1000 rows; a large sort may spill to tempdb.", string.Join("|", All(warnings).Select(c => c.Text)));
     }
 
-    private static IEnumerable<string> Texts(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c.Text }.Concat(Texts(c)));
     [Fact]
     public void After_a_query_ran_its_tab_is_renamed_to_what_the_tab_rename_pattern_finds_in_its_top_lines()
     {
@@ -472,13 +460,13 @@ public class PartTests012
         string shortcut = "e" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
         RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
         {
-            Ctl(form, "shortcutTextBox").Text = shortcut;
+            Find(form, "shortcutTextBox").Text = shortcut;
             Click(form, "okButton");
         });
         RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecProperties", form =>
         {
-            Ctl(form, "shortcutTextBox").Text = shortcut.ToUpper();
-            Ctl(form, "textTextBox").Text = "SELECT 2;";
+            Find(form, "shortcutTextBox").Text = shortcut.ToUpper();
+            Find(form, "textTextBox").Text = "SELECT 2;";
             Click(form, "okButton");
         });
         var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
@@ -494,7 +482,7 @@ public class PartTests012
         query.DocumentHost.TextHost.SelectionHost.Start = 8;
         var before = Application.OpenForms.Cast<Form>().ToList();
         query.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
-        string shown = string.Join("|", Texts(Application.OpenForms.OfType<SelmeTroCountdownForm>().Single()));
+        string shown = string.Join("|", All(Application.OpenForms.OfType<SelmeTroCountdownForm>().Single()).Select(c => c.Text));
         // 010's and 011's copies of the check show their own notices: all are closed.
         Application.OpenForms.Cast<Form>().Except(before).ToList().ForEach(f => f.Close());
         Assert.Contains("Parse Error:", shown);
@@ -528,36 +516,19 @@ public class PartTests012
     [Fact]
     public void Table_rows_export_searching_all_databases_table_cache_and_CRUD_generation_connect_to_the_windows_server()
     {
-        var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        listener.Start();
-        int connections = 0;
-        System.Threading.Tasks.Task.Run(() =>
-        {
-            try
-            {
-                while (true)
-                {
-                    listener.AcceptTcpClient().Close();
-                    System.Threading.Interlocked.Increment(ref connections);
-                }
-            }
-            catch (System.Exception)
-            {
-            }
-        });
-        try
+        using (var server = new LocalServer())
         {
             var host = new HostDte();
             PartTests002.Start(host);
             HostWindow query = QueryWithGrid(host);
-            query.Server = "127.0.0.1," + ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            query.Server = server.Name;
             query.DocumentHost.TextHost.SelectionHost.Length = 6;
             SelmeTroHost.Current.u.n.Nodes.Add("dbo.People");
             SelmeTroHost.Current.u.n.SelectedNode = SelmeTroHost.Current.u.n.Nodes[0];
             string file = null;
             foreach (string job in new[] { "InsertStatementsPackage_ExportRows", "ReportExporter_SearchGroupData", "DatabaseCachePage_GetTables", "CrudGeneratorPage_GenerateProcedures" })
             {
-                int before = connections;
+                int before = server.Connections;
                 System.Data.SqlClient.SqlConnection.ClearAllPools();
                 // No SQL Server answers here: each job stops when the connection it opened is closed.
                 var timer = new Timer { Interval = 50 };
@@ -568,34 +539,28 @@ public class PartTests012
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
                     if (dialog is PageExportForm)
                     {
-                        Descendants(dialog).OfType<RadioButton>().Single(r => r.Text.Contains("BCP")).Checked = false;
+                        All(dialog).OfType<RadioButton>().Single(r => r.Text.Contains("BCP")).Checked = false;
                         Click(dialog, "button1");
                         return;
                     }
-                    ComboBox name = dialog == null ? null : Descendants(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".sql"));
+                    ComboBox name = dialog == null ? null : All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".sql"));
                     if (name != null)
                     {
                         file = name.Text;
                         name.Text = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".sql");
-                        Descendants(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                        All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
                     }
                 };
                 timer.Start();
                 Assert.Throws<System.Data.SqlClient.SqlException>(() => host.Commands.Run(Command + job));
                 timer.Dispose();
-                for (int i = 0; i < 300 && connections == before; i++)
+                for (int i = 0; i < 300 && server.Connections == before; i++)
                 {
                     System.Threading.Thread.Sleep(10);
                 }
-                Assert.True(connections > before, job);
+                Assert.True(server.Connections > before, job);
             }
             Assert.Equal("dbo.People.sql", file);
         }
-        finally
-        {
-            listener.Stop();
-        }
     }
-
-    private static IEnumerable<Control> Descendants(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
 }
