@@ -12,7 +12,7 @@ using Xunit;
 //  5 insert text and run it (Query.Execute): PartTests008.Insert_opens_a_query_window_on_the_connection_puts_the_text_in_and_executes_it
 //  6 Object Explorer menu and node: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
 //  7 keystroke filter: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
-//  8 text-view open and close, 9 document events: below; selection and command events: PartTests006.Command_and_text_view_watchers_call_their_subscribers
+//  8 text-view open and close, 9 document and window events: below; selection and command events: PartTests006.Command_and_text_view_watchers_call_their_subscribers
 // 10 schema cache: PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window; from the
 //    server it stops at the connection: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
 // 11 grid search: PartTests006.Grid_search_selects_matching_cells_or_column_names
@@ -45,19 +45,22 @@ public class PartTests003
     }
 
     [Fact]
-    public void Closing_a_query_window_reaches_document_and_text_view_listeners()
+    public void Opening_and_closing_a_query_window_reaches_window_document_and_text_view_listeners()
     {
         var host = new HostDte();
         a addIn = PartTests002.Start(host);
         var seen = new List<string>();
+        addIn.StatusBar.SubscribeWindowEvents(w => { seen.Add("window created " + w.Caption); return true; }, w => { seen.Add("window closing " + w.Caption); return true; }, null);
         addIn.DocumentEvents.AddOnViewUnregistered(view => { seen.Add("view closed " + ((HostTextView)ComProxy.Unwrap(view)).Document.DocumentHost.Name); return true; });
         addIn.StatusBar.SubscribeDocumentEvents((path, readOnly) => { seen.Add("opening " + path); return true; },
             d => { seen.Add("opened " + d.Name); return true; },
             d => { seen.Add("closing " + d.Name); return true; },
             d => { seen.Add("saved " + d.Name); return true; });
         host.Events.DocumentEventsHost.RaiseOpening("SQLQuery1.sql", false);
-        host.OpenQueryWindow("SQLQuery1.sql", "").Close();
-        Assert.Equal(new[] { "opening SQLQuery1.sql", "opened SQLQuery1.sql", "closing SQLQuery1.sql", "view closed SQLQuery1.sql" }, seen);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "");
+        host.Events.WindowEventsHost.RaiseCreated(ComProxy.As<EnvDTE.Window>(query));
+        query.Close();
+        Assert.Equal(new[] { "opening SQLQuery1.sql", "opened SQLQuery1.sql", "window created SQLQuery1.sql", "window closing SQLQuery1.sql", "closing SQLQuery1.sql", "view closed SQLQuery1.sql" }, seen);
     }
 
     [Fact]

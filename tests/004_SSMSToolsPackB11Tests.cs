@@ -14,10 +14,11 @@ using Xunit;
 //    from the server (its query goes to the connection, no SQL Server here): PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
 //  7 pick list: PartTests006.Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter
 //  8 editor key interception: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
-//  9 events: PartTests006.Command_and_text_view_watchers_call_their_subscribers, PartTests003.Closing_a_query_window_reaches_document_and_text_view_listeners
-// 10 query-window helpers: PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection (the current frame is the document frame)
+//  9 events: PartTests006.Command_and_text_view_watchers_call_their_subscribers, PartTests003.Opening_and_closing_a_query_window_reaches_window_document_and_text_view_listeners
+// 10 query-window helpers: PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection; the
+//    current frame (element 2, read with out, the mended ref/out): PartTests003.A_blank_script_opens_with_the_connection_given_and_its_text_view_is_the_active_one
 // 11 connection factory: PartTests005.Connection_factory_gives_a_SqlClient_connection_for_the_query_windows_server_and_database
-// 12 licence web calls: PartTests008.Licence_check_asks_the_licence_service_and_never_passes
+// 12 licence web calls: registration and activation: PartTests008.Licence_check_asks_the_licence_service_and_never_passes; notice: below
 // 13 settings to XML: PartTests006.Settings_are_written_to_XML_and_read_back; the options dialog base: below
 // 14 shortcut dialog: below
 // 15 tracing, error report: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on, PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site,
@@ -36,6 +37,18 @@ public class PartTests004
         using (var single = new KeyComboDialog("Run script", "CTRL+Shift+F5"))
         {
             Assert.Equal("CTRL+Shift+F5", single.ResultText);
+        }
+    }
+
+    [Fact]
+    public void Licence_notice_is_read_from_the_licence_service()
+    {
+        using (var service = new Ssms.StandIn.LicenceService())
+        {
+            var gateway = Microsoft.SqlServer.Management.SqlStudio.SqlPackage.B16.WebGateway.Instance;
+            Assert.Equal(Microsoft.SqlServer.Management.SqlStudio.SqlPackage.B16.WebGateway.ResultCode.Ok, gateway.FetchString(out string notice));
+            Assert.Equal("", notice);
+            Assert.Contains("/Distribution/PublicServices/getposts.aspx", service.Requests);
         }
     }
 

@@ -12,10 +12,11 @@ using Xunit;
 //    (tests/004_SSMSToolsPackB11Tests.cs)
 //  7 progress form for background SQL jobs: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
 //  4 plan bitmap: as 004's job 4
-// 11 query-window helpers: below (and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection)
+// 11 query-window helpers (VSFPROPID_IsWindowActive mended to VSFPROPID5.VSFPROPID_IsPinned): below (and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection)
 // 12 connection factory: below
 // 13 error report, upload, new-version notice: PartTests006.Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site
 // 16 tracing: PartTests006.Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on; its exception path: below
+//    (006's aspect, which builds, calls GC.Collect only for an OutOfMemoryException: the inverted test is mended)
 public class PartTests005
 {
     [Fact]
