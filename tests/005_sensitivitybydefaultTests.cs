@@ -7,7 +7,9 @@ using Xunit;
 // 005's jobs run from the copies that build (twins of 004's, and of 006/007/008's, see the csproj); where another
 // part's test runs the same code it is named here:
 //  1 command registration with status: below (registration and dispatch: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown)
-//  2 grid search, 3 plan search, 5 Object Explorer, 6 schema index, 8 pick list, 9 key interception, 10 events,
+//  5 Object Explorer: whether a connection is open there and its node tree: below (its two reflected calls are two
+//    different methods, not 005's one "GetDatabaseExplorer")
+//  2 grid search, 3 plan search, 5 Object Explorer menu and node, 6 schema index, 8 pick list, 9 key interception, 10 events,
 //    14 settings in XML, 15 shortcut dialog, 17 XML-safe readers: as 004's jobs 2, 3, 5, 6, 7, 8, 9, 13, 14, 16
 //    (tests/004_SSMSToolsPackB11Tests.cs)
 //  7 progress form for background SQL jobs: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
@@ -52,6 +54,27 @@ public class PartTests005
         Assert.Equal(vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled, Status("FindInGrid"));
         Assert.NotEqual(vsCommandStatus.vsCommandStatusUnsupported, Status("SearchInGrid"));
         Assert.Equal(vsCommandStatus.vsCommandStatusUnsupported, Status("NoSuchCommand"));
+    }
+
+    private sealed class Hierarchy : Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.IExplorerHierarchy
+    {
+        public string Name => "S1";
+    }
+
+    [Fact]
+    public void Object_Explorer_tells_whether_a_connection_is_open_with_its_database_and_hands_its_node_tree()
+    {
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        var info = new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S1", AuthenticationType = 0 };
+        Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.SetDatabaseName(info, "Shop");
+        Assert.False(addIn.Toolbars.CheckIfAlreadyConnected(info, out bool withDb));
+        var tree = new Hierarchy();
+        host.ObjectExplorerTree.Connected[Microsoft.SqlServer.Management.UI.ConnectionDlg.UIConnectionInfoUtil.GetCoreConnectionInfo(info, false).ConnectionString] = tree;
+        Assert.True(addIn.Toolbars.CheckIfAlreadyConnected(info, out withDb));
+        Assert.False(withDb);
+        Assert.Same(tree, addIn.Toolbars.GetHierarchy(info, false));
+        Assert.Null(addIn.Toolbars.GetHierarchy(info, true));
     }
 
     [Fact]
