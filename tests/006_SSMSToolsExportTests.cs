@@ -242,6 +242,9 @@ public class PartTests006
                 Assert.Equal("Error report", answer);
             }
             Assert.Contains(site.Received, r => r.StartsWith("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm&gt;&lt;BugTimeInUtc&gt;") && r.Contains("  boom"));
+            // The data folder and host version the start set (006's ArgumentFormatter lq/lr) go into the report.
+            string folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack");
+            Assert.Contains(site.Received, r => r.Contains("&lt;Host&gt;" + folder + "&lt;/Host&gt;&lt;ProductVerInfo&gt;" + new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(host.FullName).ProductVersion) + "&lt;"));
         }
     }
 
