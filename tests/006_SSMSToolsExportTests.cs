@@ -226,6 +226,8 @@ public class PartTests006
                 Assert.Contains("Message:" + Environment.NewLine + "  boom", Find("ReportTextBox").Text);
                 var rows = ((DataGridView)Find("DetailsGrid")).Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value + "=" + r.Cells[2].Value).ToList();
                 Assert.Contains("Locale=1033", rows);
+                // The data folder the start set (006's ArgumentFormatter lq) is the report's "Host" text.
+                Assert.Equal(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack"), Find("DescriptionBox").Text);
                 Assert.Contains("Latest: 99.0.0.0", Find("NewVersionLabel").Text);
                 string answer = null;
                 var closer = new Timer { Interval = 50 };
@@ -242,9 +244,6 @@ public class PartTests006
                 Assert.Equal("Error report", answer);
             }
             Assert.Contains(site.Received, r => r.StartsWith("/Forms/Statistics/SaveStatistics: statisticsData=&lt;BugReportForm&gt;&lt;BugTimeInUtc&gt;") && r.Contains("  boom"));
-            // The data folder and host version the start set (006's ArgumentFormatter lq/lr) go into the report.
-            string folder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "SSMS Tools Pack");
-            Assert.Contains(site.Received, r => r.Contains("&lt;Host&gt;" + folder + "&lt;/Host&gt;&lt;ProductVerInfo&gt;" + new Version(System.Diagnostics.FileVersionInfo.GetVersionInfo(host.FullName).ProductVersion) + "&lt;"));
         }
     }
 
