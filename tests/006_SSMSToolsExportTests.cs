@@ -14,6 +14,25 @@ using Xunit;
 // The host is one per process (HostDte.Current, SSMS's static ServiceCache): tests that start it run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+// Issue 6's jobs and their tests (jobs nothing in the first commit starts are tested as the add-in holds them: README
+// "Still out"):
+//  1 start-up: Start_creates_the_core_parts_and_disconnect_unadvises_them
+//  2 menus, dispatch: Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown
+//  3 toolbar per window, text view handed on: Toolbar_items_follow_the_active_window_and_A_stays_enabled_without_a_document,
+//    Command_and_text_view_watchers_call_their_subscribers, PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
+//  4 object cache: Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window; from the server it stops
+//    at the connection: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
+//  5 object picker: Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter
+//  6 Object Explorer: Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
+//  7 grid search: Grid_search_selects_matching_cells_or_column_names
+//  8 plan search: Plan_search_ranks_nodes_by_name_and_property_and_selects_one; its image stops at Mono's Clipboard.GetImage
+//  9 error report, update check: Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site,
+//    A_core_command_that_throws_opens_the_error_report_with_its_exception
+// 10 tracing: Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on
+// 11 settings: Settings_are_written_to_XML_and_read_back
+// 12 query-window helpers: Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection
+// 13 watchers: Command_and_text_view_watchers_call_their_subscribers
+// 14 shortcut picker: PartTests004.KeyComboDialog_gives_a_chord_and_a_single_binding_back_as_they_were_given (004's twin builds)
 public class PartTests006
 {
     /// <summary>The start as the example does it: the package (given its shell services) hands the add-in its AddIn.</summary>
