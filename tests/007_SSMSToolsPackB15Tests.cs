@@ -10,7 +10,7 @@ using Xunit;
 // Issue 7's jobs run through 006's copies where both parts hold a class (see the csproj); their tests:
 //  1 VsAddIn start: PartTests006.Start_creates_the_core_parts_and_disconnect_unadvises_them
 //  2 menus, commands, key bindings: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown
-//  3 keystroke filter: below; 4 object cache: the progress test below (its query stops at the connection),
+//  3 keystroke filter, with the program's handlers (010's): below; 4 object cache: the progress test below (its query stops at the connection),
 //    PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window
 //  5 picker, 6 Object Explorer, 7 grid search, 8 plan search, 10 error report and update check, 11 tracing, 12 settings,
 //    13 query-window helpers, 14 watchers: PartTests006's tests of issue 6's jobs 5, 6, 7, 8, 9, 10, 11, 12, 13
@@ -41,6 +41,20 @@ public class PartTests007
         }
         Assert.Equal("select x", query.DocumentHost.TextHost.Text);
         Assert.Equal(new[] { 'y' }, seen);
+    }
+
+    [Fact]
+    public void A_features_key_handler_registered_with_the_core_runs_through_the_query_views_filter()
+    {
+        // 010's snippets register their key filter with the core's CommandHandlerRegistry when started inside the add-in.
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets version=\"1\"><ss><n>sf</n><lc>SELECT * FROM</lc><ic>true</ic><drag></drag></ss></snippets>";
+        var host = new HostDte();
+        PartTests006.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "sf");
+        query.DocumentHost.TextHost.SelectionHost.Start = 2;
+        query.TextView.Key(VSConstants.VSStd2KCmdID.TAB);
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+        Assert.Equal("SELECT * FROM", query.DocumentHost.TextHost.Text);
     }
 
     [Fact]
