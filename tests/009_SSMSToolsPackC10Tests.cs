@@ -193,13 +193,14 @@ public class PartTests009
     public void Search_in_grid_selects_the_matching_cells_one_after_the_other()
     {
         var host = new HostDte();
-        HostWindow window = Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Apple" }, new[] { "3", "pearl" });
+        HostWindow window = Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Spear" }, new[] { "3", "pearl" });
         host.Commands.Run(ProgId + ".SearchInGrid");
         Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "SearchDialog");
         try
         {
             Find<TextBox>(dialog, "m_txtSearch").Text = "pear";
             Find<CheckBox>(dialog, "m_chkCaseInSensitive").Checked = true;
+            Find<ComboBox>(dialog, "m_cboSearchType").SelectedItem = "Starts with";
             Find<Button>(dialog, "m_btnSearch").PerformClick();
             GridControl grid = GridOf(window);
             Assert.Equal("2 found, showing 1", Find<Label>(dialog, "m_lblResultCount").Text);

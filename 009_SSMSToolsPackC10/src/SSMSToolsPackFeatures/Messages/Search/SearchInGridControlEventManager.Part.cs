@@ -7,7 +7,8 @@ using Microsoft.SqlServer.Management.UI.Grid;
 /// <summary>
 /// The rest of SearchToolsController: the search of the dialog's text in every results grid of the active window
 /// (grids over the cell threshold are skipped), and the moves to the next and previous match, each selecting and
-/// focusing its cell. The matches are the current search's highlighted cells.
+/// focusing its cell. The dialog's search type anchors the text (whole value, ends with, contains, starts with).
+/// The matches are the current search's highlighted cells.
 /// </summary>
 public partial class SearchToolsController
 {
@@ -15,7 +16,11 @@ public partial class SearchToolsController
 	{
 		SearchDialog dialog = (SearchDialog)sender;
 		RegexOptions options = dialog.IsOptionChecked() ? RegexOptions.IgnoreCase : RegexOptions.None;
-		Regex pattern = new Regex(Regex.Escape(dialog.GetSearchText()), options);
+		// The search type the dialog stored before confirming: whole value, ends with, contains, starts with.
+		string[] anchors = { "^{0}$", "{0}$", "{0}", "^{0}" };
+		int searchType = SSMSToolsPackFeatures.Search.SearchTabPageSettings.a().LastSearchTypeIndex;
+		string anchor = searchType >= 0 && searchType < anchors.Length ? anchors[searchType] : "{0}";
+		Regex pattern = new Regex(string.Format(anchor, Regex.Escape(dialog.GetSearchText())), options);
 		RowCountFilter filter = new RowCountFilter();
 		Host.ResultsView.Refresh();
 		this.gridRows = new List<KeyValuePair<IntPtr, BlockOfCells>>();
