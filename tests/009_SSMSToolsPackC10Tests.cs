@@ -557,27 +557,57 @@ public class PartTests009
         var host = new HostDte();
         Start(host, "");
         var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
-        template.CaretLine = 7;
-        var xml = new StringWriter();
-        using (var writer = new System.Xml.XmlTextWriter(xml))
-        {
-            writer.WriteStartElement("Config");
-            C10Host.Current.OptionsPages.ForEach(page => page.SaveSettings(writer));
-            writer.WriteEndElement();
-        }
-        Assert.Contains("<NewQueryTemplateSettings>", xml.ToString());
-        Assert.Contains("<CaretLine>7</CaretLine>", xml.ToString());
-        template.CaretLine = 2;
-        var document = new System.Xml.XmlDocument();
-        document.LoadXml(xml.ToString());
+        string file = Path.Combine(TempFolder(), "settings.xml");
         try
         {
-            C10Host.Current.OptionsPages.ForEach(page => page.LoadSettings(document));
+            template.CaretLine = 7;
+            SettingsButton(host, "exportButton", file);
+            Assert.Contains("<NewQueryTemplateSettings>", File.ReadAllText(file));
+            Assert.Contains("<CaretLine>7</CaretLine>", File.ReadAllText(file));
+            template.CaretLine = 2;
+            SettingsButton(host, "importButton", file);
             Assert.Equal(7, template.CaretLine);
         }
         finally
         {
+            // The import saves every feature's settings; Mono writes them blank: later tests start from the defaults.
+            string saved = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
+            if (File.Exists(saved))
+            {
+                File.Delete(saved);
+            }
             C10Host.Current.OptionsPages.ForEach(page => page.Settings?.Reload());
         }
+    }
+
+    /// <summary>Opens the Settings dialog and clicks the button; its file dialog (inside the click) gets the file.</summary>
+    private static void SettingsButton(HostDte host, string button, string file)
+    {
+        WithDialogs(() => host.Commands.Run(ProgId + ".Settings"), form =>
+        {
+            var answer = new Timer { Interval = 50 };
+            answer.Tick += (sender, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+                {
+                    Button ok = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                    ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+                    if (ok != null && name != null)
+                    {
+                        name.Text = file;
+                        ok.PerformClick();
+                    }
+                }
+            };
+            answer.Start();
+            try
+            {
+                Find<Button>(form, button).PerformClick();
+            }
+            finally
+            {
+                answer.Stop();
+            }
+        });
     }
 }

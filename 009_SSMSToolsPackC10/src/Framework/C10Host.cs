@@ -68,7 +68,10 @@ public class C10Host : IDTCommandTarget
 		Register(FindFeature<ScriptGenerator>(), "SearchDataInAllTables", "Search data in all tables...", "SearchAllTables", this.menus.ToolsMenu);
 		if (SSMSToolsPackFeatures.General.GeneralSettings.Default().CheckForUpdatesAtStartup)
 		{
-			Setup(FindFeature<OptionsPage>(), "CheckForUpdatesInBackground");
+			// A BackgroundWorker's DoWork handler: the check runs beside SSMS's start, not in it.
+			BackgroundWorker updateCheck = new BackgroundWorker();
+			updateCheck.DoWork += (sender, e) => Setup(FindFeature<OptionsPage>(), "CheckForUpdatesInBackground");
+			updateCheck.RunWorkerAsync();
 		}
 		Subscribe("Query.Execute", FindFeature<SqlHistoryAddIn>(), "OnExecuteCommand", true);
 		Subscribe("File.NewQuery", FindFeature<NewQueryTemplateCommand>(), "InsertTemplate", false);
