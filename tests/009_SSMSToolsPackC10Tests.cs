@@ -505,9 +505,7 @@ public class PartTests009
             }
             WithDialogs(() => host.Commands.Run(ProgId + ".ImportSqlSnippets"), form =>
             {
-                // The file the user picks in the browse dialog.
-                Find<TextBox>(form, "txtSourceFile").Text = file;
-                typeof(SnippetImportForm).GetMethod("LoadFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
+                ClickWithFile(form, "btnFileBrowse", file);
                 Find<Button>(form, "btnOK").PerformClick();
             });
             Assert.Equal("SSC=SELECT COUNT(*) FROM ", settings.SqlSnippetShortCut[0] + "=" + settings.SqlSnippetText[0]);
@@ -580,34 +578,37 @@ public class PartTests009
         }
     }
 
-    /// <summary>Opens the Settings dialog and clicks the button; its file dialog (inside the click) gets the file.</summary>
+    /// <summary>Opens the Settings dialog and clicks the button, which asks for the file.</summary>
     private static void SettingsButton(HostDte host, string button, string file)
     {
-        WithDialogs(() => host.Commands.Run(ProgId + ".Settings"), form =>
+        WithDialogs(() => host.Commands.Run(ProgId + ".Settings"), form => ClickWithFile(form, button, file));
+    }
+
+    /// <summary>Clicks the button; the file dialog it opens (a modal loop inside the click) is given the file.</summary>
+    private static void ClickWithFile(Form form, string button, string file)
+    {
+        var answer = new Timer { Interval = 50 };
+        answer.Tick += (sender, e) =>
         {
-            var answer = new Timer { Interval = 50 };
-            answer.Tick += (sender, e) =>
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
             {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+                Button ok = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+                if (ok != null && name != null)
                 {
-                    Button ok = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
-                    ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
-                    if (ok != null && name != null)
-                    {
-                        name.Text = file;
-                        ok.PerformClick();
-                    }
+                    name.Text = file;
+                    ok.PerformClick();
                 }
-            };
-            answer.Start();
-            try
-            {
-                Find<Button>(form, button).PerformClick();
             }
-            finally
-            {
-                answer.Stop();
-            }
-        });
+        };
+        answer.Start();
+        try
+        {
+            Find<Button>(form, button).PerformClick();
+        }
+        finally
+        {
+            answer.Stop();
+        }
     }
 }
