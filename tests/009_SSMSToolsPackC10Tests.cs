@@ -193,13 +193,14 @@ public class PartTests009
     public void Search_in_grid_selects_the_matching_cells_one_after_the_other()
     {
         var host = new HostDte();
-        HostWindow window = Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Apple" }, new[] { "3", "pearl" });
+        HostWindow window = Start(host, "", new[] { "Id", "Name" }, new[] { "1", "Pear" }, new[] { "2", "Spear" }, new[] { "3", "pearl" });
         host.Commands.Run(ProgId + ".SearchInGrid");
         Form dialog = Application.OpenForms.Cast<Form>().Single(f => f.Name == "SearchDialog");
         try
         {
             Find<TextBox>(dialog, "m_txtSearch").Text = "pear";
             Find<CheckBox>(dialog, "m_chkCaseInSensitive").Checked = true;
+            Find<ComboBox>(dialog, "m_cboSearchType").SelectedItem = "Starts with";
             Find<Button>(dialog, "m_btnSearch").PerformClick();
             GridControl grid = GridOf(window);
             Assert.Equal("2 found, showing 1", Find<Label>(dialog, "m_lblResultCount").Text);
@@ -504,9 +505,7 @@ public class PartTests009
             }
             WithDialogs(() => host.Commands.Run(ProgId + ".ImportSqlSnippets"), form =>
             {
-                // The file the user picks in the browse dialog.
-                Find<TextBox>(form, "txtSourceFile").Text = file;
-                typeof(SnippetImportForm).GetMethod("LoadFile", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { file });
+                ClickWithFile(form, "btnFileBrowse", file);
                 Find<Button>(form, "btnOK").PerformClick();
             });
             Assert.Equal("SSC=SELECT COUNT(*) FROM ", settings.SqlSnippetShortCut[0] + "=" + settings.SqlSnippetText[0]);
@@ -556,27 +555,60 @@ public class PartTests009
         var host = new HostDte();
         Start(host, "");
         var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
-        template.CaretLine = 7;
-        var xml = new StringWriter();
-        using (var writer = new System.Xml.XmlTextWriter(xml))
-        {
-            writer.WriteStartElement("Config");
-            C10Host.Current.OptionsPages.ForEach(page => page.SaveSettings(writer));
-            writer.WriteEndElement();
-        }
-        Assert.Contains("<NewQueryTemplateSettings>", xml.ToString());
-        Assert.Contains("<CaretLine>7</CaretLine>", xml.ToString());
-        template.CaretLine = 2;
-        var document = new System.Xml.XmlDocument();
-        document.LoadXml(xml.ToString());
+        string file = Path.Combine(TempFolder(), "settings.xml");
         try
         {
-            C10Host.Current.OptionsPages.ForEach(page => page.LoadSettings(document));
+            template.CaretLine = 7;
+            SettingsButton(host, "exportButton", file);
+            Assert.Contains("<NewQueryTemplateSettings>", File.ReadAllText(file));
+            Assert.Contains("<CaretLine>7</CaretLine>", File.ReadAllText(file));
+            template.CaretLine = 2;
+            SettingsButton(host, "importButton", file);
             Assert.Equal(7, template.CaretLine);
         }
         finally
         {
+            // The import saves every feature's settings; Mono writes them blank: later tests start from the defaults.
+            string saved = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.PerUserRoamingAndLocal).FilePath;
+            if (File.Exists(saved))
+            {
+                File.Delete(saved);
+            }
             C10Host.Current.OptionsPages.ForEach(page => page.Settings?.Reload());
+        }
+    }
+
+    /// <summary>Opens the Settings dialog and clicks the button, which asks for the file.</summary>
+    private static void SettingsButton(HostDte host, string button, string file)
+    {
+        WithDialogs(() => host.Commands.Run(ProgId + ".Settings"), form => ClickWithFile(form, button, file));
+    }
+
+    /// <summary>Clicks the button; the file dialog it opens (a modal loop inside the click) is given the file.</summary>
+    private static void ClickWithFile(Form form, string button, string file)
+    {
+        var answer = new Timer { Interval = 50 };
+        answer.Tick += (sender, e) =>
+        {
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+            {
+                Button ok = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
+                if (ok != null && name != null)
+                {
+                    name.Text = file;
+                    ok.PerformClick();
+                }
+            }
+        };
+        answer.Start();
+        try
+        {
+            Find<Button>(form, button).PerformClick();
+        }
+        finally
+        {
+            answer.Stop();
         }
     }
 }
