@@ -211,6 +211,32 @@ public class PartTests012
     }
 
     [Fact]
+    public void Window_capture_saves_the_picture_of_the_query_window_as_a_JPG_file()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        QueryWithGrid(host);
+        string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".jpg");
+        // Mono's save dialog: the file name box (the one ComboBox that takes typing), the Save button.
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Please Save the Image");
+            if (dialog != null)
+            {
+                timer.Stop();
+                All(dialog).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            }
+        };
+        timer.Start();
+        host.Commands.Run(Command + "ScreenCaptureExporter_SaveCaptureToFile");
+        timer.Dispose();
+        byte[] jpg = File.ReadAllBytes(file);
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpg.Take(2).ToArray());
+    }
+
+    [Fact]
     public void The_Insert_Statements_options_dialog_saves_its_settings_and_the_next_run_follows_them()
     {
         var host = new HostDte();

@@ -23,7 +23,7 @@ public static class Program
         string run = null, menu = null, sql = null, grid = null, server = null, database = null, type = null, cells = null;
         List<string> explorer = new List<string>();
         int caret = -1;
-        bool list = false, selectAll = false;
+        bool list = false, selectAll = false, selectNode = false;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -45,9 +45,10 @@ public static class Program
                 case "--type": type = args[++i]; break;
                 case "--cells": cells = args[++i]; break;
                 case "--explorer": explorer.Add(args[++i]); break;
+                case "--explorer-select": explorer.Add(args[++i]); selectNode = true; break;
                 case "--caret": caret = int.Parse(args[++i]); break;
                 default:
-                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT] [--cells X,Y,W,H] [--explorer NODE/PATH]... [--caret OFFSET]");
+                    Console.Error.WriteLine("usage: SsmsHost [--list] [--run COMMAND | --menu \"Bar/Caption/...\"] [--sql FILE [--select-all]] [--grid FILE.csv] [--server S] [--database D] [--set control=value]... [--click button]... [--wait MS] [--type TEXT] [--cells X,Y,W,H] [--explorer NODE/PATH]... [--explorer-select NODE/PATH] [--caret OFFSET]");
                     return 2;
             }
         }
@@ -56,6 +57,10 @@ public static class Program
         HostDte host = new HostDte();
         HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", sql ?? "");
         explorer.ForEach(path => host.ObjectExplorerTree.Nodes.Add(new HostExplorerNode(path))); // Object Explorer's nodes, by path
+        if (selectNode)
+        {
+            host.ObjectExplorerTree.SelectedNode = host.ObjectExplorerTree.Nodes[host.ObjectExplorerTree.Nodes.Count - 1]; // the node last named, chosen
+        }
         if (caret >= 0)
         {
             query.DocumentHost.TextHost.SelectionHost.Start = caret; // the cursor, as an offset in the text
