@@ -291,6 +291,10 @@ public class PartTests012
         Assert.Equal(windows + 1, host.WindowList.Count);
         Assert.Matches(@"^SELECT COUNT\(\*\) FROM \[Sales\]\.dbo\.People; -- SRV1, Sales team, \d{4}-\d{2}-\d{2} \d{2}:\d{2}:\d{2}$", host.WindowList.Last().DocumentHost.TextHost.Text);
         Assert.Equal("Query.Execute", host.ExecutedCommands.Last());
+        // Run Custom Script given no script name runs nothing (not the active window's query).
+        int executed = host.ExecutedCommands.Count;
+        host.Commands.Run(Command + "CustomScriptOptionsPage_RunScript");
+        Assert.Equal(executed, host.ExecutedCommands.Count);
     }
 
     [Fact]

@@ -40,6 +40,10 @@ public partial class CustomScriptOptionsPage
     // Runs the script.
     private void f(ScriptSetting script)
     {
+        if (script.GetScriptSql() == "")
+        {
+            return; // no script of that name (Run Custom Script given none): nothing to write or run
+        }
         if (script.IsExternal() || b.Dte.ActiveWindow?.Object as SqlScriptEditorControl == null)
         {
             Doublet.ScriptEditorService.CreateNewBlankScript(ScriptType.Sql, b.SqlWindows.CurrentConnection, null);
