@@ -34,6 +34,7 @@ public class PartTests009
             Assert.Contains(ProgId + "." + command, names);
         }
         Assert.Contains(host.CommandBarsHost.Find("Tools").ControlsHost.List, c => c.Caption == "Insert Statements");
+        Assert.Equal(new[] { "Ctrl+K, Ctrl+H" }, host.Commands.Find(ProgId + ".OpenOldHistoryCommand").BindingTexts);
     }
 
     [Fact]

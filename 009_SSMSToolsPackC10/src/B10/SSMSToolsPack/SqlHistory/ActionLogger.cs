@@ -67,16 +67,16 @@ public partial class SqlHistoryAddIn : Twin
             bCurrentHistorySetting.RegisterMenu(mItem);
             bCurrentHistorySetting.AddClickHandler(ToggleCurrentHistorySetting);
 
-            var bOpenOldHistory = Shell.CommandBars.Menu.AddCommandBarButton(vsCommandControlType.vsCommandControlTypeButton, "ID_ActionLogger", "OpenOldHistoryCommand", "OpenOldHistoryCommand", 0, String.Concat("Ctrl+", ActionLoggerSettings.Instance().OpenHistoryShortCut));
+            var bOpenOldHistory = Shell.CommandBars.Menu.AddCommandBarButton(vsCommandControlType.vsCommandControlTypeButton, "ID_ActionLogger", "OpenOldHistoryCommand", "OpenOldHistoryCommand", 0, ActionLoggerSettings.Instance().OpenHistoryShortCut);
             bOpenOldHistory.RegisterMenu(mItem);
             bOpenOldHistory.AddClickHandler(OpenOldHistory);
 
             var bCurrentWindowHistory =
-                Shell.CommandBars.Menu.AddCommandBarButton(vsCommandControlType.vsCommandControlTypeButton, "ID_ActionLogger", "CurrentWindowHistoryCommand", "CurrentWindowHistoryCommand", 0, String.Concat("Ctrl+", ActionLoggerSettings.Instance().CurrentWindowHistoryShortCut));
+                Shell.CommandBars.Menu.AddCommandBarButton(vsCommandControlType.vsCommandControlTypeButton, "ID_ActionLogger", "CurrentWindowHistoryCommand", "CurrentWindowHistoryCommand", 0, ActionLoggerSettings.Instance().CurrentWindowHistoryShortCut);
             bCurrentWindowHistory.RegisterMenu(mItem);
             bCurrentWindowHistory.AddClickHandler(ToggleCurrentHistory);
 
-            var bTabSessions = Shell.CommandBars.Menu.AddCommandBarButton(vsCommandControlType.vsCommandControlTypeButton, "ID_ActionLogger", "TabSessionsCommand", "TabSessionsCommand", 0, String.Concat("Ctrl+", ActionLoggerSettings.Instance().TabSessionsWindowShortCut));
+            var bTabSessions = Shell.CommandBars.Menu.AddCommandBarButton(vsCommandControlType.vsCommandControlTypeButton, "ID_ActionLogger", "TabSessionsCommand", "TabSessionsCommand", 0, ActionLoggerSettings.Instance().TabSessionsWindowShortCut);
             bTabSessions.RegisterMenu(mItem);
             bTabSessions.AddClickHandler(ToggleTabSessionsInfo);
 
