@@ -348,20 +348,35 @@ public class PartTests011
         Assert.Equal(1, c13.ToolWindow<FilterableGrid>().VisibleCount);
     }
 
+    /// <summary>Answers Mono's open/save file dialog as a user does: types the file's name and clicks Save/Open.</summary>
+    private static void AnswerFileDialog(Form dialog, string file)
+    {
+        dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+        dialog.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+    }
+
     [Fact]
     public void Exported_settings_are_read_back_by_the_import()
     {
-        C13Host c13 = Start(out HostDte host);
+        Start(out HostDte host);
         string file = Path.Combine(Path.GetTempPath(), "c13settings" + Guid.NewGuid().ToString("N") + ".xml");
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetDefault();
         settings.Encoding = "Unicode (UTF-16)";
-        typeof(C13OptionsPage).GetMethod("ExportSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c13.Feature<C13OptionsPage>(), new object[] { file });
+        WithDialogs(() => Run(host, "OptionsPage.ExportSettingsDialog"), form => AnswerFileDialog(form, file));
         settings.Encoding = "US-ASCII";
-        var document = new System.Xml.XmlDocument();
-        document.Load(file);
-        c13.Features.ForEach(f => f.ReadSettings(document));
+        WithDialogs(() => Run(host, "OptionsPage.ImportSettingsDialog"), form => AnswerFileDialog(form, file));
         Assert.Equal("Unicode (UTF-16)", settings.Encoding);
-        Assert.Equal("SSMSToolsPackSettings", document.DocumentElement.Name);
+        Assert.Equal("SSMSToolsPackSettings", System.Xml.Linq.XDocument.Load(file).Root.Name.LocalName);
+    }
+
+    [Fact]
+    public void Saving_the_query_window_as_a_picture_writes_a_jpeg_file()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        string file = Path.Combine(Path.GetTempPath(), "c13picture" + Guid.NewGuid().ToString("N") + ".jpeg");
+        Assert.Equal(new[] { "Please select output location" }, WithDialogs(() => Run(host, "ScreenCapturer.SaveKeepWindow"), form => AnswerFileDialog(form, file)));
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
     }
 
     [Fact]
