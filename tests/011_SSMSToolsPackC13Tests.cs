@@ -35,7 +35,7 @@ public class PartTests011
     private static List<string> WithDialogs(Action run, Action<Form> handle = null)
     {
         List<string> titles = new List<string>();
-        List<Form> seen = new List<Form>();
+        List<Form> seen = Application.OpenForms.Cast<Form>().ToList(); // the forms open before it are not its dialogs
         using (Timer timer = new Timer { Interval = 50 })
         {
             timer.Tick += (sender, e) =>
@@ -214,7 +214,14 @@ public class PartTests011
     {
         Start(out HostDte host);
         QueryWindow(host, "");
-        Assert.Equal(new[] { "Smart Search" }, WithDialogs(() => Run(host, "ScriptGenerator.ShowSmartSearch")));
+        List<string> errors = new List<string>();
+        // Its Connect button lists the server's databases; no SQL Server answers here: the query stops at the connection.
+        Assert.Equal(new[] { "Smart Search" }, WithDialogs(() => Run(host, "ScriptGenerator.ShowSmartSearch"), form => WithDialogs(() =>
+        {
+            Ui.Click(form, "btnOpenServerConnect");
+            Ui.Pump(() => errors.Count > 0, 60);
+        }, box => errors.Add(box.Text))));
+        Assert.Equal(new[] { "Error: " + ED.Connect_Description }, errors);
     }
 
     [Fact]
