@@ -184,6 +184,29 @@ public class PartTests011
     }
 
     [Fact]
+    public void History_queued_for_the_database_is_written_to_its_server_at_shutdown()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        settings.DbSaveEnabled = true;
+        settings.DbSaveInterval = 3600;
+        settings.DbSaveConnString = "Data Source=nohost.invalid;User ID=u;Password=p;Connect Timeout=1";
+        Exception stop;
+        try
+        {
+            Start(out HostDte host);
+            QueryWindow(host, "SELECT 3");
+            host.Commands.Run("Query.Execute");
+            stop = Record.Exception(() => host.Events.DTEEventsHost.RaiseBeginShutdown());
+        }
+        finally
+        {
+            settings.DbSaveEnabled = false;
+        }
+        // No SQL Server answers here: the queued entry's INSERT stops at the connection.
+        Assert.Contains("ActionLogFlusher.FlushQueue", Assert.IsType<System.Data.SqlClient.SqlException>(stop).StackTrace);
+    }
+
+    [Fact]
     public void The_history_search_finds_a_logged_query_and_its_context_menu_puts_it_at_the_start_of_the_query_window()
     {
         var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
