@@ -330,6 +330,9 @@ public class PartTests011
         Run(host, "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow");
         GridTopNPanel[] panels = c13.ToolWindow<C13FilterPanel>().Panels.ToArray();
         Assert.Equal(new[] { "qty (bigint)", "name (nvarchar)" }, panels.Select(p => p.Controls.Find("chkHeader", true)[0].Text));
+        ((Button)panels[0].Controls.Find("btnCopy", true)[0]).PerformClick();
+        // Its copy button: the column's statistic, ending in its histogram (the top values and their counts).
+        Assert.EndsWith("5: 2\n7: 1\n".Replace("\n", Environment.NewLine), Clipboard.GetText());
         Assert.True(c13.ToolWindowOf<C13FilterPanel>().Visible);
     }
 
