@@ -70,7 +70,11 @@ public class PartTests011
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "O'Neil" }, new[] { "2", "NULL" });
         Run(host, "InsertStatementsPage.InsertStatementsRun");
-        Assert.StartsWith("INSERT INTO [Results] ([id], [name])\r\nVALUES\r\n(1, N'O''Neil'),\r\n(2, NULL)".Replace("\r\n", Environment.NewLine), window.DocumentHost.TextHost.Text);
+        string inserts = "INSERT INTO [Results] ([id], [name])\r\nVALUES\r\n(1, N'O''Neil'),\r\n(2, NULL)".Replace("\r\n", Environment.NewLine);
+        Assert.StartsWith(inserts, window.DocumentHost.TextHost.Text);
+        // The secondary command (mode key 7) puts them on the clipboard instead.
+        Assert.Equal(new[] { "Generate Insert Statements" }, WithDialogs(() => Run(host, "InsertStatementsPage.InsertStatementsSecondaryRun")));
+        Assert.StartsWith(inserts, Clipboard.GetText());
     }
 
     [Fact]
