@@ -151,6 +151,10 @@ public class PartTests011
         Assert.Equal(new[] { "Database Cache Options" }, WithDialogs(() => Run(host, "DatabaseCacheSettingsPage.PerformGeneration"), form => form.DialogResult = DialogResult.OK));
         // A window without a connection has no cache; with one, the objects' query needs a SQL Server.
         Assert.Null(c13.Feature<DatabaseCacheSettingsPage>().CacheFile);
+        QueryWindow(host, "");
+        Exception stop = null;
+        WithDialogs(() => stop = Record.Exception(() => Run(host, "DatabaseCacheSettingsPage.PerformGeneration")), form => form.DialogResult = DialogResult.OK);
+        Assert.Contains("DatabaseCacheSettingsPage.Generate", Assert.IsType<System.Data.SqlClient.SqlException>(stop).StackTrace);
     }
 
     [Fact]
