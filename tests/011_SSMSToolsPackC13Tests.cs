@@ -35,7 +35,7 @@ public class PartTests011
     private static List<string> WithDialogs(Action run, Action<Form> handle = null)
     {
         List<string> titles = new List<string>();
-        List<Form> seen = new List<Form>();
+        List<Form> seen = Application.OpenForms.Cast<Form>().ToList(); // the forms open before it are not its dialogs
         using (Timer timer = new Timer { Interval = 50 })
         {
             timer.Tick += (sender, e) =>
@@ -70,7 +70,11 @@ public class PartTests011
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "O'Neil" }, new[] { "2", "NULL" });
         Run(host, "InsertStatementsPage.InsertStatementsRun");
-        Assert.StartsWith("INSERT INTO [Results] ([id], [name])\r\nVALUES\r\n(1, N'O''Neil'),\r\n(2, NULL)".Replace("\r\n", Environment.NewLine), window.DocumentHost.TextHost.Text);
+        string inserts = "INSERT INTO [Results] ([id], [name])\r\nVALUES\r\n(1, N'O''Neil'),\r\n(2, NULL)".Replace("\r\n", Environment.NewLine);
+        Assert.StartsWith(inserts, window.DocumentHost.TextHost.Text);
+        // The secondary command (mode key 7) puts them on the clipboard instead.
+        Assert.Equal(new[] { "Generate Insert Statements" }, WithDialogs(() => Run(host, "InsertStatementsPage.InsertStatementsSecondaryRun")));
+        Assert.StartsWith(inserts, Clipboard.GetText());
     }
 
     [Fact]
@@ -147,6 +151,10 @@ public class PartTests011
         Assert.Equal(new[] { "Database Cache Options" }, WithDialogs(() => Run(host, "DatabaseCacheSettingsPage.PerformGeneration"), form => form.DialogResult = DialogResult.OK));
         // A window without a connection has no cache; with one, the objects' query needs a SQL Server.
         Assert.Null(c13.Feature<DatabaseCacheSettingsPage>().CacheFile);
+        QueryWindow(host, "");
+        Exception stop = null;
+        WithDialogs(() => stop = Record.Exception(() => Run(host, "DatabaseCacheSettingsPage.PerformGeneration")), form => form.DialogResult = DialogResult.OK);
+        Assert.Contains("DatabaseCacheSettingsPage.Generate", Assert.IsType<System.Data.SqlClient.SqlException>(stop).StackTrace);
     }
 
     [Fact]
@@ -184,6 +192,29 @@ public class PartTests011
     }
 
     [Fact]
+    public void History_queued_for_the_database_is_written_to_its_server_at_shutdown()
+    {
+        var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
+        settings.DbSaveEnabled = true;
+        settings.DbSaveInterval = 3600;
+        settings.DbSaveConnString = "Data Source=nohost.invalid;User ID=u;Password=p;Connect Timeout=1";
+        Exception stop;
+        try
+        {
+            Start(out HostDte host);
+            QueryWindow(host, "SELECT 3");
+            host.Commands.Run("Query.Execute");
+            stop = Record.Exception(() => host.Events.DTEEventsHost.RaiseBeginShutdown());
+        }
+        finally
+        {
+            settings.DbSaveEnabled = false;
+        }
+        // No SQL Server answers here: the queued entry's INSERT stops at the connection.
+        Assert.Contains("ActionLogFlusher.FlushQueue", Assert.IsType<System.Data.SqlClient.SqlException>(stop).StackTrace);
+    }
+
+    [Fact]
     public void The_history_search_finds_a_logged_query_and_its_context_menu_puts_it_at_the_start_of_the_query_window()
     {
         var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
@@ -214,7 +245,14 @@ public class PartTests011
     {
         Start(out HostDte host);
         QueryWindow(host, "");
-        Assert.Equal(new[] { "Smart Search" }, WithDialogs(() => Run(host, "ScriptGenerator.ShowSmartSearch")));
+        List<string> errors = new List<string>();
+        // Its Connect button lists the server's databases; no SQL Server answers here: the query stops at the connection.
+        Assert.Equal(new[] { "Smart Search" }, WithDialogs(() => Run(host, "ScriptGenerator.ShowSmartSearch"), form => WithDialogs(() =>
+        {
+            Ui.Click(form, "btnOpenServerConnect");
+            Ui.Pump(() => errors.Count > 0, 60);
+        }, box => errors.Add(box.Text))));
+        Assert.Equal(new[] { "Error: " + ED.Connect_Description }, errors);
     }
 
     [Fact]
@@ -300,6 +338,9 @@ public class PartTests011
         Run(host, "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow");
         GridTopNPanel[] panels = c13.ToolWindow<C13FilterPanel>().Panels.ToArray();
         Assert.Equal(new[] { "qty (bigint)", "name (nvarchar)" }, panels.Select(p => p.Controls.Find("chkHeader", true)[0].Text));
+        ((Button)panels[0].Controls.Find("btnCopy", true)[0]).PerformClick();
+        // Its copy button: the column's statistic, ending in its histogram (the top values and their counts).
+        Assert.EndsWith("5: 2\n7: 1\n".Replace("\n", Environment.NewLine), Clipboard.GetText());
         Assert.True(c13.ToolWindowOf<C13FilterPanel>().Visible);
     }
 
@@ -348,20 +389,35 @@ public class PartTests011
         Assert.Equal(1, c13.ToolWindow<FilterableGrid>().VisibleCount);
     }
 
+    /// <summary>Answers Mono's open/save file dialog as a user does: types the file's name and clicks Save/Open.</summary>
+    private static void AnswerFileDialog(Form dialog, string file)
+    {
+        dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+        dialog.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+    }
+
     [Fact]
     public void Exported_settings_are_read_back_by_the_import()
     {
-        C13Host c13 = Start(out HostDte host);
+        Start(out HostDte host);
         string file = Path.Combine(Path.GetTempPath(), "c13settings" + Guid.NewGuid().ToString("N") + ".xml");
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetDefault();
         settings.Encoding = "Unicode (UTF-16)";
-        typeof(C13OptionsPage).GetMethod("ExportSettings", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c13.Feature<C13OptionsPage>(), new object[] { file });
+        WithDialogs(() => Run(host, "OptionsPage.ExportSettingsDialog"), form => AnswerFileDialog(form, file));
         settings.Encoding = "US-ASCII";
-        var document = new System.Xml.XmlDocument();
-        document.Load(file);
-        c13.Features.ForEach(f => f.ReadSettings(document));
+        WithDialogs(() => Run(host, "OptionsPage.ImportSettingsDialog"), form => AnswerFileDialog(form, file));
         Assert.Equal("Unicode (UTF-16)", settings.Encoding);
-        Assert.Equal("SSMSToolsPackSettings", document.DocumentElement.Name);
+        Assert.Equal("SSMSToolsPackSettings", System.Xml.Linq.XDocument.Load(file).Root.Name.LocalName);
+    }
+
+    [Fact]
+    public void Saving_the_query_window_as_a_picture_writes_a_jpeg_file()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "SELECT 1");
+        string file = Path.Combine(Path.GetTempPath(), "c13picture" + Guid.NewGuid().ToString("N") + ".jpeg");
+        Assert.Equal(new[] { "Please select output location" }, WithDialogs(() => Run(host, "ScreenCapturer.SaveKeepWindow"), form => AnswerFileDialog(form, file)));
+        Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
     }
 
     [Fact]
