@@ -437,6 +437,11 @@ public class PartTests010
     [Fact]
     public void A_script_for_many_databases_switches_to_each_database()
     {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 1"); // on server "srv": SMO lists its databases first, and stops at the connection
+        Exception listing = Record.Exception(() => host.Commands.Run(Prefix + "SSMSTPRunScriptOnMultipleTargets"));
+        Assert.StartsWith("Failed to connect to server srv", listing?.Message);
         string nl = Environment.NewLine;
         string text = new ConnectionTarget("srv", "db1").BuildSummary("SELECT 1", true);
         Assert.Contains("SET NOCOUNT ON;" + nl + "USE [db1];" + nl + "SELECT 1" + nl, text);
