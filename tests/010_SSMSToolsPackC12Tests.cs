@@ -655,17 +655,12 @@ public class PartTests010
             before = server.Connections;
             System.Data.SqlClient.SqlConnection.ClearAllPools();
             Exception generated = null;
-            System.Windows.Forms.Timer generate = new System.Windows.Forms.Timer { Interval = 200 };
-            generate.Tick += (s, e) =>
+            WhileOpen<ControlHost2>(() => host.Commands.Run(Prefix + "CRUDGenerator"), dialog =>
             {
                 // Generate is clicked here, so that its error ends the click and not Mono's modal loop.
-                System.Windows.Forms.Form dialog = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().First(f => f is ControlHost2);
-                generate.Stop();
-                generated = Record.Exception(() => All(dialog).OfType<System.Windows.Forms.Button>().First(b => b.Text == "Generate").PerformClick());
+                generated = Record.Exception(() => Click(dialog, "generateButton"));
                 dialog.Close();
-            };
-            generate.Start();
-            host.Commands.Run(Prefix + "CRUDGenerator");
+            });
             Assert.IsType<System.Data.SqlClient.SqlException>(generated);
             Assert.True(System.Threading.SpinWait.SpinUntil(() => server.Connections > before, 5000), "CRUDGenerator");
         }
