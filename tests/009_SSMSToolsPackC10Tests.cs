@@ -26,6 +26,8 @@ public class PartTests009
     [Fact]
     public void Startup_creates_every_feature_and_registers_their_commands()
     {
+        // The history shortcut as shipped (an earlier test's settings import may have blanked it: Mono saves blanks).
+        SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance().OpenHistoryShortCut = "Ctrl+K, Ctrl+H";
         var host = new HostDte();
         Start(host, "");
         string[] names = host.Commands.List.Select(c => c.Name).ToArray();
