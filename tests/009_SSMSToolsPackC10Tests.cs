@@ -593,15 +593,9 @@ public class PartTests009
         var answer = new Timer { Interval = 50 };
         answer.Tick += (sender, e) =>
         {
-            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal).ToList())
+            foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Modal && All(f).OfType<Button>().Any(b => b.Text == "Save" || b.Text == "Open")).ToList())
             {
-                Button ok = All(dialog).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
-                ComboBox name = All(dialog).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle != ComboBoxStyle.DropDownList);
-                if (ok != null && name != null)
-                {
-                    name.Text = file;
-                    ok.PerformClick();
-                }
+                AnswerFileDialog(dialog, file);
             }
         };
         answer.Start();

@@ -389,13 +389,6 @@ public class PartTests011
         Assert.Equal(1, c13.ToolWindow<FilterableGrid>().VisibleCount);
     }
 
-    /// <summary>Answers Mono's open/save file dialog as a user does: types the file's name and clicks Save/Open.</summary>
-    private static void AnswerFileDialog(Form dialog, string file)
-    {
-        dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-        dialog.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
-    }
-
     [Fact]
     public void Exported_settings_are_read_back_by_the_import()
     {
@@ -403,9 +396,9 @@ public class PartTests011
         string file = Path.Combine(Path.GetTempPath(), "c13settings" + Guid.NewGuid().ToString("N") + ".xml");
         var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetDefault();
         settings.Encoding = "Unicode (UTF-16)";
-        WithDialogs(() => Run(host, "OptionsPage.ExportSettingsDialog"), form => AnswerFileDialog(form, file));
+        WithDialogs(() => Run(host, "OptionsPage.ExportSettingsDialog"), form => Ui.AnswerFileDialog(form, file));
         settings.Encoding = "US-ASCII";
-        WithDialogs(() => Run(host, "OptionsPage.ImportSettingsDialog"), form => AnswerFileDialog(form, file));
+        WithDialogs(() => Run(host, "OptionsPage.ImportSettingsDialog"), form => Ui.AnswerFileDialog(form, file));
         Assert.Equal("Unicode (UTF-16)", settings.Encoding);
         Assert.Equal("SSMSToolsPackSettings", System.Xml.Linq.XDocument.Load(file).Root.Name.LocalName);
     }
@@ -416,7 +409,7 @@ public class PartTests011
         Start(out HostDte host);
         QueryWindow(host, "SELECT 1");
         string file = Path.Combine(Path.GetTempPath(), "c13picture" + Guid.NewGuid().ToString("N") + ".jpeg");
-        Assert.Equal(new[] { "Please select output location" }, WithDialogs(() => Run(host, "ScreenCapturer.SaveKeepWindow"), form => AnswerFileDialog(form, file)));
+        Assert.Equal(new[] { "Please select output location" }, WithDialogs(() => Run(host, "ScreenCapturer.SaveKeepWindow"), form => Ui.AnswerFileDialog(form, file)));
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(file).Take(2));
     }
 

@@ -225,8 +225,7 @@ public class PartTests012
             if (dialog != null)
             {
                 timer.Stop();
-                All(dialog).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                AnswerFileDialog(dialog, file);
             }
         };
         timer.Start();
@@ -577,8 +576,7 @@ public class PartTests012
                     if (name != null)
                     {
                         file = name.Text;
-                        name.Text = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".sql");
-                        All(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+                        AnswerFileDialog(dialog, Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N") + ".sql"));
                     }
                 };
                 timer.Start();

@@ -35,6 +35,13 @@ internal static class Ui
         }
     }
 
+    /// <summary>Answers Mono's open/save file dialog as a user does: types the file's name and clicks Save/Open.</summary>
+    internal static void AnswerFileDialog(Form dialog, string file)
+    {
+        dialog.Controls.OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+        dialog.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+    }
+
     /// <summary>Runs a command while a timer hands every open form of type T to act, which answers or closes it.</summary>
     internal static void WhileOpen<T>(Action run, Action<T> act, int interval = 200) where T : Form
     {
