@@ -22,14 +22,32 @@ public class PartTests002
         return addIn;
     }
 
+    /// <summary>The package's own start (what Initialize calls once SetSite, which needs WPF, is done): sited with
+    /// the host's services, SetupCommandBars creates and connects the add-in; the shell's shutdown disconnects it.</summary>
+    internal static a StartPackage(HostDte host, out SSMSToolsPack.Connect package)
+    {
+        package = new SSMSToolsPack.Connect();
+        host.OfferServices(package);
+        typeof(SSMSToolsPack.Connect).GetMethod("SetupCommandBars", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(package, null);
+        a addIn = (a)typeof(SSMSToolsPack.Connect).GetField("addIn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(package);
+        host.AddInList.Add(addIn.AddInInstance2);
+        return addIn;
+    }
+
+    internal static bool Connected(SSMSToolsPack.Connect package) => typeof(SSMSToolsPack.Connect).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(package) != null;
+
     [Fact]
-    public void The_add_in_connects_with_the_DTE_and_the_AddIn_the_package_hands_it()
+    public void The_package_connects_the_add_in_with_the_DTE_and_disconnects_it_at_shutdown()
     {
         var host = new HostDte();
-        a addIn = Start(host);
+        a addIn = StartPackage(host, out SSMSToolsPack.Connect package);
         Assert.Equal(host.FullName, addIn.Dte2.FullName);
         Assert.Equal("SSMSToolsPack.Connect", addIn.AddInInstance2.ProgID);
         Assert.Same(addIn, addIn.AddInInstance2.Object);
+        Assert.Same(package, addIn.ShellPackage);
+        Assert.Same(addIn, host.Commands.Find("SSMSToolsPack.Connect.About").Owner.Object);
+        host.Quit();
+        Assert.False(Connected(package));
     }
 
     [Fact]

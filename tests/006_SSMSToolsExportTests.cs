@@ -35,14 +35,8 @@ using Xunit;
 // 14 shortcut picker: PartTests004.KeyComboDialog_gives_a_chord_and_a_single_binding_back_as_they_were_given (004's twin builds)
 public class PartTests006
 {
-    /// <summary>The start as the example does it: the package (given its shell services) hands the add-in its AddIn.</summary>
-    internal static a Start(HostDte host) => PartTests002.Start(host, (addInInst, addIn) =>
-    {
-        host.AddInList.Add(addInInst);
-        var package = new SSMSToolsPack.Connect();
-        host.OfferServices(package);
-        addIn.ShellPackage = package;
-    });
+    /// <summary>The start as the example does it: the package, given its shell services, starts the add-in.</summary>
+    internal static a Start(HostDte host) => PartTests002.StartPackage(host, out _);
 
     [Fact]
     public void Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown()
@@ -408,7 +402,7 @@ public class PartTests006
     public void Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection()
     {
         var host = new HostDte();
-        a addIn = Start(host);
+        a addIn = PartTests002.StartPackage(host, out SSMSToolsPack.Connect package);
         HostWindow first = TestWindows.Query(host, "S1", "Shop", "select 1");
         Assert.Equal("S1", addIn.StatusBar.CurrentConnectionInfo.ServerName);
         addIn.StatusBar.GetCurrentScriptWindow();
@@ -420,6 +414,7 @@ public class PartTests006
         addIn.StatusBar.OpenScriptWindow(file, null);
         HostWindow script = host.ActiveWindowHost;
         Assert.Equal("select * from Orders", script.DocumentHost.TextHost.Text);
+        Assert.Equal(System.IO.Path.GetFileName(file), script.Caption);
         first.Activate();
         int windows = host.WindowList.Count;
         addIn.StatusBar.OpenScriptWindow(file, null);
@@ -429,5 +424,7 @@ public class PartTests006
         System.IO.File.Delete(file);
         ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)addIn.StatusBar.GetDocumentControl(ComProxy.As<EnvDTE.Window>(first).Document)).ChangeConnection(new Microsoft.SqlServer.Management.Smo.RegSvrEnum.UIConnectionInfo { ServerName = "S2" });
         Assert.Equal("Data Source=S2;Initial Catalog=;Integrated Security=True;Connect Timeout=0", addIn.StatusBar.GetWindowConnection(ComProxy.As<EnvDTE.Window>(first)).ConnectionString);
+        host.Quit(); // 009 saves the windows' tab session, a file each named by its caption, before the add-in disconnects
+        Assert.False(PartTests002.Connected(package));
     }
 }

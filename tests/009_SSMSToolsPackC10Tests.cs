@@ -459,7 +459,7 @@ public class PartTests009
         string version = null;
         List<string> dialogs = WithDialogs(() => host.Commands.Run(ProgId + ".AboutBox"), form => version = Find<Label>(form, "label1").Text);
         Assert.Equal("LogformClass", string.Join(",", dialogs));
-        Assert.EndsWith(typeof(a).Assembly.GetName().Version.ToString(3), version);
+        Assert.Equal("MACC2SQL: 7.2.1", version); // 012's AssemblyInfo gives the one assembly its version
     }
 
     [Fact]

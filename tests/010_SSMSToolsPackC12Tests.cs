@@ -52,7 +52,8 @@ public class PartTests010
 
     internal static C12Host Start(HostDte host, bool seenWhatsNew = true)
     {
-        SSMSToolsPackFeatures.General.GeneralSettings.Default().WhatsNewLastShownVersion = seenWhatsNew ? typeof(C12Host).Assembly.GetName().Version.ToString() : "";
+        SSMSToolsPackFeatures.General.GeneralSettings settings = SSMSToolsPackFeatures.General.GeneralSettings.Default();
+        settings.WhatsNewLastShownVersion = seenWhatsNew ? typeof(C12Host).Assembly.GetName().Version.ToString() : (string)settings.Properties["WhatsNewLastShownVersion"].DefaultValue; // a first start
         return TestAddIn.Connect(addIn => new C12Host(host.Dte, addIn));
     }
 
@@ -383,10 +384,10 @@ public class PartTests010
         string shown = null;
         WhileOpen<AboutDialog>(() => host.Commands.Run(Prefix + "Tools.SSMSToolsPack4.About"), about =>
         {
-            shown = about.Controls.Find("lblVersion", true)[0].Text;
+            shown = about.Controls.Find("lblVersion", true)[0].Text + ", " + about.Controls.Find("lblCompany", true)[0].Text;
             about.Close();
         });
-        Assert.EndsWith(typeof(C12Host).Assembly.GetName().Version.ToString(3), shown);
+        Assert.Equal("Version 7.2.1, Example Company", shown);
     }
 
     [Fact]

@@ -256,13 +256,18 @@ public class PartTests011
     }
 
     [Fact]
-    public void Copying_the_query_window_as_a_picture_puts_it_on_the_clipboard()
+    public void Copying_the_query_window_as_a_picture_puts_it_on_the_clipboard_and_closes_it_if_asked()
     {
         Start(out HostDte host);
-        QueryWindow(host, "SELECT 1");
+        HostWindow window = QueryWindow(host, "SELECT 1");
         Clipboard.SetText("before");
         Run(host, "ScreenCapturer.CopyKeepWindow");
         Assert.True(Clipboard.ContainsImage());
+        Assert.Contains(window, host.WindowList);
+        Clipboard.SetText("before");
+        Run(host, "ScreenCapturer.CopyAndCloseWindow");
+        Assert.True(Clipboard.ContainsImage());
+        Assert.DoesNotContain(window, host.WindowList);
     }
 
     [Fact]
@@ -617,7 +622,7 @@ public class PartTests011
     public void A_version_not_shown_yet_opens_whats_new_and_closing_it_records_the_version()
     {
         var general = SSMSToolsPackFeatures.General.GeneralSettings.Default();
-        general.WhatsNewLastShownVersion = "";
+        general.WhatsNewLastShownVersion = (string)general.Properties["WhatsNewLastShownVersion"].DefaultValue; // a first start
         Start(out HostDte host);
         Form news = Application.OpenForms.OfType<WhatsNewDialog>().Last();
         ((Button)news.Controls.Find("btn", true)[0]).PerformClick();

@@ -341,7 +341,7 @@ public class PartTests012
         PartTests002.Start(host);
         string product = null;
         RunWithDialog<SelmeTroAboutForm>(host, Command + "LicenseGate_ShowAbout", form => product = Find(form, "labelProductName").Text);
-        Assert.Equal("SQL Server Management Studio\r\nTools Pack" + typeof(SelmeTroAboutForm).Assembly.GetName().Version.ToString(3), product);
+        Assert.Equal("SQL Server Management Studio\r\nTools Pack7.2.1", product);
     }
 
     [Fact]

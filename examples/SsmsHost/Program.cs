@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using EnvDTE;
 using Extensibility;
@@ -82,19 +83,26 @@ public static class Program
             ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object).Grids[0].SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(b[1], b[0]) { Width = b[2], Height = b[3] });
         }
 
-        // The package's part: create the add-in, hand it the EnvDTE.AddIn, connect it, disconnect at shutdown.
-        DTE dte = (DTE)host.Dte;
-        VsAddIn addInInst = new VsAddIn(dte, typeof(a));
-        a addIn = new a();
+        // The maker's site and its licence service, on this machine at the addresses the add-in's settings name
+        // (RegistryReader.KeyName, 010-012's licence settings; 009's and 011's update check on port 50009), for the run.
+        using (new MakerSite(RegistryReader.KeyName))
+        using (new MakerSite(50009))
+        using (new LicenceService())
+        {
+            return Run(host, query, run, menu, type, list);
+        }
+    }
+
+    private static int Run(HostDte host, HostWindow query, string run, string menu, string type, bool list)
+    {
+        // The package's part: sited with the host's services, its own SetupCommandBars (what Initialize calls after
+        // SetSite, which needs WPF) creates the add-in, connects it and has the shell's shutdown disconnect it.
         SSMSToolsPack.Connect package = new SSMSToolsPack.Connect();
         host.OfferServices(package);
-        addIn.ShellPackage = package;
-        addInInst.Object = addIn;
+        typeof(SSMSToolsPack.Connect).GetMethod("SetupCommandBars", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(package, null);
+        a addIn = (a)typeof(SSMSToolsPack.Connect).GetField("addIn", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(package);
+        AddIn addInInst = addIn.AddInInstance2;
         host.AddInList.Add(addInInst);
-        Array custom = new object[0];
-        addIn.OnConnection(host.Dte, ext_ConnectMode.ext_cm_Startup, addInInst, ref custom);
-        addIn.OnStartupComplete(ref custom);
-        host.Events.DTEEventsHost.OnBeginShutdown += () => addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
 
         if (list)
         {
@@ -143,7 +151,16 @@ public static class Program
         watch.Stop();
 
         Report(host, before, cwd, appData, clipboardBefore);
-        host.Quit();
+        try
+        {
+            host.Quit();
+        }
+        catch (Exception e)
+        {
+            Console.WriteLine("error at shutdown: " + e);
+        }
+        bool connected = typeof(SSMSToolsPack.Connect).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(package) != null;
+        Console.WriteLine(connected ? "add-in still connected" : "add-in disconnected");
         return 0;
     }
 
@@ -190,6 +207,10 @@ public static class Program
                 continue;
             }
             Console.WriteLine("form \"{0}\" ({1})", form.Text, form.GetType().Name);
+            if (form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(form) is string message)
+            {
+                Console.WriteLine("  message: " + message); // Mono's message box draws its text
+            }
             PrintControls(form, "  ");
             foreach (KeyValuePair<string, string> set in Sets)
             {

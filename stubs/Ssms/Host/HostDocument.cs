@@ -49,10 +49,9 @@ namespace Ssms.StandIn
             Window?.Activate();
         }
 
-        public vsSaveStatus Close(vsSaveChanges save = vsSaveChanges.vsSaveChangesPrompt)
+        public void Close(vsSaveChanges save = vsSaveChanges.vsSaveChangesPrompt)
         {
             Window?.Close(save);
-            return vsSaveStatus.vsSaveSucceeded;
         }
     }
 

@@ -39,7 +39,7 @@ namespace Ssms.StandIn
 
         private HostWindow Open(string name, string text, UIConnectionInfo connection)
         {
-            HostWindow window = new HostWindow(dte, name, new HostDocument(name, text));
+            HostWindow window = new HostWindow(dte, Path.GetFileName(name), new HostDocument(name, text)); // captioned with the file's name
             if (connection != null)
             {
                 window.Server = connection.ServerName;

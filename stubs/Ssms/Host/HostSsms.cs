@@ -25,9 +25,10 @@ namespace Ssms.StandIn
 
         public HostTextManager TextManager { get; private set; }
 
-        /// <summary>What siting a package gives it here: the shell services it asks for (the command profferer).</summary>
+        /// <summary>What siting a package gives it here: the shell services it asks for (the DTE, the command profferer).</summary>
         public void OfferServices(System.ComponentModel.Design.IServiceContainer package)
         {
+            package.AddService(typeof(SDTE), Dte);
             package.AddService(typeof(SVsProfferCommands), ComProxy.Wrap(typeof(IVsProfferCommands3), new HostProfferCommands(this)));
         }
 
