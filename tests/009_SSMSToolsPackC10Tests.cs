@@ -147,10 +147,12 @@ public class PartTests009
         columns.Rows.Add("Name", 1);
         columns.Rows.Add("Price", 2);
         string query = (string)typeof(ScriptGenerator).GetMethod("BuildSearchQuery", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-            .Invoke(C10Host.Current.FindFeature<ScriptGenerator>(), new object[] { "App", "Shop", "Fruit", "dbo", true, columns.Rows.Cast<System.Data.DataRow>().ToList() });
+            .Invoke(C10Host.Current.FindFeature<ScriptGenerator>(), new object[] { "O'Brien", "Shop", "Fruit", "dbo", true, columns.Rows.Cast<System.Data.DataRow>().ToList() });
         Assert.Equal("/* [Name], [Price],  */ SELECT N'Fruit' AS ObjectName, N'dbo' AS SchemaName, N'TABLE' AS ObjectType, GETDATE() AS SearchedAt, "
-            + "SUM(CASE WHEN [Name] LIKE N'%App%' THEN 1 ELSE 0 END) AS [Name],SUM(CASE WHEN CONVERT(nvarchar(100), [Price]) LIKE N'%App%' THEN 1 ELSE 0 END) AS [Price] "
-            + "FROM [Shop].[dbo].[Fruit] WITH (NOLOCK) WHERE [Name] LIKE N'%App%' OR CONVERT(nvarchar(100), [Price]) LIKE N'%App%'", query);
+            + "SUM(CASE WHEN [Name] LIKE N'%O''Brien%' THEN 1 ELSE 0 END) AS [Name],SUM(CASE WHEN CONVERT(nvarchar(100), [Price]) LIKE N'%O''Brien%' THEN 1 ELSE 0 END) AS [Price] "
+            + "FROM [Shop].[dbo].[Fruit] WITH (NOLOCK) WHERE [Name] LIKE N'%O''Brien%' OR CONVERT(nvarchar(100), [Price]) LIKE N'%O''Brien%'", query);
+        new Microsoft.SqlServer.TransactSql.ScriptDom.TSql150Parser(false).Parse(new StringReader(query), out IList<Microsoft.SqlServer.TransactSql.ScriptDom.ParseError> errors);
+        Assert.Empty(errors);
     }
 
     private static GridControl GridOf(HostWindow window) => ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).Grids[0];

@@ -259,6 +259,7 @@ public partial class ScriptGenerator : Twin
 	private string BuildSearchQuery(string searchText, string databaseName, string objectName, string objectSchema,
 		bool isMatchingType, IList<DataRow> columnRows)
 	{
+		searchText = searchText.Replace(StringLookup.Get(5806), StringLookup.Get(5776));
 		string query = string.Concat(new[]
 		{
 			StringLookup.Get(5796), objectName.Replace(StringLookup.Get(5806), StringLookup.Get(5776)),
