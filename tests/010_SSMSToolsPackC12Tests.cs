@@ -612,6 +612,17 @@ public class PartTests010
     }
 
     [Fact]
+    public void Replacement_texts_on_the_tools_menu_opens_010s_editor_beside_009s_command()
+    {
+        HostDte host = new HostDte();
+        PartTests002.Start(host); // the whole add-in: 009, which also offers "Replacement texts...", is asked first
+        HostCommandBarControl item = host.CommandBarsHost.Find("Tools").ControlsHost.List.Single(c => c.Caption == "Replacement Texts...");
+        GridTarget shown = null;
+        WhileOpen<GridTarget>(item.Execute, dialog => { shown = dialog; dialog.Close(); });
+        Assert.NotNull(shown);
+    }
+
+    [Fact]
     public void The_results_image_is_saved_as_a_jpeg_file()
     {
         string file = Path.Combine(Path.GetTempPath(), "c12image" + Guid.NewGuid().ToString("N") + ".jpg");

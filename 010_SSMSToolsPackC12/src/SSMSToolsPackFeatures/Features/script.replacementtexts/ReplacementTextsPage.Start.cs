@@ -22,7 +22,7 @@ public partial class ReplacementTextsPage
 
     private void CommandBarMenu()
     {
-        Match2 command = Host.Commands.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "ReplacementTexts", "Replacement Texts...", "Edit the texts that replace tokens in scripts", 0, "");
+        Match2 command = Host.Commands.CreateCommand(vsCommandControlType.vsCommandControlTypeButton, "SSMSToolsPackReplacementTexts", "Replacement Texts...", "Edit the texts that replace tokens in scripts", 0, "");
         command.AddToMenu(Host.Menus.ToolsMenu);
         command.SetClickHandler(Save);
     }
