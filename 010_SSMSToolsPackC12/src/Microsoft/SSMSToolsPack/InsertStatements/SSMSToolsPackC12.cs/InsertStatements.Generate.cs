@@ -13,7 +13,7 @@ using Microsoft.SqlServer.Management.UI.ConnectionDlg;
 /// </summary>
 internal sealed partial class InsertScriptGenerator
 {
-    private const ulong BatchSize = 1000;
+    private static ulong BatchSize { get { return Math.Max(1UL, SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.Instance.BatchSize); } }
     private readonly C12Host host;
     private ScriptJobOptions options;
     private string fileName;
