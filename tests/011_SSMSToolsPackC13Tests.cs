@@ -220,6 +220,8 @@ public class PartTests011
         var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
         settings.FileSaveMainPath = Path.Combine(Path.GetTempPath(), "c13found" + Guid.NewGuid().ToString("N"));
         settings.FileSaveInterval = 0;
+        // Another part's history writer logs under the same path, in a yyyy-MM-dd folder.
+        Directory.CreateDirectory(Path.Combine(settings.FileSaveMainPath, DateTime.Today.ToString("yyyy-MM-dd")));
         Start(out HostDte host);
         QueryWindow(host, "SELECT 42 FROM Invoices");
         host.Commands.Run("Query.Execute");

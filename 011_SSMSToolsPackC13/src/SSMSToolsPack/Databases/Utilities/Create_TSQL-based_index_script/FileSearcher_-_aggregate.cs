@@ -24,7 +24,7 @@ sealed partial class C13FileSearcher
             var fromDirectory = Path.Combine(folder, from.ToString(StringTable.fh(23866)));
             var toDirectory = Path.Combine(folder, to.ToString(StringTable.fh(23866)));
 
-            using (var directoryEnumerator = directories.OrderByDescending(directory => directory).GetEnumerator())
+            using (var directoryEnumerator = directories.OrderByDescending(directory => directory, StringComparer.Ordinal).GetEnumerator())
             {
                 while (directoryEnumerator.MoveNext())
                 {
