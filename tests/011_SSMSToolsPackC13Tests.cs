@@ -577,6 +577,9 @@ public class PartTests011
     {
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "SELECT 1\nSELECT 2");
+        // With nothing selected, no region.
+        Run(host, "RegionInserter.CreateRegionFromSelection");
+        Assert.Equal("SELECT 1\nSELECT 2", window.DocumentHost.TextHost.Text);
         window.DocumentHost.TextHost.SelectionHost.Length = 8;
         Run(host, "RegionInserter.CreateRegionFromSelection");
         Assert.Equal("--#region\n\nSELECT 1\n--#endregion\nSELECT 2", window.DocumentHost.TextHost.Text);

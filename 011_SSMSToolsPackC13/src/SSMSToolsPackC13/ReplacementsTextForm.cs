@@ -149,7 +149,7 @@ public partial class RegionInserter : CaptureBase
 		}
 
 		EnvDTE.TextSelection selection = textDocument.Selection;
-		if ((object)selection.TopPoint == (object)selection.BottomPoint)
+		if (selection.TopPoint.EqualTo(selection.BottomPoint))
 		{
 			return false;
 		}
