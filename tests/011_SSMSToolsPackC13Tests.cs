@@ -347,6 +347,28 @@ public class PartTests011
     }
 
     [Fact]
+    public void The_summary_window_shows_the_focused_grid_then_a_grid_that_gets_the_focus_and_follows_their_selection_until_disposed()
+    {
+        C13Host c13 = Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "", new[] { "qty" }, new[] { "5" }, new[] { "7" }, new[] { "5" });
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object;
+        var second = editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(new[] { "n" }, new List<object[]> { new object[] { 1L } }));
+        Run(host, "GridDataOperationsSettingsPage.ToggleQueryWindow");
+        GroupedGridPanel summary = c13.ToolWindow<GroupedGridPanel>();
+        Func<string, string> text = name => summary.Controls.Find(name, true)[0].Text;
+        Assert.Equal(new[] { "1 result in SQLQuery1.sql", "Total selected cells: 3" }, new[] { text("captionLabel"), text("infoLabel") });
+        editor.Grids[0].SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 1, Height = 2 });
+        Assert.Equal("Total selected cells: 2", text("infoLabel"));
+        // The user clicks the second grid: it gets the focus.
+        typeof(Control).GetMethod("OnGotFocus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(second, new object[] { EventArgs.Empty });
+        Assert.Equal(new[] { "2 result in SQLQuery1.sql", "Total selected cells: 1" }, new[] { text("captionLabel"), text("infoLabel") });
+        // A disposed grid is no longer followed.
+        editor.Grids[0].Dispose();
+        editor.Grids[0].SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 1, Height = 3 });
+        Assert.Equal("Total selected cells: 1", text("infoLabel"));
+    }
+
+    [Fact]
     public void The_grid_search_counts_and_marks_the_matching_cells()
     {
         Start(out HostDte host);

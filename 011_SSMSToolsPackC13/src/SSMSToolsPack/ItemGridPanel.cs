@@ -20,9 +20,9 @@ public partial class ItemGridPanel : UserControl
     {
         this.columnId = columnId;
 
-        this.Name = columnId.ToString();
-
         this.InitializeComponent();
+
+        this.Name = columnId.ToString();
         this.lblCaption.Text = this.columnId.ToString();
         this.pnlColSpace.BackColor = Color.FromArgb((int) this.columnId);
 

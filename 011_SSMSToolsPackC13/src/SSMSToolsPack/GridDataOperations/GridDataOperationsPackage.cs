@@ -143,6 +143,19 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
 
         QueryWindow.Visible = !QueryWindow.Visible;
 
+        SsmsShell.ResultsPanes.Refresh();
+
+        foreach (Microsoft.SqlServer.Management.UI.Grid.GridControl gridControl in SsmsShell.ResultsPanes.CurrentResultsPane.SummaryTabGridData.GridControl)
+        {
+            gridControl.GotFocus -= OnGridActivated;
+            gridControl.GotFocus += OnGridActivated;
+            gridControl.Disposed -= OnGridDisposed;
+            gridControl.Disposed += OnGridDisposed;
+
+            if (gridControl.Focused)
+                OnGridActivated(gridControl, EventArgs.Empty);
+        }
+
         return true;
     }
 
