@@ -62,6 +62,10 @@ public class PartTests011
         Assert.Equal(3, c13.ToolWindows.Count);
         Assert.Contains(host.Commands.List, c => c.Name == "SSMSToolsPack.Connect.C13.InsertStatementsPage.InsertStatementsRun");
         Assert.DoesNotContain(host.Commands.List, c => c.Name.EndsWith(".IsTabEnabled"));
+        // Under Tools > SSMS Tools Pack each item says what it does, and its caption reaches its own command.
+        List<HostCommandBarControl> items = host.CommandBarsHost.Find("Tools").ControlsHost.List.Single(c => c.Caption == "SSMS Tools Pack").Bar.ControlsHost.List;
+        Assert.Equal(c13.CommandNames.Count(), items.Select(c => c.Caption).Distinct().Count());
+        Assert.Equal(new[] { "SQL History Options" }, WithDialogs(() => items.Single(c => c.Caption == "SQL History Options...").Execute()));
     }
 
     [Fact]

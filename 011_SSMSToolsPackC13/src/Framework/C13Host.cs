@@ -37,6 +37,72 @@ public sealed class C13Host : IDTCommandTarget
     /// <summary>Parameterless bool methods of the features that are checks, not commands.</summary>
     private static readonly string[] NotCommands = { "IsTabEnabled" };
 
+    /// <summary>The menu caption of each command: what it does, in the words the feature (or its twin in another part) uses for it.</summary>
+    private static readonly Dictionary<string, string> Captions = new Dictionary<string, string>
+    {
+        { "EditorSessionHooks.ShowDetailsDialog", "Tab Tools Options..." },
+        { "NewQueryTemplateHandler.ShowOptions", "New Query Template Options..." },
+        { "CrudGeneratorSettingsPage.PerformGeneration", "CRUD Generator..." },
+        { "DatabaseCacheSettingsPage.PerformGeneration", "Database Cache Options..." },
+        { "ScreenCapturer.CopyAndCloseWindow", "Copy Image to Clipboard and Close Window" },
+        { "ScreenCapturer.CopyKeepWindow", "Copy Image to Clipboard" },
+        { "ScreenCapturer.SaveAndCloseWindow", "Save Image to File and Close Window..." },
+        { "ScreenCapturer.SaveKeepWindow", "Save Image to File..." },
+        { "ScriptGenerator.ShowSmartSearch", "Smart Search..." },
+        { "SearchTabPage.ShowSearchDialog", "Search in Grid..." },
+        { "GridDataOperationsSettingsPage.ShowGridNotifier", "Grid Data Operations Options..." },
+        { "GridDataOperationsSettingsPage.ToggleQueryWindow", "Grid Data" },
+        { "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow", "Value As" },
+        { "GridDataOperationsSettingsPage.ShowFocusedGridInSummaryWindow", "Aggregate" },
+        { "ScriptSettingsProvider.RunScript", "Run Custom Script" },
+        { "ScriptSettingsProvider.ShowOptions", "Run Custom Script Options..." },
+        { "NodeResolver.ShowSettingsDialog", "Custom Folders..." },
+        { "OptionsPage.CheckForUpdatesNow", "Check for Updates" },
+        { "OptionsPage.ShowEventTargetDialog", "SSMS Tools Pack Options..." },
+        { "OptionsPage.ShowXmlExportDialog", "Export and Import Settings..." },
+        { "OptionsPage.ExportSettingsDialog", "Settings Export..." },
+        { "OptionsPage.ImportSettingsDialog", "Settings Import..." },
+        { "SqlSnippetOptionsPage.ShowSnippetEditor", "New SQL Snippet..." },
+        { "SqlSnippetOptionsPage.EditSelectedSnippet", "Edit Selected Snippet..." },
+        { "SqlSnippetOptionsPage.CreateSnippetFromText", "Add Selection as Snippet..." },
+        { "SqlSnippetOptionsPage.ImportSnippets", "Import Snippets..." },
+        { "RegionInserter.Execute", "Regions Options..." },
+        { "RegionInserter.CreateRegionFromSelection", "Create Region from Selection" },
+        { "RegionInserter.CollapseRegionsInActiveDocument", "Collapse Regions" },
+        { "SqlTextFormatter.Execute", "T-SQL Formatter Options..." },
+        { "SqlTextFormatter.Run", "Format SQL" },
+        { "LicenseChecker.IsValidSAC2014License", "Check for SAC 2014 License" },
+        { "LicenseChecker.CheckForFullLicenseInstalled", "Full License Notice..." },
+        { "LicenseChecker.ShowLicenseManagement", "License Management..." },
+        { "InsertStatementsPage.ShowSettingsRun", "Insert Statements Options..." },
+        { "InsertStatementsPage.InsertScriptRun", "Script Table Data" },
+        { "InsertStatementsPage.ExportGridRun", "Export Grids as INSERT Statements to Editor" },
+        { "InsertStatementsPage.ExportGridSecondaryRun", "Export Grids as INSERT Statements to Clipboard" },
+        { "InsertStatementsPage.InsertStatementsRun", "Generate Insert Statements to Editor" },
+        { "InsertStatementsPage.InsertStatementsSecondaryRun", "Generate Insert Statements to Clipboard" },
+        { "InsertStatementsPage.InsertStatementRun", "Generate Insert Statement per Row to Editor" },
+        { "InsertStatementsPage.InsertStatementSecondaryRun", "Generate Insert Statement per Row to Clipboard" },
+        { "InsertStatementsPage.CopyStatementsRun", "Copy Statements to Editor" },
+        { "InsertStatementsPage.CopyStatementsSecondaryRun", "Copy Statements to Clipboard" },
+        { "SqlHistoryCapture.ShowOptions", "SQL History Options..." },
+        { "SqlHistoryCapture.ShowSearch", "SQL History Search..." },
+        { "SqlHistoryCapture.ShowMainForm", "SQL History Browser..." },
+        { "SqlHistoryCapture.ShowHistoryWindow", "Show Current Window History" },
+        { "SqlHistoryCapture.SyncSettings", "Sync Pack Settings to TFS" },
+        { "SettingsColoringHost.DoEditColor", "Window Coloring Configuration..." },
+        { "ReplacementSettings.ShowOptions", "Replacement Texts Options..." },
+        { "ObjectExplorerFind.DetectObjectExplorer_SelectedNodes", "Find in Object Explorer" },
+        { "ObjectExplorerFind.DetectObjectExplorer_KeyNode", "Find Selection in Object Explorer" },
+        { "TabManager.gen_UpdateGUI_ED_SearchForWindow", "Switch to Window..." },
+        { "TabManager.UpdateGUI_ED_QuickSearchTabs", "Sort Tabs" },
+        { "TabManager.UpdateGUI_ED_RenameTabWindow", "Rename Tab..." },
+        { "TabManager.gen_UpdateGUI_ED_CloseAllWindows", "Close All Windows" },
+        { "TabManager.gen_UpdateGUI_ED_CloseActiveWindow", "Close Active Window" },
+        { "ExcelExportCommands.ExportGridsToExcel", "Export Grids to Excel..." },
+        { "ExcelExportCommands.ExportSelectedCellsToExcel", "Export Selected Cells to Excel..." },
+        { "MultipleTargetsCommands.RunScriptOnMultipleTargets", "Run Script On Multiple Targets" },
+    };
+
     private readonly Dictionary<string, Tuple<object, MethodInfo>> commands = new Dictionary<string, Tuple<object, MethodInfo>>();
 
     private readonly List<object> eventSinks = new List<object>();
@@ -187,7 +253,7 @@ public sealed class C13Host : IDTCommandTarget
         foreach (string name in commands.Keys)
         {
             object[] contextGuids = new object[0];
-            Command command = (Command)hostCommands.AddNamedCommand2(AddIn, name, name.Substring(name.LastIndexOf('.') + 1), name, true, 59, ref contextGuids,
+            Command command = (Command)hostCommands.AddNamedCommand2(AddIn, name, Captions[name.Substring(CommandPrefix.Length)], name, true, 59, ref contextGuids,
                 (int)(vsCommandStatus.vsCommandStatusSupported | vsCommandStatus.vsCommandStatusEnabled), (int)vsCommandStyle.vsCommandStylePictAndText,
                 vsCommandControlType.vsCommandControlTypeButton);
             if (menu != null)
