@@ -62,6 +62,10 @@ public class PartTests011
         Assert.Equal(3, c13.ToolWindows.Count);
         Assert.Contains(host.Commands.List, c => c.Name == "SSMSToolsPack.Connect.C13.InsertStatementsPage.InsertStatementsRun");
         Assert.DoesNotContain(host.Commands.List, c => c.Name.EndsWith(".IsTabEnabled"));
+        // Under Tools > SSMS Tools Pack each item says what it does, and its caption reaches its own command.
+        List<HostCommandBarControl> items = host.CommandBarsHost.Find("Tools").ControlsHost.List.Single(c => c.Caption == "SSMS Tools Pack").Bar.ControlsHost.List;
+        Assert.Equal(c13.CommandNames.Count(), items.Select(c => c.Caption).Distinct().Count());
+        Assert.Equal(new[] { "SQL History Options" }, WithDialogs(() => items.Single(c => c.Caption == "SQL History Options...").Execute()));
     }
 
     [Fact]
@@ -220,6 +224,8 @@ public class PartTests011
         var settings = SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.Instance();
         settings.FileSaveMainPath = Path.Combine(Path.GetTempPath(), "c13found" + Guid.NewGuid().ToString("N"));
         settings.FileSaveInterval = 0;
+        // Another part's history writer logs under the same path, in a yyyy-MM-dd folder.
+        Directory.CreateDirectory(Path.Combine(settings.FileSaveMainPath, DateTime.Today.ToString("yyyy-MM-dd")));
         Start(out HostDte host);
         QueryWindow(host, "SELECT 42 FROM Invoices");
         host.Commands.Run("Query.Execute");
@@ -347,6 +353,28 @@ public class PartTests011
         // Its copy button: the column's statistic, ending in its histogram (the top values and their counts).
         Assert.EndsWith("5: 2\n7: 1\n".Replace("\n", Environment.NewLine), Clipboard.GetText());
         Assert.True(c13.ToolWindowOf<C13FilterPanel>().Visible);
+    }
+
+    [Fact]
+    public void The_summary_window_shows_the_focused_grid_then_a_grid_that_gets_the_focus_and_follows_their_selection_until_disposed()
+    {
+        C13Host c13 = Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "", new[] { "qty" }, new[] { "5" }, new[] { "7" }, new[] { "5" });
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object;
+        var second = editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(new[] { "n" }, new List<object[]> { new object[] { 1L } }));
+        Run(host, "GridDataOperationsSettingsPage.ToggleQueryWindow");
+        GroupedGridPanel summary = c13.ToolWindow<GroupedGridPanel>();
+        Func<string, string> text = name => summary.Controls.Find(name, true)[0].Text;
+        Assert.Equal(new[] { "1 result in SQLQuery1.sql", "Total selected cells: 3" }, new[] { text("captionLabel"), text("infoLabel") });
+        editor.Grids[0].SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 1, Height = 2 });
+        Assert.Equal("Total selected cells: 2", text("infoLabel"));
+        // The user clicks the second grid: it gets the focus.
+        typeof(Control).GetMethod("OnGotFocus", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(second, new object[] { EventArgs.Empty });
+        Assert.Equal(new[] { "2 result in SQLQuery1.sql", "Total selected cells: 1" }, new[] { text("captionLabel"), text("infoLabel") });
+        // A disposed grid is no longer followed.
+        editor.Grids[0].Dispose();
+        editor.Grids[0].SelectCells(new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 1, Height = 3 });
+        Assert.Equal("Total selected cells: 1", text("infoLabel"));
     }
 
     [Fact]
@@ -580,6 +608,9 @@ public class PartTests011
     {
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "SELECT 1\nSELECT 2");
+        // With nothing selected, no region.
+        Run(host, "RegionInserter.CreateRegionFromSelection");
+        Assert.Equal("SELECT 1\nSELECT 2", window.DocumentHost.TextHost.Text);
         window.DocumentHost.TextHost.SelectionHost.Length = 8;
         Run(host, "RegionInserter.CreateRegionFromSelection");
         Assert.Equal("--#region\n\nSELECT 1\n--#endregion\nSELECT 2", window.DocumentHost.TextHost.Text);
