@@ -198,6 +198,37 @@ public class PartTests012
     }
 
     [Fact]
+    public void Adding_the_selection_as_a_snippet_stores_the_selected_text_under_its_shortcut()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        host.OpenQueryWindow("SQLQuery1.sql", "SELECT TOP 5 name FROM dbo.People;").DocumentHost.TextHost.SelectionHost.SelectAll();
+        string shortcut = "c" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddCodeSnippet", form =>
+        {
+            Find(form, "shortcutTextBox").Text = shortcut;
+            Click(form, "okButton");
+        });
+        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+        var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
+        Assert.Equal("SELECT TOP 5 name FROM dbo.People;", (string)stored.Element("Text"));
+    }
+
+    [Fact]
+    public void Insert_statements_from_the_grid_trim_its_values_when_Trim_grid_values_is_on()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = TestWindows.Query(host, "SRV1", "Sales", "SELECT name FROM dbo.People;", new[] { "name" }, new[] { "Smith   " });
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool trim = settings.TrimGridValues;
+        settings.TrimGridValues = true;
+        try { Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_RunInsertStatementsCommand")); }
+        finally { settings.TrimGridValues = trim; }
+        Assert.StartsWith("INSERT INTO [Result1] ([name]) VALUES ('Smith');", query.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
     public void Window_capture_puts_the_picture_of_the_query_window_on_the_clipboard()
     {
         var host = new HostDte();

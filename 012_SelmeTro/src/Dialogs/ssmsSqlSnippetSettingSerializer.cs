@@ -187,6 +187,7 @@ public class SnippetSettingsProvider : Quadruple
                 return false;
             }
 
+            d.SetData(SnippetDialog.DATATEXT, doc.Selection.Text);
             if (d.ShowDialog() != System.Windows.Forms.DialogResult.Cancel)
                 this.loadFromString();
         }

@@ -75,7 +75,7 @@ internal sealed class GridInsertBuilder
             return "NULL";
         }
         StorageViewBase.ColumnInfo info = storage.GetColumnInfo(column - 1);
-        return format(info.GetFieldType(), value, false, info.GetDataTypeName().ToLowerInvariant());
+        return format(info.GetFieldType(), value, SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance().TrimGridValues, info.GetDataTypeName().ToLowerInvariant());
     }
 
     public string Values(long row, IEnumerable<int> columns) => "(" + string.Join(", ", columns.Select(c => Value(row, c))) + ")";
