@@ -89,6 +89,7 @@ public class PartTests012
     {
         var timer = new Timer { Interval = 50 };
         bool done = false;
+        List<Form> before = Application.OpenForms.Cast<Form>().ToList(); // forms left open before it are not the command's
         timer.Tick += (sender, e) =>
         {
             // 010 and 011 check the same statements on Query.Execute with their own message boxes: let them pass.
@@ -97,7 +98,7 @@ public class PartTests012
             {
                 other.DialogResult = DialogResult.Yes;
             }
-            T form = done ? null : Application.OpenForms.OfType<T>().FirstOrDefault();
+            T form = done ? null : Application.OpenForms.OfType<T>().FirstOrDefault(f => !before.Contains(f));
             if (form != null)
             {
                 done = true;

@@ -338,6 +338,11 @@ public static class Program
             Console.WriteLine("window \"{0}\"{1}:", window.Caption, window == host.ActiveWindowHost ? " (active)" : "");
             Console.WriteLine(window.DocumentHost.TextHost.Text);
         }
+        foreach (HostWindow window in host.WindowList.Where(w => w.DocumentHost == null && w.Visible && w.Object is Control && w.ObjectKind != Guid.Empty.ToString("B")))
+        {
+            Console.WriteLine("tool window \"{0}\" ({1}):", window.Caption, window.Object.GetType().Name); // an add-in's, shown
+            PrintControls((Control)window.Object, "  ");
+        }
         string clipboard = SafeClipboard();
         if (clipboard != null && clipboard != clipboardBefore)
         {
