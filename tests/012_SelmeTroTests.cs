@@ -182,37 +182,28 @@ public class PartTests012
     }
 
     [Fact]
-    public void Adding_the_selection_as_a_SQL_snippet_stores_it_under_its_shortcut()
+    public void Adding_the_window_or_its_selection_as_a_snippet_stores_it_under_its_shortcut()
     {
         var host = new HostDte();
         PartTests002.Start(host);
-        host.OpenQueryWindow("SQLQuery1.sql", "SELECT TOP 10 * FROM dbo.People;");
-        string shortcut = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
-        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddSQLSnippet", form =>
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "SELECT TOP 10 * FROM dbo.People;");
+        // As SQL snippet: the whole window when nothing is selected; as snippet: the selection.
+        foreach (string command in new[] { "ExecAddSQLSnippet", "ExecAddCodeSnippet" })
         {
-            Find(form, "shortcutTextBox").Text = shortcut;
-            Click(form, "okButton");
-        });
-        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
-        var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
-        Assert.Equal("SELECT TOP 10 * FROM dbo.People;", ((string)stored.Element("Text")).Trim());
-    }
-
-    [Fact]
-    public void Adding_the_selection_as_a_snippet_stores_the_selected_text_under_its_shortcut()
-    {
-        var host = new HostDte();
-        PartTests002.Start(host);
-        host.OpenQueryWindow("SQLQuery1.sql", "SELECT TOP 5 name FROM dbo.People;").DocumentHost.TextHost.SelectionHost.SelectAll();
-        string shortcut = "c" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
-        RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_ExecAddCodeSnippet", form =>
-        {
-            Find(form, "shortcutTextBox").Text = shortcut;
-            Click(form, "okButton");
-        });
-        var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
-        var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
-        Assert.Equal("SELECT TOP 5 name FROM dbo.People;", (string)stored.Element("Text"));
+            if (command == "ExecAddCodeSnippet")
+            {
+                query.DocumentHost.TextHost.SelectionHost.SelectAll();
+            }
+            string shortcut = "t" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            RunWithDialog<SnippetDialog>(host, Command + "SnippetSettingsProvider_" + command, form =>
+            {
+                Find(form, "shortcutTextBox").Text = shortcut;
+                Click(form, "okButton");
+            });
+            var snippets = System.Xml.Linq.XDocument.Parse(SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.GetInstance().SqlSnippets);
+            var stored = snippets.Descendants("ssmsSnippet").Single(e => (string)e.Element("ShortCut") == shortcut);
+            Assert.Equal("SELECT TOP 10 * FROM dbo.People;", ((string)stored.Element("Text")).Trim());
+        }
     }
 
     [Fact]
