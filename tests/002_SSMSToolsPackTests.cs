@@ -8,14 +8,12 @@ using Xunit;
 
 public class PartTests002
 {
-    /// <summary>The start as SSMS and the package do it: the add-in is created, handed its AddIn and connected
-    /// (prepare: what the host does with them before, as 006's start).</summary>
-    internal static a Start(HostDte host, Action<VsAddIn, a> prepare = null)
+    /// <summary>The start as SSMS and the package do it: the add-in is created, handed its AddIn and connected.</summary>
+    internal static a Start(HostDte host)
     {
         VsAddIn addInInst = new VsAddIn((DTE)host.Dte, typeof(a));
         a addIn = new a();
         addInInst.Object = addIn;
-        prepare?.Invoke(addInInst, addIn);
         Array custom = new object[0];
         addIn.OnConnection(host.Dte, ext_ConnectMode.ext_cm_Startup, addInInst, ref custom);
         host.Events.DTEEventsHost.OnBeginShutdown += () => addIn.OnDisconnection(ext_DisconnectMode.ext_dm_HostShutdown, ref custom);
