@@ -449,6 +449,7 @@ public class PartTests009
             finally
             {
                 settings.Reload();
+                Isolation.SeenWhatsNew();
             }
         }
     }
@@ -580,6 +581,7 @@ public class PartTests009
                 File.Delete(saved);
             }
             C10Host.Current.OptionsPages.ForEach(page => page.Settings?.Reload());
+            Isolation.SeenWhatsNew();
         }
     }
 

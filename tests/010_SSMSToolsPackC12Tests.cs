@@ -30,13 +30,15 @@ public class PartTests010
     }
 
     /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them),
-    /// typing the text, if any, first into the dialog's last text field (a file dialog's file name).</summary>
+    /// typing the text, if any, first into the dialog's last text field (a file dialog's file name). Forms open before
+    /// it are not the dialogs of its command.</summary>
     private static System.Windows.Forms.Timer Answer(string button, string text = null, string title = null)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+        List<System.Windows.Forms.Form> before = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
         timer.Tick += (s, e) =>
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => title == null || f.Text == title).ToList())
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => !before.Contains(f) && (title == null || f.Text == title)).ToList())
             {
                 System.Windows.Forms.Button answer = All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
                 if (answer != null && text != null)

@@ -310,11 +310,15 @@ public class PartTests011
     [Fact]
     public void The_update_check_offers_a_newer_version_from_the_update_service()
     {
+        var general = SSMSToolsPackFeatures.General.GeneralSettings.Default();
+        string updateCheckUrl = general.UpdateCheckUrl;
         using (MakerSite site = new MakerSite(MakerSite.FreePort()) { Message = "99.0.0.0" })
         {
-            SSMSToolsPackFeatures.General.GeneralSettings.Default().UpdateCheckUrl = site.SiteUrl + "/version";
+            general.UpdateCheckUrl = site.SiteUrl + "/version";
             Start(out HostDte host);
             List<string> dialogs = WithDialogs(() => Run(host, "OptionsPage.CheckForUpdatesNow"));
+            // The setting goes back: a later test's site on the same free port would answer 009's start-up check.
+            general.UpdateCheckUrl = updateCheckUrl;
             Assert.Equal(new[] { "SSMS Tools Pack - Check for updates" }, dialogs);
         }
     }
