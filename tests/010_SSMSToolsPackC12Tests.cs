@@ -31,8 +31,8 @@ public class PartTests010
 
     /// <summary>While it lives, clicks the button of that text in the dialogs that open (as the user answers them),
     /// typing the text, if any, first into the dialog's last text field (a file dialog's file name). Forms open before
-    /// it are not the dialogs of its command.</summary>
-    private static System.Windows.Forms.Timer Answer(string button, string text = null, string title = null)
+    /// it are not the dialogs of its command. A dialog it answers is first handed to read, in the same tick.</summary>
+    private static System.Windows.Forms.Timer Answer(string button, string text = null, string title = null, Action<System.Windows.Forms.Form> read = null)
     {
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
         List<System.Windows.Forms.Form> before = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList();
@@ -41,6 +41,10 @@ public class PartTests010
             foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => !before.Contains(f) && (title == null || f.Text == title)).ToList())
             {
                 System.Windows.Forms.Button answer = All(form).OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text.Replace("&", "") == button);
+                if (answer != null)
+                {
+                    read?.Invoke(form);
+                }
                 if (answer != null && text != null)
                 {
                     (All(form).LastOrDefault(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)) ?? All(form).Last(c => c is System.Windows.Forms.TextBoxBase)).Text = text;
@@ -652,18 +656,14 @@ public class PartTests010
             window.Server = server.Name;
             window.DocumentHost.TextHost.SelectionHost.Length = 9;
             string suggested = null;
-            System.Windows.Forms.Timer read = new System.Windows.Forms.Timer { Interval = 100 };
-            read.Tick += (s, e) => suggested = suggested ?? System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
-                .Where(f => All(f).Any(c => c.Text == "Save")).Select(f => All(f).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text).FirstOrDefault();
-            read.Start();
             int before = server.Connections;
             System.Data.SqlClient.SqlConnection.ClearAllPools(); // a pool refuses to retry a failed server for a while
-            using (Answer("Save", Path.Combine(Path.GetTempPath(), "c12fruit.sql")))
+            // The suggested name is read in the tick that answers the Save dialog, before the path is typed over it.
+            using (Answer("Save", Path.Combine(Path.GetTempPath(), "c12fruit.sql"), read: f => suggested = All(f).Last(c => c.GetType() == typeof(System.Windows.Forms.ComboBox)).Text))
             {
                 // No SQL Server answers here: each job stops when the connection it opened is closed.
                 Assert.Throws<System.Data.SqlClient.SqlException>(() => host.Commands.Run(Prefix + "GenerateInsertScript"));
             }
-            read.Stop();
             Assert.Equal("dbo.Fruit.sql", suggested);
             Assert.True(System.Threading.SpinWait.SpinUntil(() => server.Connections > before, 5000), "GenerateInsertScript");
             before = server.Connections;
