@@ -183,7 +183,7 @@ public static class DevToolkit
         {
           IPAddress result;
           if (!IPAddress.TryParse(registeredServer.ServerName, out result))
-            str3 = registeredServer.ServerName.Replace("(local)", Environment.MachineName).Replace(".", Environment.MachineName).Replace("(LOCAL)", Environment.MachineName).ToUpper();
+            str3 = ((registeredServer.ServerName == "." || registeredServer.ServerName.StartsWith(".\\")) ? Environment.MachineName + registeredServer.ServerName.Substring(1) : registeredServer.ServerName).Replace("(local)", Environment.MachineName).Replace("(LOCAL)", Environment.MachineName).ToUpper();
           else
             str3 = registeredServer.ServerName.ToUpper();
           if (!list.Contains(str3))
