@@ -126,6 +126,8 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
 
         foreach (ExplorerMenuNode handler in children)
         {
+            handler.menuItem.DropDownItems.Clear();
+
             if (handler.FillChildMenus(ForNodeTypes) == false)
             {
                 continue;
