@@ -267,8 +267,8 @@ public class FilteredStreamReader : System.IO.StreamReader
 
         if (encoding == "")
         {
-            // TAB, LF, CR and the basic multilingual plane below the surrogates.
-            if (value == 0x09 || value == 0x0a || value == 0x0d || (value >= 0x20 && value <= 0xd7ff))
+            // TAB, LF, CR and the basic multilingual plane up to the end of the surrogates (Read returns UTF-16 units).
+            if (value == 0x09 || value == 0x0a || value == 0x0d || (value >= 0x20 && value <= 0xdfff))
                 return true;
 
             // Above the surrogates, excluding fffe and ffff.
