@@ -148,7 +148,7 @@ public class PlanNodeSearch
 		if (!Graph.hScrollBar.Visible) return;
 
 		Rectangle targetNodesBounds = targetNode.BoundingRect;
-		double scrollPercent = (double)targetNodesBounds.Left * 100 / Graph.WorldSize.Width;
+		double scrollPercent = (double)targetNodesBounds.Left / Graph.WorldSize.Width;
 		int scrollValue = Math.Min(Convert.ToInt32(Graph.hScrollBar.Maximum * scrollPercent),
 								   Graph.hScrollBar.Maximum);
 
