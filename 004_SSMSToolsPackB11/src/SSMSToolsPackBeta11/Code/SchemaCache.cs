@@ -315,11 +315,14 @@ public partial class SchemaCache
         ObjectRecord previous = new ObjectRecord();
         int numRows = 0;
         StreamWriter writer = null;
+        string cachePath = null;
+        bool completed = false;
 
         if (m_snapshotNames.Contains(key))
         {
             string fileName = MakeFileName(key);
-            writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(m_cacheFolder, fileName)), CompressionMode.Compress));
+            cachePath = Path.Combine(m_cacheFolder, fileName);
+            writer = new StreamWriter(new GZipStream(File.Create(cachePath), CompressionMode.Compress));
         }
 
         Dictionary<string, ListItem> aliases = new Dictionary<string, ListItem>();
@@ -391,6 +394,7 @@ public partial class SchemaCache
             }
 
             destination.ScriptCount = numRows;
+            completed = true;
         }
         catch (Exception ex)
         {
@@ -402,6 +406,9 @@ public partial class SchemaCache
         {
             if (writer != null)
                 writer.Dispose();
+
+            if (!completed && cachePath != null)
+                File.Delete(cachePath);
 
             worker.SetCancelTarget(null);
         }
