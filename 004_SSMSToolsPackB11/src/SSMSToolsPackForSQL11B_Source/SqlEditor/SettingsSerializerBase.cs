@@ -47,12 +47,12 @@ public abstract class SettingsSerializerBase {
                         writer.WriteEndElement();
                     }
                 } else {
-                    writer.WriteString(this.Settings[property.Name].ToString());
+                    writer.WriteString(Convert.ToString(this.Settings[property.Name]));
                 }
 
                 writer.WriteEndElement();
                 writer.WriteStartElement(ResourceStringLoader.LookupString(36161));
-                writer.WriteString(this.Settings[property.Name].GetType().AssemblyQualifiedName);
+                writer.WriteString((this.Settings[property.Name] != null ? this.Settings[property.Name].GetType() : property.PropertyType).AssemblyQualifiedName);
                 writer.WriteEndElement();
                 writer.WriteEndElement();
             }
