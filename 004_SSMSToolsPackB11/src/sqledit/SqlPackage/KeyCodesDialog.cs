@@ -124,12 +124,18 @@ public class KeyComboDialog : Form
             else
             {
                 string[] split = chords[0].Split('+');
-                cbControlAlt1.SelectedItem = split[0];
-                cbKey1.SelectedItem = split[1];
+                if (split.Length > 1)
+                {
+                    cbControlAlt1.SelectedItem = split[0];
+                }
+                cbKey1.SelectedItem = split[split.Length - 1];
 
                 split = chords[1].Split('+');
-                cbControlAlt2.SelectedItem = split[0];
-                cbKey2.SelectedItem = split[1];
+                if (split.Length > 1)
+                {
+                    cbControlAlt2.SelectedItem = split[0];
+                }
+                cbKey2.SelectedItem = split[split.Length - 1];
             }
 
             this.SetEnabled(true);
