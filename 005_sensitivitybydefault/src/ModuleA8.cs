@@ -185,6 +185,8 @@ public class CharacterNormalizingReader : TextReader
             if (MapInvalidCharacters.ContainsKey(ch))
             {
                 var enqueue = MapInvalidCharacters[ch];
+                if (ch == '\u000D' && baseReader.Peek() == '\u000A')
+                    baseReader.Read();
                 foreach (var cx in enqueue)
                     _buffer.Enqueue(cx);
             }
