@@ -577,6 +577,7 @@ public partial class ScriptIndex
 		ObjectRecord previous = new ObjectRecord();
 		string key = (entry.server.Name + ResourceDecryptor.LookupString(29655) + entry.Name).ToLower();
 		StreamWriter writer = null;
+		bool completed = false;
 		if (cachedDatabases.Contains(key))
 		{
 			string fileName = ToFileName(key);
@@ -641,6 +642,7 @@ public partial class ScriptIndex
 				}
 			}
 			entry.RecordCount = count;
+			completed = true;
 		}
 		catch (Exception ex)
 		{
@@ -653,6 +655,10 @@ public partial class ScriptIndex
 			if (writer != null)
 			{
 				writer.Dispose();
+				if (!completed)
+				{
+					File.Delete(Path.Combine(cacheFolder, ToFileName(key)));
+				}
 			}
 			worker.SetResource(null);
 		}
