@@ -256,13 +256,13 @@ public class ExplorerTreeNode
         TreeView treeCtrl = this.ExplorerTree;
         MethodInfo dbExpMethod = treeCtrl.GetType().GetMethod("GetDatabaseExplorer", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        if (Convert.ToBoolean(dbExpMethod.Invoke(treeCtrl, new[] { connInfoDB })))
+        if (dbExpMethod.Invoke(treeCtrl, new object[] { connInfoDB, "" }) != null)
         {
             withDb = true;
 
             return true;
         }
-        else if (Convert.ToBoolean(dbExpMethod.Invoke(treeCtrl, new[] { connInfo })))
+        else if (dbExpMethod.Invoke(treeCtrl, new object[] { connInfo, "" }) != null)
         {
             withDb = false;
 
@@ -676,10 +676,11 @@ public class ExplorerTreeNode
         if (node == null)
             return;
 
+        currentNode.Parent = node.NodeInfo;
+
         if (currentNode.NodeTypeMask != NodeTypes.All)
         {
             NodeTypes nodeType = ParseNodeType(node.UrnPath);
-            currentNode.Parent = node.NodeInfo;
 
             if (nodeType == NodeTypes.None)
                 return;
