@@ -182,7 +182,14 @@ public class GridPageController
             case Weekday.Thursday:
                 return cellText.Equals(find, StringComparison.OrdinalIgnoreCase);
             case Weekday.Friday:
-                return Regex.IsMatch(cellText, find, RegexOptions.IgnoreCase);
+                try
+                {
+                    return Regex.IsMatch(cellText, find, RegexOptions.IgnoreCase);
+                }
+                catch (ArgumentException)
+                {
+                    return false;
+                }
             default:
                 break;
         }
