@@ -304,10 +304,13 @@ public partial class ServerScriptCache
 		ScriptRecord previous = new ScriptRecord();
 		string key = string.Concat(database.server.Name, StringTable.fd(11369), database.Name).ToLower();
 		StreamWriter writer = null;
+		string cachePath = null;
+		bool completed = false;
 		if (persistedDatabases.Contains(key))
 		{
 			string fileName = ToSafeFileName(key);
-			writer = new StreamWriter(new GZipStream(File.Create(Path.Combine(cacheFolder, fileName)), CompressionMode.Compress));
+			cachePath = Path.Combine(cacheFolder, fileName);
+			writer = new StreamWriter(new GZipStream(File.Create(cachePath + ".tmp"), CompressionMode.Compress));
 		}
 		Dictionary<string, TreeNode> roots = new Dictionary<string, TreeNode>();
 		Dictionary<int, TreeNode> nodesById = new Dictionary<int, TreeNode>();
@@ -368,6 +371,7 @@ public partial class ServerScriptCache
 				}
 			}
 			database.ObjectCount = count;
+			completed = true;
 		}
 		catch (Exception ex)
 		{
@@ -380,6 +384,11 @@ public partial class ServerScriptCache
 			if (writer != null)
 			{
 				writer.Dispose();
+				if (completed)
+				{
+					File.Copy(cachePath + ".tmp", cachePath, true);
+				}
+				File.Delete(cachePath + ".tmp");
 			}
 			worker.SetCommand(null);
 		}
