@@ -131,7 +131,12 @@ public class ObjectExplorerIntegration
 
 	private void InitializeTreeEvents()
 	{
-		Type type = Tree.GetType();
+		TreeView tree = Tree;
+		if (tree == null)
+		{
+			return;
+		}
+		Type type = tree.GetType();
 		expansionEvent = type.GetEvent(StringTable.fd(10509), BindingFlags.Instance | BindingFlags.NonPublic);
 		selectionEvent = type.GetEvent(StringTable.fd(10615), BindingFlags.Instance | BindingFlags.NonPublic);
 	}
