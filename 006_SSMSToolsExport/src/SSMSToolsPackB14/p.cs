@@ -187,7 +187,7 @@ public class ProgressForm : Form
 
     void Button2_Click(object sender, EventArgs e)
     {
-        if (this.worker.CancellationPending)
+        if (this.worker.IsBusy)
         {
             System.Windows.Forms.MessageBox.Show(cannotCancelMessage, "Cancel confirmation", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             return;
