@@ -49,7 +49,7 @@ public class KeyComboForm : Form
         if (filter != "")
         {
             filter = filter.Replace("WITH ", "");
-            if (filter.Contains("POSITIONER"))
+            if (filter.Contains(":"))
             {
                 string[] full = filter.Split(':');
                 if (full.Length == 1)
@@ -186,7 +186,7 @@ public class KeyComboForm : Form
         {
             this.txtResult.Text = 
                 cmChordModifier1.Text + '|' +
-                cmChordKey1.Text + '|' +
+                cmChordKey1.Text + ':' +
                 cmChordModifier2.Text + '|' +
                 cmChordKey2.Text;
             return;
