@@ -42,6 +42,8 @@ public abstract class SettingsSerializerBase
 		while (properties.MoveNext())
 		{
 			SettingsProperty property = (SettingsProperty)properties.Current;
+			if (AppSettings[property.Name] == null)
+				continue;
 			writer.WriteStartElement("Setting");
 			writer.WriteStartElement("Key");
 			writer.WriteString(property.Name);
