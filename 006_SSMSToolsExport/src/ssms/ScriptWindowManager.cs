@@ -156,8 +156,8 @@ public class ScriptWindowManager
     /// <param name="window"></param>
     public bool IsWindowFlagSet(Window window)
     {
-        object obj;
-        this.GetWindowFrame(window).GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out obj);
+        object obj = null;
+        this.GetWindowFrame(window)?.GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out obj);
 
         return Convert.ToBoolean(obj);
     }
@@ -537,7 +537,7 @@ public class ScriptWindowManager
     /// </summary>
     public StatusStrip StatusBar
     {
-        get { return Enumerable.FirstOrDefault(Enumerable.OfType<StatusStrip>(this.FrameControl.Controls)); }
+        get { return this.FrameControl is Control frame ? Enumerable.FirstOrDefault(Enumerable.OfType<StatusStrip>(frame.Controls)) : null; }
     }
 
 
