@@ -69,6 +69,11 @@ public abstract class SettingsSerializerBase
         xmlDoc.WriteAttributeString("Class", this.Settings.Context["GroupName"].ToString());
         foreach (System.Configuration.SettingsProperty sp in this.Settings.Properties)
         {
+            if (this.Settings[sp.Name] == null)
+            {
+                continue;
+            }
+
             xmlDoc.WriteStartElement("PropertySetting");
             xmlDoc.WriteStartElement("Property");
             xmlDoc.WriteString(sp.Name);
