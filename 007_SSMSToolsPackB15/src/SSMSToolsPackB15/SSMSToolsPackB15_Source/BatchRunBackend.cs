@@ -338,10 +338,13 @@ public partial class IntelliSenseCache
 		IntelliSenseCache.SchemaRecord lastRecord = new IntelliSenseCache.SchemaRecord();
 		int num = 0;
 		StreamWriter streamWriter = null;
+		string cacheFile = null;
+		bool completed = false;
 		if (this.m_CachedDatabases.Contains(key))
 		{
 			string fileName = this.ToCacheFileName(key);
-			streamWriter = new StreamWriter(new GZipStream(File.Create(Path.Combine(this.m_CacheLocation, fileName)), CompressionMode.Compress));
+			cacheFile = Path.Combine(this.m_CacheLocation, fileName);
+			streamWriter = new StreamWriter(new GZipStream(File.Create(cacheFile), CompressionMode.Compress));
 		}
 		Dictionary<string, TreeNode2> dictionaryBase = new Dictionary<string, TreeNode2>();
 		Dictionary<int, TreeNode2> dictionaryObject = new Dictionary<int, TreeNode2>();
@@ -402,6 +405,7 @@ public partial class IntelliSenseCache
 				}
 			}
 			database.ObjectCount = num;
+			completed = true;
 		}
 		catch (Exception ex)
 		{
@@ -414,6 +418,10 @@ public partial class IntelliSenseCache
 			if (streamWriter != null)
 			{
 				streamWriter.Dispose();
+			}
+			if (!completed && cacheFile != null)
+			{
+				File.Delete(cacheFile);
 			}
 			worker.SetConnection(null);
 		}
