@@ -56,7 +56,12 @@ public class CommandWatcher
     {
         this.commandName = "";
         
-        	EnvDTE.Command command = addIn.Dte.Commands.Item("Git.Commit", 1);
+        	EnvDTE.Command command = null;
+        	try
+        	{
+        		command = addIn.Dte.Commands.Item("Git.Commit", 1);
+        	}
+        	catch{}
             
             if(command != null && command.Bindings != null && ((object[])command.Bindings).Length > 0)
             {
