@@ -217,7 +217,11 @@ public class ErrorReportForm : Form
 		foreach ( DataGridViewRow tRow in resultsGrid.Rows)
 		{
 			string tRowElementName, tRowElementValue = "";
-			tRowElementName = tRow.Cells[1].Value.ToString().Replace("*", "");
+			tRowElementName = XmlConvert.EncodeLocalName(tRow.Cells[1].Value.ToString().Replace("*", ""));
+			if (tRowElementName.Length == 0)
+			{
+				tRowElementName = "_";
+			}
 
 			if (tRow.Cells[0].Value.ToString() == "Password" )
 			{
