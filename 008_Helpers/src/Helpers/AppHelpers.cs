@@ -401,7 +401,7 @@ public static class AppHelpers
 	public static Stream CompressStream(Stream inputStream)
 	{
 		MemoryStream memoryStream = new MemoryStream();
-		using (DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress))
+		using (DeflateStream deflateStream = new DeflateStream(memoryStream, CompressionMode.Compress, true))
 		{
 			byte[] array = new byte[4096];
 			int num;
@@ -410,6 +410,7 @@ public static class AppHelpers
 				deflateStream.Write(array, 0, num);
 			}
 		}
+		memoryStream.Position = 0L;
 		return memoryStream;
 	}
 
