@@ -60,7 +60,7 @@ public class KeyBindingDialog : Form
         FillCombos();
         FindCaption.Text = actions;
 
-        if (value == "") return;
+        if (value == "") { CheckboxPanel1(true); return; }
 
         value = value.Replace(" Toggle+", "");
         if (value.Contains("Command+"))
