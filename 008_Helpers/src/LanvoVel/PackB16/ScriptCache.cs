@@ -267,10 +267,13 @@ public partial class ScriptCache
         int totalResults = 0;
         ScriptRecord lastLine = new ScriptRecord();
         StreamWriter cacheAppender = null;
+        string cacheAppenderPath = null;
+        bool completed = false;
         if (persistedNames.Contains(key))
         {
             string cacheAppenderLoc = ToSafeFileName(key);
-            cacheAppender = new StreamWriter(new GZipStream(File.Create(Path.Combine(cacheFolder, cacheAppenderLoc)), CompressionMode.Compress));
+            cacheAppenderPath = Path.Combine(cacheFolder, cacheAppenderLoc);
+            cacheAppender = new StreamWriter(new GZipStream(File.Create(cacheAppenderPath), CompressionMode.Compress));
         }
 
         Dictionary<string, Node> tableInverse = new Dictionary<string, Node>();
@@ -324,6 +327,7 @@ public partial class ScriptCache
                 }
             }
             table.Sequence = totalResults;
+            completed = true;
         }
         catch (Exception e)
         {
@@ -334,6 +338,7 @@ public partial class ScriptCache
         finally
         {
             if (cacheAppender != null) cacheAppender.Dispose();
+            if (!completed && cacheAppenderPath != null) File.Delete(cacheAppenderPath);
             worker.SetResource(null);
         }
         return true;
