@@ -28,7 +28,7 @@ public class Node {
         this.Children = new List<Node>();
         this.Index = index;
     }
-    public void AddChild(Node child) => this.AttachChild(child, true);
+    public void AddChild(Node child) => this.AttachChild(child, false);
     public void AttachChild(Node child, bool keepParent) {
         if (!keepParent)
             child.Parent = this;
