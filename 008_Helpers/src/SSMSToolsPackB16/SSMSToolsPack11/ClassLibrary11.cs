@@ -144,6 +144,10 @@ public abstract class SettingsSerializerBase
         // Write settings
         foreach (SettingsProperty property in ApplicationSettings.Properties)
         {
+            if (ApplicationSettings[property.Name] == null)
+            {
+                continue;
+            }
             writer.WriteStartElement(StringTable.fe(11075));
             writer.WriteStartElement(StringTable.fe(11091));
             writer.WriteString(property.Name);
