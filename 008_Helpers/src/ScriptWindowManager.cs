@@ -198,7 +198,7 @@ public class ScriptWindowManager
             return null;
         }
 
-        FieldInfo fieldInfo = control.GetType().GetField("_factory", BindingFlags.Instance | BindingFlags.Public);
+        FieldInfo fieldInfo = control.GetType().GetField("_factory", BindingFlags.Instance | BindingFlags.NonPublic);
         if (fieldInfo == null)
         {
             return null;
@@ -210,7 +210,7 @@ public class ScriptWindowManager
             return null;
         }
 
-        return new SqlConnection(cloneable.GetType().GetField("_sqlConnectionString", BindingFlags.Instance | BindingFlags.Public).GetValue(cloneable).ToString() + "\nPacket Size=4096\n");
+        return new SqlConnection(cloneable.GetType().GetField("_sqlConnectionString", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cloneable).ToString() + ";Packet Size=4096;");
     }
 
     public Window OpenScriptDocument(string fileName, UIConnectionInfo connection)
