@@ -175,7 +175,7 @@ public class ProgressForm : Form
 
     private void OnOkClick(object sender, EventArgs e)
     {
-        if (worker.CancellationPending)
+        if (worker.CancellationPending && worker.IsBusy)
         {
             MessageBox.Show(cancelPendingMessage, StringTable.fe(11699), MessageBoxButtons.OK, (MessageBoxIcon)IntConstants.fi(56));
             return;
