@@ -74,7 +74,10 @@ internal sealed class ActionLogBatcher
 			}
 			else
 			{
-				queue.Enqueue(entry);
+				lock (syncRoot)
+				{
+					queue.Enqueue(entry);
+				}
 				if (timer.Interval != (double)(ActionLoggerSettings.Instance().DbSaveInterval * ResourceTables.IntAt(200)))
 				{
 					timer.Interval = (double)(ActionLoggerSettings.Instance().DbSaveInterval * ResourceTables.IntAt(200));
@@ -208,7 +211,10 @@ internal sealed class ActionLogBatcher
 				}
 				else
 				{
-					queue.Clear();
+					lock (syncRoot)
+					{
+						queue.Clear();
+					}
 				}
 			}
 		}
