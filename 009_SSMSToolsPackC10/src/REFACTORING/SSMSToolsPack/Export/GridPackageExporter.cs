@@ -659,7 +659,7 @@ public partial class GridPackageExporter
     private void UpdateWorkSheetFooter(PackagePart wpkgPart, int sheetId, StreamWriter sw)
     {
         string tableValue = "";
-        if (createExcelTable)
+        if (createExcelTable && sheetInfo.Columns.Count > 0)
         {
             string tableRelationshipType = "http://schemas.openxmlformats.org/officeDocument/2006/relationships/table";
             Uri prtInsideUri = PackUriHelper.CreatePartUri(new Uri(string.Format("/xl/tables/table{0}.xml", sheetId), UriKind.Relative));
@@ -674,7 +674,7 @@ public partial class GridPackageExporter
 
     private void CreateTablePart(Package wpkg, int sheetId, long lastRow)
     {
-        if (!createExcelTable)
+        if (!createExcelTable || sheetInfo.Columns.Count == 0)
         {
             return;
         }
