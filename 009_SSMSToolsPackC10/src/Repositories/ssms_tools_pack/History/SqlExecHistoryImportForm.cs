@@ -127,7 +127,16 @@ internal sealed partial class HistorySearchForm : Form
 
             if (caseInsensitiveTTSearch.Checked == true)
             {
-                _pattern = new Regex(searchFilterTextBox.Text, RegexOptions.IgnoreCase);
+                try
+                {
+                    _pattern = new Regex(searchFilterTextBox.Text, RegexOptions.IgnoreCase);
+                }
+                catch (ArgumentException ex)
+                {
+                    MessageBox.Show(ex.Message, "Invalid Regex", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    searchFilterTextBox.Focus();
+                    return;
+                }
             }
             else
             {
