@@ -113,7 +113,7 @@ internal class FormatterBase : ExportWorkerBase
                 }
                 else
                 {
-                    str3 = "yyyy-MM-dd HH:mm:ss";
+                    str3 = "yyyy-MM-dd HH:mm:ss.fff";
                 }
                 string str4 = (((System.DateTime)value)).ToString(str3, System.Globalization.CultureInfo.InvariantCulture);
                 if (!quote)
