@@ -219,7 +219,7 @@ public partial class KeywordCaseFormatter : Twin
         Regex reComments = new Regex(@"(((/\*)+?[\w\W]+?(\*/)+)|(--.*))", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         MatchCollection mc = reComments.Matches(source);
         int strIdx = 0;
-        int strPos = 0;
+        int strPos = -1;
 
         foreach (Match m in mc)
         {
