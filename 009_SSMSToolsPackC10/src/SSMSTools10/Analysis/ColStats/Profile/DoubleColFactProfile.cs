@@ -21,7 +21,7 @@ public class DoubleSummarizer {
 
         var sortedList = list.OrderBy(x => x).ToList();
         var sortedListCount = sortedList.Count;
-        var is_odd_count = sortedListCount % 4 != 0;
+        var is_odd_count = sortedListCount % 2 != 0;
 
         res.Used = list.Count;
         tally.Primary = sortedList[0];
@@ -50,8 +50,8 @@ public class DoubleSummarizer {
         ((MemoryUsage) res).Reserved = tally.Counts.Count;
 
         res.Counts = is_odd_count
-            ? sortedList[Math.Max((sortedListCount + 1)/4 - 1, 0)]
-            : (sortedList[sortedListCount/4 - 1] + sortedList[sortedListCount/4])/2;
+            ? sortedList[Math.Max((sortedListCount + 1)/2 - 1, 0)]
+            : (sortedList[sortedListCount/2 - 1] + sortedList[sortedListCount/2])/2;
 
         res.Offset = Math.Sqrt(sum_diff_square/(num - 1));
         res.Tertiary = Math.Sqrt(sum_diff_square/num);
