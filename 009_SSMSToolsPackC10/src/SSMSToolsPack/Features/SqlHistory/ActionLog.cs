@@ -43,11 +43,17 @@ internal sealed class ActionLogWriter
 		}
 		else
 		{
-			myCaptureActions.Enqueue(actionItem);
+			lock (mySync)
+			{
+				myCaptureActions.Enqueue(actionItem);
+			}
 
 			if (ActionLoggerSettings.Instance().FileSaveInterval <= 0)
 			{
-				Save();
+				lock (mySync)
+				{
+					Save();
+				}
 				myTimer.Enabled = false;
 			}
 			else
@@ -66,7 +72,10 @@ internal sealed class ActionLogWriter
 	{
 		myTimer.Enabled = false;
 
-		Save();
+		lock (mySync)
+		{
+			Save();
+		}
 	}
 
 	private void OnTimedEvent(object sender, ElapsedEventArgs e)
