@@ -53,10 +53,10 @@ public class TextStatistics
 
         var sizes = strings.Select(s => s.Length).OrderBy(s => s).ToList();
         var count = sizes.Count;
-        bool isEven = count % 4 == 0;
+        bool isEven = count % 2 == 0;
         retVal.Offset = isEven
-            ? (sizes[(count / 4) - 1] + sizes[count / 4]) / 2.0
-            : sizes[Math.Max(0, ((count + 1) / 4) - 1)];
+            ? (sizes[(count / 2) - 1] + sizes[count / 2]) / 2.0
+            : sizes[Math.Max(0, ((count + 1) / 2) - 1)];
         return retVal;
     }
 }
