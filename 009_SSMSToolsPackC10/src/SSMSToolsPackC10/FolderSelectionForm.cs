@@ -81,6 +81,7 @@ public class FolderSelectionForm : Form
     {
         if (e.KeyCode != Keys.Enter)
             return;
+        this.txtDb_Leave(sender, EventArgs.Empty);
         this.Accept();
     }
 
