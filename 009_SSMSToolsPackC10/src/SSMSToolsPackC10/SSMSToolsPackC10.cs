@@ -95,7 +95,7 @@ internal sealed class ItemListControl : UserControl
 		this.closeBtn.FlatAppearance.BorderSize = 0;
 		((ButtonBase)this.closeBtn).FlatStyle = FlatStyle.Flat;
 		((ButtonBase)this.closeBtn).Image = (Image)Resources.GetBitmapD();
-		((Control)this.closeBtn).Location = new Point(324, 4);
+		((Control)this.closeBtn).Location = new Point(298, 4);
 		((Control)this.closeBtn).Name = "closeBtn";
 		((Control)this.closeBtn).Size = new Size(20, 20);
 		((Control)this.closeBtn).TabIndex = 0;
