@@ -1121,6 +1121,7 @@ internal sealed partial class SelectionForm : Form
 			this.folderAltModeRadioButton.TabIndex = ResourceTables.IntAt(17);
 			this.folderAltModeRadioButton.Text = StringLookup.fg(53706);
 			this.folderAltModeRadioButton.UseVisualStyleBackColor = (ResourceTables.IntAt(1) != 0);
+			this.folderAltModeRadioButton.CheckedChanged += new EventHandler(this.OnModeChanged);
 			this.includeCheckBox.AutoSize = (ResourceTables.IntAt(1) != 0);
 			this.includeCheckBox.Location = new Point(ResourceTables.IntAt(413), ResourceTables.IntAt(1));
 			this.includeCheckBox.Name = StringLookup.fg(53797);
