@@ -146,7 +146,7 @@ internal sealed partial class ValueBar : System.Windows.Forms.UserControl
         isDragging = false;
         if (GetDisplayMode() != ResourceTables.IntAt(4))
         {
-            markerPosition = e.X;
+            markerPosition = Math.Min(Math.Max(e.X, 0), barPanel.Width);
         }
 
         Panel panel = sender as Panel;
