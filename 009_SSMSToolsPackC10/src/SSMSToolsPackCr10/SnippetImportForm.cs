@@ -142,7 +142,14 @@ public class SnippetImportForm : Form
 
             txtSourceFile.Text = loofldFile.FileName;
         }
-        LoadFile(txtSourceFile.Text);
+        try
+        {
+            LoadFile(txtSourceFile.Text);
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(this, "The selected file could not be read as a snippet file.\r\n" + ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 
     private void dgChildFiles_CellClick(object sender, DataGridViewCellEventArgs e)
