@@ -159,8 +159,11 @@ internal sealed class StripColorMenu : ContextMenuStrip
     {
         try
         {
-            WindowColoringSettings.a().StripDock[serverIndex] = ((int)dock).ToString();
-            SaveAndRefresh();
+            if (serverIndex >= 0)
+            {
+                WindowColoringSettings.a().StripDock[serverIndex] = ((int)dock).ToString();
+                SaveAndRefresh();
+            }
         }
         catch (Exception)
         {
@@ -185,6 +188,10 @@ internal sealed class StripColorMenu : ContextMenuStrip
     {
         try
         {
+            if (serverIndex < 0)
+            {
+                return;
+            }
             using (ColorDialog dialog = new ColorDialog())
             {
                 dialog.AllowFullOpen = true;
@@ -219,9 +226,12 @@ internal sealed class StripColorMenu : ContextMenuStrip
                 dialog.FullOpen = true;
                 dialog.SolidColorOnly = false;
                 dialog.AnyColor = true;
-                dialog.Color = Color.FromArgb(
-                    Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex])
-                );
+                if (serverIndex >= 0)
+                {
+                    dialog.Color = Color.FromArgb(
+                        Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex])
+                    );
+                }
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     ((PageBackdrop)SourceControl).SetBackColor(dialog.Color);
