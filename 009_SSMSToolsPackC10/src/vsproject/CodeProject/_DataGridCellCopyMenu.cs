@@ -36,7 +36,8 @@ internal sealed partial class EditorContextMenu : ContextMenuStrip
         TrailingAspectSet.MethodAspectSlot1.OnEntry(__eaArgs0);
         try {
         #endregion
-            Clipboard.SetText(GetCellText());
+            string text = GetCellText();
+            if (!string.IsNullOrEmpty(text)) Clipboard.SetText(text);
         #region ᵃ✂︎
         } catch(Exception __ex) {
             __eaArgs0.Exception = __ex;
