@@ -115,7 +115,18 @@ internal sealed partial class SqlHistoryForm : Form
         if (_bg.IsBusy) return; //do not allow user to stack more and more tasks...
 
         if (filterRegexOnlyCheckBox.Checked)
-            _regexHighlight = new Regex(searchTextBox.Text, RegexOptions.IgnoreCase);
+        {
+            try
+            {
+                _regexHighlight = new Regex(searchTextBox.Text, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException ex)
+            {
+                MessageBox.Show(ex.Message, "Regex", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                searchTextBox.Focus();
+                return;
+            }
+        }
         else
             _regexHighlight = new Regex(Regex.Escape(searchTextBox.Text), RegexOptions.IgnoreCase);
 
