@@ -168,8 +168,8 @@ internal sealed partial class ValueSlider : UserControl
         dragging = false;
         if (GetMode() != 3)
         {
-            markerX = e.X;
             Panel obj = sender as Panel;
+            markerX = Math.Min(Math.Max(e.X, 0), obj.Width);
             SetValue((double)markerX * 1.0 / (double)obj.Width);
             Refresh();
             RaiseValueChanged();
