@@ -76,8 +76,8 @@ public class DataStatistics
 							 orderby length
 							 select length).ToList();
 			int count = lengths.Count;
-			bool uneven = count % 4 != 0;
-			record.Offset = (uneven ? lengths[Math.Max((count + 1) / 4 - 1, 0)] : ((double)lengths[count / 4 - 1] + lengths[count / 4]) / 2.0);
+			bool uneven = count % 2 != 0;
+			record.Offset = (uneven ? lengths[Math.Max((count + 1) / 2 - 1, 0)] : ((double)lengths[count / 2 - 1] + lengths[count / 2]) / 2.0);
 			result = record;
 		}
 		return result;
