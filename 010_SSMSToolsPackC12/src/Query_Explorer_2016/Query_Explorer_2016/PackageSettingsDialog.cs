@@ -354,7 +354,11 @@ internal sealed class LookupForm : Form
             {
                 SetSelectedApi(apisCollection.SelectedRows[0].Cells[0].Value.ToString());
             }
-            if ((e.KeyCode == Keys.Enter) || (e.KeyCode == Keys.Enter))
+            else
+            {
+                SetSelectedApi(null);
+            }
+            if (((e.KeyCode == Keys.Enter) || (e.KeyCode == Keys.Enter)) && (chosenApi != null))
             {
                 base.DialogResult = DialogResult.OK;
                 Close();
