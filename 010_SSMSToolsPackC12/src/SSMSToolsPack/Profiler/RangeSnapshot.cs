@@ -136,13 +136,13 @@ public class RangeSnapshot : CountTable<string>
 			Environment.NewLine,
 			string.Format("DurationAvgW: {0:#,0}", this.Opacity),
 			Environment.NewLine,
-			string.Format("DurationMax: {0} [{1}]", this.QuaternaryRange.Key, this.QuaternaryRange.Value),
+			string.Format("DurationMax: {0} [{1}]", this.PrimaryRange.Value, this.PrimaryRange.Key),
 			Environment.NewLine,
-			string.Format("DurationMin: {0} [{1}]", this.TertiaryRange.Key, this.TertiaryRange.Value),
+			string.Format("DurationMin: {0} [{1}]", this.SecondaryRange.Value, this.SecondaryRange.Key),
 			Environment.NewLine,
-			string.Format("CpuMax: {0} [{1}]", this.SecondaryRange.Key, this.SecondaryRange.Value),
+			string.Format("CpuMax: {0} [{1}]", this.TertiaryRange.Value, this.TertiaryRange.Key),
 			Environment.NewLine,
-			string.Format("CpuMin: {0} [{1}]", this.PrimaryRange.Key, this.PrimaryRange.Value),
+			string.Format("CpuMin: {0} [{1}]", this.QuaternaryRange.Value, this.QuaternaryRange.Key),
 			Environment.NewLine,
 			this.i()
 		});
