@@ -74,7 +74,7 @@ internal partial class SqlLiteralFormatter : StatementWriter
         }
 
         if (type == typeof(float) || type == typeof(double))
-            return ((IFormattable)value).ToString(null, CultureInfo.InvariantCulture);
+            return ((IFormattable)value).ToString("R", CultureInfo.InvariantCulture);
 
         if (type == typeof(decimal))
             return ((decimal)value).ToString(CultureInfo.InvariantCulture);
