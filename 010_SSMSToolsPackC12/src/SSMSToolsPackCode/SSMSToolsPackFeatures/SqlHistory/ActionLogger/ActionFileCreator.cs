@@ -25,13 +25,13 @@ internal sealed class ActionLogger
         _actions = new Queue<FolderEntry>(65);
 
 
+        _timer = new Timer();
+        _timer.AutoReset = true;
+
+        _timer.Elapsed += TimerProc;
+
         if (ActionLoggerSettings.a().FileSaveEnabled)
         {
-            _timer = new Timer();
-            _timer.AutoReset = true;
-
-            _timer.Elapsed += TimerProc;
-
             if (ActionLoggerSettings.a().FileSaveInterval > 0)
             {
                 _timer.Interval = ActionLoggerSettings.a().FileSaveInterval * 1000 * 60;
@@ -44,13 +44,19 @@ internal sealed class ActionLogger
     {
         if (ActionLoggerSettings.a().FileSaveEnabled)
         {
-            _actions.Enqueue(action);
+            lock (write_lock)
+            {
+                _actions.Enqueue(action);
+            }
 
             if (_timer.Interval != ActionLoggerSettings.a().FileSaveInterval*1000*60)
             {
                 if (ActionLoggerSettings.a().FileSaveInterval <= 0)
                 {
-                    Save();
+                    lock (write_lock)
+                    {
+                        Save();
+                    }
                     _timer.Enabled = false;
                     return;
                 }
@@ -74,7 +80,10 @@ internal sealed class ActionLogger
     {
         if (_timer != null)
             _timer.Enabled = false;
-        Save();
+        lock (write_lock)
+        {
+            Save();
+        }
     }
 
     private void TimerProc(object sender, ElapsedEventArgs e)
