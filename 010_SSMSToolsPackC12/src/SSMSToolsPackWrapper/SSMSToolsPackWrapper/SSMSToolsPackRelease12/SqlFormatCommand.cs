@@ -281,7 +281,7 @@ public partial class SqlFormatCommand : Quad
 
         p.Add(curStatement);
 
-        PropertyInfo[] tp = curStatement.GetType().GetProperties(BindingFlags.Instance | BindingFlags.NonPublic);
+        PropertyInfo[] tp = curStatement.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public);
 
         for (int i = 0; i < tp.Length; i++)
         {
