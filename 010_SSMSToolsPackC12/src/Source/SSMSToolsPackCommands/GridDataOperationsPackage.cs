@@ -35,7 +35,7 @@ public partial class GridOperationsPanel : Quad
             return value.ToString(CultureInfo.InvariantCulture);
         }
 
-        string dp = "R" + new String('#', numberOfDecimalPlaces);
+        string dp = "0." + new String('#', numberOfDecimalPlaces);
 
         return value.ToString(dp, CultureInfo.InvariantCulture);
     }
