@@ -120,6 +120,7 @@ internal sealed class WindowColorMenu : ContextMenuStrip
 
     private void setPosition(DockStyle dockStyle)
     {
+        if (serverIndex < 0) return;
         WindowColoringSettings.a().StripDock[serverIndex] = ((int)dockStyle).ToString();
         this.updateStripDock();
     }
@@ -132,6 +133,7 @@ internal sealed class WindowColorMenu : ContextMenuStrip
 
     private void chooseStripColor(object sender, EventArgs e)
     {
+        if (serverIndex < 0) return;
         using (ColorDialog colorDialog = new ColorDialog())
         {
             colorDialog.AllowFullOpen = true;
@@ -153,7 +155,8 @@ internal sealed class WindowColorMenu : ContextMenuStrip
         using (ColorDialog colorDialog = new ColorDialog())
         {
             colorDialog.AllowFullOpen = true;
-            colorDialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex]));
+            if (serverIndex >= 0)
+                colorDialog.Color = Color.FromArgb(Convert.ToInt32(WindowColoringSettings.a().StripColor[serverIndex]));
             colorDialog.SolidColorOnly = false;
             colorDialog.FullOpen = true;
             colorDialog.AnyColor = true;
