@@ -51,6 +51,11 @@ internal sealed partial class ToolWindowController
 
     private bool AttachView(IVsTextView a)
     {
+        if (this.GetGrid() == null)
+        {
+            return false;
+        }
+
         this.GetGrid().AttachTextView(a);
 
         if (this.showOnNextView)
