@@ -430,7 +430,7 @@ public class PartTests010
         HostDte host = new HostDte();
         Start(host);
         HostWindow window = QueryWindow(host, "ssf");
-        WhileOpen<SnippetEditorDialog>(() => host.Commands.Run(Prefix + "MSSQLReplace"), manager =>
+        WhileOpen<SnippetEditorDialog>(() => host.Commands.Run(Prefix + "SQL &Snippet Manager..."), manager =>
         {
             ((System.Windows.Forms.DataGridView)manager.Controls.Find("snippetsGrid", true)[0]).Rows.Add("ssf", "SELECT * FROM", false, "");
             ((System.Windows.Forms.Button)manager.Controls.Find("okButton", true)[0]).PerformClick();

@@ -58,12 +58,12 @@ public partial class SqlSnippetSettingsProvider : Quad
 			Microsoft.VisualStudio.CommandBars.CommandBar editBar = base.Host.Menus.Commands.FindPopup(base.Host.Menus.MenuBar, "Edit").CommandBar;
 			Match2 replaceCommand = base.Host.Menus.Commands.CreateButtonCommand(vsCommandControlType.vsCommandControlTypeButton, "MSSQLReplace", "Replace in Active Document", "&Replace_Text", 36, "");
 			replaceCommand.AddToCommandBar(editBar);
-			replaceCommand.AddClickHandler(new Match2.ClickHandler(ShowEditor));
+			replaceCommand.AddClickHandler(new Match2.ClickHandler(ShowEditorForSelection));
 			Match2 managerCommand = base.Host.Menus.Commands.CreateMenuCommand(vsCommandControlType.vsCommandControlTypeButton, "SQL &Snippet Manager...", "IDMSToolsPackData.SQLSnippetManager", "SQL&Snippet_Manager", 0, "", vsCommandStyle.vsCommandStyleText);
-			managerCommand.AddClickHandler(new Match2.ClickHandler(ShowEditorForDocument));
+			managerCommand.AddClickHandler(new Match2.ClickHandler(ShowEditor));
 			managerCommand.AddControl(base.Host.Menus.ToolsMenu, base.Host.Menus.ToolsMenu.Controls.Count + 1, begin: true);
 			Match2 importExportCommand = base.Host.Menus.Commands.CreateMenuCommand(vsCommandControlType.vsCommandControlTypeButton, "SQL SnippetImport/Export", "IDMSToolsPackData.ImportExportSQLSnippet", "SQL Snippet Import/Export", 0, "", vsCommandStyle.vsCommandStyleText);
-			importExportCommand.AddClickHandler(new Match2.ClickHandler(ShowEditorForSelection));
+			importExportCommand.AddClickHandler(new Match2.ClickHandler(ShowEditorForDocument));
 			importExportCommand.AddControl(base.Host.Menus.ToolsMenu, base.Host.Menus.ToolsMenu.Controls.Count + 1, begin: false);
 		}
 	}
