@@ -55,7 +55,7 @@ internal class FragmentVisitorBase : TSqlFragmentVisitor
             input = "[" + input + "]";
             break;
         case QuoteType.DoubleQuote:
-            input = "'" + input + "'";
+            input = "\"" + input + "\"";
             break;
         case QuoteType.NotQuoted:
             break;
