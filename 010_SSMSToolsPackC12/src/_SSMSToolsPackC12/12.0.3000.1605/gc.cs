@@ -8,6 +8,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
   private List<PageEntry> entries;
   private int openCount;
   private TransactionStatement firstTransaction;
+  private HashSet<string> savepoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
   public OpenTransactionChecker(int firstIndex, int secondIndex) : base(firstIndex, secondIndex) {
     entries = new List<PageEntry>();
@@ -37,7 +38,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
       if (firstTransaction == null) {
         firstTransaction = statement;
       }
-      openCount += 1;
+      savepoints.Add(statement.Name.Value);
     }
   }
 
@@ -52,7 +53,7 @@ internal sealed class OpenTransactionChecker : FragmentVisitorBase {
       if (statement.Name == null) {
         openCount = 0;
         firstTransaction = null;
-      } else {
+      } else if (!savepoints.Contains(statement.Name.Value)) {
         openCount -= 1;
       }
     }
