@@ -142,7 +142,14 @@ public class SnippetBrowserForm : Form
             }
             sqlSnippets.Text = openFileDialog.FileName;
         }
-        LoadSnippets(sqlSnippets.Text);
+        try
+        {
+            LoadSnippets(sqlSnippets.Text);
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 
     private void SnippetsPicker_CellClick(object sender, DataGridViewCellEventArgs e)
