@@ -480,7 +480,9 @@ internal sealed partial class C12SearchForm : System.Windows.Forms.Form
 		else
 		{
 			selectAllSchemasCheckBox.Checked = false;
+			suppressCheckEvents = true;
 			allFiltersCheckBox.Checked = false;
+			suppressCheckEvents = false;
 			string[] entries = parts[6].Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
 			for (int entryIndex = 0; entryIndex < entries.Length; entryIndex++)
 			{
