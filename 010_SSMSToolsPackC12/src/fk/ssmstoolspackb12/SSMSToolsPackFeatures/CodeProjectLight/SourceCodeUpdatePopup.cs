@@ -87,7 +87,7 @@ internal sealed class MessagePanel : UserControl {
     buttonClose.FlatAppearance.BorderSize = 0;
     buttonClose.FlatStyle = FlatStyle.Flat;
     buttonClose.Image = Resources.GetBitmap03();
-    buttonClose.Location = new Point(348, 4);
+    buttonClose.Location = new Point(320, 4);
     buttonClose.Name = "buttonClose";
     buttonClose.Size = new Size(24, 24);
     buttonClose.TabIndex = 0;
