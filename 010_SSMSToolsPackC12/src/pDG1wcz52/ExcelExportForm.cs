@@ -160,6 +160,8 @@ public partial class C12ExcelExportForm : Form
 		{
 			infoDialog.ShowDialog();
 		}
+		base.DialogResult = DialogResult.Cancel;
+		this.Close();
 	}
 
 	private void Form_Shown(object sender, EventArgs e)
