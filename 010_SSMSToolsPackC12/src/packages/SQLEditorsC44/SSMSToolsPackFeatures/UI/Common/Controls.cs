@@ -93,7 +93,7 @@ internal sealed class RadioOptionPanel : UserControl
             btn = new RadioButton();
             btn.Name = "R" + i.ToString();
             btn.Text = entry.GetValue();
-            btn.Checked = true;
+            btn.Checked = i == EPACustomSettings.Instance().DefaultOperatorComparisonPropertyIndex;
             toolTip1.SetToolTip(btn, entry.GetText());
             Controls.Add(btn);
 
