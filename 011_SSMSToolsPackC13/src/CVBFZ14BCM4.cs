@@ -58,7 +58,10 @@ public partial class ExcelExportForm : Form
     private void LimitTextBox_KeyUp(object sender, KeyEventArgs e)
     {
         if (e.KeyCode == Keys.Return || e.KeyCode == Keys.Enter)
+        {
+            this.LimitTextBox_Leave(sender, e);
             this.ConfirmSelection();
+        }
     }
 
     private void ConfirmSelection()
