@@ -66,7 +66,10 @@ public partial class NewQueryTemplateHandler : CaptureBase
         caretPoint = document.EndPoint.CreateEditPoint();
         try
         {
-            if (caretPoint.Line >= NewQueryTemplateSettings.Current().CaretLine && caretPoint.LineCharOffset >= NewQueryTemplateSettings.Current().CaretColumn)
+            if (caretPoint.Line >= NewQueryTemplateSettings.Current().CaretLine
+                && (caretPoint.Line == NewQueryTemplateSettings.Current().CaretLine
+                    ? caretPoint.LineCharOffset
+                    : LineEndOffset(document, NewQueryTemplateSettings.Current().CaretLine)) >= NewQueryTemplateSettings.Current().CaretColumn)
             {
                 caretPoint.MoveToLineAndOffset(NewQueryTemplateSettings.Current().CaretLine, NewQueryTemplateSettings.Current().CaretColumn);
             }
@@ -82,5 +85,12 @@ public partial class NewQueryTemplateHandler : CaptureBase
             throw;
         }
         document.Selection.MoveToPoint((EnvDTE.TextPoint)caretPoint, TableAccessor.IntAt(0) != 0);
+    }
+    private static int LineEndOffset(EnvDTE.TextDocument document, int line)
+    {
+        EditPoint point = document.StartPoint.CreateEditPoint();
+        point.MoveToLineAndOffset(line, 1);
+        point.EndOfLine();
+        return point.LineCharOffset;
     }
 }
