@@ -111,7 +111,14 @@ sealed partial class SearchForm : Form {
     void Search() {
         if (BackgroundWorker.IsBusy) return;
         if (CheckBox_UseRegex.Checked) {
-            RegexFilter = new Regex(TextBox_SearchText.Text, RegexOptions.IgnoreCase);
+            try {
+                RegexFilter = new Regex(TextBox_SearchText.Text, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException ex) {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                TextBox_SearchText.Focus();
+                return;
+            }
         }
         else {
             RegexFilter = new Regex(Regex.Escape(TextBox_SearchText.Text), RegexOptions.IgnoreCase);
