@@ -23,13 +23,13 @@ internal sealed class C13ActionLogWriter
 
         _fileWriteQueue = new Queue<C13ActionLogEntry>(1024);
 
+        _fileSaveTimer = new System.Timers.Timer();
+        _fileSaveTimer.AutoReset = true;
+
+        _fileSaveTimer.Elapsed += this.OnFileSaveTimerElapsed;
+
         if (ActionLoggerSettings.Instance().FileSaveEnabled)
         {
-            _fileSaveTimer = new System.Timers.Timer();
-            _fileSaveTimer.AutoReset = true;
-
-            _fileSaveTimer.Elapsed += this.OnFileSaveTimerElapsed;
-
             if (ActionLoggerSettings.Instance().FileSaveInterval > 0)
             {
                 _fileSaveTimer.Interval = ActionLoggerSettings.Instance().FileSaveInterval * 1000;
@@ -47,7 +47,10 @@ internal sealed class C13ActionLogWriter
     {
         if (ActionLoggerSettings.Instance().FileSaveEnabled)
         {
-            _fileWriteQueue.Enqueue(entry);
+            lock (_lockObject)
+            {
+                _fileWriteQueue.Enqueue(entry);
+            }
 
             if (ActionLoggerSettings.Instance().FileSaveInterval > 0)
             {
@@ -59,7 +62,10 @@ internal sealed class C13ActionLogWriter
             }
             else
             {
-                _writeFiles();
+                lock (_lockObject)
+                {
+                    _writeFiles();
+                }
                 _fileSaveTimer.Enabled = false;
             }
         }
@@ -83,7 +89,10 @@ internal sealed class C13ActionLogWriter
         {
             _fileSaveTimer.Enabled = false;
         }
-        _writeFiles();
+        lock (_lockObject)
+        {
+            _writeFiles();
+        }
     }
 
     #endregion
