@@ -159,8 +159,8 @@ internal sealed partial class ExplorerTreeColorizer
             _treeColouringService = treeColouringService;
             this.BorderStyle = BorderStyle.None;
             this.DoubleBuffered = true;
-            this.Dock = DockStyle.Fill;
-            this.Width = 1;
+            this.Dock = DockStyle.Left;
+            this.Width = 5;
             this.Paint += PanelPaint;
         }
 
