@@ -105,6 +105,8 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
 
     void DockStyleUpdate(System.Windows.Forms.DockStyle dockStyle)
     {
+        if (this.serverPos < 0)
+            return;
         WindowColoringSettings.a().StripDock[this.serverPos] = ((int)dockStyle).ToString();
         Save();
     }
@@ -125,6 +127,8 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
             colorDialog.FullOpen = true;
             colorDialog.AllowFullOpen = true;
             colorDialog.AnyColor = true;
+            if (serverPos < 0)
+                return;
             colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
             if (colorDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
@@ -144,7 +148,8 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
             colorDialog.FullOpen = true;
             colorDialog.SolidColorOnly = false;
             colorDialog.AnyColor = true;
-            colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
+            if (serverPos >= 0)
+                colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
             if (colorDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
             (SourceControl as GroupHeaderControl).SetAccentColor(colorDialog.Color);
