@@ -159,7 +159,7 @@ public partial class SpreadsheetExporter
             .ToList();
         C13ExportTable header = new C13ExportTable();
         header.IncludeHeader = true;
-        Dictionary<string, int> seen = new Dictionary<string, int>();
+        Dictionary<string, int> seen = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         foreach (int column in columns)
         {
             IColumnInfo info = view.GetColumnInfo(column);
@@ -169,6 +169,10 @@ public partial class SpreadsheetExporter
             string name = SecurityElement.Escape(info.GetName());
             if (ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (column + 1).ToString();
+                }
                 if (seen.ContainsKey(name))
                 {
                     seen[name] = seen[name] + 1;
@@ -193,7 +197,7 @@ public partial class SpreadsheetExporter
     {
         C13ExportTable header = new C13ExportTable();
         header.IncludeHeader = true;
-        Dictionary<string, int> seen = new Dictionary<string, int>();
+        Dictionary<string, int> seen = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         int columnCount = view.NumColumns();
         for (int i = 0; i < columnCount; i++)
         {
@@ -204,6 +208,10 @@ public partial class SpreadsheetExporter
             string name = SecurityElement.Escape(info.GetName());
             if (ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (i + 1).ToString();
+                }
                 if (seen.ContainsKey(name))
                 {
                     seen[name] = seen[name] + 1;
@@ -228,7 +236,7 @@ public partial class SpreadsheetExporter
     {
         C13ExportTable header = new C13ExportTable();
         header.IncludeHeader = true;
-        Dictionary<string, int> seen = new Dictionary<string, int>();
+        Dictionary<string, int> seen = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i < reader.FieldCount; i++)
         {
             C13ExportColumn headerColumn = new C13ExportColumn();
@@ -237,6 +245,10 @@ public partial class SpreadsheetExporter
             string name = SecurityElement.Escape(reader.GetName(i));
             if (ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (i + 1).ToString();
+                }
                 if (seen.ContainsKey(name))
                 {
                     seen[name] = seen[name] + 1;
