@@ -119,6 +119,7 @@ public partial class C13ScriptGenerator : CaptureBase
                         childTable.Rows.Remove(childRow);
                     }
                     parentTable.Rows.RemoveAt(index);
+                    continue;
                 }
             }
 
