@@ -32,7 +32,7 @@ public partial class GridDataOperationsSettingsPage : CaptureBase
             return number.ToString(CultureInfo.InvariantCulture);
         else
         {
-            var format = "F" + new string('0', numberOfDecimalPlaces);
+            var format = "F" + numberOfDecimalPlaces.ToString(CultureInfo.InvariantCulture);
             return number.ToString(format, CultureInfo.InvariantCulture);
         }
     }
