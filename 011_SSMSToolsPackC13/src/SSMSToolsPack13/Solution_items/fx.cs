@@ -63,9 +63,10 @@ public class EntryDialog : Form
     private void InputTextBox_KeyPress(object sender, KeyPressEventArgs e)
     {
         {
-            if (e.KeyChar == 'q')
+            if (e.KeyChar == 13)
             {
                 e.Handled = true;
+                this.Confirm();
             }
             else
             {
@@ -135,7 +136,7 @@ public class EntryDialog : Form
             this.accentPanel.TabIndex = 27;
             this.accentPanel.MouseDown += new System.Windows.Forms.MouseEventHandler(this.Panel_MouseDown);
             this.okButton.Anchor = AnchorStyles.Bottom;
-            this.okButton.DialogResult = DialogResult.OK;
+            this.okButton.DialogResult = DialogResult.None;
             this.okButton.Location = new Point(70, 397);
             this.okButton.Name = "bls";
             this.okButton.Size = new Size(65, 53);
