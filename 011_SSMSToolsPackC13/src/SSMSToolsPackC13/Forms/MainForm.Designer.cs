@@ -27,7 +27,7 @@ internal sealed partial class MainForm : Form
         resultsBrowser = new ResultsBrowser();
         SuspendLayout();
         dummyContainer.BackColor = Color.FromArgb(0, 124, 125);
-        dummyContainer.Dock = DockStyle.Left;
+        dummyContainer.Dock = DockStyle.Bottom;
         dummyContainer.Location = new Point(0, 316);
         dummyContainer.Margin = new Padding(4);
         dummyContainer.Name = "DummyContainer";
