@@ -114,8 +114,8 @@ internal sealed partial class ImageViewer : UserControl
 		{
 			return;
 		}
-		this.sliderPosition = e.X;
 		Panel panel = sender as Panel;
+		this.sliderPosition = Math.Min(Math.Max(e.X, 0), panel.Width - 1);
 		this.SetZoom((double)this.sliderPosition * 1.0 / (double)panel.Width);
 		this.Refresh();
 		this.RaiseViewChanged();
