@@ -43,11 +43,11 @@ public partial class SqlTextFormatter : CaptureBase
         M_StringIdentifier = (TSqlTokenType) mTSqlTokenTypeTokens["UnicodeStringLiteral"];
         M_Asterisk = (TSqlTokenType) mTSqlTokenTypeTokens["Star"];
         M_As = (TSqlTokenType) mTSqlTokenTypeTokens["As"];
-        M_Update = (TSqlTokenType) mTSqlTokenTypeTokens["LessThan"];
-        M_UpdateTrue = (TSqlTokenType) mTSqlTokenTypeTokens["Integer"];
-        M_Modify = (TSqlTokenType) mTSqlTokenTypeTokens["Real"];
-        M_ModifyTrue = (TSqlTokenType) mTSqlTokenTypeTokens["Numeric"];
-        M_Delete = (TSqlTokenType) mTSqlTokenTypeTokens["Money"];
+        M_Update = (TSqlTokenType) mTSqlTokenTypeTokens["Update"];
+        M_UpdateTrue = (TSqlTokenType) mTSqlTokenTypeTokens["Update"];
+        M_Modify = (TSqlTokenType) mTSqlTokenTypeTokens["Identifier"];
+        M_ModifyTrue = (TSqlTokenType) mTSqlTokenTypeTokens["Identifier"];
+        M_Delete = (TSqlTokenType) mTSqlTokenTypeTokens["Delete"];
         M_DeleteTrue = (TSqlTokenType) mTSqlTokenTypeTokens["Delete"];
     }
 
@@ -189,7 +189,7 @@ public partial class SqlTextFormatter : CaptureBase
         // fully qualify MODIFY, UPDATE & DELETE
         if (pToken.TokenType == M_Update)
             return new TSqlParserToken(M_UpdateTrue, pToken.Offset, "UPDATE", pToken.Line, pToken.Column);
-        if (pToken.TokenType == M_Modify)
+        if (pToken.TokenType == M_Modify && string.Equals(pToken.Text, "MODIFY", StringComparison.OrdinalIgnoreCase))
             return new TSqlParserToken(M_ModifyTrue, pToken.Offset, "MODIFY", pToken.Line, pToken.Column);
         if (pToken.TokenType == M_Delete)
             return new TSqlParserToken(M_DeleteTrue, pToken.Offset, "DELETE", pToken.Line, pToken.Column);
