@@ -39,7 +39,16 @@ sealed partial class ActionLogFlusher
             return;
         }
 
-        _DBQueue.Enqueue(item);
+        lock (locker)
+        {
+            _DBQueue.Enqueue(item);
+            if (_DBTimer == null)
+            {
+                _DBTimer = new Timer();
+                _DBTimer.AutoReset = (true);
+                _DBTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimedEvent);
+            }
+        }
         if (_DBTimer.Interval != Convert.ToDouble(ActionLoggerSettings.Instance().DbSaveInterval * TableAccessor.IntAt(225)))
             _DBTimer.Interval = Convert.ToDouble(ActionLoggerSettings.Instance().DbSaveInterval * TableAccessor.IntAt(225));
 
