@@ -120,7 +120,7 @@ public class SnippetBrowserForm2 : Form
     {
         return (from row in (dgvSnippets.DataSource as DataTable).Rows.Cast<DataRow>()
                 where Convert.ToBoolean(row["Enabled"])
-                select new ConfigEntry(row["Prefix"].ToString(), row["Snippet"].ToString(), Convert.ToBoolean(row["Enabled"]), row["Description"].ToString())).ToList();
+                select new ConfigEntry(row["Prefix"].ToString(), row["Snippet"].ToString(), Convert.ToBoolean(row["Active"]), row["Description"].ToString())).ToList();
     }
 
     private void btnBrowse_Click(object sender, EventArgs e)
