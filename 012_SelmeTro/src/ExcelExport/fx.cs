@@ -82,6 +82,7 @@ public partial class SelmeTroExportForm : Form
 	{
 		if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Return)
 		{
+			textBoxStep_Leave(sender, e);
 			Accept();
 		}
 	}
@@ -173,7 +174,8 @@ public partial class SelmeTroExportForm : Form
 
 	private void buttonCancel_Click(object sender, EventArgs e)
 	{
-		Accept();
+		DialogResult = DialogResult.Cancel;
+		Close();
 	}
 
 	private void textBoxEscapedResults_TextChanged(object sender, EventArgs e)
@@ -197,6 +199,7 @@ public partial class SelmeTroExportForm : Form
 		{
 			infoDialog.ShowDialog();
 		}
+		Accept();
 	}
 
 	private void ExportForm_Shown(object sender, EventArgs e)
