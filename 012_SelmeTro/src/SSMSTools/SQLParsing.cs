@@ -34,8 +34,8 @@ public class TemporalFormatter<T> : FrequencyTable<T>
             { "Format", base.Min},
             { "Relevance", Range},
             { "Next_dist", Offset + Math.Sign(Range)},
-            { "Min", FormatKey(Secondary)},
-            { "Max", FormatKey(Primary)},
+            { "Min", FormatKey(Primary)},
+            { "Max", FormatKey(Secondary)},
         };
     }
 
