@@ -119,31 +119,31 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
             {
                 case '\n':
                     {
-                        _ = sb.Append("\\n");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
                 case '\r':
                     {
-                        _ = sb.Append("\\r");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
                 case '\t':
                     {
-                        _ = sb.Append("\\t");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
                 case '\\':
                     {
-                        _ = sb.Append("\\\\");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
                 case '\"':
                     {
-                        _ = sb.Append("\\\"");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
@@ -155,13 +155,13 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
                     break;
                 case '\b':
                     {
-                        _ = sb.Append("\\b");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
                 case '\f':
                     {
-                        _ = sb.Append("\\f");
+                        _ = sb.Append(currentChar);
                     }
 
                     break;
@@ -221,7 +221,7 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
         }
         else if (t == typeof(byte[]))
         {
-            retVal = $"'{Convert.ToBase64String((byte[])value)}'";
+            retVal = "0x" + BitConverter.ToString((byte[])value).Replace("-", "");
         }
         else if (t == typeof(DateTime))
         {
@@ -229,11 +229,11 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
 
             if (s == "SQL Server 2014")
             {
-                format = "yyyy-MM-dd hh:mm:ss.mmm";
+                format = "yyyy-MM-dd HH:mm:ss.fff";
             }
             else if (s == "SQL Server 2016")
             {
-                format = "yyyy-MM-ddThh:mm:ss.mmm";
+                format = "yyyy-MM-ddTHH:mm:ss.fff";
             }
             else
             {
@@ -248,7 +248,7 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
         else if (t == typeof(DateTimeOffset))
         {
             var dt = (DateTimeOffset)value;
-            var temp = dt.ToString("yyyy-MM-dd hh:mm:ss.mmmm zzz", CultureInfo.InvariantCulture);
+            var temp = dt.ToString("yyyy-MM-dd HH:mm:ss.fffffff zzz", CultureInfo.InvariantCulture);
 
             retVal = $"'{temp}'";
         }
@@ -271,7 +271,7 @@ internal sealed partial class InsertStatementsGenerator : SqlValueFormatter
         else if (t == typeof(bool))
         {
             retVal = (bool)value
-                ? bool.TrueString.ToLower() : bool.FalseString.ToLower();
+                ? "1" : "0";
         }
         else if (t == typeof(short) || t == typeof(int) || t == typeof(long) ||
                  t == typeof(ushort) || t == typeof(uint) || t == typeof(ulong))
