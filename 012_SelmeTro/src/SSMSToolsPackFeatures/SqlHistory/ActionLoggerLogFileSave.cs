@@ -63,13 +63,19 @@ internal sealed class ActionLogWriter2
 			//
 			// Queue item.
 			//
-			wActionLogEntries.Enqueue(entry);
+			lock (wlaLock)
+			{
+				wActionLogEntries.Enqueue(entry);
+			}
 
 			if (HistoryLoggerSettings.a().FileSaveInterval <= 0)
 			{
 				// Save Interval <= 0 - means : Write items to 'Actual' File immediately.  So write 'Queued' items now.
 				//
-				ProcessQueue();
+				lock (wlaLock)
+				{
+					ProcessQueue();
+				}
 				wTimer.Enabled = false;
 			}
 			else
