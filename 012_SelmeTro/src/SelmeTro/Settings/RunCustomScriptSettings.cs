@@ -56,7 +56,7 @@ internal sealed class ScriptSetting
         }
 
         this._scriptSQL = RunCustomScriptSettings.Current.ScriptSQL[index];
-        if (index >= RunCustomScriptSettings.Current.ScriptPosition.Count)
+        while (index >= RunCustomScriptSettings.Current.ScriptPosition.Count)
         {
             var max = RunCustomScriptSettings.Current.ScriptPosition.OfType<string>()
                 .Select(s => Int32.TryParse(s, out var n) ? n : 0).ToList();
