@@ -120,7 +120,16 @@ internal sealed partial class SqlHistorySearchForm : Form
 
         if (regexCheckBox.Checked)
         {
-            searchRegex = new Regex(searchTextBox.Text, RegexOptions.IgnoreCase);
+            try
+            {
+                searchRegex = new Regex(searchTextBox.Text, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException ex)
+            {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                searchTextBox.Focus();
+                return;
+            }
         }
         else
         {
