@@ -162,8 +162,8 @@ internal sealed partial class SelmeTroImageViewer : UserControl
 		this.isDragging = false;
 		if (this.GetDisplayMode() != 2)
 		{
-			this.markerPosition = e.X;
 			Panel panel = sender as Panel;
+			this.markerPosition = Math.Max(0, Math.Min(e.X, panel.Width - 1));
 			this.SetZoom((double)this.markerPosition * 1.0 / (double)panel.Width);
 			this.Refresh();
 			this.RaiseValueChanged();
