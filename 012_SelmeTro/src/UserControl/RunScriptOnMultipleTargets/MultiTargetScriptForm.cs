@@ -363,9 +363,9 @@ internal sealed class SelmeTroMultiTargetScriptForm : Form
         RunScriptOnMultipleTargetsSettings.Instance().ShowSystemDbs = Convert.ToInt32(showSystemDbsCheckBox.Checked);
         RunScriptOnMultipleTargetsSettings.Instance().ScriptInNewWindowForEveryDb = Convert.ToInt32(newWindowCheckBox.Checked);
         RunScriptOnMultipleTargetsSettings.Instance().LastSelectedGroup = groupComboBox.Text;
-        RunScriptOnMultipleTargetsSettings.Instance().Save();
         RunScriptOnMultipleTargetsSettings.Instance().AddUseDbName = this.useDbNameCheckBox.Checked;
         RunScriptOnMultipleTargetsSettings.Instance().ExecuteScriptOption = Convert.ToInt32(copyRadioButton.Checked);
+        RunScriptOnMultipleTargetsSettings.Instance().Save();
     }
 
     private void GroupNameTextBox_KeyUp(object sender, KeyEventArgs e)
@@ -397,7 +397,9 @@ internal sealed class SelmeTroMultiTargetScriptForm : Form
                 if (databaseListBox.Items.Contains(database) == true)
                 {
                     var index = databaseListBox.Items.IndexOf(database);
+                    databaseListBox.ItemCheck -= this.DatabaseListBox_ItemCheck;
                     databaseListBox.SetItemChecked(index, false);
+                    databaseListBox.ItemCheck += this.DatabaseListBox_ItemCheck;
                     databaseListBox.Items.Remove(database);
                 }
             }
