@@ -25,7 +25,7 @@ internal sealed class StatusPanel : UserControl
                 color = Color.DarkGreen;
             else if (currentQueryPercentInRelationWithOtherQueries >= 15 && currentQueryPercentInRelationWithOtherQueries < 45)
                 color = Color.DarkOrange;
-            this.toolTip.SetToolTip(this.colorBox, (currentQueryPercentInRelationWithOtherQueries*100).ToString() + "% of total calculations cost");
+            this.toolTip.SetToolTip(this.colorBox, currentQueryPercentInRelationWithOtherQueries.ToString() + "% of total calculations cost");
             colorBox.BackColor = color;
             this.topColorBar.BackColor = color;
         }

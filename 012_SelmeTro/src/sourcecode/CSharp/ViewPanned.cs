@@ -33,7 +33,7 @@ internal sealed class NotificationPanel : UserControl
         int num = this.headerPanel.Height + EmbeddedDataReader.GetInt(4);
         foreach (ClientProfile current in items.OrderBy(item => item.GetScale()))
         {
-            StatusPanel statusPanel = new StatusPanel(current.GetScale(), current.GetLabel(), current.GetHost());
+            StatusPanel statusPanel = new StatusPanel(current.GetScale() * 100, current.GetLabel(), current.GetHost());
             this.itemsPanel.Controls.Add(statusPanel);
             statusPanel.Dock = (DockStyle)EmbeddedDataReader.GetInt(1);
             num += statusPanel.Height;
