@@ -123,7 +123,7 @@ public partial class SelmeTroCustomFoldersForm : Form
         dataGridViewConditions.Columns.Add(dataGridViewTextBoxColumn);
         dataGridViewCheckBoxColumn.HeaderText = "";
         dataGridViewCheckBoxColumn.Name = "";
-        dataGridViewCheckBoxColumn.DataPropertyName = "Value";
+        dataGridViewCheckBoxColumn.DataPropertyName = "ToBeDeleted";
         checkColumnIndex = dataGridViewConditions.Columns.Add(dataGridViewCheckBoxColumn);
         dataGridViewCheckBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.ColumnHeader;
         textBoxSet.AutoSize = false;
