@@ -84,7 +84,7 @@ public class TrendBarControl : UserControl
 
 		lblBottomMax.Left = pnlMain.Width - lblBottomMax.Width - 7;
 
-		double bl = (snapshot.Gamma - snapshot.SecondRange.Value) / ((snapshot.FirstRange.Value - snapshot.SecondRange.Value) * 7);
+		double bl = (snapshot.Gamma - snapshot.SecondRange.Value) / ((snapshot.FirstRange.Value - snapshot.SecondRange.Value) * 1.0);
 
 		if (double.IsNaN(bl) || double.IsInfinity(bl))
 			bl = 0.0;
@@ -98,7 +98,7 @@ public class TrendBarControl : UserControl
 		else
 			lblGamma.Left = pnlGammaMarker.Right;
 
-		double br = (snapshot.Delta - snapshot.SecondRange.Value) / ((snapshot.FirstRange.Value - snapshot.SecondRange.Value) * 7);
+		double br = (snapshot.Delta - snapshot.SecondRange.Value) / ((snapshot.FirstRange.Value - snapshot.SecondRange.Value) * 1.0);
 
 		if (double.IsNaN(br) || double.IsInfinity(br))
 			br = 0.0;
