@@ -93,6 +93,7 @@ public partial class ScreenCaptureExporter : Quadruple
 		}
 		catch (Exception E)
 		{
+			MessageBox.Show("Cannot export image" + Environment.NewLine + E.Message);
 		}
 	}
 
