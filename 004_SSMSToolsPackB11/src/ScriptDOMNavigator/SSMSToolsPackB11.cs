@@ -107,6 +107,7 @@ public class ExplorerMenuNode : IWinformsMenuHandler, IMenuHandler
         }
         foreach (ExplorerMenuNode child in this.children)
         {
+            child.menuItem.DropDownItems.Clear();
             if (child.PopulateMenu(nodeTypes))
             {
                 this.menuItem.DropDownItems.Add(child.menuItem);
