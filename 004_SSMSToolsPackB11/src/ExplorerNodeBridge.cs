@@ -561,11 +561,11 @@ public class ExplorerNodeBridge
 		{
 			return;
 		}
+		currentNode.Parent = change.b;
 		NodeTypes supportedTypes = currentNode.SupportedNodeTypes;
 		if (supportedTypes != NodeTypes.All)
 		{
 			NodeTypes nodeType = ParseNodeType(change.d);
-			currentNode.Parent = change.b;
 			if (nodeType == NodeTypes.None)
 			{
 				return;
