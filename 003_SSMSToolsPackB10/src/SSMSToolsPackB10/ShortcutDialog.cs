@@ -102,14 +102,16 @@ public class ShortcutDialog : Form
                 {
                     (char) IntConstants.fj(94)
                 });
-                comboFirstModifier.SelectedItem = parts[IntConstants.fj(0)];
-                comboFirstKey.SelectedItem = parts[IntConstants.fj(1)];
+                if (parts.Length > IntConstants.fj(1))
+                    comboFirstModifier.SelectedItem = parts[IntConstants.fj(0)];
+                comboFirstKey.SelectedItem = parts[parts.Length - IntConstants.fj(1)];
                 parts = steps[IntConstants.fj(1)].Split(new char[]
                 {
                     (char) IntConstants.fj(94)
                 });
-                comboSecondModifier.SelectedItem = parts[IntConstants.fj(0)];
-                comboSecondKey.SelectedItem = parts[IntConstants.fj(1)];
+                if (parts.Length > IntConstants.fj(1))
+                    comboSecondModifier.SelectedItem = parts[IntConstants.fj(0)];
+                comboSecondKey.SelectedItem = parts[parts.Length - IntConstants.fj(1)];
             }
             Lock(IntConstants.fj(1) != 0);
         }
