@@ -87,11 +87,13 @@ public class KeyBindingForm : Form
 			else
 			{
 				keys = chords[0].Split((char)IntConstants.fi(105));
-				this.chordFirstModifierComboBox.SelectedItem = keys[0];
-				this.chordFirstKeyComboBox.SelectedItem = keys[1];
+				if (keys.Length > 1)
+					this.chordFirstModifierComboBox.SelectedItem = keys[0];
+				this.chordFirstKeyComboBox.SelectedItem = keys[keys.Length - 1];
 				keys = chords[1].Split((char)IntConstants.fi(105));
-				this.chordSecondModifierComboBox.SelectedItem = keys[0];
-				this.chordSecondKeyComboBox.SelectedItem = keys[1];
+				if (keys.Length > 1)
+					this.chordSecondModifierComboBox.SelectedItem = keys[0];
+				this.chordSecondKeyComboBox.SelectedItem = keys[keys.Length - 1];
 			}
 
 			this.SetChordMode(true);
