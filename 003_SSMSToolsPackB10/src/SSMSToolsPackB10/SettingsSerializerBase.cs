@@ -61,11 +61,11 @@ public abstract class SettingsSerializerBase
       }
       else
       {
-        writer.WriteString(this.AppSettings[property.Name].ToString());
+        writer.WriteString(Convert.ToString(this.AppSettings[property.Name]));
       }
       writer.WriteEndElement();
       writer.WriteStartElement(StringTable.ff(33802));
-      writer.WriteString(this.AppSettings[property.Name].GetType().AssemblyQualifiedName);
+      writer.WriteString((this.AppSettings[property.Name] != null ? this.AppSettings[property.Name].GetType() : property.PropertyType).AssemblyQualifiedName);
       writer.WriteEndElement();
       writer.WriteEndElement();
     }
