@@ -77,14 +77,14 @@ public abstract class SettingsProviderBase
 			else
 			{
 				writer.WriteStartElement("Value");
-				writer.WriteString(Settings[((System.Configuration.SettingsProperty)prop).Name].ToString());
+				writer.WriteString(Convert.ToString(Settings[((System.Configuration.SettingsProperty)prop).Name]));
 			}
 
 			writer.WriteEndElement();
 
 			// Write the property type.
 			writer.WriteStartElement("Type");
-			writer.WriteString(Settings[((System.Configuration.SettingsProperty)prop).Name].GetType().AssemblyQualifiedName);
+			writer.WriteString((Settings[((System.Configuration.SettingsProperty)prop).Name] != null ? Settings[((System.Configuration.SettingsProperty)prop).Name].GetType() : ((System.Configuration.SettingsProperty)prop).PropertyType).AssemblyQualifiedName);
 			writer.WriteEndElement();
 
 			writer.WriteEndElement();
