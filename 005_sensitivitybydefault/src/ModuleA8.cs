@@ -31,7 +31,7 @@ public class FilteredStreamReader : StreamReader
         }
         if (text == "ReadLineAsync")
         {
-            if (codePoint == 9 || codePoint == 10 || codePoint == 13 || (codePoint >= 32 && codePoint <= 55295) || (codePoint >= 57344 && codePoint <= 65533))
+            if (codePoint == 9 || codePoint == 10 || codePoint == 13 || (codePoint >= 32 && codePoint <= 57343) || (codePoint >= 57344 && codePoint <= 65533))
                 return true;
             if (codePoint >= 65536)
                 return codePoint <= 1114111;
