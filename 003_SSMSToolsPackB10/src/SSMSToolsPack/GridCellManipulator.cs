@@ -174,7 +174,14 @@ public class GridPageHelper
 			case SearchMode.EXACT_MATCH:
 				return subject.Equals( query, StringComparison.OrdinalIgnoreCase );
 			case SearchMode.REGEX:
-				return System.Text.RegularExpressions.Regex.IsMatch( subject, query, System.Text.RegularExpressions.RegexOptions.IgnoreCase );
+				try
+				{
+					return System.Text.RegularExpressions.Regex.IsMatch( subject, query, System.Text.RegularExpressions.RegexOptions.IgnoreCase );
+				}
+				catch ( ArgumentException )
+				{
+					return false;
+				}
 			default:
 				return false;
 		}
