@@ -141,7 +141,14 @@ public class TabGridSet
         }
         if (options == Ordinal.One)
         {
-            return Regex.IsMatch(cellText, searchString, RegexOptions.IgnoreCase);
+            try
+            {
+                return Regex.IsMatch(cellText, searchString, RegexOptions.IgnoreCase);
+            }
+            catch (ArgumentException)
+            {
+                return false;
+            }
         }
         return false;
     }
