@@ -1,4 +1,7 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using Microsoft.SqlServer.Management.Smo.RegSvrEnum;
 using Ssms.StandIn;
 using Xunit;
@@ -10,7 +13,8 @@ using Xunit;
 //  3 toolbar per active window: PartTests006.Toolbar_items_follow_the_active_window_and_A_stays_enabled_without_a_document
 //  4 query-window services: below, and PartTests006.Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection
 //  5 insert text and run it (Query.Execute): PartTests008.Insert_opens_a_query_window_on_the_connection_puts_the_text_in_and_executes_it
-//  6 Object Explorer menu and node: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
+//  6 Object Explorer menu and node: PartTests006.Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn;
+//    a submenu refilled for another node type: below
 //  7 keystroke filter: PartTests007.Keystroke_filter_on_each_query_view_lets_registered_handlers_swallow_keys
 //  8 text-view open and close, 9 document and window events: below; selection and command events: PartTests006.Command_and_text_view_watchers_call_their_subscribers
 // 10 schema cache: PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window; from the
@@ -86,5 +90,28 @@ public class PartTests003
             Assert.Equal(UpdateChecker.SendResult.Success, UpdateChecker.Instance.SendMessage("slow <query>"));
             Assert.Contains("/Forms/Statistics/SaveRejections: rejectionData=slow &lt;query&gt;", site.Received);
         }
+    }
+
+    [Fact]
+    public void Object_Explorer_submenu_holds_only_the_items_of_the_node_type_last_opened()
+    {
+        var host = new HostDte();
+        a addIn = PartTests006.Start(host);
+        var script = new ExplorerMenuNode("Script", ObjectExplorerIntegration.NodeTypes.Table | ObjectExplorerIntegration.NodeTypes.StoredProcedure);
+        script.AddChild(new ExplorerMenuNode("Script table", ObjectExplorerIntegration.NodeTypes.Table, text => { }));
+        script.AddChild(new ExplorerMenuNode("Script procedure", ObjectExplorerIntegration.NodeTypes.StoredProcedure, text => { }));
+        addIn.Toolbars.Node.AddChild(script);
+        var table = new PartTests006.Node { UrnPath = "Server/Database/Table", Context = "Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']" };
+        var procedure = new PartTests006.Node { UrnPath = "Server/Database/StoredProcedure", Context = "Server[@Name='S1']/Database[@Name='Shop']/StoredProcedure[@Name='Ship' and @Schema='dbo']" };
+        Func<PartTests006.Node, string[]> scriptItems = node =>
+        {
+            host.ObjectExplorer.Select(node);
+            var root = (ToolStripMenuItem)node.Menu.GetMenuItems()[1];
+            var submenu = (ToolStripMenuItem)root.DropDownItems.Cast<ToolStripItem>().Single();
+            return submenu.DropDownItems.Cast<ToolStripItem>().Select(item => item.Text).ToArray();
+        };
+        Assert.Equal(new[] { "Script table" }, scriptItems(table));
+        Assert.Equal(new[] { "Script procedure" }, scriptItems(procedure));
+        Assert.Equal(new[] { "Script table" }, scriptItems(table));
     }
 }

@@ -128,7 +128,7 @@ public class PartTests006
         Assert.Equal(new[] { "registered", "selected", "connected", "parser" }, views);
     }
 
-    private sealed class Node : INavigationContext
+    internal sealed class Node : INavigationContext
     {
         public string UrnPath { get; set; }
         public string Context { get; set; }
