@@ -41,6 +41,16 @@ public class PartTests004
     }
 
     [Fact]
+    public void KeyComboDialog_opens_on_a_chord_whose_second_stroke_has_no_modifier()
+    {
+        using (var chord = new KeyComboDialog("Run script", "CTRL+K, D"))
+        {
+            Assert.StartsWith("CTRL+K, ", chord.ResultText);
+            Assert.EndsWith("+D", chord.ResultText);
+        }
+    }
+
+    [Fact]
     public void Licence_notice_is_read_from_the_licence_service()
     {
         using (var service = new Ssms.StandIn.LicenceService())
