@@ -99,7 +99,7 @@ public class GridPageHelper
 				{
 					columnIndicesSelected = gridControl.SelectedCells
 														 .OfType< BlockOfCells >()
-														 .Select( block => block.OriginalX )
+														 .SelectMany( block => Enumerable.Range( block.X, block.Width ) )
 														 .Distinct().ToList();
 				}
 
