@@ -73,7 +73,7 @@ public class TabGridSet
                 List<int> source = null;
                 if (markAsSelectedOnly)
                 {
-                    source = (from a in current.SelectedCells.OfType<BlockOfCells>() select a.OriginalX).Distinct<int>().ToList<int>();
+                    source = (from a in current.SelectedCells.OfType<BlockOfCells>() from x in Enumerable.Range(a.X, a.Width) select x).Distinct<int>().ToList<int>();
                 }
                 try
                 {
