@@ -92,7 +92,7 @@ public class GridPageController
                 {
                     selectedColumnKeys =
                         curGrid.SelectedCells.OfType<BlockOfCells>()
-                                .Select(c => c.OriginalX).Distinct().ToList();
+                                .SelectMany(c => Enumerable.Range(c.X, c.Width)).Distinct().ToList();
                 }
 
                 try
