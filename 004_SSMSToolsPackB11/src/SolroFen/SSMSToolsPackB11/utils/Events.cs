@@ -101,7 +101,8 @@ public class ScriptWindowManager
 
     public bool GetWindowFlag(EnvDTE.Window window)
     {
-        this.GetWindowFrame(window).GetProperty(ValueDecoder.fh(180), out var ret);
+        object ret = null;
+        this.GetWindowFrame(window)?.GetProperty(ValueDecoder.fh(180), out ret);
         return Convert.ToBoolean(ret);
     }
 
@@ -306,7 +307,7 @@ public class ScriptWindowManager
     // строка состояния
     public StatusStrip StatusBar
     {
-        get { return this.FrameControl.Controls.OfType<StatusStrip>().FirstOrDefault(); }
+        get { return this.FrameControl?.Controls.OfType<StatusStrip>().FirstOrDefault(); }
     }
     public EnvDTE.Document FindDocumentByView(IVsTextView pView)
     {
