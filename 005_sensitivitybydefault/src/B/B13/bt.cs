@@ -108,8 +108,8 @@ public class WindowCoordinator
 
     public bool IsWindowLocked(Window Window)
     {
-        Object value;
-        GetWindowFrame(Window).GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out value);
+        Object value = null;
+        GetWindowFrame(Window)?.GetProperty((int)__VSFPROPID5.VSFPROPID_IsPinned, out value);
         return Convert.ToBoolean(value);
     }
 
@@ -394,7 +394,7 @@ public class WindowCoordinator
     {
         get
         {
-            return WindowFrameControl.Controls.OfType<StatusStrip>().FirstOrDefault();
+            return WindowFrameControl?.Controls.OfType<StatusStrip>().FirstOrDefault();
         }
     }
 
