@@ -126,6 +126,10 @@ public class ExplorerNodeBridge
 
 	private void InitializeTreeEvents()
 	{
+		if (ExplorerTree == null)
+		{
+			return;
+		}
 		Type type = ExplorerTree.GetType();
 		contextChangedEvent = type.GetEvent(ResourceStringLoader.LookupString(38560), (BindingFlags)ValueDecoder.fh(14));
 		nodesChangedEvent = type.GetEvent(ResourceStringLoader.LookupString(38578), (BindingFlags)ValueDecoder.fh(14));
