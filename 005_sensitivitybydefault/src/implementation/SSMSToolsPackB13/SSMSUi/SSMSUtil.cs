@@ -188,6 +188,9 @@ public class ExplorerTreeNode
     ------------------*/
     private void preEventHooks()
     {
+        if (this.ExplorerTree == null)
+            return;
+
         Type treeType = this.ExplorerTree.GetType();
         eventBeceService = treeType.GetEvent(ResourceDecryptor.LookupString(30425), (BindingFlags)IntConstants.fi(14));
         eventTreeMouseDown = treeType.GetEvent(ResourceDecryptor.LookupString(30379), (BindingFlags)IntConstants.fi(14));
