@@ -177,7 +177,7 @@ public partial class ProgressForm : Form
 
   private void btOK_Click(object sender, EventArgs e)
   {
-    if (worker.CancellationPending)
+    if (worker.CancellationPending && worker.IsBusy)
     { MessageBox.Show(cancelPendingText, ResourceDecryptor.LookupString(27735), MessageBoxButtons.OK, (MessageBoxIcon)IntConstants.fi(56));
       return;
     }
