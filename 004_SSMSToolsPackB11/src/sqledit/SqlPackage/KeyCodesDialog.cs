@@ -106,6 +106,7 @@ public class KeyComboDialog : Form
 
         if (comment == "")
         {
+            this.SetEnabled(true);
             return;
         }
 
