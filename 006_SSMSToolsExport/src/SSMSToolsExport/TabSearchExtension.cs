@@ -111,7 +111,7 @@ public class TabGridSelector
 				//CELLS
 				List<int> columnsToConsiderInSelectedCells = null;
 				if (p_searchOnlyInSelectedCells)
-					columnsToConsiderInSelectedCells = gridControl.SelectedCells.OfType<BlockOfCells>().Select(sc => sc.OriginalX).Distinct().ToList();
+					columnsToConsiderInSelectedCells = gridControl.SelectedCells.OfType<BlockOfCells>().SelectMany(sc => Enumerable.Range(sc.X, sc.Width)).Distinct().ToList();
 
 				//RESET GRID SELECTION
 				try
