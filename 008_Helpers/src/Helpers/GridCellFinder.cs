@@ -117,7 +117,7 @@ public class GridCellFinder
 
                     if (selectionOnly)
                     {
-                        columns = grid.SelectedCells.OfType<BlockOfCells>().Select(cell => cell.OriginalX).Distinct().ToList();
+                        columns = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(cell => Enumerable.Range(cell.X, cell.Width)).Distinct().ToList();
                     }
 
                     //Save the selected cells into our memory collection
