@@ -106,8 +106,8 @@ public class SqlScriptWindowManager
 
 	public bool GetFrameBoolProperty(Window window)
 	{
-		object pvar;
-		GetWindowFrame(window).GetProperty(IntConstants.fi(180), out pvar);
+		object pvar = null;
+		GetWindowFrame(window)?.GetProperty(IntConstants.fi(180), out pvar);
 		return Convert.ToBoolean(pvar);
 	}
 
@@ -333,7 +333,7 @@ public class SqlScriptWindowManager
 	{
 		get
 		{
-			return FrameControl.Controls.OfType<StatusStrip>().FirstOrDefault();
+			return FrameControl?.Controls.OfType<StatusStrip>().FirstOrDefault();
 		}
 	}
 
