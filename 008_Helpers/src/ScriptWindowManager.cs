@@ -112,7 +112,8 @@ public class ScriptWindowManager
 
     public bool GetWindowFlag(Window window)
     {
-        GetWindowFrame(window).GetProperty(-4004, out var pvar);
+        object pvar = null;
+        GetWindowFrame(window)?.GetProperty(-4004, out pvar);
         return Convert.ToBoolean(pvar);
     }
 
@@ -348,7 +349,7 @@ public class ScriptWindowManager
         }
     }
 
-    public StatusStrip StatusBar => WindowFrameView.Controls.OfType<StatusStrip>().FirstOrDefault();
+    public StatusStrip StatusBar => WindowFrameView?.Controls.OfType<StatusStrip>().FirstOrDefault();
 
     public Document FindDocumentByTextView(IVsTextView textView)
     {
