@@ -96,6 +96,10 @@ public class ObjectExplorerNode
 
     private void InitializeTreeEvents()
     {
+        if (Tree == null)
+        {
+            return;
+        }
         Type type = Tree.GetType();
         nodeExpandedEvent = type.GetEvent("NodeExpanded", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         beforeNodeCollapsedEvent = type.GetEvent("BeforeNodeCollapsed", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
