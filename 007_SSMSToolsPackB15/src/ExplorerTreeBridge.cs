@@ -674,6 +674,10 @@ public class ExplorerTreeBridge
 
     private void FindTreeEvents()
     {
+        if (Tree == null)
+        {
+            return;
+        }
         var type = (Tree.GetType());
         itemEvent = (type.GetEvent(StringConstants.fe(26704), (BindingFlags)IntConstants.fi(14)));
         otherEvent = (type.GetEvent(StringConstants.fe(26726), (BindingFlags)IntConstants.fi(14)));
