@@ -298,7 +298,7 @@ public class ProgressForm : Form
 		//
 		//Cannot Start While A Cancellation Is Still Pending
 		//
-		if (this.worker.CancellationPending)
+		if (this.worker.CancellationPending && this.worker.IsBusy)
 		{
 			//
 			//Show Popup Error Message
