@@ -91,6 +91,8 @@ public class KeyComboForm : Form
             }
             this.UpdateResult();
         }
+        else
+            this.SetChordMode(true);
     }
     
     private void FillLists()
