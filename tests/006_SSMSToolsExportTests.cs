@@ -24,12 +24,13 @@ using Xunit;
 //    at the connection: PartTests007.Progress_window_shows_the_cache_load_from_the_server_and_offers_retry_when_the_connection_fails
 //  5 object picker: Object_picker_lists_the_paths_and_returns_the_row_chosen_with_Enter
 //  6 Object Explorer: Object_Explorer_node_gets_the_menu_item_and_its_names_are_read_from_its_urn
-//  7 grid search: Grid_search_selects_matching_cells_or_column_names
+//  7 grid search: Grid_search_selects_matching_cells_or_column_names,
+//    Grid_search_in_the_selected_cells_searches_every_column_of_a_selected_block
 //  8 plan search: Plan_search_ranks_nodes_by_name_and_property_and_selects_one; its image stops at Mono's Clipboard.GetImage
 //  9 error report, update check: Error_report_shows_the_environment_and_the_newer_version_and_sends_to_the_maker_site,
 //    A_core_command_that_throws_opens_the_error_report_with_its_exception
 // 10 tracing: Tracing_aspect_logs_entry_and_exit_to_the_trace_file_when_switched_on
-// 11 settings: Settings_are_written_to_XML_and_read_back
+// 11 settings: Settings_are_written_to_XML_and_read_back, A_setting_without_a_value_does_not_stop_the_others_being_written
 // 12 query-window helpers: Query_window_helpers_open_scripts_and_blank_windows_with_the_current_connection
 // 13 watchers: Command_and_text_view_watchers_call_their_subscribers
 // 14 shortcut picker: PartTests004.KeyComboDialog_gives_a_chord_and_a_single_binding_back_as_they_were_given (004's twin builds)
@@ -183,6 +184,17 @@ public class PartTests006
         Assert.Equal(2, search.CollectCellBlocks("name", MatchMode.Equals, SearchScope.ColumnNames, false).Single().Value.OriginalX);
         search.ClearSelections();
         Assert.Null(grid.SelectedCells);
+    }
+
+    [Fact]
+    public void Grid_search_in_the_selected_cells_searches_every_column_of_a_selected_block()
+    {
+        var grid = new GridControl(new[] { "Id", "Name" }, new List<object[]> { new object[] { 1, "Alice" }, new object[] { 2, "Bob" } });
+        var page = new TabPage();
+        page.Controls.Add(grid);
+        grid.SelectedCells = new BlockOfCellsCollection { new BlockOfCells(0, 1) { Width = 2, Height = 2 } };
+        var hits = new TabGridSelector(page).CollectCellBlocks("Bob", MatchMode.Equals, SearchScope.Cells, true);
+        Assert.Equal(2, hits.Single().Value.OriginalX);
     }
 
     [Fact]
@@ -360,6 +372,27 @@ public class PartTests006
         serializer.ReadSettings(document);
         Assert.Equal(9, options.Depth);
         Assert.Equal(new[] { "Shop", "Crm" }, options.Databases.Cast<string>());
+    }
+
+    [Fact]
+    public void A_setting_without_a_value_does_not_stop_the_others_being_written()
+    {
+        var host = new HostDte();
+        var serializer = new OptionsSerializer(Start(host));
+        var options = (Options)serializer.AppSettings;
+        options.Depth = 9; // Databases has no default value
+        var text = new System.IO.StringWriter();
+        using (var writer = new System.Xml.XmlTextWriter(text))
+        {
+            writer.WriteStartElement("Settings");
+            serializer.WriteSettings(writer);
+            writer.WriteEndElement();
+        }
+        options.Depth = 1;
+        var document = new System.Xml.XmlDocument();
+        document.LoadXml(text.ToString());
+        serializer.ReadSettings(document);
+        Assert.Equal(9, options.Depth);
     }
 
     [Fact]
