@@ -22,7 +22,7 @@ using Xunit;
 // 11 settings: PartTests006.Settings_are_written_to_XML_and_read_back
 // 12 logging, error report: as 003's job 17
 // 13 server discovery: as 003's job 18 (no test)
-// 14 XML-safe reading, 15 licence web service: below
+// 14 XML-safe reading, 15 licence web service, and the compression helpers: below
 public class PartTests008
 {
     [Fact]
@@ -52,6 +52,15 @@ public class PartTests008
         Assert.Equal("abc\td\r\ne", AppHelpers.ReadFileDecoded(path));
         File.Delete(path);
         Assert.Null(AppHelpers.ReadFileDecoded(path));
+    }
+
+    [Fact]
+    public void A_compressed_stream_reads_back_to_its_text()
+    {
+        byte[] text = System.Text.Encoding.UTF8.GetBytes("SELECT * FROM dbo.Orders");
+        var compressed = new MemoryStream();
+        AppHelpers.CompressStream(new MemoryStream(text)).CopyTo(compressed);
+        Assert.Equal(text, AppHelpers.DecompressBytes(compressed.ToArray()));
     }
 
     [Fact]
