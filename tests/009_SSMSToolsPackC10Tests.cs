@@ -195,6 +195,36 @@ public class PartTests009
     }
 
     [Fact]
+    public void Excel_export_of_the_selected_cells_makes_an_excel_table_per_sheet_and_none_for_a_grid_without_a_selection()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "", Fruit);
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object;
+        editor.AddGrid(new GridControl(new[] { "n" }, new List<object[]> { new object[] { 1L } }));
+        editor.Grids[0].SelectedCells.Clear();
+        editor.Grids[0].SelectedCells.Add(new BlockOfCells(0, 1) { Width = 2 });
+        editor.Grids[1].SelectedCells.Clear();
+        var settings = SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance();
+        string folder = TempFolder();
+        settings.FastSaveGridResults = settings.Enabled = settings.CreateExcelTable = true;
+        settings.FastSaveGridResultsFolder = folder;
+        try
+        {
+            host.Commands.Run(ProgId + ".ExcelExportSelectedPerSheet");
+        }
+        finally
+        {
+            settings.Reload();
+        }
+        string file = Directory.GetFiles(folder, "SQLSelection_*.xlsx").Single();
+        using (ZipArchive zip = ZipFile.OpenRead(file))
+        {
+            Assert.NotNull(zip.GetEntry("xl/tables/table1.xml"));
+            Assert.Null(zip.GetEntry("xl/tables/table2.xml"));
+        }
+    }
+
+    [Fact]
     public void Search_in_grid_selects_the_matching_cells_one_after_the_other()
     {
         var host = new HostDte();
@@ -293,6 +323,27 @@ public class PartTests009
         }
     }
 
+    [Fact]
+    public void The_history_search_reports_an_invalid_regex_and_stays_open()
+    {
+        var host = new HostDte();
+        Start(host, "");
+        host.Commands.Run(ProgId + ".OpenOldHistoryCommand");
+        Form search = Application.OpenForms.Cast<Form>().Single(f => f is HistorySearchForm);
+        try
+        {
+            Find<TextBox>(search, "searchFilterTextBox").Text = "from (fruit";
+            Find<CheckBox>(search, "caseInsensitiveTTSearch").Checked = true;
+            List<string> dialogs = WithDialogs(() => Find<Button>(search, "searchButton").PerformClick(), form => { });
+            Assert.Single(dialogs);
+            Assert.True(search.Visible);
+        }
+        finally
+        {
+            search.Close();
+        }
+    }
+
     /// <summary>Runs an action that shows modal dialogs; each is handed to handle (set fields, click) and closed.</summary>
     private static List<string> WithDialogs(Action action, Action<Form> handle)
     {
@@ -352,6 +403,18 @@ public class PartTests009
         HostWindow window = Start(host, "select name from t where x = 1 -- from here");
         host.Commands.Run(ProgId + ".SSMSToolsTextFormatPackage1");
         Assert.Equal("SELECT name FROM t WHERE x = 1 -- from here", window.DocumentHost.TextHost.Text);
+    }
+
+    [Fact]
+    public void Keyword_case_formatter_formats_a_script_that_starts_with_a_line_comment()
+    {
+        var format = SSMSToolsPackFeatures.TextFormat.TextFormatSettings.Default();
+        format.Enabled = format.FormatKeywords = format.SetToUpper = true;
+        format.FormatDatabaseObjects = false;
+        var host = new HostDte();
+        HostWindow window = Start(host, "-- select all" + Environment.NewLine + "select name from t");
+        host.Commands.Run(ProgId + ".SSMSToolsTextFormatPackage1");
+        Assert.Equal("-- select all" + Environment.NewLine + "SELECT name FROM t", window.DocumentHost.TextHost.Text);
     }
 
     [Fact]
@@ -427,6 +490,22 @@ public class PartTests009
         Assert.Empty(dialogs);
         Control list = editor.PlanControl.Controls["ItemListControl"];
         Assert.Contains("A sort of more than", string.Join("|", All(list).Select(c => c.Text)));
+    }
+
+    [Fact]
+    public void The_plan_analysers_findings_close_with_the_button_in_their_header()
+    {
+        var host = new HostDte();
+        HostWindow window = Start(host, "");
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object;
+        var sort = new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.Node(new Dictionary<string, object> { { "PhysicalOp", "Sort" }, { "ActualRows", 5000000 }, { "EstimateRows", 5000000 } }, null);
+        editor.PlanNodes.Add(new Microsoft.SqlServer.Management.SqlMgmt.ShowPlan.NodeDisplay(1, "Sort", sort, System.Drawing.Rectangle.Empty));
+        WithDialogs(() => host.Commands.Run(ProgId + ".ExecutionPlanAnalyzer"), form => { });
+        Control list = editor.PlanControl.Controls["ItemListControl"];
+        Button close = Find<Button>(list, "closeBtn");
+        Assert.True(close.Parent.ClientRectangle.Contains(close.Bounds));
+        close.PerformClick();
+        Assert.True(list.IsDisposed);
     }
 
     [Fact]
