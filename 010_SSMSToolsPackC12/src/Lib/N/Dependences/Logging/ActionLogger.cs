@@ -28,7 +28,10 @@ internal sealed partial class ActionLogBuffer
             this.Flush();
             return;
         }
-        this.pending.Enqueue(a);
+        lock (syncRoot)
+        {
+            this.pending.Enqueue(a);
+        }
         if (saveTimer.Interval != SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().DbSaveInterval * ConstantLookup.GetInt(225))
         {
             saveTimer.Interval = (double)(SSMSToolsPackFeatures.SqlHistory.ActionLoggerSettings.a().DbSaveInterval * ConstantLookup.GetInt(225));
