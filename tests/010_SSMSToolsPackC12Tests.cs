@@ -301,6 +301,22 @@ public class PartTests010
     }
 
     [Fact]
+    public void Execute_asks_only_when_a_transaction_is_left_open_after_a_savepoint()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        HostWindow window = QueryWindow(host, "BEGIN TRAN\nSAVE TRAN s1\nUPDATE t SET a = 1 WHERE b = 2\nCOMMIT");
+        using (Answer("No"))
+        {
+            host.Commands.Run("Query.Execute");
+            Assert.False(host.Commands.LastCancelled);
+            window.DocumentHost.TextHost.Text = "BEGIN TRAN\nSAVE TRAN s1\nUPDATE t SET a = 1 WHERE b = 2\nROLLBACK TRAN s1";
+            host.Commands.Run("Query.Execute");
+            Assert.True(host.Commands.LastCancelled);
+        }
+    }
+
+    [Fact]
     public void The_grid_is_exported_to_an_excel_file_in_the_chosen_folder()
     {
         string folder = Path.Combine(Path.GetTempPath(), "c12excel" + Guid.NewGuid().ToString("N"));
