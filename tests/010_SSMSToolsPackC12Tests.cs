@@ -146,6 +146,26 @@ public class PartTests010
         Assert.Empty(Directory.GetFiles(folder, "*", SearchOption.AllDirectories));
     }
 
+
+    [Fact]
+    public void A_bad_regex_in_the_history_search_is_reported_and_the_form_stays_open()
+    {
+        HostDte host = new HostDte();
+        Start(host);
+        QueryWindow(host, "SELECT 42");
+        host.Commands.Run(Prefix + "ShowLoggingHistory");
+        System.Windows.Forms.Form form = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(f => f.Name == "SqlHistoryForm");
+        ((System.Windows.Forms.CheckBox)form.Controls.Find("filterRegexOnlyCheckBox", true)[0]).Checked = true;
+        form.Controls.Find("searchTextBox", true)[0].Text = "(42";
+        string shown = null;
+        using (Answer("OK", read: box => shown = box.Text))
+        {
+            ((System.Windows.Forms.Button)form.Controls.Find("ButtonSqlExport", true)[0]).PerformClick();
+        }
+        Assert.Equal("Regex", shown);
+        Assert.False(form.IsDisposed);
+        form.Close();
+    }
     [Fact]
     public void A_tab_session_chosen_in_the_tab_sessions_window_opens_in_a_new_query_window()
     {
