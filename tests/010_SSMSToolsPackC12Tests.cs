@@ -477,6 +477,25 @@ public class PartTests010
         SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
     }
 
+
+    [Fact]
+    public void Replace_in_active_document_opens_the_snippet_editor_with_the_selected_text()
+    {
+        SSMSToolsPackFeatures.SqlSnippet.SqlSnippetSettings.Instance().SqlSnippets = "<snippets />";
+        HostDte host = new HostDte();
+        Start(host);
+        HostTextSelection selection = QueryWindow(host, "SELECT 1 FROM t").DocumentHost.TextHost.SelectionHost;
+        selection.Start = 0;
+        selection.Length = 8;
+        string taken = null;
+        WhileOpen<SnippetEditorDialog>(() => host.Commands.Run(Prefix + "MSSQLReplace"), editor =>
+        {
+            taken = string.Join("|", ((System.Windows.Forms.DataGridView)editor.Controls.Find("snippetsGrid", true)[0]).Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                .Where(row => !row.IsNewRow).Select(row => Convert.ToString(row.Cells[3].Value)));
+            editor.Close();
+        });
+        Assert.Equal("SELECT 1", taken);
+    }
     [Fact]
     public void A_script_for_many_databases_switches_to_each_database()
     {
