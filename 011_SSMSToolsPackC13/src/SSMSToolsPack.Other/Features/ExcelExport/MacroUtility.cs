@@ -547,7 +547,7 @@ public partial class SpreadsheetExporter
     private void CloseSheetWriter(PackagePart sheet, int sheetNumber, StreamWriter writer)
     {
         string tableParts = "";
-        if (_createExcelTable)
+        if (_createExcelTable && _header.Columns.Count > 0)
         {
             string tableRelationType = StringTable.fh(92384);
             Uri tableUri = PackUriHelper.CreatePartUri(new Uri(string.Format(StringTable.fh(92202), sheetNumber), UriKind.Relative));
@@ -561,7 +561,7 @@ public partial class SpreadsheetExporter
 
     private void WriteTablePart(Package package, int sheetNumber, long rowCount)
     {
-        if (!_createExcelTable)
+        if (!_createExcelTable || _header.Columns.Count == 0)
         {
             return;
         }
