@@ -138,7 +138,14 @@ public class SnippetBrowserForm2 : Form
             txtFile.Text = dialog.FileName;
         }
 
-        LoadSnippets(txtFile.Text);
+        try
+        {
+            LoadSnippets(txtFile.Text);
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 
     private void dgvSnippets_CellClick(object sender, DataGridViewCellEventArgs e)
