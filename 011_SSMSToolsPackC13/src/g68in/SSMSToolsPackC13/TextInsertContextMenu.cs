@@ -33,7 +33,8 @@ internal sealed partial class TextInsertContextMenu : ContextMenuStrip
 		TracingAspectSetFive.RefreshRequestAspect.OnEntry(method_);
 		try
 		{
-			Clipboard.SetText(GetSelectedText());
+			string text = GetSelectedText();
+			if (!string.IsNullOrEmpty(text)) Clipboard.SetText(text);
 			return;
 		}
 		catch (Exception e)
