@@ -148,6 +148,51 @@ public class PartTests011
     }
 
     [Fact]
+    public void Export_to_excel_names_the_table_columns_apart_when_names_differ_only_in_case()
+    {
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable = true;
+        string folder = Path.Combine(Path.GetTempPath(), "c13excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Start(out HostDte host);
+        QueryWindow(host, "", new[] { "id", "ID" }, new[] { "1", "2" });
+        WithDialogs(() => Run(host, "ExcelExportCommands.ExportGridsToExcel"), form =>
+        {
+            form.Controls.Find("folderTextBox", true)[0].Text = folder;
+            ((Button)form.Controls.Find("exportButton", true)[0]).PerformClick();
+        });
+        using (var workbook = System.IO.Packaging.Package.Open(Directory.GetFiles(folder, "*.xlsx").Single(), FileMode.Open, FileAccess.Read))
+        using (var table = new StreamReader(workbook.GetPart(new Uri("/xl/tables/table1.xml", UriKind.Relative)).GetStream()))
+        {
+            Assert.Contains("<tableColumn id=\"1\" name=\"id\"/><tableColumn id=\"2\" name=\"ID2\"/>", table.ReadToEnd());
+        }
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable = false;
+    }
+
+    [Fact]
+    public void Export_selected_cells_to_excel_writes_the_selection_when_another_grid_has_none()
+    {
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable = true;
+        string folder = Path.Combine(Path.GetTempPath(), "c13excel" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(folder);
+        Start(out HostDte host);
+        HostWindow window = QueryWindow(host, "", new[] { "id", "name" }, new[] { "1", "a" });
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object;
+        editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(new[] { "n" }, new List<object[]> { new object[] { 1L } }));
+        editor.Grids[0].SelectedCells = new Microsoft.SqlServer.Management.UI.Grid.BlockOfCellsCollection { new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 2, Height = 1 } };
+        WithDialogs(() => Run(host, "ExcelExportCommands.ExportSelectedCellsToExcel"), form =>
+        {
+            form.Controls.Find("folderTextBox", true)[0].Text = folder;
+            ((Button)form.Controls.Find("exportButton", true)[0]).PerformClick();
+        });
+        using (var workbook = System.IO.Packaging.Package.Open(Directory.GetFiles(folder, "*.xlsx").Single(), FileMode.Open, FileAccess.Read))
+        using (var sheet = new StreamReader(workbook.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream()))
+        {
+            Assert.Contains("<row r=\"2\"><c r=\"A2\"><v>1</v></c>", sheet.ReadToEnd());
+        }
+        SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable = false;
+    }
+
+    [Fact]
     public void The_database_cache_options_open_and_ok_builds_the_cache_of_the_window_database()
     {
         C13Host c13 = Start(out HostDte host);
