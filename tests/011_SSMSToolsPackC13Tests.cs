@@ -401,6 +401,8 @@ public class PartTests011
         ((Button)panels[0].Controls.Find("btnCopy", true)[0]).PerformClick();
         // Its copy button: the column's statistic, ending in its histogram (the top values and their counts).
         Assert.EndsWith("5: 2\n7: 1\n".Replace("\n", Environment.NewLine), Clipboard.GetText());
+        // The text column's details: its average length with the decimal places of the options (2).
+        Assert.Contains("Average: 2.50", panels[1].Controls.Find("pnlDetails", true)[0].Controls.OfType<CountDetailPanel>().Single().Controls.OfType<Label>().Single().Text);
         Assert.True(c13.ToolWindowOf<C13FilterPanel>().Visible);
     }
 
