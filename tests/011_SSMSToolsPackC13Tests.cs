@@ -611,6 +611,20 @@ public class PartTests011
     }
 
     [Fact]
+    public void The_caret_goes_to_the_template_position_on_a_line_longer_than_the_last()
+    {
+        var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
+        template.NewQueryTemplate = "SELECT *\nFROM t";
+        template.CaretLine = 1;
+        template.CaretColumn = 8;
+        Start(out HostDte host);
+        QueryWindow(host, "");
+        host.Commands.Run("File.NewQuery");
+        template.Reload();
+        Assert.Equal(7, host.ActiveWindowHost.DocumentHost.TextHost.SelectionHost.Start);
+    }
+
+    [Fact]
     public void Copying_the_grid_as_statements_puts_a_select_per_row_on_the_clipboard()
     {
         Start(out HostDte host);
