@@ -43,7 +43,10 @@ internal sealed partial class SqlHistoryBatcher
 		}
 		else
 		{
-			_backgroundActionQueue.Enqueue(record);
+			lock (_syncRoot)
+			{
+				_backgroundActionQueue.Enqueue(record);
+			}
 
 			if (_dbSaverEvent.Interval != HistoryLoggerSettings.a().DbSaveInterval * 1000)
 			{
