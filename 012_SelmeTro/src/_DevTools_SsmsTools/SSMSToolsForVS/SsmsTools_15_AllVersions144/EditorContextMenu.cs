@@ -46,7 +46,11 @@ internal sealed partial class HistoryCopyMenu : ContextMenuStrip
 
 	private void ToolStripItemCopy_Click(object sender, EventArgs e)
 	{
-		Clipboard.SetText(this.GetSelectedText());
+		string text = this.GetSelectedText();
+		if (!string.IsNullOrEmpty(text))
+		{
+			Clipboard.SetText(text);
+		}
 	}
 
 	private void ToolStripItemCopyToActiveWindow_Click(object sender, EventArgs e)
