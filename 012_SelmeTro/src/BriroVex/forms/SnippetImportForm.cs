@@ -126,7 +126,14 @@ public class SnippetImportForm : Form
                 return;
             this.filePathTextBox.Text = openFileDialog.FileName;
         }
-        this.LoadSnippetFile(this.filePathTextBox.Text);
+        try
+        {
+            this.LoadSnippetFile(this.filePathTextBox.Text);
+        }
+        catch (Exception ex)
+        {
+            MessageBox.Show(this, "The selected file could not be read as a snippet file." + Environment.NewLine + ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
     }
 
     private void SnippetsGridCellClick(object sender, DataGridViewCellEventArgs e)
