@@ -172,8 +172,11 @@ internal sealed partial class StripColorMenu : ContextMenuStrip
         AspectHolderTwelve.Aspect7.OnEntry(args);
         try
         {
-            WindowColoringSettings.GetDefault().StripDock[this.serverIndex] = Convert.ToInt32(dock).ToString();
-            this.SaveSettings();
+            if (this.serverIndex >= 0)
+            {
+                WindowColoringSettings.GetDefault().StripDock[this.serverIndex] = Convert.ToInt32(dock).ToString();
+                this.SaveSettings();
+            }
         }
         catch (Exception ex)
         {
