@@ -221,6 +221,25 @@ public class PartTests012
     }
 
     [Fact]
+    public void Insert_statements_write_text_bit_binary_and_datetimeoffset_cells_as_the_SQL_literals_of_their_values()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = TestWindows.Query(host, "SRV1", "Sales", "SELECT path, active, data, changed FROM dbo.Files;");
+        var editor = (Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)query.Object;
+        var changed = new System.DateTimeOffset(2024, 5, 6, 15, 30, 45, 120, System.TimeSpan.FromHours(2));
+        editor.AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(new[] { "path", "active", "data", "changed" },
+            new List<object[]> { new object[] { "C:\\temp\tnew", true, new byte[] { 0x0A, 0xFF }, changed } }) { Focused = true });
+        var settings = SSMSToolsPackFeatures.InsertStatements.InsertStatementsSettings.GetInstance();
+        bool values = settings.UseValuesInsteadOfUnionALL;
+        settings.UseValuesInsteadOfUnionALL = true;
+        try { Assert.True(host.Commands.Run(Command + "InsertStatementsPackage_GenerateInsertStatements")); }
+        finally { settings.UseValuesInsteadOfUnionALL = values; }
+        Assert.StartsWith("INSERT INTO [Result1] ([path], [active], [data], [changed])\nVALUES\n    ('C:\\temp\tnew', 1, 0x0AFF, '2024-05-06 15:30:45.1200000 +02:00');\n",
+            query.DocumentHost.TextHost.Text.Replace("\r\n", "\n"));
+    }
+
+    [Fact]
     public void Window_capture_puts_the_picture_of_the_query_window_on_the_clipboard()
     {
         var host = new HostDte();
@@ -388,6 +407,24 @@ public class PartTests012
     }
 
     [Fact]
+    public void Column_statistics_put_the_average_word_count_of_a_text_column_at_its_place_between_the_fewest_and_most_words()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        TestWindows.Query(host, "SRV1", "Sales", "SELECT name FROM dbo.People;", new[] { "name" }, new[] { "Ann" }, new[] { "Ann Lee" }, new[] { "Ann Mary Lee" });
+        int marker = 0, left = 0, meter = 0;
+        RunWithDialog<Form>(host, Command + "ColumnStatisticsPage_ShowColumnStatistics", form =>
+        {
+            Control text = Find(form, "column0");
+            marker = Find(text, "pnlGammaMarker").Left;
+            left = Find(text, "pnlBottomMeter").Left;
+            meter = Find(text, "pnlBottomMeter").Width;
+        });
+        // Two words on average lie halfway between one and three words: the marker about halfway along the meter.
+        Assert.InRange(marker - left, meter * 2 / 5, meter * 3 / 5);
+    }
+
+    [Fact]
     public void A_CRUD_template_reads_back_what_it_writes()
     {
         var template = new Template { TemplateName = "Standard" };
@@ -488,6 +525,12 @@ public class PartTests012
         Control warnings = Find(editor.PlanControl, "ExecutionPlanAnalyzerControlInternal");
         Assert.True(lookup.Visible);
         Assert.Contains("The sort handles more than 1000 rows; a large sort may spill to tempdb.", string.Join("|", All(warnings).Select(c => c.Text)));
+        // The warning's share of the total cost, in percent, and the colour of that share.
+        StatusPanel warning = All(editor.PlanControl).OfType<StatusPanel>().Single();
+        var toolTip = (ToolTip)typeof(StatusPanel).GetField("toolTip", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(warning);
+        Control box = Find(warning, "mainGreenBox");
+        Assert.Equal("70% of total calculations cost", toolTip.GetToolTip(box));
+        Assert.Equal(System.Drawing.Color.DarkRed, box.BackColor);
     }
 
     [Fact]
