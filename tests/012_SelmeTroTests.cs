@@ -497,6 +497,37 @@ public class PartTests012
         tables.Expand();
         Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
     }
+
+    [Fact]
+    public void A_condition_ticked_for_deletion_is_left_out_of_the_saved_custom_folder()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        TreeView explorer = SelmeTroHost.Current.u.n;
+        var tables = new Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.HierarchyTreeNode("Tables");
+        explorer.Nodes.Add(tables);
+        explorer.SelectedNode = tables;
+        RunWithDialog<SelmeTroCustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
+        {
+            var tree = (TreeView)Find(form, "treeView1");
+            tree.SelectedNode = tree.Nodes[0];
+            Find(form, "textBox_Name").Text = "Sales";
+            ((ComboBox)Find(form, "comboBox_ConditionType")).SelectedIndex = 0;
+            Find(form, "textBox_Cond").Text = "^dbo\\.Sales";
+            Click(form, "button_AddCond");
+            ((ComboBox)Find(form, "comboBox_ConditionType")).SelectedIndex = 0;
+            Find(form, "textBox_Cond").Text = "^dbo\\.Old";
+            Click(form, "button_AddCond");
+            var conditions = (DataGridView)Find(form, "dataGridView_Conditions");
+            typeof(DataGridView).GetMethod("OnCellClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(conditions, new object[] { new DataGridViewCellEventArgs(conditions.Columns.OfType<DataGridViewCheckBoxColumn>().Single().Index, 1) });
+            Click(form, "button_Add");
+            Click(form, "button_SaveCustomFolders");
+        });
+        string saved = SSMSToolsPackFeatures.OeCustomFolders.SelmeTroOeCustomFoldersSettings.a().CustomFolders;
+        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", saved);
+        Assert.DoesNotContain("^dbo\\.Old", saved);
+    }
     [Fact]
     public void Tab_after_a_star_expands_it_into_the_columns_of_the_derived_table()
     {
