@@ -180,7 +180,14 @@ public class TabGridSelector
 			case MatchMode.Equals:
 				return p_cellContent.Equals(p_toSearch, StringComparison.CurrentCultureIgnoreCase);
 			case MatchMode.RegularExpressionMatch:
-				return Regex.IsMatch(p_cellContent, p_toSearch, RegexOptions.IgnoreCase);
+				try
+				{
+					return Regex.IsMatch(p_cellContent, p_toSearch, RegexOptions.IgnoreCase);
+				}
+				catch (ArgumentException)
+				{
+					return false;
+				}
 		}
 
 		return false;
