@@ -142,7 +142,14 @@ public class GridTabHelper
 		}
 		if (mode == MatchMode.Regex)
 		{
-			return System.Text.RegularExpressions.Regex.IsMatch(text, searchText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			try
+			{
+				return System.Text.RegularExpressions.Regex.IsMatch(text, searchText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			}
+			catch (ArgumentException)
+			{
+				return false;
+			}
 		}
 		return false;
 	}
