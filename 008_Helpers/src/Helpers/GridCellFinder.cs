@@ -210,7 +210,14 @@ public class GridCellFinder
 
             case Phase.Sixth:
 
-                return System.Text.RegularExpressions.Regex.IsMatch(value, searchText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                try
+                {
+                    return System.Text.RegularExpressions.Regex.IsMatch(value, searchText, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                }
+                catch (ArgumentException)
+                {
+                    return false;
+                }
         }
 
         return false;
