@@ -555,10 +555,10 @@ public class ObjectExplorerIntegration
 		{
 			return;
 		}
+		menu.Parent = nodeInfo.NodeInformation;
 		if (menu.SupportedNodeTypes != NodeTypes.All)
 		{
 			NodeTypes nodeTypes = ParseNodeType(nodeInfo.UrnPath);
-			menu.Parent = nodeInfo.NodeInformation;
 			if (nodeTypes == NodeTypes.None)
 			{
 				return;
