@@ -64,8 +64,9 @@ public class KeyComboForm : Form
                     cmChordModifier1.SelectedItem = RowOne[0];
                     cmChordKey1.SelectedItem = RowOne[1];
                     string[] noCol = full[1].Split('|');
-                    cmChordModifier2.SelectedItem = noCol[0];
-                    cmChordKey2.SelectedItem = noCol[1];
+                    if (noCol.Length > 1)
+                        cmChordModifier2.SelectedItem = noCol[0];
+                    cmChordKey2.SelectedItem = noCol[noCol.Length - 1];
                 }
                 this.SetChordMode(true);
             }
