@@ -72,8 +72,9 @@ public class KeyBindingDialog : Form
             if (L.Length != 1)
             {
                 K = L[1].Split('+');
-                F_Command.SelectedItem = K[0];
-                F_KeyCode.SelectedItem = K[1];
+                if (K.Length > 1)
+                    F_Command.SelectedItem = K[0];
+                F_KeyCode.SelectedItem = K[K.Length - 1];
             }
             CheckboxPanel1(true);
         }
