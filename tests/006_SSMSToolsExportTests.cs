@@ -168,6 +168,8 @@ public class PartTests006
         table.AddChild(column);
         Assert.Equal("Server[@Name='S1']/Database[@Name='Shop']/Table[@Name='Orders' and @Schema='dbo']/Column[@Name='Id']", addIn.Toolbars.BuildQualifiedName("S1", "Shop", column));
         Assert.Equal("Server[@Name='S1']/Database[@Name='Shop']/Schema[@Name='dbo']", addIn.Toolbars.BuildQualifiedName("S1", "Shop", schema));
+        host.ObjectExplorer.Select(new Node { UrnPath = "Server/Database/View", Context = "Server[@Name='S1']/Database[@Name='Shop']/View[@Name='Sales' and @Schema='dbo']" });
+        Assert.Equal("Sales", addIn.Toolbars.GetCurrentNodeName());
     }
 
     [Fact]
@@ -181,6 +183,7 @@ public class PartTests006
         Assert.Equal(new long[] { 0, 2 }, hits.Select(h => h.Value.OriginalY));
         Assert.Equal(2, grid.SelectedCells.Count);
         Assert.Single(search.CollectCellBlocks("^b", MatchMode.RegularExpressionMatch, SearchScope.Cells, false));
+        Assert.Empty(search.CollectCellBlocks("(b", MatchMode.RegularExpressionMatch, SearchScope.Cells, false));
         Assert.Equal(2, search.CollectCellBlocks("name", MatchMode.Equals, SearchScope.ColumnNames, false).Single().Value.OriginalX);
         search.ClearSelections();
         Assert.Null(grid.SelectedCells);
