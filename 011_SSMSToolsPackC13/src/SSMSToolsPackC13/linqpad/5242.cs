@@ -10,6 +10,7 @@ internal sealed class TransactionAwareVisitor : SpanVisitor
     private List<ListItem> _operations;
     private int _openTransaction;
     private TransactionStatement _first_transaction;
+    private HashSet<string> _savepoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
     #endregion
 
     #region Methods - Constructors
@@ -61,7 +62,7 @@ internal sealed class TransactionAwareVisitor : SpanVisitor
                 this._first_transaction = statement;
             }
 
-            this._openTransaction = this._openTransaction + 1;
+            this._savepoints.Add(statement.Name.Value);
         }
     }
 
@@ -85,7 +86,7 @@ internal sealed class TransactionAwareVisitor : SpanVisitor
                 this._openTransaction = 0;
                 this._first_transaction = null;
             }
-            else
+            else if (!this._savepoints.Contains(statement.Name.Value))
             {
                 // Just remove count of one if there's an explicate transaction name
                 this._openTransaction = this._openTransaction - 1;
