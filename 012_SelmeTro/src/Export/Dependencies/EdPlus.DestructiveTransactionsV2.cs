@@ -10,6 +10,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
     private List<LoggedEntry> _resChain;
     private int _tm;
     private TransactionStatement tss;
+    private HashSet<string> _savepoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
     public TransactionStatementCollector(int startLineOffset, int stopLineOffset) : base(startLineOffset, stopLineOffset)
     {
@@ -54,7 +55,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
                 tss = node;
             }
 
-            _tm += 1;
+            _savepoints.Add(node.Name.Value);
         }
     }
 
@@ -75,7 +76,7 @@ internal sealed class TransactionStatementCollector : PositionVisitor
                 _tm = 0;
                 tss = null;
             }
-            else
+            else if (!_savepoints.Contains(node.Name.Value))
             {
                 _tm -= 1;
             }
