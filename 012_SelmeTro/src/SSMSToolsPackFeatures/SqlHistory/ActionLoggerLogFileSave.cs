@@ -103,7 +103,10 @@ internal sealed class ActionLogWriter2
 		// Stop internal Timer.
 		//
 		wTimer.Enabled = false;
-		ProcessQueue();
+		lock (wlaLock)
+		{
+			ProcessQueue();
+		}
 	}
 
 
