@@ -197,7 +197,7 @@ public partial class GridPackageExporter
         List<int> columns = selectedCells.Select(cell => cell.Column).Distinct().OrderBy(column => column).ToList();
         ExportTable results = new ExportTable();
         results.HasHeader = true;
-        Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>();
+        Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         foreach (int column in columns)
         {
             IColumnInfo colInfo = gridData.GetColumnInfo(column);
@@ -207,6 +207,10 @@ public partial class GridPackageExporter
             string name = SecurityElement.Escape(colInfo.GetName());
             if (ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (column + 1).ToString();
+                }
                 if (headerOccurenceCheck.ContainsKey(name))
                 {
                     var tmp = headerOccurenceCheck[name];
@@ -233,7 +237,7 @@ public partial class GridPackageExporter
         ExportTable results = new ExportTable();
         results.HasHeader = true;
         int columnCount = gridData.NumColumns();
-        Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>();
+        Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i < columnCount; i++)
         {
             IColumnInfo colInfo = gridData.GetColumnInfo(i);
@@ -243,6 +247,10 @@ public partial class GridPackageExporter
             string name = SecurityElement.Escape(colInfo.GetName());
             if (ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (i + 1).ToString();
+                }
                 if (headerOccurenceCheck.ContainsKey(name))
                 {
                     var tmp = headerOccurenceCheck[name];
@@ -269,7 +277,7 @@ public partial class GridPackageExporter
     {
         ExportTable results = new ExportTable();
         results.HasHeader = true;
-        Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>();
+        Dictionary<string, int> headerOccurenceCheck = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i < reader.FieldCount; i++)
         {
             ExportColumn colInfoHeader = new ExportColumn();
@@ -278,6 +286,10 @@ public partial class GridPackageExporter
             string name = SecurityElement.Escape(reader.GetName(i));
             if (ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (i + 1).ToString();
+                }
                 if (headerOccurenceCheck.ContainsKey(name))
                 {
                     var tmp = headerOccurenceCheck[name];
