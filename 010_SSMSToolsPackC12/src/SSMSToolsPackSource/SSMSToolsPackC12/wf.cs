@@ -179,7 +179,7 @@ public partial class ExcelExporter
         List<int> columnIndexes = cells.Select(x => x.Second() - 1).Distinct().OrderBy(x => x).ToList();
         ExportTable header = new ExportTable();
         header.HasTableFormat = true;
-        Dictionary<string, int> names = new Dictionary<string, int>();
+        Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         foreach (int columnIndex in columnIndexes)
         {
             ExportColumn column = new ExportColumn();
@@ -189,6 +189,10 @@ public partial class ExcelExporter
             column.SqlType = info.GetDataTypeName().ToLower();
             if (ExcelExportSettings.GetInstance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (columnIndex + 1).ToString();
+                }
                 if (names.ContainsKey(name))
                 {
                     names[name]++;
@@ -214,7 +218,7 @@ public partial class ExcelExporter
         ExportTable header = new ExportTable();
         header.HasTableFormat = true;
         int columnCount = view.NumColumns();
-        Dictionary<string, int> names = new Dictionary<string, int>();
+        Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i < columnCount; i++)
         {
             IColumnInfo info = view.GetColumnInfo(i);
@@ -224,6 +228,10 @@ public partial class ExcelExporter
             string name = SecurityElement.Escape(info.GetName());
             if (ExcelExportSettings.GetInstance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (i + 1).ToString();
+                }
                 if (names.ContainsKey(name))
                 {
                     names[name]++;
@@ -248,7 +256,7 @@ public partial class ExcelExporter
     {
         ExportTable header = new ExportTable();
         header.HasTableFormat = true;
-        Dictionary<string, int> names = new Dictionary<string, int>();
+        Dictionary<string, int> names = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         for (int i = 0; i < reader.FieldCount; i++)
         {
             ExportColumn column = new ExportColumn();
@@ -257,6 +265,10 @@ public partial class ExcelExporter
             string name = SecurityElement.Escape(reader.GetName(i));
             if (ExcelExportSettings.GetInstance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (i + 1).ToString();
+                }
                 if (names.ContainsKey(name))
                 {
                     names[name]++;
@@ -542,7 +554,7 @@ public partial class ExcelExporter
     private void CloseSheet(PackagePart sheetPart, int sheetIndex, StreamWriter writer)
     {
         string tablePart = "";
-        if (this.createExcelTable)
+        if (this.createExcelTable && this.headerTable.Columns.Count > 0)
         {
             string tableRelationship = StringTable.fi(67046);
             Uri tableUri = PackUriHelper.CreatePartUri(new Uri(string.Format(StringTable.fi(66984), sheetIndex), UriKind.Relative));
@@ -556,7 +568,7 @@ public partial class ExcelExporter
 
     private void WriteTablePart(Package package, int sheetIndex, long rowCount)
     {
-        if (!this.createExcelTable)
+        if (!this.createExcelTable || this.headerTable.Columns.Count == 0)
         {
             return;
         }
