@@ -265,7 +265,7 @@ public partial class GridExporter
     {
         var row = new ExportTable();
         row.HasHeader = true;
-        var duplicateColumnNames = new Dictionary<string,int>();
+        var duplicateColumnNames = new Dictionary<string,int>(StringComparer.OrdinalIgnoreCase);
 
         for (int z = 0; z < reader.FieldCount; z++)
         {
@@ -275,6 +275,10 @@ public partial class GridExporter
             col.ExcelType = GetExcelType(typeof(string));
             if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (z + 1).ToString();
+                }
                 //Make sure there aren't duplicates
                 if (duplicateColumnNames.ContainsKey(name))
                 {
@@ -301,7 +305,7 @@ public partial class GridExporter
         var row = new ExportTable();
         var Columns = grd.NumColumns();
         row.HasHeader = true;
-        var duplicateColumnNames = new Dictionary<string, int>();
+        var duplicateColumnNames = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         for (int z = 0; z < Columns; z++)
         {
             var col = new ExportColumn();
@@ -311,6 +315,10 @@ public partial class GridExporter
             col.ExcelType = GetExcelType(typeof(string));
             if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (z + 1).ToString();
+                }
                 //Make sure there aren't duplicates
                 if (duplicateColumnNames.ContainsKey(name))
                 {
@@ -341,7 +349,7 @@ public partial class GridExporter
             .ToList();
         var row = new ExportTable();
         row.HasHeader = true;
-        var duplicateColumnNames = new Dictionary<string, int>();
+        var duplicateColumnNames = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         foreach (int z in columns)
         {
             var col = new ExportColumn();
@@ -351,6 +359,10 @@ public partial class GridExporter
             col.ExcelType = GetExcelType(typeof(string));
             if (SSMSToolsPackFeatures.ExcelExport.ExcelExportSettings.Instance().CreateExcelTable)
             {
+                if (string.IsNullOrEmpty(name))
+                {
+                    name = "Column" + (z + 1).ToString();
+                }
                 //Make sure there aren't duplicates
                 if (duplicateColumnNames.ContainsKey(name))
                 {
