@@ -122,6 +122,9 @@ internal sealed partial class RowExporter
                 return "'" + guid.ToString().ToUpperInvariant() + "'";
             case TimeSpan time:
                 return "'" + time.ToString() + "'";
+            case double _:
+            case float _:
+                return ((IFormattable)value).ToString("R", CultureInfo.InvariantCulture);
             case IFormattable number:
                 return number.ToString(null, CultureInfo.InvariantCulture);
             default:
