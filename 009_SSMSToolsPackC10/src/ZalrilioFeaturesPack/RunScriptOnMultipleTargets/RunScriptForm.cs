@@ -425,7 +425,9 @@ internal sealed class RunScriptForm : Form
             if (this.targetsListBox.Items.Contains(dbListItem))
             {
                 int index = this.targetsListBox.Items.IndexOf(dbListItem);
+                this.targetsListBox.ItemCheck -= this.TargetsItemCheck;
                 this.targetsListBox.SetItemChecked(index, false);
+                this.targetsListBox.ItemCheck += this.TargetsItemCheck;
                 this.targetsListBox.Items.Remove(dbListItem);
             }
         }
