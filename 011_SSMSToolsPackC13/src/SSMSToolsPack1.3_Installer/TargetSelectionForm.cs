@@ -380,7 +380,9 @@ internal sealed class TargetSelectionForm : Form
                 if (targetDbs_list.Items.Contains(db) == true)
                 {
                     var index = targetDbs_list.Items.IndexOf(db);
+                    targetDbs_list.ItemCheck -= this.highlightSelected_listbox_ValueMemberChanged;
                     targetDbs_list.SetItemChecked(index, false);
+                    targetDbs_list.ItemCheck += this.highlightSelected_listbox_ValueMemberChanged;
                     targetDbs_list.Items.Remove(db);
                 }
             }
