@@ -837,7 +837,9 @@ internal sealed class MultiTargetScriptForm : Form
                 if (this.lbDatabases.Items.Contains(target))
                 {
                     int index = this.lbDatabases.Items.IndexOf(target);
+                    this.lbDatabases.ItemCheck -= this.lbDatabases_ItemCheck;
                     this.lbDatabases.SetItemChecked(index, false);
+                    this.lbDatabases.ItemCheck += this.lbDatabases_ItemCheck;
                     this.lbDatabases.Items.Remove(target);
                 }
             }
