@@ -474,6 +474,16 @@ public class PartTests011
     }
 
     [Fact]
+    public void Execute_asks_only_when_a_transaction_is_left_open_after_a_savepoint()
+    {
+        Start(out HostDte host);
+        QueryWindow(host, "BEGIN TRAN\nSAVE TRAN s1\nUPDATE t SET a = 1 WHERE b = 2\nCOMMIT");
+        Assert.Empty(WithDialogs(() => host.Commands.Run("Query.Execute")));
+        QueryWindow(host, "BEGIN TRAN\nSAVE TRAN s1\nUPDATE t SET a = 1 WHERE b = 2\nROLLBACK TRAN s1");
+        Assert.Equal(new[] { "SSMS Tools Pack - Dangerous statements" }, WithDialogs(() => host.Commands.Run("Query.Execute")));
+    }
+
+    [Fact]
     public void Exported_settings_are_read_back_by_the_import()
     {
         Start(out HostDte host);
