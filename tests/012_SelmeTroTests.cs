@@ -182,6 +182,22 @@ public class PartTests012
     }
 
     [Fact]
+    public void Execute_asks_only_when_a_transaction_is_left_open_after_a_savepoint()
+    {
+        var host = new HostDte();
+        PartTests002.Start(host);
+        HostWindow query = host.OpenQueryWindow("SQLQuery1.sql", "BEGIN TRAN\nSAVE TRAN s1\nUPDATE t SET a = 1 WHERE b = 2\nCOMMIT");
+        query.DocumentHost.TextHost.SelectionHost.SelectAll();
+        bool asked = false;
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => asked = true);
+        Assert.False(asked);
+        query.DocumentHost.TextHost.Text = "BEGIN TRAN\nSAVE TRAN s1\nUPDATE t SET a = 1 WHERE b = 2\nROLLBACK TRAN s1";
+        query.DocumentHost.TextHost.SelectionHost.SelectAll();
+        RunWithDialog<StatementCheckDialog>(host, "Query.Execute", form => asked = true);
+        Assert.True(asked);
+    }
+
+    [Fact]
     public void Adding_the_window_or_its_selection_as_a_snippet_stores_it_under_its_shortcut()
     {
         var host = new HostDte();
