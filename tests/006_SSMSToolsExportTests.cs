@@ -14,7 +14,7 @@ using Xunit;
 // The host is one per process (HostDte.Current, SSMS's static ServiceCache): tests that start it run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Issue 6's jobs and their tests (jobs nothing in the first commit starts are tested as the add-in holds them: README
+// 006's jobs and their tests (jobs nothing in the first commit starts are tested as the add-in holds them: README
 // "Still out"):
 //  1 start-up: Start_creates_the_core_parts_and_disconnect_unadvises_them
 //  2 menus, dispatch: Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown

@@ -7,13 +7,13 @@ using Microsoft.VisualStudio.TextManager.Interop;
 using Ssms.StandIn;
 using Xunit;
 
-// Issue 7's jobs run through 006's copies where both parts hold a class (see the csproj); their tests:
+// 007's jobs run through 006's copies where both parts hold a class (see the csproj); their tests:
 //  1 VsAddIn start: PartTests006.Start_creates_the_core_parts_and_disconnect_unadvises_them
 //  2 menus, commands, key bindings: PartTests006.Core_commands_are_registered_through_the_package_run_by_name_and_removed_at_shutdown
 //  3 keystroke filter, with the program's handlers (010's): below; 4 object cache: the progress test below (its query stops at the connection),
 //    PartTests006.Object_cache_loads_a_database_from_its_gzip_cache_file_with_its_progress_window
 //  5 picker, 6 Object Explorer, 7 grid search, 8 plan search, 10 error report and update check, 11 tracing, 12 settings,
-//    13 query-window helpers, 14 watchers: PartTests006's tests of issue 6's jobs 5, 6, 7, 8, 9, 10, 11, 12, 13
+//    13 query-window helpers, 14 watchers: PartTests006's tests of 006's jobs 5, 6, 7, 8, 9, 10, 11, 12, 13
 //  9 typed grid readers, 15 progress window, 16 helpers: below
 public class PartTests007
 {
