@@ -504,33 +504,7 @@ public class PartTests012
             ((ComboBox)Find(form, "comboBox_ConditionType")).SelectedIndex = 0;
             Find(form, "textBox_Cond").Text = "^dbo\\.Sales";
             Click(form, "button_AddCond");
-            Click(form, "button_Add");
-            Click(form, "button_SaveCustomFolders");
-        });
-        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", SSMSToolsPackFeatures.OeCustomFolders.SelmeTroOeCustomFoldersSettings.a().CustomFolders);
-        Assert.Equal(1, tables.RefreshCount);
-        tables.Nodes.Add("dbo.People");
-        tables.Expand();
-        Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
-    }
-
-    [Fact]
-    public void A_condition_ticked_for_deletion_is_left_out_of_the_saved_custom_folder()
-    {
-        var host = new HostDte();
-        PartTests002.Start(host);
-        TreeView explorer = SelmeTroHost.Current.u.n;
-        var tables = new Microsoft.SqlServer.Management.UI.VSIntegration.ObjectExplorer.HierarchyTreeNode("Tables");
-        explorer.Nodes.Add(tables);
-        explorer.SelectedNode = tables;
-        RunWithDialog<SelmeTroCustomFoldersForm>(host, Command + "FolderOptionsPage_EditCustomFolders", form =>
-        {
-            var tree = (TreeView)Find(form, "treeView1");
-            tree.SelectedNode = tree.Nodes[0];
-            Find(form, "textBox_Name").Text = "Sales";
-            ((ComboBox)Find(form, "comboBox_ConditionType")).SelectedIndex = 0;
-            Find(form, "textBox_Cond").Text = "^dbo\\.Sales";
-            Click(form, "button_AddCond");
+            // A second condition, ticked for deletion, is left out of the saved folder.
             ((ComboBox)Find(form, "comboBox_ConditionType")).SelectedIndex = 0;
             Find(form, "textBox_Cond").Text = "^dbo\\.Old";
             Click(form, "button_AddCond");
@@ -540,9 +514,12 @@ public class PartTests012
             Click(form, "button_Add");
             Click(form, "button_SaveCustomFolders");
         });
-        string saved = SSMSToolsPackFeatures.OeCustomFolders.SelmeTroOeCustomFoldersSettings.a().CustomFolders;
-        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", saved);
-        Assert.DoesNotContain("^dbo\\.Old", saved);
+        Assert.Contains("<rule conditionType=\"0\" match=\"^dbo\\.Sales\" />", SSMSToolsPackFeatures.OeCustomFolders.SelmeTroOeCustomFoldersSettings.a().CustomFolders);
+        Assert.DoesNotContain("^dbo\\.Old", SSMSToolsPackFeatures.OeCustomFolders.SelmeTroOeCustomFoldersSettings.a().CustomFolders);
+        Assert.Equal(1, tables.RefreshCount);
+        tables.Nodes.Add("dbo.People");
+        tables.Expand();
+        Assert.Contains("Sales", tables.Nodes.Cast<System.Windows.Forms.TreeNode>().Select(n => n.Text));
     }
     [Fact]
     public void Tab_after_a_star_expands_it_into_the_columns_of_the_derived_table()
