@@ -44,6 +44,8 @@ public abstract class SettingsSerializerBase
     writer.WriteAttributeString(StringTable.ff(33802), this.AppSettings.Context[StringTable.ff(33793)].ToString());
     foreach (SettingsProperty property in this.AppSettings.Properties)
     {
+      if (this.AppSettings[property.Name] == null)
+        continue;
       writer.WriteStartElement(StringTable.ff(33814));
       writer.WriteStartElement(StringTable.ff(33819));
       writer.WriteString(property.Name);
@@ -61,11 +63,11 @@ public abstract class SettingsSerializerBase
       }
       else
       {
-        writer.WriteString(Convert.ToString(this.AppSettings[property.Name]));
+        writer.WriteString(this.AppSettings[property.Name].ToString());
       }
       writer.WriteEndElement();
       writer.WriteStartElement(StringTable.ff(33802));
-      writer.WriteString((this.AppSettings[property.Name] != null ? this.AppSettings[property.Name].GetType() : property.PropertyType).AssemblyQualifiedName);
+      writer.WriteString(this.AppSettings[property.Name].GetType().AssemblyQualifiedName);
       writer.WriteEndElement();
       writer.WriteEndElement();
     }

@@ -34,6 +34,8 @@ public abstract class SettingsSerializerBase {
             writer.WriteAttributeString(ResourceStringLoader.LookupString(36161), this.Settings.Context[ResourceStringLoader.LookupString(36154)].ToString());
 
             foreach (SettingsProperty property in this.Settings.Properties) {
+                if (this.Settings[property.Name] == null)
+                    continue;
                 writer.WriteStartElement(ResourceStringLoader.LookupString(36143));
                 writer.WriteStartElement(ResourceStringLoader.LookupString(36138));
                 writer.WriteString(property.Name);
@@ -47,12 +49,12 @@ public abstract class SettingsSerializerBase {
                         writer.WriteEndElement();
                     }
                 } else {
-                    writer.WriteString(Convert.ToString(this.Settings[property.Name]));
+                    writer.WriteString(this.Settings[property.Name].ToString());
                 }
 
                 writer.WriteEndElement();
                 writer.WriteStartElement(ResourceStringLoader.LookupString(36161));
-                writer.WriteString((this.Settings[property.Name] != null ? this.Settings[property.Name].GetType() : property.PropertyType).AssemblyQualifiedName);
+                writer.WriteString(this.Settings[property.Name].GetType().AssemblyQualifiedName);
                 writer.WriteEndElement();
                 writer.WriteEndElement();
             }

@@ -55,6 +55,9 @@ public abstract class SettingsProviderBase
 		// Include the settings properties.
 		foreach (var prop in Settings.Properties)
 		{
+			if (Settings[((System.Configuration.SettingsProperty)prop).Name] == null)
+				continue;
+
 			writer.WriteStartElement("Setting");
 
 			// Write the property name.
@@ -77,14 +80,14 @@ public abstract class SettingsProviderBase
 			else
 			{
 				writer.WriteStartElement("Value");
-				writer.WriteString(Convert.ToString(Settings[((System.Configuration.SettingsProperty)prop).Name]));
+				writer.WriteString(Settings[((System.Configuration.SettingsProperty)prop).Name].ToString());
 			}
 
 			writer.WriteEndElement();
 
 			// Write the property type.
 			writer.WriteStartElement("Type");
-			writer.WriteString((Settings[((System.Configuration.SettingsProperty)prop).Name] != null ? Settings[((System.Configuration.SettingsProperty)prop).Name].GetType() : ((System.Configuration.SettingsProperty)prop).PropertyType).AssemblyQualifiedName);
+			writer.WriteString(Settings[((System.Configuration.SettingsProperty)prop).Name].GetType().AssemblyQualifiedName);
 			writer.WriteEndElement();
 
 			writer.WriteEndElement();
