@@ -66,10 +66,7 @@ public partial class NewQueryTemplateHandler : CaptureBase
         caretPoint = document.EndPoint.CreateEditPoint();
         try
         {
-            if (caretPoint.Line >= NewQueryTemplateSettings.Current().CaretLine
-                && (caretPoint.Line == NewQueryTemplateSettings.Current().CaretLine
-                    ? caretPoint.LineCharOffset
-                    : LineEndOffset(document, NewQueryTemplateSettings.Current().CaretLine)) >= NewQueryTemplateSettings.Current().CaretColumn)
+            if (caretPoint.Line >= NewQueryTemplateSettings.Current().CaretLine && LineEndOffset(document, NewQueryTemplateSettings.Current().CaretLine) >= NewQueryTemplateSettings.Current().CaretColumn)
             {
                 caretPoint.MoveToLineAndOffset(NewQueryTemplateSettings.Current().CaretLine, NewQueryTemplateSettings.Current().CaretColumn);
             }

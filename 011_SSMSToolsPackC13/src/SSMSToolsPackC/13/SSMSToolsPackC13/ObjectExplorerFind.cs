@@ -98,11 +98,9 @@ internal sealed partial class ObjectExplorerFind
         var entry = new GroupEntry(urn);
         var root = string.Concat("", ((Urn)entry).GetNameForType(""), "");
 
-        var rootNode = Explorer.TreeNavigator.FindNode(root) as IServiceProvider;
-
-        var filterStorage = rootNode == null
-            ? null
-            : rootNode.GetService(typeof(IFilterStorage)) as IFilterStorage;
+        var filterStorage =
+            (Explorer.TreeNavigator.FindNode(root) as IServiceProvider)?.GetService(typeof(IFilterStorage))
+                as IFilterStorage;
 
         if (filterStorage != null)
         {
