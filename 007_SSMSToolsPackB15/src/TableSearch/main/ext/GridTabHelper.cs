@@ -72,7 +72,7 @@ public class GridTabHelper
 				List<int> selectedColumns = null;
 				if (onlySelectedColumns)
 				{
-					selectedColumns = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(block => Enumerable.Range(block.X, block.Right - block.X + 1)).Distinct().ToList();
+					selectedColumns = grid.SelectedCells.OfType<BlockOfCells>().SelectMany(block => Enumerable.Range(block.X, block.Width)).Distinct().ToList();
 				}
 				try
 				{
