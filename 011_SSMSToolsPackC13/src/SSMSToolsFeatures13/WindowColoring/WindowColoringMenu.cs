@@ -120,6 +120,8 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
     // Display color dialog box 
     private void ColorToolStripMenuItem_Click(object sender, System.EventArgs e)
     {
+        if (this.serverPos < 0)
+            return;
         using (System.Windows.Forms.ColorDialog colorDialog = new System.Windows.Forms.ColorDialog())
         {
             colorDialog.AnyColor = true;
@@ -127,8 +129,6 @@ internal sealed class WindowColoringMenu : System.Windows.Forms.ContextMenuStrip
             colorDialog.FullOpen = true;
             colorDialog.AllowFullOpen = true;
             colorDialog.AnyColor = true;
-            if (serverPos < 0)
-                return;
             colorDialog.Color = System.Drawing.Color.FromArgb(System.Convert.ToInt32(WindowColoringSettings.a().StripColor[serverPos]));
             if (colorDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
