@@ -195,7 +195,7 @@ public class ToolsAddIn : Extensibility.IDTExtensibility2, IDTCommandTarget
 
         foreach (var eventSink in subscribers)
         {
-            eventSink.Initialize();
+            eventSink.Cleanup();
         }
 
         var selSink = ShellHelper.VsMonitorSelection;
