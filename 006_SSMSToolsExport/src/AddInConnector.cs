@@ -347,7 +347,7 @@ public class AddInConnector : EnvDtExt, IDTCommandTarget
             this.CommandBridge.Factory.DisposeCommands();
             foreach (SettingsSerializerBase hook in hooks)
             {
-                hook.Initialize();
+                hook.Finish();
             }
 
             VsServices.MonitorSelection.UnadviseSelectionEvents(this.SelectionEvents.AdviseCookie);
