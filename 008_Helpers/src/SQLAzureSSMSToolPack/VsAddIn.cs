@@ -291,7 +291,7 @@ public class VsAddIn : IDTExtensibility2, IDTCommandTarget
         CommandHost.BarBuilder.ClearCommands();
         foreach (SettingsSerializerBase feature in FeatureList)
         {
-            feature.Initialize();
+            feature.OnReset();
         }
         ShellServices.MonitorSelection.UnadviseSelectionEvents(SelectionWatcher.cookie);
     }
