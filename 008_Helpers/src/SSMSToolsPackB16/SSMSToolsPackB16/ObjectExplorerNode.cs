@@ -707,11 +707,11 @@ public class ObjectExplorerNode
         {
             return;
         }
+        menuItem.Parent = node.NodeInformation;
         NodeTypes definitionId = menuItem.AllowedKinds;
         if (definitionId != NodeTypes.All)
         {
             NodeTypes nodeTypes = ParseNodeType(node.UrnPath);
-            menuItem.Parent = node.NodeInformation;
             if (nodeTypes == NodeTypes.None)
             {
                 return;
