@@ -581,11 +581,11 @@ public class ExplorerTreeBridge
         {
             return;
         }
+        menuHandler.Parent = node.NodeInformation;
         ExplorerTreeBridge.NodeTypes filter = menuHandler.FilterNodeTypes;
         if (filter != ExplorerTreeBridge.NodeTypes.All)
         {
             ExplorerTreeBridge.NodeTypes nodeType = ExplorerTreeBridge.ParseNodeType(node.UrnPath);
-            menuHandler.Parent = node.NodeInformation;
             if (nodeType == ExplorerTreeBridge.NodeTypes.None)
             {
                 return;
