@@ -246,7 +246,7 @@ public class VisualStudioAddIn : IDTExtensibility2, IDTCommandTarget
 		try
 		{
 			if (CommandRouter == null) return;
-			Handled = CommandRouter.CommandBarFactory.IsCommandSupported(CmdName);
+			Handled = CommandRouter.CommandBarFactory.TryInvoke(CmdName);
 		}
 		catch (Exception exception)
 		{
