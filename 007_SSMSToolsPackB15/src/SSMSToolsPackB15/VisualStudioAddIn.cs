@@ -228,7 +228,7 @@ public class VisualStudioAddIn : IDTExtensibility2, IDTCommandTarget
 				CommandRouter.CommandBarFactory.DisposeCommands();
 				foreach (SettingsSerializerBase module in Modules)
 				{
-					module.Initialize();
+					module.Cleanup();
 				}
 				ServiceLocator.MonitorSelection.UnadviseSelectionEvents(SelectionEvents.adviseCookie);
 				break;
