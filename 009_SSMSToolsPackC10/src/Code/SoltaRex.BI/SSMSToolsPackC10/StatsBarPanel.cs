@@ -206,7 +206,7 @@ public class StatsBarPanel : UserControl
         this.offsetLabel.Size = new Size(70, 21);
         this.offsetLabel.TabIndex = 23;
         this.offsetLabel.Text = StringLookup.fg(45569);
-        base.AutoScaleDimensions = new SizeF(96f, 144f);
+        base.AutoScaleDimensions = new SizeF(6f, 13f);
         base.AutoScaleMode = AutoScaleMode.Font;
         base.Controls.Add(this.containerPanel);
         base.Name = StringLookup.fg(45680);
