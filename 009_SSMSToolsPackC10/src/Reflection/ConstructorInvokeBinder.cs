@@ -52,6 +52,25 @@ internal sealed class ReflectionBinder : Binder
 			{
 				continue;
 			}
+			MethodInfo methodInfo = method as MethodInfo;
+			if (methodInfo != null)
+			{
+				if (isGeneric)
+				{
+					try
+					{
+						method = methodInfo = methodInfo.MakeGenericMethod(genericArguments);
+					}
+					catch (Exception)
+					{
+						continue;
+					}
+				}
+				if (returnType != null && !methodInfo.ReturnType.Equals(returnType))
+				{
+					continue;
+				}
+			}
 			ParameterInfo[] parameters = method.GetParameters();
 			if (ArgumentsMatch(parameters, args))
 			{
