@@ -372,12 +372,12 @@ internal sealed class RunScriptForm : Form
             string newDbSavedString = this.serverName + "¦" + savedRun.Name + "¦";
             if (savedRun.RunInNewWindow)
             {
-                newDbSavedString = newDbSavedString + "Run script for all" + "¦" + 
+                newDbSavedString = newDbSavedString + "Run script for" + "¦" + 
                     string.Join(",", savedRun.SelectedDatabaseNames.OrderBy(x => x));
             }
             else
             {
-                newDbSavedString = newDbSavedString + "Run script for" + "¦" + 
+                newDbSavedString = newDbSavedString + "Run script for all" + "¦" + 
                     string.Join(",", savedRun.DatabaseNames.Select((string x) => x).OrderBy((string x) => x).ToArray<string>());
             }
             if (savedRun.SourceIndex == -1)
