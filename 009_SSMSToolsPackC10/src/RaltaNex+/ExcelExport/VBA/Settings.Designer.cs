@@ -4,7 +4,7 @@ using System.Configuration;
 namespace SSMSToolsPackFeatures.ExcelExport
 {
     [GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "16.5.0.0")]
-    internal sealed class ExcelExportSettings : ApplicationSettingsBase
+    internal sealed partial class ExcelExportSettings : ApplicationSettingsBase
     {
         private static ExcelExportSettings defaultInstance = (ExcelExportSettings)SettingsBase.Synchronized(new ExcelExportSettings());
 
