@@ -22,7 +22,7 @@ public class ItemView : UserControl
 	#endregion
 	public void Populate<T>(ValueBin<T> bin)
 	{
-		this.usedLabel.Text = (StringTable.fh(40648) + bin.Used);
+		this.usedLabel.Text = (StringTable.fh(40648) + ((ResourceUsage)bin).Used);
 		this.primaryLabel.Text = StringTable.fh(40662) + bin.FormatKey(bin.Primary);
 		this.secondaryLabel.Text = (StringTable.fh(40668) + bin.FormatKey(bin.Secondary));
 		this.secondaryLabel.Left = ((this.mainPanel.Width - this.secondaryLabel.Width) - 7);
