@@ -404,13 +404,13 @@ public class PartTests011
         // The text column's details: its average length with the decimal places of the options (2).
         Assert.Contains("Average: 2.50", panels[1].Controls.Find("pnlDetails", true)[0].Controls.OfType<CountDetailPanel>().Single().Controls.OfType<Label>().Single().Text);
         Assert.True(c13.ToolWindowOf<C13FilterPanel>().Visible);
-        // A date column's details: how many values.
+        // A date column's details: how many values, and the first.
         var dates = ((Microsoft.SqlServer.Management.UI.VSIntegration.Editors.SqlScriptEditorControl)window.Object).AddGrid(new Microsoft.SqlServer.Management.UI.Grid.GridControl(new[] { "day" }, new List<object[]> { new object[] { new DateTime(2024, 3, 7) }, new object[] { new DateTime(2024, 1, 5) } }) { Focused = true });
         grid.Focused = false;
         dates.SelectedCells = new Microsoft.SqlServer.Management.UI.Grid.BlockOfCellsCollection { new Microsoft.SqlServer.Management.UI.Grid.BlockOfCells(0, 1) { Width = 1, Height = 2 } };
         Run(host, "GridDataOperationsSettingsPage.ShowFocusedGridInFilterWindow");
         ItemView days = c13.ToolWindow<C13FilterPanel>().Panels.Single().Controls.Find("pnlDetails", true)[0].Controls.OfType<ItemView>().Single();
-        Assert.Equal("Used: 2", days.Controls.Find("usedLabel", true)[0].Text);
+        Assert.Equal(new[] { "Used: 2", "First: 01/05/2024" }, new[] { "usedLabel", "primaryLabel" }.Select(name => days.Controls.Find(name, true)[0].Text));
     }
 
     [Fact]

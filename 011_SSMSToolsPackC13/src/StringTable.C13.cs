@@ -422,7 +422,7 @@ internal static partial class StringTable
         { 40507, "usedLabel" },
         { 40521, "base" },
         { 40648, "Used: " },
-        { 40662, "Primary Label" },
+        { 40662, "First: " },
         { 40668, "Last: " },
         { 40674, "secondaryLabel" },
         { 40683, "Used Label" },
