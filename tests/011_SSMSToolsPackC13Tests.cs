@@ -545,12 +545,12 @@ public class PartTests011
     public void A_query_window_and_the_tree_node_of_a_coloured_server_get_its_colour()
     {
         var colours = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
-        colours.ServerName = new System.Collections.Specialized.StringCollection { "SRV1" };
-        colours.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
-        colours.StripIsRegex = new System.Collections.Specialized.StringCollection();
+        colours.ServerName = new System.Collections.Specialized.StringCollection { @"srv\d", "SRV1" };
+        colours.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Blue.ToArgb().ToString(), System.Drawing.Color.Red.ToArgb().ToString() };
+        colours.StripIsRegex = new System.Collections.Specialized.StringCollection { "True", "False" };
         colours.ColoringEnabled = new System.Collections.Specialized.StringCollection();
         colours.StripDock = new System.Collections.Specialized.StringCollection();
-        colours.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION" };
+        colours.CustomText = new System.Collections.Specialized.StringCollection { "", "PRODUCTION" };
         colours.CustomTextColor = new System.Collections.Specialized.StringCollection();
         Start(out HostDte host);
         HostWindow window = QueryWindow(host, "SELECT 1");
@@ -559,15 +559,18 @@ public class PartTests011
         Assert.Equal(System.Drawing.Color.Red.ToArgb(), strip.GetAccentColor().ToArgb());
         Assert.Equal(DockStyle.Top, strip.Dock);
 
-        // The server's node in the Object Explorer / Registered Servers tree is painted in its colour.
+        // The server's node in the Object Explorer / Registered Servers tree is painted in its colour; another
+        // server's in the colour of the pattern it matches.
         System.Windows.Forms.TreeNode server = new System.Windows.Forms.TreeNode("SRV1");
-        host.ObjectExplorerTree.Nodes.Add(new System.Windows.Forms.TreeNode("Database Engine", new[] { server }));
+        System.Windows.Forms.TreeNode other = new System.Windows.Forms.TreeNode("SRV2");
+        host.ObjectExplorerTree.Nodes.Add(new System.Windows.Forms.TreeNode("Database Engine", new[] { server, other }));
         host.ObjectExplorerTree.Nodes[0].Expand();
         Panel overlay = host.ObjectExplorerTree.Controls.OfType<Panel>().Single();
         using (var picture = new System.Drawing.Bitmap(overlay.Width, overlay.Height))
         {
             overlay.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, overlay.Width, overlay.Height));
             Assert.Equal(System.Drawing.Color.Red.ToArgb(), picture.GetPixel(1, server.Bounds.Y + 1).ToArgb());
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), picture.GetPixel(1, other.Bounds.Y + 1).ToArgb());
             Assert.NotEqual(System.Drawing.Color.Red.ToArgb(), picture.GetPixel(1, host.ObjectExplorerTree.Nodes[0].Bounds.Y + 1).ToArgb());
         }
     }

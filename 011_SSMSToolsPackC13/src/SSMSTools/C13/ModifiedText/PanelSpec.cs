@@ -38,7 +38,7 @@ internal sealed class PanelSpec
    this.RawText = text;
    
       string[] vs = text.Split('~');
-      this.Key = vs[0].ToUpper();
+      this.Key = collapsed ? vs[0] : vs[0].ToUpper();
       this.Tag = (vs.Length > 1 ? vs[1] : "").ToUpper();
    
    this.IsEnabled = enabled;

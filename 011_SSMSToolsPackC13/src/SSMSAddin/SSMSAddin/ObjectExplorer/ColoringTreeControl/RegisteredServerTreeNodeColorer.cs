@@ -194,7 +194,7 @@ internal sealed partial class ExplorerTreeColorizer
             foreach (System.Windows.Forms.TreeNode subNode in node.Nodes)
             {
                 string label = subNode.Text.ToUpper();
-                List<PanelSpec> applicableRules = _treeColouringService.GetEntries().Values.Where(rule => (rule.IsCollapsed ? Regex.IsMatch(label, rule.Key) : rule.Key == label) && rule.IsEnabled).ToList();
+                List<PanelSpec> applicableRules = _treeColouringService.GetEntries().Values.Where(rule => (rule.IsCollapsed ? Regex.IsMatch(label, rule.Key, RegexOptions.IgnoreCase) : rule.Key == label) && rule.IsEnabled).ToList();
 
                 PanelSpec colouringRule = applicableRules.LastOrDefault(rule => rule.Tag == "");
 
