@@ -584,6 +584,16 @@ public class PartTests011
         window.DocumentHost.TextHost.SelectionHost.Start = script.Length - 7;
         window.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
         Assert.Equal("WITH t (id, name) AS (SELECT 1, 'a')\nSELECT id, name FROM t", window.DocumentHost.TextHost.Text);
+        // In a query that does not parse, the parser's message shows in a form sized to it.
+        window = QueryWindow(host, "SELECT * FROM t WHERE");
+        window.DocumentHost.TextHost.SelectionHost.Start = 8;
+        window.TextView.SendKey(Microsoft.VisualStudio.VSConstants.VSStd2KCmdID.TAB);
+        using (CountdownForm error = Application.OpenForms.OfType<CountdownForm>().Single())
+        {
+            Control message = error.Controls.Find("messageLabel", true)[0];
+            Assert.StartsWith("*** Parser error: ", message.Text);
+            Assert.Equal(message.Bottom + 19, error.Height);
+        }
     }
 
     [Fact]

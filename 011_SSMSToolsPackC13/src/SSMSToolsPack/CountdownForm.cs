@@ -50,9 +50,9 @@ public class CountdownForm : Form
     public void ShowMessage(string message, Color color)
     {
         messageLabel.ForeColor = color;
+        messageLabel.Text = message;
         Width = Math.Max(Math.Min(messageLabel.Width + TableAccessor.IntAt(58), TableAccessor.IntAt(284)), TableAccessor.IntAt(390));
         Height = Math.Min(messageLabel.Top + messageLabel.Height + TableAccessor.IntAt(19), TableAccessor.IntAt(581));
-        messageLabel.Text = message;
     }
 
     private void CloseButton_Click(object sender, EventArgs e)
