@@ -631,13 +631,14 @@ public class PartTests011
     public void The_template_tokens_are_replaced_in_a_new_query_window()
     {
         var template = SSMSToolsPackFeatures.NewQueryTemplate.NewQueryTemplateSettings.Current();
-        template.NewQueryTemplate = "-- by $(WindowsUser)";
+        template.NewQueryTemplate = "-- by $(WindowsUser)\n-- on $(CurrentDate)";
         Start(out HostDte host);
         QueryWindow(host, "");
         host.Commands.Run("File.NewQuery");
         HostWindow window = host.ActiveWindowHost;
         template.Reload();
-        Assert.Equal("-- by " + System.Security.Principal.WindowsIdentity.GetCurrent().Name, window.DocumentHost.TextHost.Text);
+        string by = System.Text.RegularExpressions.Regex.Escape(System.Security.Principal.WindowsIdentity.GetCurrent().Name);
+        Assert.Matches("^-- by " + by + @"\r?\n-- on \d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{4}$", window.DocumentHost.TextHost.Text);
     }
 
     [Fact]

@@ -124,7 +124,7 @@ public partial class ReplacementSettings: CaptureBase
 		string toReturn;
 
 		var dt = DateTime.Now;
-		toReturn = dt.ToString("HH:mm:ss.ffff");
+		toReturn = dt.ToString("yyyy-MM-dd HH:mm:ss.ffff");
 
 		return toReturn;
 	}
@@ -133,7 +133,7 @@ public partial class ReplacementSettings: CaptureBase
 		string toReturn;
 
 		var dt = DateTime.Now;
-		toReturn = dt.ToString("yyyy-MM-dd HH:mm:ss.ffff");
+		toReturn = dt.ToString("HH:mm:ss.ffff");
 
 		return toReturn;
 	}
