@@ -229,16 +229,19 @@ public partial class SqlKeywordFormatter : Quadruple
                 }
         }
 
-        private TSqlParserToken ReplaceTokenIfNeeded (TSqlParserToken token)
+        private TSqlParserToken ReplaceTokenIfNeeded (IList<TSqlParserToken> tokens, int index)
         {
+                var token = tokens[index];
                 if (!TextFormatSettings.Default ().FullyQualifyKeywords)
                 {
                         return token;
                 }
 
-                if (token.TokenType == _joinTokenType)
+                // A JOIN written without its join type is an inner join: INNER goes before it
+                if (token.TokenType == _joinTokenType &&
+                    !new[] { _innerTokenType, _outerTokenType, _leftTokenType, TSqlTokenType.Right, TSqlTokenType.Full, TSqlTokenType.Cross }.Contains (NeighbourTokenType (tokens, index, -1)))
                 {
-                        return new TSqlParserToken (_innerTokenType, token.Offset, "Inner", token.Line, token.Column);
+                        return new TSqlParserToken (_joinTokenType, token.Offset, "Inner " + token.Text, token.Line, token.Column);
                 }
 
                 if (token.TokenType == _leftTokenType)
@@ -252,6 +255,22 @@ public partial class SqlKeywordFormatter : Quadruple
                 }
 
                 return token;
+        }
+
+        /// <summary>The type of the nearest token before (step -1) or after (step 1) the index that is no white space, comment or join hint.</summary>
+        private static TSqlTokenType NeighbourTokenType (IList<TSqlParserToken> tokens, int index, int step)
+        {
+                for (var i = index + step; i >= 0 && i < tokens.Count; i += step)
+                {
+                        var type = tokens[i].TokenType;
+                        if (type != TSqlTokenType.WhiteSpace && type != TSqlTokenType.SingleLineComment && type != TSqlTokenType.MultilineComment &&
+                            !new[] { "HASH", "LOOP", "MERGE", "REMOTE" }.Contains (tokens[i].Text?.ToUpperInvariant ()))
+                        {
+                                return type;
+                        }
+                }
+
+                return TSqlTokenType.EndOfFile;
         }
 
         /// <summary>Initializes the token dictionary.</summary>

@@ -65,9 +65,9 @@ public partial class SqlKeywordFormatter
                 var text = new StringBuilder (code.Length + statementEnds.Count);
                 for (var i = 0; i < fragment.ScriptTokenStream.Count; i++)
                 {
-                        var token = ReplaceTokenIfNeeded (fragment.ScriptTokenStream[i]);
+                        var token = ReplaceTokenIfNeeded (fragment.ScriptTokenStream, i);
                         var tokenText = token.Text;
-                        if (settings.FormatKeywords && IsKeyword (token))
+                        if (settings.FormatKeywords && IsKeyword (fragment.ScriptTokenStream[i]))
                         {
                                 tokenText = settings.SetToUpper ? tokenText.ToUpperInvariant () : tokenText.ToLowerInvariant ();
                         }
