@@ -150,12 +150,12 @@ public class PartTests012
         finally { settings.AddSemicolonsToStatements = semicolons; }
         Assert.Equal("SELECT id FROM dbo.People WHERE id = 1;\nDELETE FROM dbo.People;", query.DocumentHost.TextHost.Text);
         Assert.Equal("Format Document", host.UndoContextHost.Steps.Single());
-        HostWindow joins = host.OpenQueryWindow("SQLQuery2.sql", "select a.id from dbo.A a join dbo.B b on b.id = a.id");
+        HostWindow joins = host.OpenQueryWindow("SQLQuery2.sql", "select a.id, left(b.name, 1) from dbo.A a join dbo.B b on b.id = a.id left join dbo.C c on c.id = a.id");
         bool qualify = settings.FullyQualifyKeywords;
         settings.FullyQualifyKeywords = true;
         try { Assert.True(host.Commands.Run(Command + "SqlKeywordFormatter_FormatActiveWindow")); }
         finally { settings.FullyQualifyKeywords = qualify; }
-        Assert.Equal("SELECT a.id FROM dbo.A a INNER JOIN dbo.B b ON b.id = a.id", joins.DocumentHost.TextHost.Text);
+        Assert.Equal("SELECT a.id, LEFT(b.name, 1) FROM dbo.A a INNER JOIN dbo.B b ON b.id = a.id LEFT OUTER JOIN dbo.C c ON c.id = a.id", joins.DocumentHost.TextHost.Text);
     }
 
     [Fact]

@@ -244,9 +244,10 @@ public partial class SqlKeywordFormatter : Quadruple
                         return new TSqlParserToken (_joinTokenType, token.Offset, "Inner " + token.Text, token.Line, token.Column);
                 }
 
-                if (token.TokenType == _leftTokenType)
+                // LEFT JOIN is a left outer join: OUTER goes after LEFT (not after the function LEFT)
+                if (token.TokenType == _leftTokenType && NeighbourTokenType (tokens, index, 1) == _joinTokenType)
                 {
-                        return new TSqlParserToken (_outerTokenType, token.Offset, "Outer", token.Line, token.Column);
+                        return new TSqlParserToken (_leftTokenType, token.Offset, token.Text + " Outer", token.Line, token.Column);
                 }
 
                 if (token.TokenType == _forTokenType)
