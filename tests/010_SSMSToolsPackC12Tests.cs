@@ -212,9 +212,10 @@ public class PartTests010
     public void A_window_on_a_coloured_server_gets_its_strip_after_execute()
     {
         SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings rules = SSMSToolsPackFeatures.WindowColoring.WindowColoringSettings.a();
-        rules.ServerName = new System.Collections.Specialized.StringCollection { "SRV" };
-        rules.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString() };
-        rules.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION" };
+        rules.ServerName = new System.Collections.Specialized.StringCollection { "SRV", @"srv\d" };
+        rules.StripColor = new System.Collections.Specialized.StringCollection { System.Drawing.Color.Red.ToArgb().ToString(), System.Drawing.Color.Blue.ToArgb().ToString() };
+        rules.StripIsRegex = new System.Collections.Specialized.StringCollection { "False", "True" };
+        rules.CustomText = new System.Collections.Specialized.StringCollection { "PRODUCTION", "" };
         HostDte host = new HostDte();
         Start(host);
         HostWindow window = QueryWindow(host, "SELECT 1");
@@ -222,6 +223,16 @@ public class PartTests010
         System.Windows.Forms.Control strip = ((SqlScriptEditorControl)window.Object).Controls.Cast<System.Windows.Forms.Control>().Single(c => c is C12GroupHeaderControl);
         Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((C12GroupHeaderControl)strip).GetCustomColor().ToArgb());
         Assert.Equal(System.Windows.Forms.DockStyle.Top, strip.Dock);
+        // A server's node in the Object Explorer tree is painted in the colour of the pattern it matches.
+        System.Windows.Forms.TreeNode server = new System.Windows.Forms.TreeNode("SRV2");
+        host.ObjectExplorerTree.Nodes.Add(new System.Windows.Forms.TreeNode("Database Engine", new[] { server }));
+        host.ObjectExplorerTree.Nodes[0].Expand();
+        System.Windows.Forms.Panel band = host.ObjectExplorerTree.Controls.OfType<System.Windows.Forms.Panel>().Single();
+        using (var picture = new System.Drawing.Bitmap(band.Width, band.Height))
+        {
+            band.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, band.Width, band.Height));
+            Assert.Equal(System.Drawing.Color.Blue.ToArgb(), picture.GetPixel(1, server.Bounds.Y + 1).ToArgb());
+        }
         rules.ServerName.Clear();
     }
 

@@ -153,7 +153,7 @@ internal sealed partial class ServerTreeHost
             {
                 string text = child.Text.ToUpper();
                 List<ToolbarItem> rules = colorizer.GetRules().Values
-                    .Where(rule => (rule.IsEnabled ? Regex.IsMatch(text, rule.Code) : rule.Code == text) && rule.IsVisible)
+                    .Where(rule => (rule.IsEnabled ? Regex.IsMatch(text, rule.Code, RegexOptions.IgnoreCase) : rule.Code == text) && rule.IsVisible)
                     .ToList();
                 ToolbarItem match = rules.LastOrDefault(rule => rule.Suffix == "");
                 if (match != null)

@@ -8,9 +8,9 @@ using System.Drawing;
 		public ToolbarItem(string s, bool enab, bool visible, int dock, Color border, string label, Color bgc) {
 			// the raw value as given
 			this.RawValue = s;
-			// split off the first word and set both parts to uppercase
+			// split off the first word and set both parts to uppercase (the first keeps its case when it is a regular expression)
 			var split = s.Split(new[] { " "}, StringSplitOptions.None);
-			this.Code = split[0].ToUpper();
+			this.Code = enab ? split[0] : split[0].ToUpper();
 			this.Suffix = (split.Length > 1 ? split[1] : "").ToUpper();
 			// where to dock
 			this.Dock = (DockStyle)dock;

@@ -93,7 +93,7 @@ internal sealed partial class TreeViewRefresher
             {
                 bool matched;
                 if (item.IsEnabled)
-                    matched = Regex.IsMatch(pattern, item.Code);
+                    matched = Regex.IsMatch(pattern, item.Code, RegexOptions.IgnoreCase);
                 else
                     matched = item.Code == pattern;
 
