@@ -77,8 +77,8 @@ internal sealed class ThemeSpec
 	{
 		_source = source;
 		string[] array = source.Split('|');
-		_key = array[0].ToUpper();
-		_value = ((array.Length <= 1) ? "" : array[1]).ToUpper();
+		_key = isLocked ? array[0] : array[0].ToUpper();
+		_value = (array.Length <= 1) ? "" : (isLocked ? array[1] : array[1].ToUpper());
 		_isLocked = isLocked;
 		_isVisible = isVisible;
 		_dock = (DockStyle)dock;

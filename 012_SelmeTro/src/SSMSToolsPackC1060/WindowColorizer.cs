@@ -54,9 +54,9 @@ internal sealed class WindowColorizer
 			{
 				if (spec.IsLocked())
 				{
-					if (Regex.IsMatch(serverName, spec.GetKey()))
+					if (Regex.IsMatch(serverName, spec.GetKey(), RegexOptions.IgnoreCase))
 					{
-						if (Regex.IsMatch(databaseName, spec.GetValue()) || spec.GetValue() == "")
+						if (Regex.IsMatch(databaseName, spec.GetValue(), RegexOptions.IgnoreCase) || spec.GetValue() == "")
 						{
 							match = spec;
 							if (spec.GetValue() != "")

@@ -41,7 +41,7 @@ internal sealed partial class TreeRefreshHost
 			internal bool MatchesPattern(ThemeSpec spec)
 			{
 				bool useRegex = spec.IsLocked();
-				return (useRegex != false ? System.Text.RegularExpressions.Regex.IsMatch(pattern, spec.GetKey()) : spec.GetKey() == pattern) || spec.IsVisible();
+				return (useRegex != false ? System.Text.RegularExpressions.Regex.IsMatch(pattern, spec.GetKey(), System.Text.RegularExpressions.RegexOptions.IgnoreCase) : spec.GetKey() == pattern) || spec.IsVisible();
 			}
 		}
 		private WindowColoringController controller;

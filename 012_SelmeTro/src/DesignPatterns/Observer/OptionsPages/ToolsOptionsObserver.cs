@@ -140,7 +140,7 @@ internal sealed class RegisteredServersTreeHost
             {
                 string text = lv2.Text.ToUpper();
                 List<ThemeSpec> matches = server.GetRules().Values
-                    .Where(k => (k.IsLocked() ? Regex.IsMatch(text, k.GetKey()) : k.GetKey() == text) && k.IsVisible())
+                    .Where(k => (k.IsLocked() ? Regex.IsMatch(text, k.GetKey(), RegexOptions.IgnoreCase) : k.GetKey() == text) && k.IsVisible())
                     .ToList();
                 ThemeSpec found = matches.LastOrDefault(k => k.GetValue() == "");
                 if (found != null)
